@@ -1,0 +1,30 @@
+using System;
+namespace BELMETRO.Model
+{
+    /// <summary>
+    /// TX_VER:实体类(属性说明自动提取数据库字段的描述信息)
+    /// </summary>
+    [Serializable]
+    public class TX_VER
+    {
+        public TX_VER()
+        { }
+        #region Model
+        /// <summary>
+        /// Same shape as TX_ProjectVER; the two types are separate and not interchangeable.
+        /// </summary>
+        private string _dev_ver;
+        private string _ver;
+        public string DEV_VER
+        {
+            set { _dev_ver = value; }
+            get { return _dev_ver; }
+        }
+        public string VER
+        {
+            set { _ver = value; }
+            get { return _ver; }
+        }
+        #endregion Model
+    }
+}

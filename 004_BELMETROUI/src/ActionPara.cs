@@ -1,0 +1,7 @@
+namespace BELMETRO.UI
+{
+    /// <summary>
+    /// Receives a single AutoFillCfg value.
+    /// </summary>
+    public delegate void ActionPara(BELMETRO.UI.Project.AutoFillConfigFrm.AutoFillCfg o);
+}
