@@ -20,7 +20,7 @@ namespace BELMETRO.DAL
         /// <returns></returns>
         public int GetMaxId()
         {
-            return DbHelperMySQL.GetMaxID("Id", "pre_ucenter_members");
+            return DbHelperMySQL.GetMaxID("uid", "pre_ucenter_members");
         }
 
         /// <summary>

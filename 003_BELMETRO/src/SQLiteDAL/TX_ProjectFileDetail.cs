@@ -49,7 +49,7 @@ namespace BELMETRO.SQLiteDAL
 					new SQLiteParameter("@BasicInfoGuid", DbType.String),
 					new SQLiteParameter("@Position", DbType.String),
 					new SQLiteParameter("@BasicInfoType", DbType.Int32,8),
-                    new SQLiteParameter("@DNA", DbType.String),
+                    new SQLiteParameter("@Dna", DbType.String),
 					new SQLiteParameter("@index", DbType.Int32,8)};
             parameters[0].Value = model.ProjectFileGuid;
             parameters[1].Value = model.BasicInfoGuid;
@@ -557,7 +557,7 @@ namespace BELMETRO.SQLiteDAL
         }
 
         /// <summary>
-        /// 得到一个对象实体（远程数据行，序号列为 index_m）
+        /// 得到一个对象实体（远程数据行，导出时 GetList 的列）
         /// </summary>
         public BELMETRO.Model.TX_ProjectFileDetail DataRowToModelRemote(DataRow row)
         {
@@ -588,9 +588,9 @@ namespace BELMETRO.SQLiteDAL
                 {
                     model.BasicInfoType = int.Parse(row["BasicInfoType"].ToString());
                 }
-                if (row["index_m"] != null && row["index_m"].ToString() != "")
+                if (row["Index"] != null && row["Index"].ToString() != "")
                 {
-                    model.Index = int.Parse(row["index_m"].ToString());
+                    model.Index = int.Parse(row["Index"].ToString());
                 }
             }
             return model;
