@@ -8,12 +8,23 @@ namespace BELMETRO.Tests
 {
     /// <summary>The data tests share the static database paths, so they run one at a time.</summary>
     [CollectionDefinition("Data")]
-    public class DataCollection
+    public class DataCollection : ICollectionFixture<DataDb.Cleanup>
     {
     }
 
-    static class DataDb
+    public static class DataDb
     {
+        static readonly System.Collections.Generic.List<string> made = new System.Collections.Generic.List<string>();
+
+        /// <summary>Deletes the databases the tests made.</summary>
+        public class Cleanup : IDisposable
+        {
+            public void Dispose()
+            {
+                made.ForEach(File.Delete);
+            }
+        }
+
         /// <summary>A new database made from the shipped schema, made the current project.</summary>
         public static string NewProject()
         {
@@ -26,6 +37,7 @@ namespace BELMETRO.Tests
         {
             string path = Path.Combine(Path.GetTempPath(), "belmetro-" + Guid.NewGuid().ToString("N") + ".db");
             DbHelperSQLite.CreateDatabase(path, template);
+            made.Add(path);
             return path;
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Data.SQLite;
@@ -20,6 +21,22 @@ namespace BELMETRO.DBUtility
 
         /// <summary>模板数据库</summary>
         public static string RepIndex { get; set; } = ConfigurationManager.AppSettings["TemplateDatabase"] ?? "";
+
+        /// <summary>程序数据库 (settings, file index); made from the schema on first use</summary>
+        public static string AppDb
+        {
+            get
+            {
+                if (!File.Exists(LocalPath(appDb)))
+                {
+                    CreateDatabase(appDb);
+                }
+                return appDb;
+            }
+            set { appDb = value; }
+        }
+
+        static string appDb = ConfigurationManager.AppSettings["AppDatabase"] ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "belmetro.db");
 
         /// <summary>Windows path separators to the local ones (the native library opens the file itself).</summary>
         public static string LocalPath(string path)
@@ -85,12 +102,23 @@ namespace BELMETRO.DBUtility
         /// <summary>Runs each key (SQL, a StringBuilder or string) with its SQLiteParameter[] in one transaction.</summary>
         public static void ExecuteSqlTran(string db, Hashtable sqlList)
         {
+            List<KeyValuePair<string, SQLiteParameter[]>> list = new List<KeyValuePair<string, SQLiteParameter[]>>();
+            foreach (DictionaryEntry entry in sqlList)
+            {
+                list.Add(new KeyValuePair<string, SQLiteParameter[]>(entry.Key.ToString(), (SQLiteParameter[])entry.Value));
+            }
+            ExecuteSqlTran(db, list);
+        }
+
+        /// <summary>Runs the statements in order in one transaction.</summary>
+        public static void ExecuteSqlTran(string db, IEnumerable<KeyValuePair<string, SQLiteParameter[]>> sqlList)
+        {
             using (SQLiteConnection connection = Open(db))
             using (SQLiteTransaction trans = connection.BeginTransaction())
             {
-                foreach (DictionaryEntry entry in sqlList)
+                foreach (KeyValuePair<string, SQLiteParameter[]> entry in sqlList)
                 {
-                    using (SQLiteCommand cmd = Command(connection, entry.Key.ToString(), (SQLiteParameter[])entry.Value))
+                    using (SQLiteCommand cmd = Command(connection, entry.Key, entry.Value))
                     {
                         cmd.Transaction = trans;
                         cmd.ExecuteNonQuery();
@@ -119,12 +147,46 @@ namespace BELMETRO.DBUtility
             ExecuteSql(path, Script("project.sql") + (template ? Script("template.sql") : ""));
         }
 
+        /// <summary>Creates a missing table and adds the columns an older database lacks, as sql/project.sql declares them.</summary>
+        public static void UpgradeTable(string db, string table)
+        {
+            using (SQLiteConnection schema = new SQLiteConnection("Data Source=:memory:"))
+            {
+                schema.Open();
+                new SQLiteCommand(Script("project.sql"), schema).ExecuteNonQuery();
+                SQLiteCommand find = new SQLiteCommand("select sql from sqlite_master where name=@name", schema);
+                find.Parameters.AddWithValue("@name", table);
+                string create = Convert.ToString(find.ExecuteScalar());
+                DataTable have = Query(db, "pragma table_info(" + table + ")").Tables[0];
+                if (have.Rows.Count == 0)
+                {
+                    ExecuteSql(db, create);
+                    return;
+                }
+                DataSet want = new DataSet();
+                new SQLiteDataAdapter("pragma table_info(" + table + ")", schema).Fill(want);
+                foreach (DataRow column in want.Tables[0].Rows)
+                {
+                    if (have.Select("name='" + column["name"] + "'").Length == 0)
+                    {
+                        ExecuteSql(db, "alter table " + table + " add column [" + column["name"] + "] " + column["type"]
+                            + (column["dflt_value"] == DBNull.Value ? "" : " default " + column["dflt_value"]));
+                    }
+                }
+            }
+        }
+
         static string Script(string name)
         {
             using (StreamReader reader = new StreamReader(typeof(DbHelperSQLite).Assembly.GetManifestResourceStream("BELMETRO.sql." + name)))
             {
                 return reader.ReadToEnd();
             }
+        }
+
+        public static void ClearPool()
+        {
+            SQLiteConnection.ClearAllPools();
         }
 
         public static bool ProjectDbIsCorrect(string path)
