@@ -57,6 +57,11 @@ namespace BELMETRO.UI
             return str;
         }
 
+        public static bool useBtn
+        {
+            get { return IsOpen(); }
+        }
+
         public static bool IsOpen()
         {
             string Strdata = String.Empty;

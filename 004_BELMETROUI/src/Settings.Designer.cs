@@ -47,5 +47,32 @@ namespace BELMETRO.UI {
                 this["WindowGeometrySearch"] = value;
             }
         }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8090/Service1.asmx")]
+        public string BELMETRO_UI_WebReference_Service1 {
+            get {
+                return ((string)(this["BELMETRO_UI_WebReference_Service1"]));
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public string ProjectGuidId {
+            get {
+                return global::BELMETRO.Common.PubConstant.ProjectGuidId;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8090/WeatherWebService.asmx")]
+        public string GALSATRO_webxml_WeatherWebService {
+            get {
+                return ((string)(this["GALSATRO_webxml_WeatherWebService"]));
+            }
+        }
     }
 }

@@ -1,0 +1,67 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using BELMETRO.Common;
+
+namespace BELMETRO.UI
+{
+    /// <summary>
+    /// 提示框: the program's message boxes, and opening a file with the program registered for it.
+    /// </summary>
+    public static class TBMessage
+    {
+        public static void Show(string message)
+        {
+            Show(message, "提示");
+        }
+
+        public static void Show(string message, string caption)
+        {
+            MessageBox.Show(message, caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        public static void Waring(string message)
+        {
+            MessageBox.Show(message, "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        public static bool Confirmtion()
+        {
+            return Confirmtion("确定要执行此操作吗？");
+        }
+
+        public static bool Confirmtion(string message)
+        {
+            return MessageBox.Show(message, "确认", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK;
+        }
+
+        public static bool Question(string message)
+        {
+            return MessageBox.Show(message, "询问", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+        }
+
+        /// <summary>Opens a file or folder with its program; a bare name is looked up in the program folder.</summary>
+        public static void StartTargetFile(string path)
+        {
+            if (string.IsNullOrEmpty(path))
+                return;
+            string local = Path.Combine(FileHelper.startupPath, path.TrimStart('\\', '/'));
+            if (!File.Exists(path) && !Directory.Exists(path) && (File.Exists(local) || Directory.Exists(local)))
+                path = local;
+            if (!File.Exists(path) && !Directory.Exists(path) && !path.Contains("://"))
+            {
+                Waring("文件不存在：" + path);
+                return;
+            }
+            try
+            {
+                Process.Start(new ProcessStartInfo(path) { UseShellExecute = true });
+            }
+            catch (Exception ex)
+            {
+                Waring(ex.Message);
+            }
+        }
+    }
+}
