@@ -61,6 +61,14 @@ namespace BELMETRO.UI
             this.isModify = isModify;
             this.isAutoFill = isAutoFill;
         }
+
+        /// <summary>The template the new file is made from.</summary>
+        public TX_TemplateFile PerpareFile { get; set; }
+
+        /// <summary>The template sheet chosen for the new file.</summary>
+        public int SheetIndex { get; set; }
+
+        public string FileName { get; set; }
     }
 
 }
