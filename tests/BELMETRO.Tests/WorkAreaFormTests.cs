@@ -11,6 +11,7 @@ using BELMETRO.Model;
 using BELMETRO.UI;
 using BELMETRO.UI.Event;
 using BELMETRO.UI.Project;
+using CaptureImageTool;
 using Xunit;
 
 namespace BELMETRO.Tests

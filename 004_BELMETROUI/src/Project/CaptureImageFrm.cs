@@ -5,8 +5,9 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using BELMETRO.Common;
+using BELMETRO.UI;
 
-namespace BELMETRO.UI.Project
+namespace CaptureImageTool
 {
     /// <summary>
     /// 截图: a see-through frame of the cell's size that the user drags over the screen. Activating it
