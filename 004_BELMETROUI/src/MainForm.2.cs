@@ -455,12 +455,12 @@ namespace BELMETRO.UI
         private void menuItemHisLoad_Click(object sender, EventArgs e)
         {
             // Runs the close-time archiving without closing the window. The event args are null
-            // here, so CloseProject and MainForm_FormClosed receive a null e from this path.
+            // here, so MainForm_FormClosed receives a null e from this path.
             MainForm_FormClosed(this, null);
         }
 
         /// <summary>
-        /// Archives every project when the main window closes. CloseProject runs first so that the
+        /// Archives every project when the main window closes. The open project is closed first so that the
         /// open project is closed before its file is copied. The upload folder under AppData\Data
         /// is then deleted with all its contents, and each project file is copied to AppData\Data
         /// as "&lt;ProjectName&gt;.tz2". With startupPath "C:\App" and a project named "A", the
@@ -469,7 +469,7 @@ namespace BELMETRO.UI
         /// </summary>
         private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
         {
-            CloseProject(this, e);
+            projinfoTool_CloseChildForm(this, e);
 
             List<Model.TX_ProjectDetail> lstProject;
 
@@ -515,7 +515,7 @@ namespace BELMETRO.UI
             // Unlike InsertFileInto, this first writes each listed file's current bytes from disk
             // into its stored content record, and only then copies the project file. The query is
             // limited to this project's rows with IsWord=0.
-            List<Model.TX_ProjectFile> lstFile = og.GetModelList("ProjectId=" + pro.ProjectId + " AND IsWord=0");
+            List<Model.TX_ProjectFile> lstFile = og.GetModelList("ProjectId='" + pro.ProjectGuidId + "' AND IsWord=0");
 
             Model.TX_ProjectFileContent model;
             foreach (Model.TX_ProjectFile fl in lstFile)
@@ -611,11 +611,13 @@ namespace BELMETRO.UI
         private void SendProjectFile_Cancel(object sender, EventArgs e)
         {
             Model.TX_ProjectDetail model = StationConfig.GetCurrentProject();
+            if (model == null)
+                return;
 
             StationConfig.SaveProject(model.FilePath);
-            if (!System.IO.Directory.Exists(FileHelper.startupPath + StationConfig.StationUp.TempFilePath))
+            if (!System.IO.Directory.Exists(FileHelper.startupPath + StationConfig.StationUp.StationFormatFilePath))
             {
-                System.IO.Directory.CreateDirectory(FileHelper.startupPath + StationConfig.StationUp.PrintFilePath);
+                System.IO.Directory.CreateDirectory(FileHelper.startupPath + StationConfig.StationUp.StationFormatFilePath);
             }
 
             // Goes through insertFileInto, so stored file contents are refreshed before the copy.
@@ -767,7 +769,7 @@ namespace BELMETRO.UI
             if (ActiveMdiChild != null)
             {
                 MainWorkAreaFrom workSpace = (MainWorkAreaFrom)ActiveMdiChild;
-                workSpace.toolBarButtonInsertRow_Click(this, e);
+                workSpace.toolBarButtonAppendRow_Click(this, e);
             }
         }
 
@@ -1094,9 +1096,9 @@ namespace BELMETRO.UI
             frmClond.FrmTop = FrmHeight;
             // All three project events are subscribed before ShowDialog, so projects opened,
             // closed or reset from the dialog are handled by this form while it is still modal.
-            frmClond.openProject += new ProjectEventHandler(OpenProject);
-            frmClond.closeProject += new ProjectEventHandler(CloseProject);
-            frmClond.resetDropItem += new ProjectEventHandler(ResetDropItem);
+            frmClond.openProject += new ProjectEventHandler(mpf_openProject);
+            frmClond.closeProject += new ProjectEventHandler(projinfoTool_CloseChildForm);
+            frmClond.resetDropItem += new ProjectEventHandler(projinfoTool_recentProjEvent);
             frmClond.ShowDialog();
         }
 

@@ -8,7 +8,6 @@ using DevComponents.DotNetBar;
 using BELMETRO.UI.Project;
 using System.IO;
 using System.Diagnostics;
-using TBWelcome;
 using BELMETRO.DBUtility;
 using DataReportBrowse;
 using DataReportHelp;
@@ -310,11 +309,9 @@ namespace BELMETRO.UI
         #region 上传模板库
         private void menuItemUploadTmpDb_Click(object sender, EventArgs e)
         {
-            // licenseBll is checked for null before CheckAuth is called, so an unloaded license
-            // shows the no-authority message instead of throwing.
-            if (DotNetBarManager.licenseBll == null || !DotNetBarManager.licenseBll.CheckAuth("menu5188"))
+            if (!LicenseDB.GetSystemLicense().CheckAuth("menu5188"))
             {
-                MessageBoxEx.ShowEx(StringHelper.Get_String(StringHelper.StringName.message_noauth), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                TBMessage.Show(StringHelper.Get_String(StringHelper.StringName.message_noauth));
                 return;
             }
            
@@ -349,11 +346,10 @@ namespace BELMETRO.UI
 		{
 			if( disposing )
 			{
-				// oq is released only on an explicit dispose, and before the base form releases
-				// its designer components.
-				if (oq != null) 
+				// The designer components (the timers) are released before the base form.
+				if (components != null) 
 				{
-					oq.Dispose();
+					components.Dispose();
 				}
 			}
 			base.Dispose( disposing );

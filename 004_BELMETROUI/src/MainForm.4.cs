@@ -246,7 +246,7 @@ namespace BELMETRO.UI
                 this.menuItemNewProject.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.menuItemNewProject.Text = "New Project";
                 this.menuItemNewProject.Tooltip = "New Project";
-                this.menuItemNewProject.Click += new System.EventHandler(this.menuItemNewProject_Click);
+                this.menuItemNewProject.Click += new System.EventHandler(this.itemNewProject_Click);
                 // 
                 // menuItemOpenProject
                 // 
@@ -259,7 +259,7 @@ namespace BELMETRO.UI
                 this.menuItemOpenProject.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.menuItemOpenProject.Text = "Open Project";
                 this.menuItemOpenProject.Tooltip = "Open Project";
-                this.menuItemOpenProject.Click += new System.EventHandler(this.menuItemOpenProject_Click);
+                this.menuItemOpenProject.Click += new System.EventHandler(this.recentProject_Click);
                 // 
                 // menuItemImportProject
                 // 
@@ -283,7 +283,7 @@ namespace BELMETRO.UI
                 this.menuItemRecentProjects.Name = "menuItemRecentProjects";
                 this.menuItemRecentProjects.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.menuItemRecentProjects.Text = "Recent Projects";
-                this.menuItemRecentProjects.Click += new System.EventHandler(this.menuItemRecentProjects_Click);
+                this.menuItemRecentProjects.Click += new System.EventHandler(this.projinfoTool_recentProjEvent);
                 // 
                 // menuItemSaveProject
                 // 
@@ -295,7 +295,7 @@ namespace BELMETRO.UI
                 this.menuItemSaveProject.Name = "menuItemSaveProject";
                 this.menuItemSaveProject.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.menuItemSaveProject.Text = "Save Project";
-                this.menuItemSaveProject.Click += new System.EventHandler(this.menuItemSaveProject_Click);
+                this.menuItemSaveProject.Click += new System.EventHandler(this.newMenuSaveSheet_Click);
                 // 
                 // menuItemCheckProject
                 // 
@@ -324,7 +324,7 @@ namespace BELMETRO.UI
                 this.menuItemExportProject.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.menuItemExportProject.Text = "Export Project";
                 this.menuItemExportProject.Tooltip = "Export Project";
-                this.menuItemExportProject.Click += new System.EventHandler(this.menuItemExportProject_Click);
+                this.menuItemExportProject.Click += new System.EventHandler(this.newMenuSendProject_Click);
                 // 
                 // menuItemCloseProject
                 // 
@@ -334,7 +334,7 @@ namespace BELMETRO.UI
                 this.menuItemCloseProject.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.menuItemCloseProject.Text = "Close Project";
                 this.menuItemCloseProject.Tooltip = "Close Project";
-                this.menuItemCloseProject.Click += new System.EventHandler(this.menuItemCloseProject_Click);
+                this.menuItemCloseProject.Click += new System.EventHandler(this.itemCloseProj_Click);
                 // 
                 // menuItemCompare
                 // 
@@ -343,13 +343,13 @@ namespace BELMETRO.UI
                 this.menuItemCompare.Name = "menuItemCompare";
                 this.menuItemCompare.Text = "Compare";
                 this.menuItemCompare.Tooltip = "Compare";
-                this.menuItemCompare.Click += new System.EventHandler(this.menuItemCompare_Click);
+                this.menuItemCompare.Click += new System.EventHandler(this.newMenuFind_Click);
                 // 
                 // menuItemExit
                 // 
                 this.menuItemExit.Name = "menuItemExit";
                 this.menuItemExit.Text = "Exit";
-                this.menuItemExit.Click += new System.EventHandler(this.menuItemExit_Click);
+                this.menuItemExit.Click += new System.EventHandler(this.projinfoTool_CloseApplication);
                 // 
                 // menuItemEdit
                 // 
@@ -387,7 +387,7 @@ namespace BELMETRO.UI
                 this.menuItemUndo.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.menuItemUndo.Text = "Undo";
                 this.menuItemUndo.Tooltip = "Undo";
-                this.menuItemUndo.Click += new System.EventHandler(this.menuItemUndo_Click);
+                this.menuItemUndo.Click += new System.EventHandler(this.newMenuUndo_Click);
                 // 
                 // menuItemRedo
                 // 
@@ -401,7 +401,7 @@ namespace BELMETRO.UI
                 this.menuItemRedo.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.menuItemRedo.Text = "Redo";
                 this.menuItemRedo.Tooltip = "Redo";
-                this.menuItemRedo.Click += new System.EventHandler(this.menuItemRedo_Click);
+                this.menuItemRedo.Click += new System.EventHandler(this.newMenuRedo_Click);
                 // 
                 // menuItemCopy
                 // 
@@ -415,7 +415,7 @@ namespace BELMETRO.UI
                 this.menuItemCopy.Name = "menuItemCopy";
                 this.menuItemCopy.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.menuItemCopy.Text = "Copy";
-                this.menuItemCopy.Click += new System.EventHandler(this.menuItemCopy_Click);
+                this.menuItemCopy.Click += new System.EventHandler(this.newMenuCopy_Click);
                 // 
                 // menuItemCut
                 // 
@@ -428,7 +428,7 @@ namespace BELMETRO.UI
                 this.menuItemCut.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.menuItemCut.Text = "Cut";
                 this.menuItemCut.Tooltip = "Cut";
-                this.menuItemCut.Click += new System.EventHandler(this.menuItemCut_Click);
+                this.menuItemCut.Click += new System.EventHandler(this.newMenuCut_Click);
                 // 
                 // menuItemPaste
                 // 
@@ -442,7 +442,7 @@ namespace BELMETRO.UI
                 this.menuItemPaste.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.menuItemPaste.Text = "Paste";
                 this.menuItemPaste.Tooltip = "Paste";
-                this.menuItemPaste.Click += new System.EventHandler(this.menuItemPaste_Click);
+                this.menuItemPaste.Click += new System.EventHandler(this.newMenuPaste_Click);
                 // 
                 // menuItemSelectPaste
                 // 
@@ -453,7 +453,7 @@ namespace BELMETRO.UI
                 this.menuItemSelectPaste.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.menuItemSelectPaste.Text = "Paste Special";
                 this.menuItemSelectPaste.Tooltip = "Paste Special";
-                this.menuItemSelectPaste.Click += new System.EventHandler(this.menuItemSelectPaste_Click);
+                this.menuItemSelectPaste.Click += new System.EventHandler(this.newMenuSelectPaste_Click);
                 // 
                 // menuItemInputformula
                 // 
@@ -468,7 +468,7 @@ namespace BELMETRO.UI
                 this.menuItemInputformula.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.menuItemInputformula.Text = "Input Formula";
                 this.menuItemInputformula.Tooltip = "Input Formula";
-                this.menuItemInputformula.Click += new System.EventHandler(this.menuItemInputformula_Click);
+                this.menuItemInputformula.Click += new System.EventHandler(this.newMenuFormulaInput_Click);
                 // 
                 // menuItemClearContent
                 // 
@@ -481,7 +481,7 @@ namespace BELMETRO.UI
                 this.menuItemClearContent.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.menuItemClearContent.Text = "Clear Content";
                 this.menuItemClearContent.Tooltip = "Clear Content";
-                this.menuItemClearContent.Click += new System.EventHandler(this.menuItemClearContent_Click);
+                this.menuItemClearContent.Click += new System.EventHandler(this.newMenuClearText_Click);
                 // 
                 // menuItemClearFormat
                 // 
@@ -501,7 +501,7 @@ namespace BELMETRO.UI
                 this.menuItemClearAll.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.menuItemClearAll.Text = "Clear All";
                 this.menuItemClearAll.Tooltip = "Clear All";
-                this.menuItemClearAll.Click += new System.EventHandler(this.menuItemClearAll_Click);
+                this.menuItemClearAll.Click += new System.EventHandler(this.newMenuClearAll_Click);
                 // 
                 // menuItemMoveUp
                 // 
@@ -511,7 +511,7 @@ namespace BELMETRO.UI
                 this.menuItemMoveUp.Name = "menuItemMoveUp";
                 this.menuItemMoveUp.Text = "Move Up";
                 this.menuItemMoveUp.Tooltip = "Move Up";
-                this.menuItemMoveUp.Click += new System.EventHandler(this.menuItemMoveUp_Click);
+                this.menuItemMoveUp.Click += new System.EventHandler(this.newMenuUp_Click);
                 // 
                 // menuItemMoveDown
                 // 
@@ -519,7 +519,7 @@ namespace BELMETRO.UI
                 this.menuItemMoveDown.Image = global::BELMETRO.UI.Properties.Resources.cell_toobar2_hd17;
                 this.menuItemMoveDown.Name = "menuItemMoveDown";
                 this.menuItemMoveDown.Text = "Move Down";
-                this.menuItemMoveDown.Click += new System.EventHandler(this.menuItemMoveDown_Click);
+                this.menuItemMoveDown.Click += new System.EventHandler(this.newMenuDown_Click);
                 // 
                 // menuItemMergeCells
                 // 
@@ -549,7 +549,7 @@ namespace BELMETRO.UI
                 this.menuItemInsertRow.Image = global::BELMETRO.UI.Properties.Resources.cell_toobar2_hd2;
                 this.menuItemInsertRow.Name = "menuItemInsertRow";
                 this.menuItemInsertRow.Text = "Insert Row";
-                this.menuItemInsertRow.Click += new System.EventHandler(this.menuItemInsertRow_Click);
+                this.menuItemInsertRow.Click += new System.EventHandler(this.newMenuInsertRow_Click);
                 // 
                 // menuItemInsertRowAfter
                 // 
@@ -557,7 +557,7 @@ namespace BELMETRO.UI
                 this.menuItemInsertRowAfter.Image = global::BELMETRO.UI.Properties.Resources.cell_toobar2_hd5;
                 this.menuItemInsertRowAfter.Name = "menuItemInsertRowAfter";
                 this.menuItemInsertRowAfter.Text = "Insert Row After";
-                this.menuItemInsertRowAfter.Click += new System.EventHandler(this.menuItemInsertRowAfter_Click);
+                this.menuItemInsertRowAfter.Click += new System.EventHandler(this.newMenuAppendRow_Click);
                 // 
                 // menuItemInsertColumn
                 // 
@@ -565,7 +565,7 @@ namespace BELMETRO.UI
                 this.menuItemInsertColumn.Image = global::BELMETRO.UI.Properties.Resources.cell_toobar3_hd1;
                 this.menuItemInsertColumn.Name = "menuItemInsertColumn";
                 this.menuItemInsertColumn.Text = "Insert Column";
-                this.menuItemInsertColumn.Click += new System.EventHandler(this.menuItemInsertColumn_Click);
+                this.menuItemInsertColumn.Click += new System.EventHandler(this.newMenuInsertCol_Click);
                 // 
                 // menuItemInsertSheet
                 // 
@@ -573,7 +573,7 @@ namespace BELMETRO.UI
                 this.menuItemInsertSheet.Enabled = false;
                 this.menuItemInsertSheet.Name = "menuItemInsertSheet";
                 this.menuItemInsertSheet.Text = "Insert Sheet";
-                this.menuItemInsertSheet.Click += new System.EventHandler(this.menuItemInsertSheet_Click);
+                this.menuItemInsertSheet.Click += new System.EventHandler(this.newMenuBlank_Click);
                 // 
                 // menuItemInsertSheetAfter
                 // 
@@ -599,7 +599,7 @@ namespace BELMETRO.UI
                 this.menuItemDeleteRow.Image = global::BELMETRO.UI.Properties.Resources.cell_toobar2_hd1;
                 this.menuItemDeleteRow.Name = "menuItemDeleteRow";
                 this.menuItemDeleteRow.Text = "Delete Row";
-                this.menuItemDeleteRow.Click += new System.EventHandler(this.menuItemDeleteRow_Click);
+                this.menuItemDeleteRow.Click += new System.EventHandler(this.newMenuDeleteRow_Click);
                 // 
                 // menuItemDeleteRowRange
                 // 
@@ -615,7 +615,7 @@ namespace BELMETRO.UI
                 this.menuItemDeleteColumn.Image = global::BELMETRO.UI.Properties.Resources.cell_toobar3_hd1;
                 this.menuItemDeleteColumn.Name = "menuItemDeleteColumn";
                 this.menuItemDeleteColumn.Text = "Delete Column";
-                this.menuItemDeleteColumn.Click += new System.EventHandler(this.menuItemDeleteColumn_Click);
+                this.menuItemDeleteColumn.Click += new System.EventHandler(this.newMenuDelCol_Click);
                 // 
                 // menuItemDeleteSheet
                 // 
@@ -630,7 +630,7 @@ namespace BELMETRO.UI
                 this.menuItemDeleteSheetRange.Enabled = false;
                 this.menuItemDeleteSheetRange.Name = "menuItemDeleteSheetRange";
                 this.menuItemDeleteSheetRange.Text = "Delete Sheets";
-                this.menuItemDeleteSheetRange.Click += new System.EventHandler(this.menuItemDeleteSheetRange_Click);
+                this.menuItemDeleteSheetRange.Click += new System.EventHandler(this.menuItemDeleteSheet_Click);
                 // 
                 // menuItemFind
                 // 
@@ -639,7 +639,7 @@ namespace BELMETRO.UI
                 this.menuItemFind.Image = global::BELMETRO.UI.Properties.Resources.cell_toobar2_hd19;
                 this.menuItemFind.Name = "menuItemFind";
                 this.menuItemFind.Text = "Find";
-                this.menuItemFind.Click += new System.EventHandler(this.menuItemFind_Click);
+                this.menuItemFind.Click += new System.EventHandler(this.newMenuFind_Click);
                 // 
                 // menuItemView
                 // 
@@ -677,7 +677,7 @@ namespace BELMETRO.UI
                 this.menuItemLoginSet.Name = "menuItemLoginSet";
                 this.menuItemLoginSet.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.menuItemLoginSet.Text = "Login Settings";
-                this.menuItemLoginSet.Click += new System.EventHandler(this.menuItemLoginSet_Click);
+                this.menuItemLoginSet.Click += new System.EventHandler(this.newMenuLoginMangaer_Click);
                 // 
                 // menuItemOnlineCommunication
                 // 
@@ -691,7 +691,7 @@ namespace BELMETRO.UI
                 this.menuItemOnlineCommunication.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.menuItemOnlineCommunication.Text = "Online Communication";
                 this.menuItemOnlineCommunication.Visible = false;
-                this.menuItemOnlineCommunication.Click += new System.EventHandler(this.menuItemOnlineCommunication_Click);
+                this.menuItemOnlineCommunication.Click += new System.EventHandler(this.newMenuOnlineCommunication_Click);
                 // 
                 // menuItemAutoSave
                 // 
@@ -709,7 +709,7 @@ namespace BELMETRO.UI
                 this.menuItemShowbar.Name = "menuItemShowbar";
                 this.menuItemShowbar.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.menuItemShowbar.Text = "Toolbar";
-                this.menuItemShowbar.Click += new System.EventHandler(this.menuItemShowbar_Click);
+                this.menuItemShowbar.Click += new System.EventHandler(this.itemViewStandSheetBar_Click);
                 // 
                 // menuItemShowStatus
                 // 
@@ -721,7 +721,7 @@ namespace BELMETRO.UI
                 this.menuItemShowStatus.Name = "menuItemShowStatus";
                 this.menuItemShowStatus.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.menuItemShowStatus.Text = "Status Bar";
-                this.menuItemShowStatus.Click += new System.EventHandler(this.menuItemShowStatus_Click);
+                this.menuItemShowStatus.Click += new System.EventHandler(this.ShowStatusBar_Click);
                 // 
                 // menuItemShowTree
                 // 
@@ -739,7 +739,7 @@ namespace BELMETRO.UI
                 this.menuItemAppSet.Name = "menuItemAppSet";
                 this.menuItemAppSet.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.menuItemAppSet.Text = "Options";
-                this.menuItemAppSet.Click += new System.EventHandler(this.menuItemAppSet_Click);
+                this.menuItemAppSet.Click += new System.EventHandler(this.MenuItemSystemConfig_Click);
                 // 
                 // menuItemTools
                 // 
@@ -796,7 +796,7 @@ namespace BELMETRO.UI
                 this.menuItemRecalculate.Enabled = false;
                 this.menuItemRecalculate.Name = "menuItemRecalculate";
                 this.menuItemRecalculate.Text = "Recalculate";
-                this.menuItemRecalculate.Click += new System.EventHandler(this.menuItemRecalculate_Click);
+                this.menuItemRecalculate.Click += new System.EventHandler(this.menuItemCalculate_Click);
                 // 
                 // menuItemNodeMenu
                 // 
@@ -813,7 +813,7 @@ namespace BELMETRO.UI
                 this.menuItemExpandNodes.Image = global::BELMETRO.UI.Properties.Resources.tree_node_3;
                 this.menuItemExpandNodes.Name = "menuItemExpandNodes";
                 this.menuItemExpandNodes.Text = "Expand Nodes";
-                this.menuItemExpandNodes.Click += new System.EventHandler(this.menuItemExpandNodes_Click);
+                this.menuItemExpandNodes.Click += new System.EventHandler(this.buttonItemExpland_Click);
                 // 
                 // menuItemCollapseNodes
                 // 
@@ -821,7 +821,7 @@ namespace BELMETRO.UI
                 this.menuItemCollapseNodes.Image = global::BELMETRO.UI.Properties.Resources.tree_node_3;
                 this.menuItemCollapseNodes.Name = "menuItemCollapseNodes";
                 this.menuItemCollapseNodes.Text = "Collapse Nodes";
-                this.menuItemCollapseNodes.Click += new System.EventHandler(this.menuItemCollapseNodes_Click);
+                this.menuItemCollapseNodes.Click += new System.EventHandler(this.buttonItemCollopad_Click);
                 // 
                 // menuItemAddNode
                 // 
@@ -829,14 +829,14 @@ namespace BELMETRO.UI
                 this.menuItemAddNode.Image = global::BELMETRO.UI.Properties.Resources.toolbar_common_14_hd;
                 this.menuItemAddNode.Name = "menuItemAddNode";
                 this.menuItemAddNode.Text = "Add Node";
-                this.menuItemAddNode.Click += new System.EventHandler(this.menuItemAddNode_Click);
+                this.menuItemAddNode.Click += new System.EventHandler(this.newMenuAddProject_Click);
                 // 
                 // menuItemRenameNode
                 // 
                 this.menuItemRenameNode.Enabled = false;
                 this.menuItemRenameNode.Name = "menuItemRenameNode";
                 this.menuItemRenameNode.Text = "Rename Node";
-                this.menuItemRenameNode.Click += new System.EventHandler(this.menuItemRenameNode_Click);
+                this.menuItemRenameNode.Click += new System.EventHandler(this.newMenuRename_Click);
                 // 
                 // menuItemDeleteNode
                 // 
@@ -844,7 +844,7 @@ namespace BELMETRO.UI
                 this.menuItemDeleteNode.Image = global::BELMETRO.UI.Properties.Resources.toolbar_common_19_hd;
                 this.menuItemDeleteNode.Name = "menuItemDeleteNode";
                 this.menuItemDeleteNode.Text = "Delete Node";
-                this.menuItemDeleteNode.Click += new System.EventHandler(this.menuItemDeleteNode_Click);
+                this.menuItemDeleteNode.Click += new System.EventHandler(this.newMenuDelete_Click);
                 // 
                 // menuItemMoveNodeUp
                 // 
@@ -853,14 +853,14 @@ namespace BELMETRO.UI
                 this.menuItemMoveNodeUp.Image = global::BELMETRO.UI.Properties.Resources.toolbar_common_7_hd;
                 this.menuItemMoveNodeUp.Name = "menuItemMoveNodeUp";
                 this.menuItemMoveNodeUp.Text = "Move Node Up";
-                this.menuItemMoveNodeUp.Click += new System.EventHandler(this.menuItemMoveNodeUp_Click);
+                this.menuItemMoveNodeUp.Click += new System.EventHandler(this.newMenuUp_Click);
                 // 
                 // menuItemMoveNodeDown
                 // 
                 this.menuItemMoveNodeDown.Enabled = false;
                 this.menuItemMoveNodeDown.Name = "menuItemMoveNodeDown";
                 this.menuItemMoveNodeDown.Text = "Move Node Down";
-                this.menuItemMoveNodeDown.Click += new System.EventHandler(this.menuItemMoveNodeDown_Click);
+                this.menuItemMoveNodeDown.Click += new System.EventHandler(this.newMenuDown_Click);
                 // 
                 // menuItemImportData
                 // 
@@ -869,7 +869,7 @@ namespace BELMETRO.UI
                 this.menuItemImportData.Image = global::BELMETRO.UI.Properties.Resources.toolbar_common_5_hd;
                 this.menuItemImportData.Name = "menuItemImportData";
                 this.menuItemImportData.Text = "Import Data";
-                this.menuItemImportData.Click += new System.EventHandler(this.menuItemImportData_Click);
+                this.menuItemImportData.Click += new System.EventHandler(this.newMenuImportDir_Click);
                 // 
                 // menuItemExportData
                 // 
@@ -877,7 +877,7 @@ namespace BELMETRO.UI
                 this.menuItemExportData.Image = global::BELMETRO.UI.Properties.Resources.toolbar_common_6_hd;
                 this.menuItemExportData.Name = "menuItemExportData";
                 this.menuItemExportData.Text = "Export Data";
-                this.menuItemExportData.Click += new System.EventHandler(this.menuItemExportData_Click);
+                this.menuItemExportData.Click += new System.EventHandler(this.newMenuExportDir_Click);
                 // 
                 // menuItemCopyNode
                 // 
@@ -886,14 +886,14 @@ namespace BELMETRO.UI
                 this.menuItemCopyNode.Image = global::BELMETRO.UI.Properties.Resources.toolbar_common_9_hd1;
                 this.menuItemCopyNode.Name = "menuItemCopyNode";
                 this.menuItemCopyNode.Text = "Copy Node";
-                this.menuItemCopyNode.Click += new System.EventHandler(this.menuItemCopyNode_Click);
+                this.menuItemCopyNode.Click += new System.EventHandler(this.newMenuCopyFile_Click);
                 // 
                 // menuItemPasteNode
                 // 
                 this.menuItemPasteNode.Enabled = false;
                 this.menuItemPasteNode.Name = "menuItemPasteNode";
                 this.menuItemPasteNode.Text = "Paste Node";
-                this.menuItemPasteNode.Click += new System.EventHandler(this.menuItemPasteNode_Click);
+                this.menuItemPasteNode.Click += new System.EventHandler(this.newMenuPaste_Click_1);
                 // 
                 // menuItemRefresh
                 // 
@@ -910,7 +910,7 @@ namespace BELMETRO.UI
                 this.menuItemPreview.Image = global::BELMETRO.UI.Properties.Resources.toolbar_common_11_hd;
                 this.menuItemPreview.Name = "menuItemPreview";
                 this.menuItemPreview.Text = "Preview";
-                this.menuItemPreview.Click += new System.EventHandler(this.menuItemPreview_Click);
+                this.menuItemPreview.Click += new System.EventHandler(this.newMenuPrintPreview_Click);
                 // 
                 // menuItemLock
                 // 
@@ -940,7 +940,7 @@ namespace BELMETRO.UI
                 // 
                 this.menuItemCloseAllWindows.Name = "menuItemCloseAllWindows";
                 this.menuItemCloseAllWindows.Text = "Close All Windows";
-                this.menuItemCloseAllWindows.Click += new System.EventHandler(this.menuItemCloseAllWindows_Click);
+                this.menuItemCloseAllWindows.Click += new System.EventHandler(this.CloseProj_Click);
                 // 
                 // menuItemData
                 // 
@@ -958,20 +958,20 @@ namespace BELMETRO.UI
                 // 
                 this.menuItemDataImport.Name = "menuItemDataImport";
                 this.menuItemDataImport.Text = "Import";
-                this.menuItemDataImport.Click += new System.EventHandler(this.menuItemDataImport_Click);
+                this.menuItemDataImport.Click += new System.EventHandler(this.importOtherFile_Click);
                 // 
                 // menuItemDataExport
                 // 
                 this.menuItemDataExport.Name = "menuItemDataExport";
                 this.menuItemDataExport.Text = "Export";
-                this.menuItemDataExport.Click += new System.EventHandler(this.menuItemDataExport_Click);
+                this.menuItemDataExport.Click += new System.EventHandler(this.newMenuExportDir_Click);
                 // 
                 // menuItemDataBackup
                 // 
                 this.menuItemDataBackup.BeginGroup = true;
                 this.menuItemDataBackup.Name = "menuItemDataBackup";
                 this.menuItemDataBackup.Text = "Backup";
-                this.menuItemDataBackup.Click += new System.EventHandler(this.menuItemDataBackup_Click);
+                this.menuItemDataBackup.Click += new System.EventHandler(this.menuItemHisLoad_Click);
                 // 
                 // menuItemDataRestore
                 // 
@@ -986,7 +986,7 @@ namespace BELMETRO.UI
                 this.menuItemDataUpgrade.Name = "menuItemDataUpgrade";
                 this.menuItemDataUpgrade.Text = "Upgrade";
                 this.menuItemDataUpgrade.Visible = false;
-                this.menuItemDataUpgrade.Click += new System.EventHandler(this.menuItemDataUpgrade_Click);
+                this.menuItemDataUpgrade.Click += new System.EventHandler(this.projinfoTool_recentProjEvent);
                 // 
                 // menuItemDataClear
                 // 
@@ -1028,7 +1028,7 @@ namespace BELMETRO.UI
                 // 
                 this.menuItemUserManual.Name = "menuItemUserManual";
                 this.menuItemUserManual.Text = "User Manual";
-                this.menuItemUserManual.Click += new System.EventHandler(this.menuItemUserManual_Click);
+                this.menuItemUserManual.Click += new System.EventHandler(this.menuItemUserManul_Click);
                 // 
                 // menuItemSkin
                 // 
@@ -1080,21 +1080,21 @@ namespace BELMETRO.UI
                 this.menuItemSpecialChars.Image = global::BELMETRO.UI.Properties.Resources._char;
                 this.menuItemSpecialChars.Name = "menuItemSpecialChars";
                 this.menuItemSpecialChars.Text = "Special Characters";
-                this.menuItemSpecialChars.Click += new System.EventHandler(this.menuItemSpecialChars_Click);
+                this.menuItemSpecialChars.Click += new System.EventHandler(this.itemShowSpecialChar_Click);
                 // 
                 // menuItemClipboard
                 // 
                 this.menuItemClipboard.Image = global::BELMETRO.UI.Properties.Resources.cell_toobar2;
                 this.menuItemClipboard.Name = "menuItemClipboard";
                 this.menuItemClipboard.Text = "Clipboard";
-                this.menuItemClipboard.Click += new System.EventHandler(this.menuItemClipboard_Click);
+                this.menuItemClipboard.Click += new System.EventHandler(this.newMenuPaste_Click);
                 // 
                 // menuItemScreenCapture
                 // 
                 this.menuItemScreenCapture.Image = global::BELMETRO.UI.Properties.Resources.Image_Crop;
                 this.menuItemScreenCapture.Name = "menuItemScreenCapture";
                 this.menuItemScreenCapture.Text = "Screen Capture";
-                this.menuItemScreenCapture.Click += new System.EventHandler(this.menuItemScreenCapture_Click);
+                this.menuItemScreenCapture.Click += new System.EventHandler(this.screenCutMenuItem_Click);
                 // 
                 // menuItemContents
                 // 
@@ -1102,20 +1102,20 @@ namespace BELMETRO.UI
                 this.menuItemContents.Image = global::BELMETRO.UI.Properties.Resources.toolbar_common_27_hd;
                 this.menuItemContents.Name = "menuItemContents";
                 this.menuItemContents.Text = "Contents";
-                this.menuItemContents.Click += new System.EventHandler(this.menuItemContents_Click);
+                this.menuItemContents.Click += new System.EventHandler(this.menuItemHelpFile_Click);
                 // 
                 // menuItemTips
                 // 
                 this.menuItemTips.Image = global::BELMETRO.UI.Properties.Resources.toolbar_common_13_hd;
                 this.menuItemTips.Name = "menuItemTips";
                 this.menuItemTips.Text = "Tips";
-                this.menuItemTips.Click += new System.EventHandler(this.menuItemTips_Click);
+                this.menuItemTips.Click += new System.EventHandler(this.menuItemReadme_Click);
                 // 
                 // menuItemFaq
                 // 
                 this.menuItemFaq.Name = "menuItemFaq";
                 this.menuItemFaq.Text = "FAQ";
-                this.menuItemFaq.Click += new System.EventHandler(this.menuItemFaq_Click);
+                this.menuItemFaq.Click += new System.EventHandler(this.menuItemFAQ_Click);
                 // 
                 // menuItemCheckUpdate
                 // 
@@ -1123,7 +1123,7 @@ namespace BELMETRO.UI
                 this.menuItemCheckUpdate.Image = global::BELMETRO.UI.Properties.Resources.Toolbar_hd12;
                 this.menuItemCheckUpdate.Name = "menuItemCheckUpdate";
                 this.menuItemCheckUpdate.Text = "Check for Updates";
-                this.menuItemCheckUpdate.Click += new System.EventHandler(this.menuItemCheckUpdate_Click);
+                this.menuItemCheckUpdate.Click += new System.EventHandler(this.menuItemUpdateLog_Click);
                 // 
                 // menuItemRemoteAssist
                 // 
@@ -1132,7 +1132,7 @@ namespace BELMETRO.UI
                 this.menuItemRemoteAssist.Name = "menuItemRemoteAssist";
                 this.menuItemRemoteAssist.Text = "Remote Assistance";
                 this.menuItemRemoteAssist.Visible = false;
-                this.menuItemRemoteAssist.Click += new System.EventHandler(this.menuItemRemoteAssist_Click);
+                this.menuItemRemoteAssist.Click += new System.EventHandler(this.menuItemDownloadTools_Click);
                 // 
                 // menuItemWebsite
                 // 
@@ -1140,7 +1140,7 @@ namespace BELMETRO.UI
                 this.menuItemWebsite.Image = global::BELMETRO.UI.Properties.Resources.Toolbar_hd5;
                 this.menuItemWebsite.Name = "menuItemWebsite";
                 this.menuItemWebsite.Text = "Website";
-                this.menuItemWebsite.Click += new System.EventHandler(this.menuItemWebsite_Click);
+                this.menuItemWebsite.Click += new System.EventHandler(this.menuItemAboutUs_Click);
                 // 
                 // menuItemForum
                 // 
@@ -1154,7 +1154,7 @@ namespace BELMETRO.UI
                 // 
                 this.menuItemFeedback.Name = "menuItemFeedback";
                 this.menuItemFeedback.Text = "Feedback";
-                this.menuItemFeedback.Click += new System.EventHandler(this.menuItemFeedback_Click);
+                this.menuItemFeedback.Click += new System.EventHandler(this.menuItemContact_Click);
                 // 
                 // menuItemRegister
                 // 
@@ -1167,7 +1167,7 @@ namespace BELMETRO.UI
                 this.menuItemContactUs.Image = global::BELMETRO.UI.Properties.Resources.Toolbar_hd16;
                 this.menuItemContactUs.Name = "menuItemContactUs";
                 this.menuItemContactUs.Text = "Contact Us";
-                this.menuItemContactUs.Click += new System.EventHandler(this.menuItemContactUs_Click);
+                this.menuItemContactUs.Click += new System.EventHandler(this.menuItemContact_Click);
                 // 
                 // menuItemAbout
                 // 
@@ -1238,7 +1238,7 @@ namespace BELMETRO.UI
                 this.toolbarNew.Name = "toolbarNew";
                 this.superTooltip.SetSuperTooltip(this.toolbarNew, new DevComponents.DotNetBar.SuperTooltipInfo("New", "", "Create a new project.", null, null, DevComponents.DotNetBar.eTooltipColor.System, true, false, new System.Drawing.Size(0, 0)));
                 this.toolbarNew.Text = "New";
-                this.toolbarNew.Click += new System.EventHandler(this.toolbarNew_Click);
+                this.toolbarNew.Click += new System.EventHandler(this.itemNewProject_Click);
                 // 
                 // toolbarOpen
                 // 
@@ -1250,7 +1250,7 @@ namespace BELMETRO.UI
                 this.toolbarOpen.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.toolbarOpen.PopupWidth = 250;
                 this.toolbarOpen.Text = "Open";
-                this.toolbarOpen.Click += new System.EventHandler(this.toolbarOpen_Click);
+                this.toolbarOpen.Click += new System.EventHandler(this.recentProject_Click);
                 // 
                 // toolbarSave
                 // 
@@ -1262,7 +1262,7 @@ namespace BELMETRO.UI
                 this.toolbarSave.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.superTooltip.SetSuperTooltip(this.toolbarSave, new DevComponents.DotNetBar.SuperTooltipInfo("Save", "", "Save the current project.", null, null, DevComponents.DotNetBar.eTooltipColor.System));
                 this.toolbarSave.Text = "Save";
-                this.toolbarSave.Click += new System.EventHandler(this.toolbarSave_Click);
+                this.toolbarSave.Click += new System.EventHandler(this.newMenuSaveSheet_Click);
                 // 
                 // toolbarCopyProject
                 // 
@@ -1270,7 +1270,7 @@ namespace BELMETRO.UI
                 this.toolbarCopyProject.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
                 this.toolbarCopyProject.Name = "toolbarCopyProject";
                 this.toolbarCopyProject.Text = "Copy Project";
-                this.toolbarCopyProject.Click += new System.EventHandler(this.toolbarCopyProject_Click);
+                this.toolbarCopyProject.Click += new System.EventHandler(this.menuItemCopyProj_Click);
                 // 
                 // toolbarCheck
                 // 
@@ -1282,7 +1282,7 @@ namespace BELMETRO.UI
                 this.toolbarCheck.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.superTooltip.SetSuperTooltip(this.toolbarCheck, new DevComponents.DotNetBar.SuperTooltipInfo("Check", "", "Check the current project.", null, null, DevComponents.DotNetBar.eTooltipColor.System));
                 this.toolbarCheck.Text = "Check";
-                this.toolbarCheck.Click += new System.EventHandler(this.toolbarCheck_Click);
+                this.toolbarCheck.Click += new System.EventHandler(this.menuItemCheckProject_Click);
                 // 
                 // toolbarCompare
                 // 
@@ -1294,7 +1294,7 @@ namespace BELMETRO.UI
                 this.toolbarCompare.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.superTooltip.SetSuperTooltip(this.toolbarCompare, new DevComponents.DotNetBar.SuperTooltipInfo("Compare", "", "Compare projects.", null, null, DevComponents.DotNetBar.eTooltipColor.System));
                 this.toolbarCompare.Text = "Compare";
-                this.toolbarCompare.Click += new System.EventHandler(this.toolbarCompare_Click);
+                this.toolbarCompare.Click += new System.EventHandler(this.newMenuFind_Click);
                 // 
                 // toolbarView
                 // 
@@ -1308,26 +1308,26 @@ namespace BELMETRO.UI
                 this.toolbarViewDetail,
                 this.toolbarViewSimple});
                 this.toolbarView.Text = "View";
-                this.toolbarView.Click += new System.EventHandler(this.toolbarView_Click);
+                this.toolbarView.Click += new System.EventHandler(this.menuItemStandarStyle_Click);
                 // 
                 // toolbarViewNormal
                 // 
                 this.toolbarViewNormal.Checked = true;
                 this.toolbarViewNormal.Name = "toolbarViewNormal";
                 this.toolbarViewNormal.Text = "Normal";
-                this.toolbarViewNormal.Click += new System.EventHandler(this.toolbarViewNormal_Click);
+                this.toolbarViewNormal.Click += new System.EventHandler(this.menuItemStandarStyle_Click);
                 // 
                 // toolbarViewDetail
                 // 
                 this.toolbarViewDetail.Name = "toolbarViewDetail";
                 this.toolbarViewDetail.Text = "Detail";
-                this.toolbarViewDetail.Click += new System.EventHandler(this.toolbarViewDetail_Click);
+                this.toolbarViewDetail.Click += new System.EventHandler(this.menuItemStrendStyle_Click);
                 // 
                 // toolbarViewSimple
                 // 
                 this.toolbarViewSimple.Name = "toolbarViewSimple";
                 this.toolbarViewSimple.Text = "Simple";
-                this.toolbarViewSimple.Click += new System.EventHandler(this.toolbarViewSimple_Click);
+                this.toolbarViewSimple.Click += new System.EventHandler(this.menuItemSwicthStyle_Click);
                 // 
                 // toolbarExpand
                 // 
@@ -1338,19 +1338,19 @@ namespace BELMETRO.UI
                 this.toolbarExpandAll,
                 this.toolbarExpandLevel});
                 this.toolbarExpand.Text = "Expand";
-                this.toolbarExpand.Click += new System.EventHandler(this.toolbarExpand_Click);
+                this.toolbarExpand.Click += new System.EventHandler(this.buttonItemExpland_Click);
                 // 
                 // toolbarExpandAll
                 // 
                 this.toolbarExpandAll.Name = "toolbarExpandAll";
                 this.toolbarExpandAll.Text = "Expand All";
-                this.toolbarExpandAll.Click += new System.EventHandler(this.toolbarExpandAll_Click);
+                this.toolbarExpandAll.Click += new System.EventHandler(this.buttonItemExplandAll_Click);
                 // 
                 // toolbarExpandLevel
                 // 
                 this.toolbarExpandLevel.Name = "toolbarExpandLevel";
                 this.toolbarExpandLevel.Text = "Expand Level";
-                this.toolbarExpandLevel.Click += new System.EventHandler(this.toolbarExpandLevel_Click);
+                this.toolbarExpandLevel.Click += new System.EventHandler(this.buttonItemExpland_Click);
                 // 
                 // toolbarCollapse
                 // 
@@ -1361,19 +1361,19 @@ namespace BELMETRO.UI
                 this.toolbarCollapseAll,
                 this.toolbarCollapseLevel});
                 this.toolbarCollapse.Text = "Collapse";
-                this.toolbarCollapse.Click += new System.EventHandler(this.toolbarCollapse_Click);
+                this.toolbarCollapse.Click += new System.EventHandler(this.buttonItemCollopad_Click);
                 // 
                 // toolbarCollapseAll
                 // 
                 this.toolbarCollapseAll.Name = "toolbarCollapseAll";
                 this.toolbarCollapseAll.Text = "Collapse All";
-                this.toolbarCollapseAll.Click += new System.EventHandler(this.toolbarCollapseAll_Click);
+                this.toolbarCollapseAll.Click += new System.EventHandler(this.buttonItemCollopadAll_Click);
                 // 
                 // toolbarCollapseLevel
                 // 
                 this.toolbarCollapseLevel.Name = "toolbarCollapseLevel";
                 this.toolbarCollapseLevel.Text = "Collapse Level";
-                this.toolbarCollapseLevel.Click += new System.EventHandler(this.toolbarCollapseLevel_Click);
+                this.toolbarCollapseLevel.Click += new System.EventHandler(this.buttonItemCollopad_Click);
                 // 
                 // toolbarCad
                 // 
@@ -1384,7 +1384,7 @@ namespace BELMETRO.UI
                 this.toolbarCad.Name = "toolbarCad";
                 this.superTooltip.SetSuperTooltip(this.toolbarCad, new DevComponents.DotNetBar.SuperTooltipInfo("Drawing", "", "Open the drawing viewer.", null, null, DevComponents.DotNetBar.eTooltipColor.System));
                 this.toolbarCad.Text = "Drawing";
-                this.toolbarCad.Click += new System.EventHandler(this.toolbarCad_Click);
+                this.toolbarCad.Click += new System.EventHandler(this.handleCAD);
                 // 
                 // toolbarConvert
                 // 
@@ -1405,7 +1405,7 @@ namespace BELMETRO.UI
                 this.toolbarCalculator.Name = "toolbarCalculator";
                 this.toolbarCalculator.Text = "Calculator";
                 this.toolbarCalculator.Tooltip = "Calculator";
-                this.toolbarCalculator.Click += new System.EventHandler(this.toolbarCalculator_Click);
+                this.toolbarCalculator.Click += new System.EventHandler(this.menuItemCalculate_Click);
                 // 
                 // toolbarReport
                 // 
@@ -1416,7 +1416,7 @@ namespace BELMETRO.UI
                 this.toolbarReport.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
                 this.toolbarReport.Name = "toolbarReport";
                 this.toolbarReport.Text = "Report";
-                this.toolbarReport.Click += new System.EventHandler(this.toolbarReport_Click);
+                this.toolbarReport.Click += new System.EventHandler(this.报表设计ReportToolStripMenuItem_Click);
                 // 
                 // toolbarSummary
                 // 
@@ -1425,7 +1425,7 @@ namespace BELMETRO.UI
                 this.toolbarSummary.Name = "toolbarSummary";
                 this.toolbarSummary.Text = "Summary";
                 this.toolbarSummary.Tooltip = "Summary";
-                this.toolbarSummary.Click += new System.EventHandler(this.toolbarSummary_Click);
+                this.toolbarSummary.Click += new System.EventHandler(this.menuItemSummary_Click);
                 // 
                 // toolbarSettings
                 // 
@@ -1434,7 +1434,7 @@ namespace BELMETRO.UI
                 this.toolbarSettings.Name = "toolbarSettings";
                 this.toolbarSettings.Text = "Settings";
                 this.toolbarSettings.Tooltip = "Settings";
-                this.toolbarSettings.Click += new System.EventHandler(this.toolbarSettings_Click);
+                this.toolbarSettings.Click += new System.EventHandler(this.MenuItemSystemConfig_Click);
                 // 
                 // toolbarPrintPreview
                 // 
@@ -1444,7 +1444,7 @@ namespace BELMETRO.UI
                 this.toolbarPrintPreview.Name = "toolbarPrintPreview";
                 this.toolbarPrintPreview.Text = "Print Preview";
                 this.toolbarPrintPreview.Tooltip = "Print Preview";
-                this.toolbarPrintPreview.Click += new System.EventHandler(this.toolbarPrintPreview_Click);
+                this.toolbarPrintPreview.Click += new System.EventHandler(this.newMenuPrintPreview_Click);
                 // 
                 // toolbarPrintProject
                 // 
@@ -1452,7 +1452,7 @@ namespace BELMETRO.UI
                 this.toolbarPrintProject.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
                 this.toolbarPrintProject.Name = "toolbarPrintProject";
                 this.toolbarPrintProject.Text = "Print Project";
-                this.toolbarPrintProject.Click += new System.EventHandler(this.toolbarPrintProject_Click);
+                this.toolbarPrintProject.Click += new System.EventHandler(this.newMenuPrint_Click);
                 // 
                 // toolbarExport
                 // 
@@ -1461,7 +1461,7 @@ namespace BELMETRO.UI
                 this.toolbarExport.Name = "toolbarExport";
                 this.toolbarExport.Text = "Export";
                 this.toolbarExport.Tooltip = "Export";
-                this.toolbarExport.Click += new System.EventHandler(this.toolbarExport_Click);
+                this.toolbarExport.Click += new System.EventHandler(this.newMenuSendProject_Click);
                 // 
                 // toolbarLogin
                 // 
@@ -1470,7 +1470,7 @@ namespace BELMETRO.UI
                 this.toolbarLogin.Name = "toolbarLogin";
                 this.superTooltip.SetSuperTooltip(this.toolbarLogin, new DevComponents.DotNetBar.SuperTooltipInfo("Login", "", "Change the logged-in user.", null, null, DevComponents.DotNetBar.eTooltipColor.System));
                 this.toolbarLogin.Text = "Login";
-                this.toolbarLogin.Click += new System.EventHandler(this.toolbarLogin_Click);
+                this.toolbarLogin.Click += new System.EventHandler(this.newMenuLoginMangaer_Click);
                 // 
                 // toolbarReplace
                 // 
@@ -1478,7 +1478,7 @@ namespace BELMETRO.UI
                 this.toolbarReplace.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
                 this.toolbarReplace.Name = "toolbarReplace";
                 this.toolbarReplace.Text = "Replace";
-                this.toolbarReplace.Click += new System.EventHandler(this.toolbarReplace_Click);
+                this.toolbarReplace.Click += new System.EventHandler(this.menuItemMatchingProj_Click);
                 // 
                 // toolbarExit
                 // 
@@ -1487,7 +1487,7 @@ namespace BELMETRO.UI
                 this.toolbarExit.Name = "toolbarExit";
                 this.toolbarExit.Text = "Exit";
                 this.toolbarExit.Tooltip = "Exit";
-                this.toolbarExit.Click += new System.EventHandler(this.toolbarExit_Click);
+                this.toolbarExit.Click += new System.EventHandler(this.projinfoTool_CloseApplication);
                 // 
                 // toolbarAbout
                 // 
@@ -1597,7 +1597,7 @@ namespace BELMETRO.UI
                 // 
                 this.menuItemBackup.Name = "menuItemBackup";
                 this.menuItemBackup.Text = "Backup Project";
-                this.menuItemBackup.Click += new System.EventHandler(this.menuItemBackup_Click);
+                this.menuItemBackup.Click += new System.EventHandler(this.menuItemHisLoad_Click);
                 // 
                 // MainForm
                 // 

@@ -11,6 +11,7 @@ using BELMETRO.Model;
 
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
+using TX_ProjectBasicInfo = BELMETRO.Model.TX_ProjectBasicInfo;
 
 namespace BELMETRO.UI
 {
@@ -69,10 +70,10 @@ namespace BELMETRO.UI
 				}
 				else
 				{
-					form.ResetProjectView(form, e);
+					form.projinfoTool_CloseChildForm(form, e);
 					form.progressForm.UpdateProgress(60);
-					form.LoadProjectTree(form, e);
-					((Control)form.projectTree).Refresh();
+					form.BuildOpenRecentProj(form, e);
+					((Control)form.barMainMenu).Refresh();
 					form.progressForm.UpdateProgress(90);
 					q.cr.cvz(b);
 					// These upgrade steps run only when the version check fails.

@@ -18,6 +18,10 @@ using System.Security;
 using System.Runtime.InteropServices;
 using System.Drawing.Printing;
 using System.Timers;
+using TX_ProjectDetail = BELMETRO.Model.TX_ProjectDetail;
+using TX_ProjectFile = BELMETRO.Model.TX_ProjectFile;
+using TX_TemplateFile = BELMETRO.Model.TX_TemplateFile;
+using TX_ProjectBasicInfo = BELMETRO.Model.TX_ProjectBasicInfo;
 
 namespace BELMETRO.UI
 {
@@ -105,9 +109,9 @@ namespace BELMETRO.UI
                 // These three menus are enabled for any current sheet model. A model that is
                 // neither a project file nor a template only reaches these lines, and the other
                 // menus keep their earlier state.
-                this.ctmb_Toolbs.Enabled = true;
+                this.menuItemTools.Enabled = true;
                 this.ctmb_TestTools.Enabled = true;
-                this.ctmb_Window.Enabled = true;
+                this.menuItemWindow.Enabled = true;
             }
             else//没有工程
             {
@@ -116,9 +120,9 @@ namespace BELMETRO.UI
                 restoreBarControlStatus(canOption);
                 BarRestoreProj(null);
 
-                this.ctmb_Toolbs.Enabled = false;
+                this.menuItemTools.Enabled = false;
                 this.ctmb_TestTools.Enabled = false;
-                this.ctmb_Window.Enabled = false;
+                this.menuItemWindow.Enabled = false;
             }
             #endregion
         }
@@ -142,7 +146,7 @@ namespace BELMETRO.UI
             MenuBudget.Enabled = pro != null && (pro.FileType & 256) == 0;
             itemCopyToProject.Enabled = pro != null && (pro.FileType & 256) == 0;
             itemInsertPorject.Enabled = pro != null && (pro.FileType & 256) == 0;
-            item_delete.Enabled = pro != null && (pro.FileType & 256) == 0;
+            menuItemDeleteNode.Enabled = pro != null && (pro.FileType & 256) == 0;
             itemRepeate.Enabled = pro != null && UserInfor.CurrentUserInfor.currentCellCellSheet != null;
             // Needs CanUseMenuBar and any one of bits 2048, 2, 1 or 16. For example, FileType 18
             // has bits 16 and 2 set and qualifies.
@@ -157,9 +161,9 @@ namespace BELMETRO.UI
             itemServerTask.Enabled = pro != null && ((pro.FileType & 2) != 0 || (pro.FileType & 256) != 0);
             upgrade.Enabled = pro != null && ((pro.FileType & 2) != 0 || (pro.FileType & 256) != 0);
             itemImportFromTGJ.Enabled = pro != null && ((pro.FileType & 2048) != 0 || (pro.FileType & 128) != 0);
-            exportProject.Enabled = pro != null && ((pro.FileType & 2048) != 0 || (pro.FileType & 2) != 0 || (pro.FileType & 256) != 0 || (pro.FileType & 128) != 0);
-            itemProjectSave.Enabled = pro != null;
-            itemPrint.Enabled = pro != null;
+            menuItemExportProject.Enabled = pro != null && ((pro.FileType & 2048) != 0 || (pro.FileType & 2) != 0 || (pro.FileType & 256) != 0 || (pro.FileType & 128) != 0);
+            menuItemSaveProject.Enabled = pro != null;
+            menuItemPrint.Enabled = pro != null;
             itemListPrint.Enabled = pro != null;
             itemContentPrint.Enabled = pro != null;
             itemPrintSetUp.Enabled = pro != null;
@@ -191,11 +195,15 @@ namespace BELMETRO.UI
             this.menuItemAdvFormat.Enabled = canOption;
             this.menuItemCompanyInfor.Enabled = canOption;
             this.menuItemConstantProjFormat.Enabled = canOption;
-            this.DeleteItem.Enabled = canOption;
+            this.menuItemDeleteMenu.Enabled = canOption;
             this.item_delayWork.Enabled = canOption;
-            this.itemInsertRow.Enabled = canOption;
+            this.menuItemInsertRow.Enabled = canOption;
             this.itemEditOption.Enabled = canOption;
             this.itemCellOption.Enabled = canOption;
+            foreach (ButtonItem item in new ButtonItem[] { menuItemUndo, menuItemClearFormat, menuItemMergeCells, menuItemInsertRowAfter,
+                menuItemInsertColumn, menuItemInsertSheet, menuItemInsertSheetAfter, menuItemDeleteRow, menuItemDeleteRowRange, menuItemDeleteColumn,
+                menuItemDeleteSheet, menuItemDeleteSheetRange, menuItemCalculate, menuItemRecalculate, menuItemSummary, menuItemLock, menuItemPreview })
+                item.Enabled = canOption;
         }
 
         void restoreCellControlStatus(bool canOption)
@@ -208,8 +216,8 @@ namespace BELMETRO.UI
                 // make this cast throw.
                 MainWorkAreaFrom currentform = (MainWorkAreaFrom)ActiveMdiChild;
                 iscellActive = currentform.IsEditCellActive();
-                this.ctmb_projList.Enabled = currentform.CanUpProjectNode();
-                this.ctmb_ClientList.Enabled = currentform.CanDownProjectNode();
+                this.menuItemMoveNodeUp.Enabled = currentform.CanUpProjectNode();
+                this.menuItemMoveNodeDown.Enabled = currentform.CanDownProjectNode();
             }
 
             // These stay enabled while a project is open, even when editing is off.
@@ -220,6 +228,10 @@ namespace BELMETRO.UI
             this.menuItemExportCap.Enabled = canOption | (UserInfor.CurrentUserInfor.currentProjectInfor != null);
             this.menuItemExportClass.Enabled = canOption | (UserInfor.CurrentUserInfor.currentProjectInfor != null);
             this.menuItemExportClassDiff.Enabled = canOption | (UserInfor.CurrentUserInfor.currentProjectInfor != null);
+            foreach (ButtonItem item in new ButtonItem[] { menuItemMoveUp, menuItemMoveDown, menuItemFind, menuItemExpandNodes, menuItemCollapseNodes,
+                menuItemAddNode, menuItemRenameNode, menuItemImportData, menuItemExportData, menuItemCopyNode, menuItemPasteNode, menuItemRefresh,
+                menuItemDataImport, menuItemDataExport })
+                item.Enabled = canOption | (UserInfor.CurrentUserInfor.currentProjectInfor != null);
 
             // The clearing commands need both official status and an active cell edit.
             bool iscellActive1 = UserInfor.CurrentUserInfor.IsOffcial && iscellActive;
@@ -244,7 +256,7 @@ namespace BELMETRO.UI
                 {
                     // The Office2007 style uses the form's own back colour. Other styles take the
                     // bar background from its colour scheme.
-                    item.BackColor = mainMenuBar.Style != eDotNetBarStyle.Office2007 ? mainMenuBar.ColorScheme.BarBackground : this.BackColor;
+                    item.BackColor = barMainMenu.Style != eDotNetBarStyle.Office2007 ? barMainMenu.ColorScheme.BarBackground : this.BackColor;
 
                     item.BackgroundImage = UserInfor.CurrentUserInfor.IsOffcial ? Properties.Resources.Offical : Properties.Resources.NoOffical;
                     item.BackgroundImageLayout = ImageLayout.Zoom;
@@ -381,7 +393,7 @@ namespace BELMETRO.UI
         void BuildOpenRecentProj(object sender, EventArgs e)
         {
             //清空下拉菜单
-            this.ctmb_RecentProjBs.SubItems.Clear();
+            this.menuItemRecentProjects.SubItems.Clear();
             //获取工程列表
             List<TX_ProjectDetail> projectlist = GetProjectList();
 
@@ -397,7 +409,7 @@ namespace BELMETRO.UI
                 menuItem.Tag = item;
                 menuItem.ButtonStyle = eButtonStyle.ImageAndText;
                 menuItem.Click += new EventHandler(menuProjectItemClick);
-                this.ctmb_RecentProjBs.SubItems.Add(menuItem);
+                this.menuItemRecentProjects.SubItems.Add(menuItem);
                 i++;
             }
             projectlist = null;            
@@ -441,7 +453,7 @@ namespace BELMETRO.UI
                             bll.UpdateColumn();
                             bll.UpdateBasicType();
                             bll.NewBasicInfo(modepath);//添加根目录结点
-                            List<TX_ProjectBasicInfo> rootList = bll.GetModelList("ProjectName=工程信息");
+                            List<TX_ProjectBasicInfo> rootList = bll.GetModelList("Name='工程信息'");
                             bll.UpdateRootGuid(rootList[0].Guid);//更新数据库中根目录Guid
 
                             bll.CreateTableVER(modepath);//新建版本信息表
@@ -549,8 +561,8 @@ namespace BELMETRO.UI
                 // Lets the child window ask for the menus to be refreshed through
                 // RestoreMenuBarStatus.
                 mainobj.initialControlStatus += new ProjectEventHandler(restoreControlStatus);
-                mainobj.AutoBackupIsOK += new ReportProcessInfo(mainobj_AutoBackupIsOK);
-                mainobj.AutoBackupIsCompleted += new DoneAfterCompleted(mainobj_AutoBackupIsCompleted);
+                mainobj.AutoBackupIsOK += new ReportProcessInfo(da_ReportProcessInfo);
+                mainobj.AutoBackupIsCompleted += new DoneAfterCompleted(da_DoneAfterCompleted);
                 mainobj.MiniApp += new ProjectEventHandler(mainobj_MiniApp);
                 mainobj.ChangeLayout += new DoneAfterCompleted(mainobj_ChangeLayout);
                 mainobj.BuildMenu += new ProjectEventHandler(projinfoTool_recentProjEvent);
@@ -563,6 +575,7 @@ namespace BELMETRO.UI
                 // Runs after Show so that the recent-projects menu marks the project just made
                 // current.
                 RestoreProjectStatus();
+                restoreControlStatus(null, null);
                 mainobj.Activate();
             }
             catch (Exception){ WaitingForm.Hide(this); }
@@ -576,9 +589,9 @@ namespace BELMETRO.UI
             {
                 switch (obj1)
                 {
-                    case "省": itemMinDWG.Checked = true; itemMidDWG.Checked = false; itemMaxDWG.Checked = false; break;
-                    case "市": itemMinDWG.Checked = false; itemMidDWG.Checked = true; itemMaxDWG.Checked = false; break;
-                    case "县": itemMinDWG.Checked = false; itemMidDWG.Checked = false; itemMaxDWG.Checked = true; break;
+                    case "省": toolbarViewNormal.Checked = true; toolbarViewDetail.Checked = false; toolbarViewSimple.Checked = false; break;
+                    case "市": toolbarViewNormal.Checked = false; toolbarViewDetail.Checked = true; toolbarViewSimple.Checked = false; break;
+                    case "县": toolbarViewNormal.Checked = false; toolbarViewDetail.Checked = false; toolbarViewSimple.Checked = true; break;
                 }
             }
         }
@@ -647,7 +660,7 @@ namespace BELMETRO.UI
                 srshow = ConverToFileType.GetFileType(template.FileTypeId);
                 srshow += '\\' + template.Name;
             }
-            StatusShowSheet.Text = srshow;
+            labelItemStatusMessage.Text = srshow;
         }
 
         /// <summary>
@@ -679,7 +692,7 @@ namespace BELMETRO.UI
         {
             // Every entry is cleared first. Only entries whose ProjectGuidId matches the current
             // project are then checked and given the image.
-            foreach (ButtonItem item in ctmb_RecentProjBs.SubItems)
+            foreach (ButtonItem item in menuItemRecentProjects.SubItems)
             {
                 item.Checked = false;
                 TX_ProjectDetail projmod = item.Tag as TX_ProjectDetail;
@@ -694,8 +707,8 @@ namespace BELMETRO.UI
                     }
                 }
             }
-            this.xtraTabbedMdiManager1.Refresh();
-            this.xtraTabbedMdiManager1.Focus();
+            this.barToolbar.Refresh();
+            this.barToolbar.Focus();
         }
 
         /// <summary>
@@ -781,10 +794,10 @@ namespace BELMETRO.UI
                     mainobj.newProjectEvent += new ProjectEventHandler(projinfoTool_newProjectEvent);//添加工程事件
                     mainobj.SetStatusLabel += new SetMainFormHandle(mainobj_SetStatusLabel);
                     mainobj.initialControlStatus += new ProjectEventHandler(restoreControlStatus);
-                    mainobj.AutoBackupIsOK += new ReportProcessInfo(mainobj_AutoBackupIsOK);
+                    mainobj.AutoBackupIsOK += new ReportProcessInfo(da_ReportProcessInfo);
                     mainobj.MiniApp += new ProjectEventHandler(mainobj_MiniApp);
                     mainobj.ChangeLayout += new DoneAfterCompleted(mainobj_ChangeLayout);
-                    mainobj.AutoBackupIsCompleted += new DoneAfterCompleted(mainobj_AutoBackupIsCompleted);
+                    mainobj.AutoBackupIsCompleted += new DoneAfterCompleted(da_DoneAfterCompleted);
                     mainobj.MdiParent = this;
                     mainobj.WindowState = FormWindowState.Maximized;
                     // Relies on the dialogs having set currentProjectInfor. A null value here
@@ -843,7 +856,7 @@ namespace BELMETRO.UI
         {
             // The visibility and the menu check are toggled separately, so they agree only if they
             // started out agreeing.
-            this.xtraTabbedMdiManager1.Visible = !this.xtraTabbedMdiManager1.Visible;
+            this.barToolbar.Visible = !this.barToolbar.Visible;
             menuItemShowbar.Checked = !menuItemShowbar.Checked;
         }
 
@@ -908,8 +921,8 @@ namespace BELMETRO.UI
             mainobj.newProjectEvent += new ProjectEventHandler(projinfoTool_newProjectEvent);//添加工程事件
             mainobj.SetStatusLabel += new SetMainFormHandle(mainobj_SetStatusLabel);
             mainobj.initialControlStatus += new ProjectEventHandler(restoreControlStatus);
-            mainobj.AutoBackupIsOK += new ReportProcessInfo(mainobj_AutoBackupIsOK);
-            mainobj.AutoBackupIsCompleted += new DoneAfterCompleted(mainobj_AutoBackupIsCompleted);
+            mainobj.AutoBackupIsOK += new ReportProcessInfo(da_ReportProcessInfo);
+            mainobj.AutoBackupIsCompleted += new DoneAfterCompleted(da_DoneAfterCompleted);
             mainobj.MiniApp += new ProjectEventHandler(mainobj_MiniApp);
             mainobj.ChangeLayout += new DoneAfterCompleted(mainobj_ChangeLayout);
             mainobj.MdiParent = this;
