@@ -28,7 +28,13 @@ namespace BELMETRO.Model
         /// <summary>
         /// 监督
         /// </summary>
-        JianDu
+        JianDu,
+        // The report types of the export dialog (ExportDirFrm)
+        ZBMX,
+        TBMX,
+        FBTZ,
+        GCJS,
+        HGB
     }
 
     /// <summary>
@@ -47,7 +53,11 @@ namespace BELMETRO.Model
         /// <summary>
         /// 只导出文件
         /// </summary>
-        File
+        File,
+        // The ways of the export dialog (ExportDirFrm): without subjects, by accounting subject, both
+        NoSubject,
+        Accounting,
+        Complex
     }
 
     /// <summary>
@@ -78,6 +88,13 @@ namespace BELMETRO.Model
         /// <summary>
         /// 替换全部文件
         /// </summary>
-        ReplaceAll
+        ReplaceAll,
+        // The work area's names of the same six modes
+        Selected = FindNext,
+        Current = ReplaceNormal,
+        AllSheets = ReplaceCurrentSheet,
+        CurrentProject = ReplaceCurrentFile,
+        CurrentProjectAllFile = ReplaceDir,
+        All = ReplaceAll
     }
 }

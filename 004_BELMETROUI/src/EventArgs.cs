@@ -56,6 +56,45 @@ namespace BELMETRO.UI
         public List<TX_TemplateFile> TFS { get; private set; }
     }
 
+    /// <summary>A replace request of ReplaceFrm: the mode, what to find and put, the match options and the files.</summary>
+    public class ReplaceEventArgs : EventArgs
+    {
+        public ReplaceEventArgs(ReplaceType replaceType, int findType, string tableKey, string projectKey, bool isMatch, bool isCellMatch,
+            bool isReadonlyMatch, string findContent, string replaceContent, int orderIndex, List<TX_ProjectFile> searchFiles)
+        {
+            ReplaceType = replaceType;
+            FindType = findType;
+            IsMatch = isMatch;
+            IsCellMatch = isCellMatch;
+            IsReadonlyMatch = isReadonlyMatch;
+            FindContent = findContent;
+            ReplaceContent = replaceContent;
+            OrderIndex = orderIndex;
+            SearchFiles = searchFiles;
+        }
+
+        public ReplaceType ReplaceType { get; private set; }
+
+        /// <summary>0: the cells' text; otherwise the files' names.</summary>
+        public int FindType { get; private set; }
+
+        public bool IsMatch { get; private set; }
+
+        /// <summary>The whole cell (or name) must equal FindContent.</summary>
+        public bool IsCellMatch { get; private set; }
+
+        /// <summary>Only input cells are changed.</summary>
+        public bool IsReadonlyMatch { get; private set; }
+
+        public string FindContent { get; private set; }
+
+        public string ReplaceContent { get; private set; }
+
+        public int OrderIndex { get; private set; }
+
+        public List<TX_ProjectFile> SearchFiles { get; private set; }
+    }
+
     public class UserEvenArgs : EventArgs
     {
     }

@@ -28,9 +28,9 @@ namespace BELMETRO.UI
         }
 
         /// <summary>
-        /// Click handlers here do not follow button names: delete runs CloseCurrentProject, rename
-        /// runs click_importProjectBT, new runs backuptoolButton_Click, import runs
-        /// click_delProjectBT, recycle bin runs OpenSubProject, backup runs NewProjectBT_Click.
+        /// Click handlers here do not follow button names: delProjectBT closes the current project,
+        /// renameProjectBT imports, NewProjectBT opens the recycle bin, importProjectBT deletes,
+        /// backuptoolButton opens, backupBT makes a new project; the texts say so.
         /// </summary>
         private void InitializeComponent()
         {
@@ -110,7 +110,7 @@ namespace BELMETRO.UI
             // 
             // newImgListItem
             // 
-            this.newImgListItem.Text = "是否当前工程";
+            this.newImgListItem.Text = "备注";
             this.newImgListItem.Width = 78;
             // 
             // payiconlist
@@ -127,7 +127,7 @@ namespace BELMETRO.UI
             this.delProjectBT.Name = "delProjectBT";
             this.delProjectBT.Size = new System.Drawing.Size(110, 23);
             this.delProjectBT.TabIndex = 4;
-            this.delProjectBT.Text = "删除";
+            this.delProjectBT.Text = "关闭工程";
             this.delProjectBT.UseVisualStyleBackColor = true;
             this.delProjectBT.Click += new System.EventHandler(this.CloseCurrentProject);
             // 
@@ -138,7 +138,7 @@ namespace BELMETRO.UI
             this.renameProjectBT.Name = "renameProjectBT";
             this.renameProjectBT.Size = new System.Drawing.Size(110, 23);
             this.renameProjectBT.TabIndex = 5;
-            this.renameProjectBT.Text = "重命名";
+            this.renameProjectBT.Text = "导入工程(&I)";
             this.renameProjectBT.UseVisualStyleBackColor = true;
             this.renameProjectBT.Click += new System.EventHandler(this.click_importProjectBT);
             // 
@@ -174,7 +174,7 @@ namespace BELMETRO.UI
             this.NewProjectBT.Name = "NewProjectBT";
             this.NewProjectBT.Size = new System.Drawing.Size(110, 23);
             this.NewProjectBT.TabIndex = 8;
-            this.NewProjectBT.Text = "  新建工程(&N)";
+            this.NewProjectBT.Text = "  回收站(&A)";
             this.NewProjectBT.UseVisualStyleBackColor = true;
             this.NewProjectBT.Click += new System.EventHandler(this.backuptoolButton_Click);
             // 
@@ -187,7 +187,7 @@ namespace BELMETRO.UI
             this.importProjectBT.Name = "importProjectBT";
             this.importProjectBT.Size = new System.Drawing.Size(110, 23);
             this.importProjectBT.TabIndex = 3;
-            this.importProjectBT.Text = "导入工程(&I)";
+            this.importProjectBT.Text = "删除";
             this.importProjectBT.UseVisualStyleBackColor = true;
             this.importProjectBT.Click += new System.EventHandler(this.click_delProjectBT);
             // 
@@ -200,7 +200,7 @@ namespace BELMETRO.UI
             this.backuptoolButton.Name = "backuptoolButton";
             this.backuptoolButton.Size = new System.Drawing.Size(110, 23);
             this.backuptoolButton.TabIndex = 2;
-            this.backuptoolButton.Text = "回收站(&A)";
+            this.backuptoolButton.Text = "打开工程(&O)";
             this.backuptoolButton.UseVisualStyleBackColor = true;
             this.backuptoolButton.Click += new System.EventHandler(this.OpenSubProject);
             // 
@@ -213,7 +213,7 @@ namespace BELMETRO.UI
             this.backupBT.Name = "backupBT";
             this.backupBT.Size = new System.Drawing.Size(110, 23);
             this.backupBT.TabIndex = 1;
-            this.backupBT.Text = "  工程备份(&B)";
+            this.backupBT.Text = "  新建工程(&N)";
             this.backupBT.UseVisualStyleBackColor = true;
             this.backupBT.Click += new System.EventHandler(this.NewProjectBT_Click);
             // 
@@ -225,7 +225,7 @@ namespace BELMETRO.UI
             this.OpenProjectBT.Name = "OpenProjectBT";
             this.OpenProjectBT.Size = new System.Drawing.Size(110, 23);
             this.OpenProjectBT.TabIndex = 9;
-            this.OpenProjectBT.Text = "打开工程(&O)";
+            this.OpenProjectBT.Text = "清理数据(&C)";
             this.OpenProjectBT.UseVisualStyleBackColor = true;
             this.OpenProjectBT.Click += new System.EventHandler(this.OpenProjectBT_Click);
             // 
@@ -509,11 +509,12 @@ namespace BELMETRO.UI
 
                 // The current project is closed before currentProjectDB is switched, so close
                 // handlers still see the old database.
-                this._closeProjectEvent.Invoke(this, e);
+                this._closeProjectEvent?.Invoke(this, e);
 
                 Program.currentDal.ModifyProjectDetailOpenDate(projectDetail);
 
                 Program.currentProjectDB = projectDetail.FilePath;
+                Program.currentProject = projectDetail;
             }
             WaitingForm.Show(this);
             // This flag makes FormClosed raise the open event. WaitingForm stays up until then. If
@@ -535,7 +536,7 @@ namespace BELMETRO.UI
             // OpenSubProject.
             if (!backuptoolButton.Enabled)
             {
-                TBMessage.Waring("当前选择的工程不是此版本的！");
+                TBMessage.Waring("当前工程已经打开！");
                 return;
             }
             OpenSubProject(this, e);
@@ -632,7 +633,7 @@ namespace BELMETRO.UI
                 {
                     // Only the open project is closed. Other projects are deleted without raising
                     // closeProject.
-                    this._closeProjectEvent.Invoke(this, e);
+                    this._closeProjectEvent?.Invoke(this, e);
                 }
 
 
@@ -642,9 +643,11 @@ namespace BELMETRO.UI
                 deletefileStream.Dispose();
 
                 // The read-write open above throws if another handle denies sharing, and the catch
-                // reports it before anything is deleted. OpenOrCreate means a missing file is
-                // created and then removed instead of failing.
-                File.Delete(projectDetail.FilePath);
+                // reports it before anything is moved. The file goes into the recycle bin.
+                string recycled = RecoverProjectForm.RecycleFolder + @"\" + Path.GetFileName(projectDetail.FilePath);
+                Directory.CreateDirectory(RecoverProjectForm.RecycleFolder);
+                FileHelper.DeleteFile(recycled);
+                File.Move(projectDetail.FilePath, recycled);
 
                 // Each project keeps a working folder named by its GUID under Project\工程文件.
                 string tmpPath = FileHelper.startupPath + @"\Project\工程文件\" + projectDetail.ProjectGuidId + @"\";
@@ -656,7 +659,7 @@ namespace BELMETRO.UI
                     // empty, so DeleteTmpFiles must leave it empty.
                     Directory.Delete(tmpPath);
                 }
-                _resetDropItemEvent.Invoke(this, e);
+                _resetDropItemEvent?.Invoke(this, e);
 
                 WaitingForm.Hide(this);
             }
@@ -762,13 +765,13 @@ namespace BELMETRO.UI
             List<BELMETRO.Model.TX_ProjectDetail> projectList = new List<BELMETRO.Model.TX_ProjectDetail>();
             try
             {
-                if (!Directory.Exists(FileHelper.startupPath + @"\Project"))
+                if (!Directory.Exists(FileHelper.startupPath + @"\myProjectFile"))
                 {
-                    Directory.CreateDirectory(FileHelper.startupPath + @"\Project");
+                    Directory.CreateDirectory(FileHelper.startupPath + @"\myProjectFile");
                 }
-                // Only the top level of Project is searched, and only for *.tbjzb files.
-                string[] filelist = Directory.GetFiles(FileHelper.startupPath + @"\Project",
-                    "*.tbjzb", SearchOption.TopDirectoryOnly);
+                // Only the top level of myProjectFile (the project list MainForm reads) is searched.
+                string[] filelist = Directory.GetFiles(FileHelper.startupPath + @"\myProjectFile",
+                    "*.tbproj", SearchOption.TopDirectoryOnly);
                 foreach (string filename in filelist)
                 {
                     string t = filename;
@@ -809,10 +812,10 @@ namespace BELMETRO.UI
                                 }
                                 else
                                 {
-                                    // Other packages match on an "area/module" key. For example,
-                                    // AreaId 3 and ModuleId 12 must appear as "3/12".
+                                    // Other packages match on the "area,module" key KeyHelper builds. For
+                                    // example, AreaId 3 and ModuleId 12 must appear as "3,12".
                                     if (KeyHelper.GetMoudleListV3().Contains(
-                                   detailList[0].AreaId.ToString() + "/" +
+                                   detailList[0].AreaId.ToString() + "," +
                                    detailList[0].ModuleId.ToString()) ||
                                         (detailList[0].AreaId == 0 && detailList[0].ModuleId == 0))
                                     {

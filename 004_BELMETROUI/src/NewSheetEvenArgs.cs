@@ -53,6 +53,9 @@ namespace BELMETRO.UI
             }
         }
 
+        /// <summary>The tree node the new sheets go under (set by the quick-add dialog).</summary>
+        public System.Windows.Forms.TreeNode treenode { get; set; }
+
         public NewSheetEvenArgs(string[] sheetsName, TX_ProjectFile projectFile, bool isModify, bool isAutoFill)
         {
             a.dn.SLV0fFIsptsZtjvFft17();

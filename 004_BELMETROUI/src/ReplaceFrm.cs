@@ -92,7 +92,7 @@ namespace BELMETRO.UI
                 // target still raises one, with an empty list.
                 if (list_DwgFileList.Count == 0 && _matchCount == 1) return;
 
-                ReplaceEventArgs arg = new ReplaceEventArgs(ReplaceType.文本替换, _matchCount,
+                ReplaceEventArgs arg = new ReplaceEventArgs(ReplaceType.FindNext, _matchCount,
                        txtTableKey.Text.Trim(), "",
                        chkTable.Checked, chkFileName.Checked,
                        chkIsIncludeSHEET.Checked, rdbIsNull.Checked ? ConstParms.Null_String : txtFrom.Text.Trim(),
@@ -127,7 +127,7 @@ namespace BELMETRO.UI
 
                 if (list_DwgFileList.Count == 0 && _matchCount == 1) return;
 
-                ReplaceEventArgs arg = new ReplaceEventArgs(ReplaceType.标题替换, _matchCount,
+                ReplaceEventArgs arg = new ReplaceEventArgs(ReplaceType.ReplaceDir, _matchCount,
                        txtTableKey.Text.Trim(), txtProjectKey.Text.Trim(),
                        chkTable.Checked, chkFileName.Checked,
                        chkIsIncludeSHEET.Checked, rdbIsNull.Checked ? ConstParms.Null_String : txtFrom.Text.Trim(),
@@ -153,7 +153,7 @@ namespace BELMETRO.UI
                 ls.Add(file);
                 if (ls.Count == 0 && _matchCount == 1) return;
                 // Sends _tableIndex without advancing it.
-                ReplaceEventArgs arg = new ReplaceEventArgs(ReplaceType.外部参照, _matchCount,
+                ReplaceEventArgs arg = new ReplaceEventArgs(ReplaceType.ReplaceNormal, _matchCount,
                        txtTableKey.Text.Trim(), txtProjectKey.Text.Trim(),
                        chkTable.Checked, chkFileName.Checked,
                        chkIsIncludeSHEET.Checked, rdbIsNull.Checked ? ConstParms.Null_String : txtFrom.Text.Trim(),
@@ -174,7 +174,7 @@ namespace BELMETRO.UI
                 List<TX_ProjectFile> ls = new List<TX_ProjectFile>();
                 ls.Add(file);
                 if (ls.Count == 0 && _matchCount == 1) return;
-                ReplaceEventArgs arg = new ReplaceEventArgs(ReplaceType.属性替换, _matchCount,
+                ReplaceEventArgs arg = new ReplaceEventArgs(ReplaceType.ReplaceCurrentFile, _matchCount,
                        txtTableKey.Text.Trim(), txtProjectKey.Text.Trim(),
                        chkTable.Checked, chkFileName.Checked,
                        chkIsIncludeSHEET.Checked, rdbIsNull.Checked ? ConstParms.Null_String : txtFrom.Text.Trim(),
@@ -194,7 +194,7 @@ namespace BELMETRO.UI
             if (ReplaceHander != null)
             {
                 WaitingForm.Show(this, "请求修改...");
-                ReplaceEventArgs arg = new ReplaceEventArgs(ReplaceType.单元格属性, _matchCount,
+                ReplaceEventArgs arg = new ReplaceEventArgs(ReplaceType.ReplaceCurrentSheet, _matchCount,
                        txtTableKey.Text.Trim(), txtProjectKey.Text.Trim(),
                        chkTable.Checked, chkFileName.Checked,
                        chkIsIncludeSHEET.Checked, rdbIsNull.Checked ? ConstParms.Null_String : txtFrom.Text.Trim(),
@@ -214,7 +214,7 @@ namespace BELMETRO.UI
             if (ReplaceHander != null)
             {
                 WaitingForm.Show(this, "请求修改...");
-                ReplaceEventArgs arg = new ReplaceEventArgs(ReplaceType.图签区替换, _matchCount,
+                ReplaceEventArgs arg = new ReplaceEventArgs(ReplaceType.ReplaceAll, _matchCount,
                        txtTableKey.Text.Trim(), txtProjectKey.Text.Trim(),
                        chkTable.Checked, chkFileName.Checked,
                        chkIsIncludeSHEET.Checked, rdbIsNull.Checked ? ConstParms.Null_String : txtFrom.Text.Trim(),

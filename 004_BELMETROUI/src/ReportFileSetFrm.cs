@@ -7,6 +7,7 @@ using BELMETRO.Common;
 using System.Windows.Forms;
 using BELMETRO.Model;
 using BELMETRO.BLL;
+using TX_TemplateFile = BELMETRO.Model.TX_TemplateFile;
 
 namespace BELMETRO.UI
 {

@@ -250,7 +250,7 @@ namespace BELMETRO.UI.Project
                 // This is the real check: text such as "abc" fails both parses.
                 if (!(float.TryParse(value, out f)))
                 {
-                    BELMETRO.UI.Common.TBMessage.Waring("请输入一个数字");
+                    TBMessage.Waring("请输入一个数字");
                     dataGridViewRow.Cells[1].Value = "";
                     // Confirm stays disabled until a valid number is entered.
                     this.button2.Enabled = false;
@@ -362,7 +362,7 @@ namespace BELMETRO.UI.Project
             // Parameters with an empty Key are not required to have a value.
             if (ParamList.Exists(T => T.Value == "" && T.Key != ""))
             {
-                BELMETRO.UI.Common.TBMessage.Waring("尚有参数未输入");
+                TBMessage.Waring("尚有参数未输入");
             }
             else
             {

@@ -25,7 +25,7 @@ namespace BELMETRO.UI.webxml
         public WeatherWebService()
         {
             a.dn.SLV0fFIsptsZtjvFft17();
-            this.Url = BELMETRO.UI.Properties.Settings.Default.GALSATRO_webxml_WeatherWebService;
+            this.Url = BELMETRO.UI.Settings.Default.GALSATRO_webxml_WeatherWebService;
             if (this.IsLocalFileSystemWebService(this.Url))
             {
                 this.UseDefaultCredentials = true;
