@@ -1,4 +1,5 @@
--- Seed of a template database: one template project, the root of its basic-info tree and the version row
+-- Seed of a template database: one template project, the root of its basic-info tree (with its 单位 entry; the 基础数据-工日信息 rows go into each new project) and the version row
 INSERT INTO TX_TemplateFile (Guid, ParentId, Name, Comment, FileTypeId, OrderId, AreaId, ModuleId, IsLeaf, IsDeleted, CreateDate, ModifyDate) VALUES ('00000000-0000-0000-0000-000000000001', '', '标准工程', '', 0, 0, 0, 0, 0, 0, '2024-01-01 00:00:00', '2024-01-01 00:00:00');
-INSERT INTO TX_BasicInfo (Guid, ParentId, RootGuid, Name, Content, BasicInfoType, OrderId, IsRoot, IsDeleted, CreateDate, ModifyDate) VALUES ('00000000-0000-0000-0000-000000000002', '', '', '工程信息', '', 0, 0, 1, 0, '2024-01-01 00:00:00', '2024-01-01 00:00:00');
+INSERT INTO TX_BasicInfo (Guid, ParentId, RootGuid, Name, Content, BasicType, BasicInfoType, OrderId, IsRoot, IsDeleted, CreateDate, ModifyDate) VALUES ('00000000-0000-0000-0000-000000000002', '', '', '工程信息', '', '基础数据-工日信息', 0, 0, 1, 0, '2024-01-01 00:00:00', '2024-01-01 00:00:00');
+INSERT INTO TX_BasicInfo (Guid, ParentId, RootGuid, Name, Content, BasicType, BasicInfoType, OrderId, IsRoot, IsDeleted, CreateDate, ModifyDate) VALUES ('00000000-0000-0000-0000-000000000003', '00000000-0000-0000-0000-000000000002', '00000000-0000-0000-0000-000000000002', '单位', '', '基础数据-工日信息', 1, 1, 0, 0, '2024-01-01 00:00:00', '2024-01-01 00:00:00');
 INSERT INTO TX_VER (DEV_VER, VER) VALUES ('1.0', '1.0');

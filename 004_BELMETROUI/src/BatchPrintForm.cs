@@ -192,13 +192,13 @@ namespace BELMETRO.UI
                     if (!Directory.Exists(FilePath))
                         Directory.CreateDirectory(FilePath);
                     FileHelper.CreateFile(ContentEntity.Content, FileEntity.FilePath);
-                    for (int i = 0; i < FileEntity.FileSize; ++i)
-                        Print(FileEntity.FilePath);
+                    // InitForm raises this FileSize times already: one copy per call.
+                    Print(FileEntity.FilePath);
                 }
                 else
                 {
-                    for (int i = 0; i < FileEntity.FileSize; ++i)
-                        Print(FileEntity.FilePath);
+                    // InitForm raises this FileSize times already: one copy per call.
+                    Print(FileEntity.FilePath);
                 }
                 return;
             }

@@ -91,9 +91,14 @@ namespace BELMETRO.UI.Project
             //1.绑定要建项的单位.
             WaitingForm.Show(this);
             List<BELMETRO.Model.TX_ProjectBasicInfo> allBasicInfo = _bISvr.GetModelList("");
-            // Requires at least one record named '单位'. If the query returns no rows, indexing [0]
-            // throws and the form fails to load.
-            _parentInfo = _bISvr.GetModelList("ProjectName='单位'")[0];
+            // The tree shows the entries under the one named '单位'; without it the tree stays empty.
+            List<BELMETRO.Model.TX_ProjectBasicInfo> units = _bISvr.GetModelList("Name='单位'");
+            if (units.Count == 0)
+            {
+                WaitingForm.Hide(this);
+                return;
+            }
+            _parentInfo = units[0];
             BuildTree(null, null, allBasicInfo);
             if (_pbInfo != null)
             {
@@ -133,6 +138,16 @@ namespace BELMETRO.UI.Project
                 // its own descendants would recurse without end.
                 BuildTree(tnew, node, pblist);
             }
+        }
+
+        /// <summary>Stores the text shown for the selected entry.</summary>
+        private void bbtnSave_Click(object sender, EventArgs e)
+        {
+            BELMETRO.Model.TX_ProjectBasicInfo info = tvTree.SelectedNode?.Tag as BELMETRO.Model.TX_ProjectBasicInfo;
+            if (info == null)
+                return;
+            info.Content = rtbContent.Text;
+            _bISvr.Update(info);
         }
 
         private static string EscapeSql(object value)
@@ -223,59 +238,59 @@ namespace BELMETRO.UI.Project
             bbtnDel.ImagePosition = eImagePosition.Top;
             bbtnDel.Name = "bbtnDel";
             bbtnDel.Tag = "";
-            bbtnDel.Text = "";
+            bbtnDel.Text = "删除";
             // bbtnNew
             bbtnNew.Image = Resources.shell32_00298;
             bbtnNew.ImagePosition = eImagePosition.Top;
             bbtnNew.Name = "bbtnNew";
             bbtnNew.Tag = "";
-            bbtnNew.Text = "";
+            bbtnNew.Text = "新建";
             // bbtnSave
             bbtnSave.Image = Resources.toolbar_common_7_hd;
             bbtnSave.ImagePosition = eImagePosition.Top;
             bbtnSave.Name = "bbtnSave";
-            bbtnSave.Text = "";
+            bbtnSave.Text = "保存";
             // bbtnEdit
             bbtnEdit.Image = Resources.shell32_00132;
             bbtnEdit.ImagePosition = eImagePosition.Top;
             bbtnEdit.Name = "bbtnEdit";
-            bbtnEdit.Text = "";
+            bbtnEdit.Text = "编辑";
             // bbtnExpand
             bbtnExpand.BeginGroup = true;
             bbtnExpand.Image = Resources.Plus;
             bbtnExpand.ImagePosition = eImagePosition.Top;
             bbtnExpand.Name = "bbtnExpand";
-            bbtnExpand.Text = "";
+            bbtnExpand.Text = "展开";
             // bbtnCollapse
             bbtnCollapse.Image = Resources.Minus1;
             bbtnCollapse.ImagePosition = eImagePosition.Top;
             bbtnCollapse.Name = "bbtnCollapse";
-            bbtnCollapse.Text = "";
+            bbtnCollapse.Text = "折叠";
             // bbtnSearch
             bbtnSearch.BeginGroup = true;
             bbtnSearch.Image = Resources.shell32_00166;
             bbtnSearch.ImagePosition = eImagePosition.Top;
             bbtnSearch.Name = "bbtnSearch";
-            bbtnSearch.Text = "";
+            bbtnSearch.Text = "查找";
             // bbtnChar
             bbtnChar.BeginGroup = true;
             bbtnChar.Image = Resources._char;
             bbtnChar.ImagePosition = eImagePosition.Top;
             bbtnChar.Name = "bbtnChar";
             bbtnChar.Tag = "";
-            bbtnChar.Text = "";
+            bbtnChar.Text = "特殊字符";
             // bbtnTable
             bbtnTable.Image = Resources.Toolbar_hd3;
             bbtnTable.ImagePosition = eImagePosition.Top;
             bbtnTable.Name = "bbtnTable";
-            bbtnTable.Text = "";
+            bbtnTable.Text = "表格";
             // bbtnClose
             bbtnClose.BeginGroup = true;
             bbtnClose.Image = Resources.shell32_00028;
             bbtnClose.ImagePosition = eImagePosition.Top;
             bbtnClose.Name = "bbtnClose";
             bbtnClose.Tag = "";
-            bbtnClose.Text = "";
+            bbtnClose.Text = "关闭";
             // panelLeft
             panelLeft.Controls.Add(tvTree);
             panelLeft.Controls.Add(panelTreeTitle);
@@ -447,6 +462,11 @@ namespace BELMETRO.UI.Project
             Text = "";
             WindowState = FormWindowState.Maximized;
             Load += new EventHandler(InitializeFrm);
+            bbtnClose.Click += (s, e) => Close();
+            bbtnExpand.Click += (s, e) => tvTree.ExpandAll();
+            bbtnCollapse.Click += (s, e) => tvTree.CollapseAll();
+            bbtnSave.Click += bbtnSave_Click;
+            tvTree.AfterSelect += (s, e) => rtbContent.Text = (e.Node.Tag as BELMETRO.Model.TX_ProjectBasicInfo)?.Content;
             ((System.ComponentModel.ISupportInitialize)barTop).EndInit();
             panelLeft.ResumeLayout(false);
             panelTreeTitle.ResumeLayout(false);

@@ -79,10 +79,10 @@ namespace BELMETRO.UI.Project
             int nPCount = 0;
             try
             {
-                if (!Directory.Exists(FileHelper.startupPath + @"\File\ProjectFile"))
-                    Directory.CreateDirectory(FileHelper.startupPath + @"\File\ProjectFile");
+                if (!Directory.Exists(FileHelper.startupPath + @"\myProjectFile"))
+                    Directory.CreateDirectory(FileHelper.startupPath + @"\myProjectFile");
 
-                string[] directorys = Directory.GetFiles(FileHelper.startupPath + @"\File\ProjectFile", "*.db");
+                string[] directorys = Directory.GetFiles(FileHelper.startupPath + @"\myProjectFile", "*.tbproj");
 
                 foreach (var directory in directorys)
                 {
@@ -257,6 +257,7 @@ namespace BELMETRO.UI.Project
             }
             catch (Exception ex)
             {
+                WaitingForm.Hide(this);
                 TBMessage.Waring("打开工程出错");
             }
         }
@@ -317,7 +318,7 @@ namespace BELMETRO.UI.Project
         {
             TX_Project.Name = txtProjectName.Text.Trim();
 
-            string fileNameEncoding = FileHelper.startupPath + @"\File\ProjectFile\" + this.TX_Project.Name + ".db";
+            string fileNameEncoding = FileHelper.startupPath + @"\myProjectFile\" + this.TX_Project.Name + ".tbproj";
 
             if (File.Exists(fileNameEncoding))
             {
@@ -454,7 +455,7 @@ namespace BELMETRO.UI.Project
                             basicBll.UpdateColumn();
                             basicBll.UpdateBasicType();
                             basicBll.NewBasicInfo(repdb);
-                            List<TX_BasicInfo> lstTX_BasicInfo = basicBll.GetModelList(" 1=1 and len(RootGuid)=0 ");
+                            List<TX_BasicInfo> lstTX_BasicInfo = basicBll.GetModelList(" 1=1 and length(RootGuid)=0 ");
                             if (lstTX_BasicInfo.Count == 0)
                             {
                                 File.WriteAllText(FileHelper.startupPath + @"\ErrorDb.config", file.ToString(), Encoding.Default);
@@ -470,7 +471,7 @@ namespace BELMETRO.UI.Project
                         {
                             if (TBGlobal.workVersion == "清单软件-江苏版" || TBGlobal.workVersion == "清单软件-江苏版3.8")
                             {
-                                if (!TBGlobal.moudleList.Contains(lstTX_TemplateFile[0].AreaId.ToString()) || !TBGlobal.areaidlist.Contains(lstTX_TemplateFile[0].ModuleId.ToString()))
+                                if (!TBGlobal.areaidlist.Contains(lstTX_TemplateFile[0].AreaId.ToString()) || !TBGlobal.moudleList.Contains(lstTX_TemplateFile[0].ModuleId.ToString()))
                                     if (lstTX_TemplateFile[0].AreaId != 0 || lstTX_TemplateFile[0].ModuleId != 0)
                                     {
                                         continue;
@@ -479,7 +480,7 @@ namespace BELMETRO.UI.Project
                                 templateFiles.Add(lstTX_TemplateFile[0]);
                                 lstTX_TemplateFile[0].FilePath = file.FullName;
                             }
-                            else if (KeyHelper.GetMoudleListV3().Contains(lstTX_TemplateFile[0].AreaId.ToString() + "-" + lstTX_TemplateFile[0].ModuleId.ToString())
+                            else if (KeyHelper.GetMoudleListV3().Contains(lstTX_TemplateFile[0].AreaId.ToString() + "," + lstTX_TemplateFile[0].ModuleId.ToString())
                                 || (lstTX_TemplateFile[0].AreaId == 0 && lstTX_TemplateFile[0].ModuleId == 0))
                             {
                                 templateFiles.Add(lstTX_TemplateFile[0]);

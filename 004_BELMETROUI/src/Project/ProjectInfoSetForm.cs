@@ -125,7 +125,7 @@ namespace BELMETRO.UI.Project
         private void BuildTreeNode(Node myNode, TX_ProjectBasicInfo myInfo,
                                    List<TX_ProjectBasicInfo> pblist)
         {
-            // The root call reads this project's entries from the database. Deeper calls only
+            // The root call reads this project's top entries from the database. Deeper calls only
             // filter the preloaded list by parent Guid and project id. Single quotes in the
             // project id are doubled so it stays one SQL string literal.
             List<TX_ProjectBasicInfo> infos = myInfo != null
@@ -134,7 +134,7 @@ namespace BELMETRO.UI.Project
                                                         T.ParentId == myInfo.Guid &&
                                                         T.ProjectFileId == Global.GetInstance().ProjectGuidId)
                                                   : bll.GetModelList(" ProjectFileId = '" +
-                                                                     (Global.GetInstance().ProjectGuidId ?? string.Empty).Replace("'", "''") + "'");
+                                                                     (Global.GetInstance().ProjectGuidId ?? string.Empty).Replace("'", "''") + "' and ifnull(ParentId, '') = ''");
             //添加排序
             infos.Sort(new TX_ProjectBasicInfo.CreateOrderComparer());
             foreach (TX_ProjectBasicInfo pbi in infos)
@@ -284,7 +284,7 @@ namespace BELMETRO.UI.Project
         private void ToolStripMenuItemDeleteSicOnClick(object sender, EventArgs e)
         {
             if (tree.SelectedNode == null) return;
-            if (!TBMessage.Confirmtion("你确实要删除这些非 MicroStation 文件吗?")) return;
+            if (!TBMessage.Confirmtion("你确实要删除所选条目及其下级吗?")) return;
             Node parentNode = tree.SelectedNode.Parent;
             var info = tree.SelectedNode.Tag as TX_ProjectBasicInfo;
             if (parentNode != null)
@@ -530,7 +530,7 @@ namespace BELMETRO.UI.Project
                 {
                     basicInfo = tree.SelectedNode.Tag as TX_ProjectBasicInfo;
                     if (basicInfo != null)
-                        if (richContent.Text != "所填项目组成人员内容如下："
+                        if (richContent.Text != "未完善，但也不要紧，等有时间再弄"
                             && basicInfo.Content != richContent.Text)
                         {
                             basicInfo.Content = richContent.Text;
