@@ -50,7 +50,7 @@ namespace BELMETRO.UI.Project
         private void InsertSheetFootForm_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Space) btnOk_Click(this, e);
-            if (e.KeyCode == Keys.Cancel) btnCancel_Click(this, e);
+            if (e.KeyCode == Keys.Escape) btnCancel_Click(this, e);
         }
     }
 }

@@ -1,0 +1,253 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BELMETRO.Common;
+using BELMETRO.DBUtility;
+using BELMETRO.Model;
+using BELMETRO.UI;
+using BELMETRO.UI.Project;
+using Xunit;
+using Action = System.Action;
+
+namespace BELMETRO.Tests
+{
+    /// <summary>The dialogs as their openers make them, on a program folder of the test's own (under xvfb).</summary>
+    [Collection("Data")]
+    public class DialogTests : IDisposable
+    {
+        readonly string home = Path.Combine(Path.GetTempPath(), "belmetro-ui-" + Guid.NewGuid().ToString("N"));
+        readonly List<string> messages = new List<string>();
+
+        public DialogTests()
+        {
+            Directory.CreateDirectory(home);
+            FileHelper.startupPath = home;
+            DbHelperSQLite.AppDb = Path.Combine(home, "belmetro.db");
+            FirstStart.Prepare();
+            UserInfor.CurrentUserInfor.currentProjectInfor = null;
+        }
+
+        public void Dispose()
+        {
+            DbHelperSQLite.ClearPool();
+            Directory.Delete(home, true);
+        }
+
+        static object Get(object o, string name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+
+        static void Call(object o, string method, params object[] args) =>
+            o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
+
+        static void Click(object o, string button) => Call(Get(o, button), Get(o, button) is Button ? "PerformClick" : "RaiseClick");
+
+        /// <summary>Runs act; each message box it shows is answered OK (its text kept), each other modal dialog goes to onDialog.</summary>
+        void Answering(Action act, Action<Form> onDialog = null)
+        {
+            HashSet<Form> seen = new HashSet<Form>();
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in new ArrayList(Application.OpenForms))
+                    {
+                        if (!f.Modal || !seen.Add(f))
+                            continue;
+                        if (f.GetType().Name == "MessageBoxForm")
+                        {
+                            messages.Add((string)Get(f, "msgbox_text"));
+                            f.DialogResult = DialogResult.OK;
+                        }
+                        else
+                            onDialog?.Invoke(f);
+                    }
+                };
+                timer.Start();
+                act();
+            }
+        }
+
+        /// <summary>A project made through NewProjectForm from the first-start template, as MainForm opens it.</summary>
+        TX_ProjectDetail NewProject(string name)
+        {
+            using (NewProjectForm np = new NewProjectForm(1) { ShowInTaskbar = false })
+            {
+                np.Show();
+                ((TextBox)Get(np, "txtProjectName")).Text = name;
+                Answering(() => Click(np, "button1"));
+                Assert.Equal(DialogResult.OK, np.DialogResult);
+            }
+            return UserInfor.CurrentUserInfor.currentProjectInfor;
+        }
+
+        [Fact]
+        public void NewProjectFromTemplateIsCreatedAndBecomesCurrent()
+        {
+            TX_ProjectDetail project = NewProject("新工程");
+
+            string path = home + @"\myProjectFile\新工程.tbproj";
+            Assert.Equal("新工程", project.ProjectName);
+            Assert.Equal(path, project.FilePath);
+            Assert.Equal(path, DbHelperSQLite.ProjectDb);
+            Assert.True(File.Exists(path));
+            Assert.Equal(project.ProjectGuidId, new BLL.TX_ProjectDetail().GetModelList("").Single().ProjectGuidId);
+            Assert.Equal(new[] { "单位", "工程信息" }, new BLL.TX_ProjectBasicInfo().GetModelList("ProjectFileId='" + project.ProjectGuidId + "'").Select(b => b.Name).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void NewProjectRefusesEmptyOrDifferentPasswords()
+        {
+            using (NewProjectForm np = new NewProjectForm(1) { ShowInTaskbar = false })
+            {
+                np.Show();
+                ((CheckBox)Get(np, "chkPassWord")).Checked = true;
+                Answering(() => Click(np, "button1"));
+                ((TextBox)Get(np, "txtPassWord")).Text = "a";
+                ((TextBox)Get(np, "txtVerifyPassWord")).Text = "b";
+                Answering(() => Click(np, "button1"));
+                Assert.NotEqual(DialogResult.OK, np.DialogResult);
+            }
+            Assert.Equal(new[] { "工程密码不能为空！", "输入的2次工程密码不一致，请重新输入！" }, messages);
+            Assert.Empty(Directory.GetFiles(home + @"\myProjectFile"));
+        }
+
+        [Fact]
+        public void BasicInfoAddRenameDeletePersist()
+        {
+            TX_ProjectDetail project = NewProject("信息");
+            BLL.TX_ProjectBasicInfo bll = new BLL.TX_ProjectBasicInfo();
+            using (ProjectInfoSetForm psf = new ProjectInfoSetForm { ShowInTaskbar = false })
+            {
+                psf.Show();
+                DevComponents.AdvTree.AdvTree tree = (DevComponents.AdvTree.AdvTree)Get(psf, "tree");
+                TreeNode root = Assert.Single(((TreeView)tree).Nodes.Cast<TreeNode>());
+                Assert.Equal("工程信息", root.Text);
+                Assert.Equal(new[] { "单位" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
+
+                tree.SelectedNode = (DevComponents.AdvTree.Node)root;
+                Click(psf, "btnAddSub");
+                tree.SelectedNode.Text = "项目经理";
+                Call(psf, "ListCellValidate", tree, null);
+                TX_ProjectBasicInfo added = bll.GetModelList("Name='项目经理'").Single();
+                Assert.Equal(((TX_ProjectBasicInfo)root.Tag).Guid, added.ParentId);
+                Assert.Equal(project.ProjectGuidId, added.ProjectFileId);
+
+                tree.SelectedNode.Text = "技术负责人";
+                Call(psf, "ListCellValidate", tree, null);
+                Assert.Equal("技术负责人", bll.GetModel(added.Guid).Name);
+
+                Answering(() => Click(psf, "btnDelete"));
+                Assert.Null(bll.GetModel(added.Guid));
+            }
+        }
+
+        [Fact]
+        public void AppConfigOkStoresMainInfo()
+        {
+            CommonMethod.CurrentProjectSetting = null;
+            using (AppConfigForm form = new AppConfigForm())
+            {
+                form.Show();
+                ((CheckBox)Get(form, "chkAutoBackup")).Checked = true;
+                ((NumericUpDown)Get(form, "numBackupTime")).Value = 25;
+                ((CheckBox)Get(form, "chkShowWelcome")).Checked = false;
+                Click(form, "btnOk");
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            TX_MainInfo stored = new BLL.TX_MainInfo().GetModel();
+            Assert.True(stored.IsAutoBackup);
+            Assert.Equal(25, stored.AutoBackupTime);
+            Assert.False(stored.IsShowWelcome);
+        }
+
+        [Fact]
+        public void ManagerListsDeletesIntoRecycleBinAndRestores()
+        {
+            NewProject("甲");
+            NewProject("乙");
+            UserInfor.CurrentUserInfor.currentProjectInfor = null;
+            int resets = 0;
+            using (ManagerProjectForm mpf = new ManagerProjectForm { ShowInTaskbar = false })
+            {
+                FileHelper.startupPath = home;
+                mpf.resetDropItem += (s, e) => resets++;
+                mpf.Show();
+                ListView list = (ListView)Get(mpf, "lv_item");
+                Func<string[]> names = () => list.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n).ToArray();
+                Assert.Equal(new[] { "乙", "甲" }, names());
+
+                list.Items.Cast<ListViewItem>().First(i => i.Text == "甲").Selected = true;
+                Answering(() => Click(mpf, "importProjectBT"));
+                Assert.Equal(new[] { "乙" }, names());
+                Assert.True(File.Exists(RecoverProjectForm.RecycleFolder + @"\甲.tbproj"));
+
+                Answering(() => Click(mpf, "NewProjectBT"), dialog =>
+                {
+                    ListView bin = (ListView)Get(dialog, "lvItem");
+                    Assert.Equal("甲", bin.Items[0].Text);
+                    Click(dialog, "btnRestore");
+                    Assert.Empty(bin.Items);
+                    dialog.Close();
+                });
+                Assert.Equal(new[] { "乙", "甲" }, names());
+                Assert.True(File.Exists(home + @"\myProjectFile\甲.tbproj"));
+                Assert.Equal(2, resets);
+            }
+        }
+
+        [Fact]
+        public void WrongPasswordIsRefused()
+        {
+            TX_ProjectDetail project = new TX_ProjectDetail { ProjectName = "加密", IsEncrypt = true, Password = "secret" };
+            foreach (string typed in new[] { "wrong", "secret" })
+            {
+                using (InputPasswordForm ipf = new InputPasswordForm(project) { ShowInTaskbar = false })
+                {
+                    ipf.Show();
+                    ((TextBox)Get(ipf, "txtpassword")).Text = typed;
+                    Answering(() => Click(ipf, "buttonCofirm"));
+                    Assert.Equal(typed == "secret" ? DialogResult.OK : DialogResult.Cancel, ipf.DialogResult);
+                }
+            }
+            Assert.Equal(new[] { "工程密码错误！" }, messages);
+        }
+
+        [Fact]
+        public void SheetFootNeedsAName()
+        {
+            List<string> raised = new List<string>();
+            using (InsertSheetFootForm form = new InsertSheetFootForm())
+            {
+                form.insertSheetFoot += e => raised.Add(e.SheetsName[0]);
+                form.Show();
+                Answering(() => Click(form, "btnOk"));
+                Assert.Empty(raised);
+                ((TextBox)Get(form, "txtSheetFootName")).Text = " 图签A ";
+                Click(form, "btnOk");
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            Assert.Equal(new[] { "您没有输入任何图签文字." }, messages);
+            Assert.Equal(new[] { "图签A" }, raised);
+        }
+
+        [Fact]
+        public void EachReplaceButtonAsksForItsOwnMode()
+        {
+            NewProject("替换");
+            List<ReplaceType> modes = new List<ReplaceType>();
+            using (ReplaceFrm frm = new ReplaceFrm())
+            {
+                frm.ReplaceHander += (s, e) => modes.Add(e.ReplaceType);
+                frm.Show();
+                UserInfor.CurrentUserInfor.currentSheetModel = new TX_ProjectFile { Name = "表", FileType = 2048 };
+                foreach (string button in new[] { "btnForward", "btnBackward", "btnAttributeChange", "btnReferenceChange", "btnUpdateProperty", "btnSheetFootUpdate" })
+                    Click(frm, button);
+            }
+            Assert.Equal(new[] { ReplaceType.Selected, ReplaceType.Current, ReplaceType.AllSheets, ReplaceType.CurrentProject, ReplaceType.CurrentProjectAllFile, ReplaceType.All }.Select(m => (int)m),
+                modes.Select(m => (int)m).OrderBy(m => m));
+        }
+    }
+}
