@@ -133,8 +133,8 @@ namespace BELMETRO.UI
             //HttpWebResponse 包含来自web服务器的响应
             long totalLength = myresponse.ContentLength;//获取web服务器上要获取文件的大小
             //进度条显示
-            if (progBar != null)
-                progBar.Maximum = (int)totalLength;
+            if (progBar != null && totalLength > 0)
+                Invoke((MethodInvoker)(() => progBar.Maximum = (int)totalLength));
 
             //保存的位置
             m_responseStream = myresponse.GetResponseStream();
@@ -157,21 +157,21 @@ namespace BELMETRO.UI
                     downLength = currcount + downLength;
                     Application.DoEvents();
                     m_outputStream.Write(bytes, 0, currcount);
-                    if (progBar != null)
-                        progBar.Value = (int)downLength;
+                    if (progBar != null && downLength <= totalLength)
+                        Invoke((MethodInvoker)(() => progBar.Value = (int)downLength));
                     currcount = m_responseStream.Read(bytes, 0, bytes.Length);
                     // For example, 2048 of 8192 bytes gives 25. The format then keeps two
                     // decimals, so 33.3333 shows as 33.33.
                     m_interval = (float)downLength / (float)totalLength * 100;
                     m_interval = Convert.ToDouble(m_interval.ToString("0.00"));
-                    lbl2.Text = "已下载：" + m_interval.ToString() + "%";
+                    Invoke((MethodInvoker)(() => lbl2.Text = "已下载：" + m_interval.ToString() + "%"));
                     Application.DoEvents();
                 }
             }
             m_outputStream.Close();
             if (m_responseStream != null)
                 m_responseStream.Close();
-            DialogResult = DialogResult.OK;
+            Invoke((MethodInvoker)(() => DialogResult = DialogResult.OK));
         }
 
         // 取消按钮
@@ -191,7 +191,27 @@ namespace BELMETRO.UI
         {
             // Starting here rather than in the constructor lets the form appear before the first
             // read blocks.
-            td = new System.Threading.Thread(DownloadFile);
+            // The worker sets the controls through Invoke; a failed download is reported and
+            // cancels the dialog instead of ending the program.
+            td = new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    DownloadFile();
+                }
+                catch (ThreadAbortException)
+                {
+                }
+                catch (Exception ex)
+                {
+                    m_outputStream?.Close();
+                    BeginInvoke((MethodInvoker)(() =>
+                    {
+                        TBMessage.Waring("下载失败：" + ex.Message);
+                        DialogResult = DialogResult.Cancel;
+                    }));
+                }
+            });
             td.Start();
         }
 

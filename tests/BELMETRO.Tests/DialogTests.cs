@@ -26,6 +26,7 @@ namespace BELMETRO.Tests
         {
             Directory.CreateDirectory(home);
             FileHelper.startupPath = home;
+            FileHelper.specharPath = home + @"\OtherSetting\特殊符号录入.txt";
             DbHelperSQLite.AppDb = Path.Combine(home, "belmetro.db");
             FirstStart.Prepare();
             UserInfor.CurrentUserInfor.currentProjectInfor = null;
@@ -248,6 +249,58 @@ namespace BELMETRO.Tests
             }
             Assert.Equal(new[] { ReplaceType.Selected, ReplaceType.Current, ReplaceType.AllSheets, ReplaceType.CurrentProject, ReplaceType.CurrentProjectAllFile, ReplaceType.All }.Select(m => (int)m),
                 modes.Select(m => (int)m).OrderBy(m => m));
+        }
+    
+        [Fact]
+        public void EveryDialogOpensAsItsOpenerShowsIt()
+        {
+            NewProject("打开");
+            List<TX_TemplateFile> templates = new List<TX_TemplateFile> { new TX_TemplateFile { Name = "报表" } };
+            Func<Form>[] openers =
+            {
+                () => new CommonInfoFrm(), () => new ArticleInfoFrm(), () => new ProjectInfoSetForm(), () => new InputAutoFillParam(new List<InputAutoFillParam.AutoFillParams>()),
+                () => new dialogHeight(20, 5), () => new dialogSheetSize(), () => new InsertSpecialCharForm(), () => new RenameTemplateFrm(templates[0]),
+                () => new ReportFileSetFrm(templates), () => new BatchPrintForm(new List<TX_ProjectFile>()), () => new ExportDirFrm(), () => new AutoFillConfigFrm(),
+                () => new DownLoadProgress("http://127.0.0.1:1/x", home + @"\Temp\", "x"), () => new SetPasswordForm(), () => new LoginConfig(), () => new AboutForm(),
+                () => new OnlineCommForm(), () => new FindForm(), () => new ClondForm(), () => new WeatherForm(), () => new MiniFrm(),
+                () => new BELMETRO.UI.AutoFillForm(new List<global::AutoFillForm.RandomCell>()), () => new DataReportBrowse.DataReportFrm(), () => new DataReportHelp.PrintSetFrm(),
+                () => new RecoverProjectForm(), () => new ManagerProjectForm(), () => new NewProjectForm(1)
+            };
+            List<string> failed = new List<string>();
+            foreach (Func<Form> open in openers)
+            {
+                Form form = null;
+                try
+                {
+                    Answering(() =>
+                    {
+                        form = open();
+                        form.ShowInTaskbar = false;
+                        form.Show();
+                        for (int i = 0; i < 5; i++)
+                            Application.DoEvents();
+                    });
+                }
+                catch (Exception ex)
+                {
+                    failed.Add((form?.GetType().Name ?? "?") + ": " + ex);
+                }
+                form?.Close();
+                FileHelper.startupPath = home;
+            }
+            Assert.Empty(failed);
+        }
+    
+        [Fact]
+        public void WeatherWithoutItsServerSaysSo()
+        {
+            using (WeatherForm form = new WeatherForm())
+            {
+                form.Show();
+                ((TextBox)Get(form, "txtCity")).Text = "北京";
+                Click(form, "btnQuery");
+                Assert.StartsWith("无法取得天气：", ((TextBox)Get(form, "txtWeather")).Text);
+            }
         }
     }
 }

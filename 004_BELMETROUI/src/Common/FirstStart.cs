@@ -1,11 +1,13 @@
 using System.IO;
+using System.Text;
 using BELMETRO.DBUtility;
 
 namespace BELMETRO.Common
 {
     /// <summary>
     /// 首次启动: makes, from the schema, the databases the program copies or lists when they are
-    /// missing (the empty project NewProjectForm copies, one template) and the project list folder.
+    /// missing (the empty project NewProjectForm copies, one template), the project list folder and
+    /// the special characters InsertSpecialCharForm offers (one category a line: name^^characters).
     /// </summary>
     public static class FirstStart
     {
@@ -20,6 +22,12 @@ namespace BELMETRO.Common
             Directory.CreateDirectory(templates);
             if (Directory.GetFiles(templates, "*.db").Length == 0)
                 DbHelperSQLite.CreateDatabase(templates + @"\标准工程.db", true);
+            if (!File.Exists(FileHelper.specharPath))
+            {
+                Directory.CreateDirectory(FileHelper.specharPath.Substring(0, FileHelper.specharPath.LastIndexOfAny(new[] { '\\', '/' })));
+                File.WriteAllText(FileHelper.specharPath, "数学^^±×÷≈≠≤≥∞√∑∏∫∠⊥∥△○□\r\n单位^^℃‰㎡㎥㎜㎝㎞㎏Ω°′″\r\n"
+                    + "希腊字母^^αβγδεζηθλμνξπρστφχψω\r\n序号^^①②③④⑤⑥⑦⑧⑨⑩ⅠⅡⅢⅣⅤⅥⅦⅧⅨⅩ\r\n", Encoding.Default);
+            }
         }
     }
 }
