@@ -15,12 +15,12 @@ namespace BELMETRO.UI
     {
         readonly List<RandomCell> cells;
         readonly Random random = new Random();
-        internal readonly NumericUpDown numMin = new NumericUpDown { Location = new Point(90, 15), Width = 90, DecimalPlaces = 2, Minimum = -100000, Maximum = 100000 };
-        internal readonly NumericUpDown numMax = new NumericUpDown { Location = new Point(90, 45), Width = 90, DecimalPlaces = 2, Minimum = -100000, Maximum = 100000, Value = 10 };
-        internal readonly NumericUpDown numDecimals = new NumericUpDown { Location = new Point(90, 75), Width = 90, Maximum = 6 };
-        internal readonly NumericUpDown numPass = new NumericUpDown { Location = new Point(90, 105), Width = 90, Maximum = 100, Value = 100 };
-        internal readonly TextBox txtImage = new TextBox { Location = new Point(90, 135), Width = 170 };
-        internal readonly Button btnOk = new Button { Text = "填值", Location = new Point(110, 175) };
+        readonly NumericUpDown numMin = new NumericUpDown { Location = new Point(90, 15), Width = 90, DecimalPlaces = 2, Minimum = -100000, Maximum = 100000 };
+        readonly NumericUpDown numMax = new NumericUpDown { Location = new Point(90, 45), Width = 90, DecimalPlaces = 2, Minimum = -100000, Maximum = 100000, Value = 10 };
+        readonly NumericUpDown numDecimals = new NumericUpDown { Location = new Point(90, 75), Width = 90, Maximum = 6 };
+        readonly NumericUpDown numPass = new NumericUpDown { Location = new Point(90, 105), Width = 90, Maximum = 100, Value = 100 };
+        readonly TextBox txtImage = new TextBox { Location = new Point(90, 135), Width = 170 };
+        readonly Button btnOk = new Button { Text = "填值", Location = new Point(110, 175) };
 
         public event RandomCellEventHandler AutoFillCell;
 

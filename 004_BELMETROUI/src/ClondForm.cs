@@ -15,9 +15,9 @@ namespace BELMETRO.UI
     /// </summary>
     public class ClondForm : StandardForm
     {
-        internal readonly ComboBox cboProject = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "ProjectName", Location = new Point(90, 15), Width = 200 };
-        internal readonly TextBox txtName = new TextBox { Location = new Point(90, 50), Width = 200 };
-        internal readonly Button btnOk = new Button { Text = "克隆", Location = new Point(130, 90) };
+        readonly ComboBox cboProject = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "ProjectName", Location = new Point(90, 15), Width = 200 };
+        readonly TextBox txtName = new TextBox { Location = new Point(90, 50), Width = 200 };
+        readonly Button btnOk = new Button { Text = "克隆", Location = new Point(130, 90) };
 
         public event ProjectEventHandler openProject;
 

@@ -14,9 +14,9 @@ namespace DataReportBrowse
     /// </summary>
     public class DataReportFrm : StandardForm
     {
-        internal readonly CheckedListBox lstFiles = new CheckedListBox { DisplayMember = "Name", CheckOnClick = true, Location = new Point(10, 10), Size = new Size(330, 250) };
-        internal readonly NumericUpDown numCopies = new NumericUpDown { Location = new Point(60, 270), Width = 60, Minimum = 1, Maximum = 99, Value = 1 };
-        internal readonly Button btnPrint = new Button { Text = "打印", Location = new Point(180, 268) };
+        readonly CheckedListBox lstFiles = new CheckedListBox { DisplayMember = "Name", CheckOnClick = true, Location = new Point(10, 10), Size = new Size(330, 250) };
+        readonly NumericUpDown numCopies = new NumericUpDown { Location = new Point(60, 270), Width = 60, Minimum = 1, Maximum = 99, Value = 1 };
+        readonly Button btnPrint = new Button { Text = "打印", Location = new Point(180, 268) };
 
         public DataReportFrm()
         {
@@ -34,7 +34,7 @@ namespace DataReportBrowse
         }
 
         /// <summary>The files ticked, each with FileSize as its number of copies (BatchPrintForm's rule).</summary>
-        internal List<TX_ProjectFile> CheckedFiles()
+        private List<TX_ProjectFile> CheckedFiles()
         {
             List<TX_ProjectFile> files = new List<TX_ProjectFile>();
             foreach (TX_ProjectFile file in lstFiles.CheckedItems)

@@ -12,10 +12,10 @@ namespace BELMETRO.UI
     /// </summary>
     public class FindForm : StandardForm
     {
-        internal readonly TextBox txtName = new TextBox { Location = new Point(80, 15), Width = 220 };
-        internal readonly CheckBox chkProject = new CheckBox { Text = "工程文件", Checked = true, Location = new Point(80, 50), AutoSize = true };
-        internal readonly CheckBox chkTemplate = new CheckBox { Text = "模板文件", Checked = true, Location = new Point(180, 50), AutoSize = true };
-        internal readonly Button btnFind = new Button { Text = "查找", Location = new Point(140, 90) };
+        readonly TextBox txtName = new TextBox { Location = new Point(80, 15), Width = 220 };
+        readonly CheckBox chkProject = new CheckBox { Text = "工程文件", Checked = true, Location = new Point(80, 50), AutoSize = true };
+        readonly CheckBox chkTemplate = new CheckBox { Text = "模板文件", Checked = true, Location = new Point(180, 50), AutoSize = true };
+        readonly Button btnFind = new Button { Text = "查找", Location = new Point(140, 90) };
 
         public event FindResultHandler findResult;
 

@@ -10,8 +10,8 @@ namespace BELMETRO.UI
     /// </summary>
     public class LoginConfig : StandardForm
     {
-        internal readonly TextBox txtName = new TextBox { Location = new Point(70, 12), Width = 200 };
-        internal readonly ListView lvUsers = new ListView { View = View.Details, FullRowSelect = true, Location = new Point(10, 45), Size = new Size(460, 220) };
+        readonly TextBox txtName = new TextBox { Location = new Point(70, 12), Width = 200 };
+        readonly ListView lvUsers = new ListView { View = View.Details, FullRowSelect = true, Location = new Point(10, 45), Size = new Size(460, 220) };
 
         public LoginConfig()
         {

@@ -12,7 +12,7 @@ namespace BELMETRO.UI
     /// </summary>
     public class MiniFrm : StandardForm
     {
-        internal readonly TextBox txtNews = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill };
+        readonly TextBox txtNews = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill };
 
         public event ProjectEventHandler CloseNewsForm;
 

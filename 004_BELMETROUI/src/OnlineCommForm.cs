@@ -11,8 +11,8 @@ namespace BELMETRO.UI
     /// </summary>
     public class OnlineCommForm : Form
     {
-        internal readonly Label lblState = new Label { Location = new Point(10, 10), Size = new Size(400, 40) };
-        internal readonly ListBox lstProjects = new ListBox { Location = new Point(10, 55), Size = new Size(400, 160) };
+        readonly Label lblState = new Label { Location = new Point(10, 10), Size = new Size(400, 40) };
+        readonly ListBox lstProjects = new ListBox { Location = new Point(10, 55), Size = new Size(400, 160) };
 
         public event ProjectEventHandler CloseOnlineForm;
 

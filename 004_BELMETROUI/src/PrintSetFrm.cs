@@ -15,9 +15,9 @@ namespace DataReportHelp
     public class PrintSetFrm : Form
     {
         readonly BELMETRO.BLL.TX_ProjectFileContent contentBll = new BELMETRO.BLL.TX_ProjectFileContent();
-        internal readonly ListBox lstFiles = new ListBox { DisplayMember = "Name", Dock = DockStyle.Left, Width = 220 };
-        internal readonly AxCell cell = new AxCell { Dock = DockStyle.Fill };
-        internal readonly Button btnSave = new Button { Text = "保存", Location = new Point(5, 5) };
+        readonly ListBox lstFiles = new ListBox { DisplayMember = "Name", Dock = DockStyle.Left, Width = 220 };
+        readonly AxCell cell = new AxCell { Dock = DockStyle.Fill };
+        readonly Button btnSave = new Button { Text = "保存", Location = new Point(5, 5) };
 
         public PrintSetFrm()
         {

@@ -15,9 +15,9 @@ namespace BELMETRO.UI
     /// </summary>
     public class RecoverProjectForm : StandardForm
     {
-        internal readonly ListView lvItem = new ListView { View = View.Details, FullRowSelect = true, MultiSelect = false, HideSelection = false, Location = new Point(10, 10), Size = new Size(420, 250) };
-        internal readonly Button btnRestore = new Button { Text = "还原(&R)", Location = new Point(440, 10), Width = 90 };
-        internal readonly Button btnDelete = new Button { Text = "彻底删除(&D)", Location = new Point(440, 45), Width = 90 };
+        readonly ListView lvItem = new ListView { View = View.Details, FullRowSelect = true, MultiSelect = false, HideSelection = false, Location = new Point(10, 10), Size = new Size(420, 250) };
+        readonly Button btnRestore = new Button { Text = "还原(&R)", Location = new Point(440, 10), Width = 90 };
+        readonly Button btnDelete = new Button { Text = "彻底删除(&D)", Location = new Point(440, 45), Width = 90 };
 
         public event ProjectEventHandler closeProject;
 

@@ -11,10 +11,10 @@ namespace BELMETRO.UI
     /// </summary>
     public class SetPasswordForm : StandardForm
     {
-        internal readonly TextBox txtOld = new TextBox { PasswordChar = '*', Location = new Point(100, 15), Width = 180 };
-        internal readonly TextBox txtNew = new TextBox { PasswordChar = '*', Location = new Point(100, 50), Width = 180 };
-        internal readonly TextBox txtVerify = new TextBox { PasswordChar = '*', Location = new Point(100, 85), Width = 180 };
-        internal readonly Button btnOk = new Button { Text = "确定", Location = new Point(120, 125) };
+        readonly TextBox txtOld = new TextBox { PasswordChar = '*', Location = new Point(100, 15), Width = 180 };
+        readonly TextBox txtNew = new TextBox { PasswordChar = '*', Location = new Point(100, 50), Width = 180 };
+        readonly TextBox txtVerify = new TextBox { PasswordChar = '*', Location = new Point(100, 85), Width = 180 };
+        readonly Button btnOk = new Button { Text = "确定", Location = new Point(120, 125) };
 
         public SetPasswordForm()
         {

@@ -10,9 +10,9 @@ namespace BELMETRO.UI
     /// </summary>
     public class WeatherForm : StandardForm
     {
-        internal readonly TextBox txtCity = new TextBox { Location = new Point(60, 12), Width = 160 };
-        internal readonly TextBox txtWeather = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Location = new Point(10, 45), Size = new Size(340, 180) };
-        internal readonly Button btnQuery = new Button { Text = "查询", Location = new Point(230, 10) };
+        readonly TextBox txtCity = new TextBox { Location = new Point(60, 12), Width = 160 };
+        readonly TextBox txtWeather = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Location = new Point(10, 45), Size = new Size(340, 180) };
+        readonly Button btnQuery = new Button { Text = "查询", Location = new Point(230, 10) };
 
         public event ProjectEventHandler CloseForm;
 

@@ -302,5 +302,31 @@ namespace BELMETRO.Tests
                 Assert.StartsWith("无法取得天气：", ((TextBox)Get(form, "txtWeather")).Text);
             }
         }
+    
+        [Fact]
+        public void AutoFillParameterValueSetsItsBounds()
+        {
+            List<InputAutoFillParam.AutoFillParams> afps = new List<InputAutoFillParam.AutoFillParams>
+            {
+                new InputAutoFillParam.AutoFillParams { Key = "a", Value = "", MinValue = "a-1", MaxValue = "a*2" }
+            };
+            List<InputAutoFillParam.AutoFillParams> updated = null;
+            using (InputAutoFillParam form = new InputAutoFillParam(afps))
+            {
+                form.UpdateParams += (s, e) => updated = e.AFPS;
+                form.Show();
+                Answering(() => Click(form, "button2"));
+                Assert.Equal(new[] { "尚有参数未输入" }, messages);
+
+                DataGridView grid = (DataGridView)Get(form, "dataGridViewX1");
+                grid.Rows[0].Cells[1].Value = "5";
+                Call(form, "dataGridView1_CellEndEdit", grid, new DataGridViewCellEventArgs(1, 0));
+                Click(form, "button2");
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                form.Close();
+            }
+            Assert.Same(afps, updated);
+            Assert.Equal(new[] { "5.000", "4", "10" }, new[] { afps[0].Value, afps[0].MinValue, afps[0].MaxValue });
+        }
     }
 }

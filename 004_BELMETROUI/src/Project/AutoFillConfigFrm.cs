@@ -30,7 +30,7 @@ namespace BELMETRO.UI.Project
         readonly RadioButton rdoCurrent = new RadioButton { Text = "当前选中单元格", Location = new Point(140, 15), AutoSize = true };
         readonly TextBox txtImage = new TextBox { Location = new Point(90, 50), Width = 190 };
         readonly NumericUpDown numPercent = new NumericUpDown { Location = new Point(90, 85), Width = 80, Maximum = 100, Value = 90 };
-        internal readonly Button btnOk = new Button { Text = "确定", Location = new Point(130, 125) };
+        readonly Button btnOk = new Button { Text = "确定", Location = new Point(130, 125) };
 
         public event AutoFillEventHandler LoadAutoFillConfig;
 

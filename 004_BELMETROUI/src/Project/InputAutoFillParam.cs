@@ -346,11 +346,14 @@ namespace BELMETRO.UI.Project
             this.dataGridViewX1.Columns[0].Width = 100;
             this.dataGridViewX1.Columns[1].HeaderText = "输入值";
             this.dataGridViewX1.Columns[1].Width = 100;
-            this.dataGridViewX1.Columns[2].HeaderText = "最小值";
-            this.dataGridViewX1.Columns[2].Width = 100;
-            this.dataGridViewX1.Columns[3].HeaderText = "最大值";
-            this.dataGridViewX1.Columns[3].Width = 100;
-            this.dataGridViewX1.Columns[4].Visible = false;
+            // The columns follow the properties (Key, Value, Position, MaxValue, MinValue, ...): by name.
+            this.dataGridViewX1.Columns["MinValue"].HeaderText = "最小值";
+            this.dataGridViewX1.Columns["MinValue"].Width = 100;
+            this.dataGridViewX1.Columns["MaxValue"].HeaderText = "最大值";
+            this.dataGridViewX1.Columns["MaxValue"].Width = 100;
+            foreach (string hidden in new[] { "Position", "MainKey", "CellArea", "ParasArea" })
+                if (this.dataGridViewX1.Columns.Contains(hidden))
+                    this.dataGridViewX1.Columns[hidden].Visible = false;
         }
         /// <summary>
         /// 执行数据修改
