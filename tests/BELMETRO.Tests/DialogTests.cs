@@ -200,12 +200,21 @@ namespace BELMETRO.Tests
         }
 
         [Fact]
-        public void WrongPasswordIsRefused()
+        public void ProjectPasswordSetThenWrongPasswordIsRefused()
         {
-            TX_ProjectDetail project = new TX_ProjectDetail { ProjectName = "加密", IsEncrypt = true, Password = "secret" };
+            NewProject("加密");
+            using (SetPasswordForm form = new SetPasswordForm())
+            {
+                form.Show();
+                ((TextBox)Get(form, "txtNew")).Text = "secret";
+                ((TextBox)Get(form, "txtVerify")).Text = "secret";
+                Click(form, "btnOk");
+            }
+            TX_ProjectDetail stored = new BLL.TX_ProjectDetail().GetModelList("").Single();
+            Assert.True(stored.IsEncrypt);
             foreach (string typed in new[] { "wrong", "secret" })
             {
-                using (InputPasswordForm ipf = new InputPasswordForm(project) { ShowInTaskbar = false })
+                using (InputPasswordForm ipf = new InputPasswordForm(stored) { ShowInTaskbar = false })
                 {
                     ipf.Show();
                     ((TextBox)Get(ipf, "txtpassword")).Text = typed;
@@ -214,6 +223,70 @@ namespace BELMETRO.Tests
                 }
             }
             Assert.Equal(new[] { "工程密码错误！" }, messages);
+        }
+
+        [Fact]
+        public void CloneIsANewProjectOpenedInPlaceOfTheCurrent()
+        {
+            TX_ProjectDetail source = NewProject("源");
+            UserInfor.CurrentUserInfor.currentProjectList = new List<TX_ProjectDetail> { source };
+            List<string> events = new List<string>();
+            using (ClondForm form = new ClondForm())
+            {
+                form.closeProject += (s, e) => events.Add("close");
+                form.resetDropItem += (s, e) => events.Add("reset");
+                form.openProject += (s, e) => events.Add("open");
+                form.Show();
+                ((TextBox)Get(form, "txtName")).Text = "副本";
+                Click(form, "btnOk");
+            }
+            TX_ProjectDetail clone = UserInfor.CurrentUserInfor.currentProjectInfor;
+            Assert.Equal(new[] { "close", "reset", "open" }, events);
+            Assert.Equal("副本", clone.ProjectName);
+            Assert.NotEqual(source.ProjectGuidId, clone.ProjectGuidId);
+            Assert.Equal(home + @"\myProjectFile\副本.tbproj", DbHelperSQLite.ProjectDb);
+            Assert.Equal(clone.ProjectGuidId, new BLL.TX_ProjectFile().GetModel(clone.ProjectGuidId, clone.ProjectGuidId).Guid);
+            Assert.Equal(2, new BLL.TX_ProjectBasicInfo().GetModelList("ProjectFileId='" + clone.ProjectGuidId + "'").Count);
+            DbHelperSQLite.ProjectDb = source.FilePath;
+            Assert.Equal("源", new BLL.TX_ProjectDetail().GetModelList("").Single().ProjectName);
+        }
+
+        [Fact]
+        public void AutoFillGivesValuesInRangeAndMarksTheFailingShare()
+        {
+            List<global::AutoFillForm.RandomCell> cells = Enumerable.Range(1, 10).Select(i => new global::AutoFillForm.RandomCell("A" + i)).ToList();
+            List<global::AutoFillForm.RandomCell> filled = null;
+            using (BELMETRO.UI.AutoFillForm form = new BELMETRO.UI.AutoFillForm(cells))
+            {
+                form.AutoFillCell += (s, e) => filled = e.RandomCells;
+                form.Show();
+                ((NumericUpDown)Get(form, "numMin")).Value = 1;
+                ((NumericUpDown)Get(form, "numMax")).Value = 2;
+                ((NumericUpDown)Get(form, "numDecimals")).Value = 1;
+                ((NumericUpDown)Get(form, "numPass")).Value = 70;
+                ((TextBox)Get(form, "txtImage")).Text = "mark.bmp";
+                Click(form, "btnOk");
+            }
+            Assert.Equal(10, filled.Count);
+            Assert.All(filled, c => Assert.InRange(double.Parse(c.CellValue), 1, 2));
+            Assert.All(filled, c => Assert.Equal(1, c.CellValue.Length - c.CellValue.IndexOf('.') - 1));
+            Assert.Equal(3, filled.Count(c => !c.IsPass && c.Image == "mark.bmp"));
+        }
+
+        [Fact]
+        public void FindGivesTheIndexedProjectAndTemplateFiles()
+        {
+            DataDb.Exec(DbHelperSQLite.AppDb, "insert into TX_FileIndex (FileGuid, FileName, IsTemplate) values ('p', '施工日志', 0), ('t', '施工日志模板', 1), ('x', '封面', 0)");
+            FindResultEvenArgs found = null;
+            using (FindForm form = new FindForm())
+            {
+                form.findResult += e => found = e;
+                form.Show();
+                ((TextBox)Get(form, "txtName")).Text = "日志";
+                Click(form, "btnFind");
+            }
+            Assert.Equal("p", found.ProjectList.Single().FileGuid);
+            Assert.Equal("t", found.TemplateList.Single().FileGuid);
         }
 
         [Fact]
