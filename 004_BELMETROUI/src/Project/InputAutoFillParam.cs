@@ -250,7 +250,7 @@ namespace BELMETRO.UI.Project
                 // This is the real check: text such as "abc" fails both parses.
                 if (!(float.TryParse(value, out f)))
                 {
-                    BELMETRO.UI.Common.TBMessage.Waring("请输入一个数字");
+                    TBMessage.Waring("请输入一个数字");
                     dataGridViewRow.Cells[1].Value = "";
                     // Confirm stays disabled until a valid number is entered.
                     this.button2.Enabled = false;
@@ -346,11 +346,14 @@ namespace BELMETRO.UI.Project
             this.dataGridViewX1.Columns[0].Width = 100;
             this.dataGridViewX1.Columns[1].HeaderText = "输入值";
             this.dataGridViewX1.Columns[1].Width = 100;
-            this.dataGridViewX1.Columns[2].HeaderText = "最小值";
-            this.dataGridViewX1.Columns[2].Width = 100;
-            this.dataGridViewX1.Columns[3].HeaderText = "最大值";
-            this.dataGridViewX1.Columns[3].Width = 100;
-            this.dataGridViewX1.Columns[4].Visible = false;
+            // The columns follow the properties (Key, Value, Position, MaxValue, MinValue, ...): by name.
+            this.dataGridViewX1.Columns["MinValue"].HeaderText = "最小值";
+            this.dataGridViewX1.Columns["MinValue"].Width = 100;
+            this.dataGridViewX1.Columns["MaxValue"].HeaderText = "最大值";
+            this.dataGridViewX1.Columns["MaxValue"].Width = 100;
+            foreach (string hidden in new[] { "Position", "MainKey", "CellArea", "ParasArea" })
+                if (this.dataGridViewX1.Columns.Contains(hidden))
+                    this.dataGridViewX1.Columns[hidden].Visible = false;
         }
         /// <summary>
         /// 执行数据修改
@@ -362,7 +365,7 @@ namespace BELMETRO.UI.Project
             // Parameters with an empty Key are not required to have a value.
             if (ParamList.Exists(T => T.Value == "" && T.Key != ""))
             {
-                BELMETRO.UI.Common.TBMessage.Waring("尚有参数未输入");
+                TBMessage.Waring("尚有参数未输入");
             }
             else
             {
