@@ -13,7 +13,7 @@ namespace BELMETRO.UI
     /// <summary>
     /// Borderless dialog that downloads m_URL into m_filePath + m_filename on a worker thread
     /// started when the form is shown. DialogResult becomes OK when the copy finishes and Cancel
-    /// when the button is pressed.
+    /// when the button is pressed or the download fails.
     /// </summary>
     public class DownLoadProgress : Form
     {
@@ -134,7 +134,7 @@ namespace BELMETRO.UI
             long totalLength = myresponse.ContentLength;//获取web服务器上要获取文件的大小
             //进度条显示
             if (progBar != null)
-                progBar.Maximum = (int)totalLength;
+                Invoke(new MethodInvoker(() => progBar.Maximum = (int)Math.Max(totalLength, 0)));
 
             //保存的位置
             m_responseStream = myresponse.GetResponseStream();
@@ -158,20 +158,20 @@ namespace BELMETRO.UI
                     Application.DoEvents();
                     m_outputStream.Write(bytes, 0, currcount);
                     if (progBar != null)
-                        progBar.Value = (int)downLength;
+                        Invoke(new MethodInvoker(() => progBar.Value = (int)Math.Min(downLength, progBar.Maximum)));
                     currcount = m_responseStream.Read(bytes, 0, bytes.Length);
                     // For example, 2048 of 8192 bytes gives 25. The format then keeps two
                     // decimals, so 33.3333 shows as 33.33.
                     m_interval = (float)downLength / (float)totalLength * 100;
                     m_interval = Convert.ToDouble(m_interval.ToString("0.00"));
-                    lbl2.Text = "已下载：" + m_interval.ToString() + "%";
+                    Invoke(new MethodInvoker(() => lbl2.Text = "已下载：" + m_interval.ToString() + "%"));
                     Application.DoEvents();
                 }
             }
             m_outputStream.Close();
             if (m_responseStream != null)
                 m_responseStream.Close();
-            DialogResult = DialogResult.OK;
+            Invoke(new MethodInvoker(() => DialogResult = DialogResult.OK));
         }
 
         // 取消按钮
@@ -191,7 +191,18 @@ namespace BELMETRO.UI
         {
             // Starting here rather than in the constructor lets the form appear before the first
             // read blocks.
-            td = new System.Threading.Thread(DownloadFile);
+            td = new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    DownloadFile();
+                }
+                catch (Exception ex) when (!(ex is ThreadAbortException))
+                {
+                    m_outputStream?.Close();
+                    Invoke(new MethodInvoker(() => { TBMessage.Waring(ex.Message); DialogResult = DialogResult.Cancel; }));
+                }
+            });
             td.Start();
         }
 

@@ -398,7 +398,7 @@ namespace BELMETRO.UI
             this.btnUpload.Style = DevComponents.DotNetBar.eDotNetBarStyle.VS2005;
             this.btnUpload.TabIndex = 11;
             this.btnUpload.Text = "";
-            this.btnUpload.Click += new System.EventHandler(this.tsbtnCloseTab_Click);
+            this.btnUpload.Click += new System.EventHandler(this.tsbtnSave_Click);
             // 
             // btnUploadTab
             // 
@@ -414,7 +414,7 @@ namespace BELMETRO.UI
             this.btnUploadTab.Style = DevComponents.DotNetBar.eDotNetBarStyle.VS2005;
             this.btnUploadTab.TabIndex = 10;
             this.btnUploadTab.Text = "";
-            this.btnUploadTab.Click += new System.EventHandler(this.tsbtnSave_Click);
+            this.btnUploadTab.Click += new System.EventHandler(this.tsbtnCloseTab_Click);
             // 
             // splitContainer2
             // 

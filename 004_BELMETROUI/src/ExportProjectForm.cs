@@ -134,12 +134,12 @@ namespace BELMETRO.UI
 
                 ExpTreeLib.CShItem item = tvLocalFile.RootItem;
 
-                // An exception from the registry read lands in the catch below and is shown as a
-                // warning.
+                // A missing registry key or value gives an empty path.
                 tvLocalFile_ExpTreeNodeSelected(GetRegValue(""), item);
             }
             catch (Exception ex)
             {
+                WaitingForm.Hide(this);
                 TBMessage.Waring(ex.Message);
             }
         }
@@ -214,11 +214,13 @@ namespace BELMETRO.UI
         /// </summary>
         private void FormatProjectDb()
         {
+            string current = PubInfo.GetFilePath();
             foreach (BELMETRO.Model.TX_ProjectDetail mode in PubInfo.GetProjectDetailList())
             {
                 PubInfo.LoadProject(mode.FilePath);
                 m_detailDal.UpdateProjectCount();
             }
+            PubInfo.LoadProject(current);
         }
         /// <summary>
         /// 关闭
@@ -314,13 +316,14 @@ namespace BELMETRO.UI
         /// <returns></returns>
         private void ThreadFunction()
         {
+            string current = PubInfo.GetFilePath();
             try
             {
                 // Cleared so that a reply left over from an earlier upload is not reported for
                 // this run.
                 currentText = string.Empty;
 
-                BELMETRO.Model.TX_ProjectDetail model = listviewLocalSelect.SelectedItems[0].Tag as BELMETRO.Model.TX_ProjectDetail;
+                BELMETRO.Model.TX_ProjectDetail model = Invoke(new Func<object>(() => listviewLocalSelect.SelectedItems[0].Tag)) as BELMETRO.Model.TX_ProjectDetail;
                 if (model == null)
                     return;
 
@@ -331,19 +334,20 @@ namespace BELMETRO.UI
                 #region 在线保存
 
                 //格式化最后一次上传人         
-                model.DKey = PubInfo.IsPassedRegister() ? (PubInfo.GetCurrentVersionNew() == "按固件企业简易" ? KeyHelper.GetUserName() : KeyHelper.GetUserNameV3()) : "个人用户";
+                model.DKey = PubInfo.IsPassedRegister() ? (PubInfo.GetCurrentVersionNew() == "按固件企业简易" ? KeyHelper.GetUserName() : KeyHelper.GetUserNameV3()) : FileHelper.sysUserName;
                 m_detailDal.Update(model);
 
                 // The detail, content and extern tables are read unfiltered. The file, basic-info
-                // and file-detail tables are limited to this ProjectGuidId. Files are further
-                // limited to those listed in TX_ProjectFileDetail for the project.
+                // and file-detail tables are limited to this ProjectGuidId (file details through
+                // the project's files).
                 System.Data.DataSet dataSet = m_detailDal.GetList(string.Empty);
                 IList listModel = m_detailDal.GetModelList(string.Empty);
-                System.Data.DataSet dataSetNF = m_filesDal.GetList(" [ProjectGuidId]='" + model.ProjectGuidId.ToString() + "' and FileGuidId in (select FileGuidId From TX_ProjectFileDetail where ProjectGuidId='" + model.ProjectGuidId.ToString() + "') ");
-                System.Data.DataSet dataSetbf = m_baseDal.GetList(" [ProjectGuidId]='" + model.ProjectGuidId.ToString() + "'");
-                System.Data.DataSet dataSetAs = m_detailFileDal.GetList(" [ProjectGuidId]='" + model.ProjectGuidId.ToString() + "'");
+                System.Data.DataSet dataSetNF = m_filesDal.GetList(" [ProjectId]='" + model.ProjectGuidId.ToString() + "' ");
+                System.Data.DataSet dataSetbf = m_baseDal.GetList(" [ProjectFileId]='" + model.ProjectGuidId.ToString() + "'");
+                System.Data.DataSet dataSetAs = m_detailFileDal.GetList(" ProjectFileGuid in (select Guid From TX_ProjectFile where ProjectId='" + model.ProjectGuidId.ToString() + "')");
                 System.Data.DataSet dataContentSet = m_contentDal.GetAllList();             
                 System.Data.DataSet dataSetExtern = m_externDal.GetAllList();
+                PubInfo.LoadProject(current);
 
                 //重新组装数据集
                 System.Data.DataSet dsDataSet = new DataSet();
@@ -404,8 +408,7 @@ namespace BELMETRO.UI
                     SetProgressVisual(true);
                     // Maximum is the compressed byte count. Convert.ToInt32 throws
                     // OverflowException above int.MaxValue.
-                    progressBar1.Maximum = Convert.ToInt32(ms2.Length.ToString());
-                    progressBar1.Value = 0;
+                    Invoke(new MethodInvoker(() => { progressBar1.Maximum = Convert.ToInt32(ms2.Length.ToString()); progressBar1.Value = 0; }));
                     ms2.Position = pos;
                     int read = 0;
                     while (pos != streamLength)
@@ -427,33 +430,31 @@ namespace BELMETRO.UI
                         // or False, the catch can show that server text.
                         string result = myWs.UploadFile(chunk, pos, model.ProjectGuidId);
                         currentText = result;
-                        // A false reply stops the loop with the progress bar short of Maximum, so
-                        // the closing upload_byte call below is skipped.
+                        // A false reply ends the upload with a warning; upload_byte is not called.
                         if (!bool.Parse(result))
                         {
-                            break;
+                            throw new Exception(currentText = "工程上传失败!");
                         }
                         else
                         {
                             pos += read;
                             // The value is clamped because setting it beyond Maximum throws
                             // ArgumentOutOfRangeException.
-                            if (progressBar1.Value < progressBar1.Maximum)
-                                progressBar1.Value = (progressBar1.Value + read > progressBar1.Maximum) ? progressBar1.Maximum : progressBar1.Value + read;
+                            Invoke(new MethodInvoker(() => progressBar1.Value = Math.Min(pos, progressBar1.Maximum)));
                         }
                     }
                     // The closing call is made only once every byte has been counted. Success is
                     // recognised only by this exact reply text; any other reply is thrown so the
                     // catch reports it.
-                    if (progressBar1.Value == progressBar1.Maximum)
+                    if (pos == streamLength)
                     {
                         string upload_result = myWs.upload_byte(model.ProjectGuidId);
                         if (upload_result == "工程上传成功!")
                         {
-                            this.loadOnlineProject(listviewOnlineSelect);
+                            Invoke(new MethodInvoker(() => this.loadOnlineProject(listviewOnlineSelect)));
                             resetCtrl();
 
-                            TBMessage.Show("工程上传成功!");
+                            Invoke(new MethodInvoker(() => TBMessage.Show("工程上传成功!")));
                         }
                         else
                         {
@@ -470,17 +471,10 @@ namespace BELMETRO.UI
             }
             catch (Exception ex)
             {
-                // currentText holds the last server reply. For these two replies the exception
-                // message is shown; otherwise currentText is shown. It stays empty if the failure
-                // came before any reply.
-                if (currentText == "工程上传失败!" || currentText == "服务器中文件类型创建失败！")
-                {
-                    TBMessage.Waring(ex.Message);
-                }
-                else
-                {
-                    TBMessage.Waring(currentText);
-                }
+                // currentText holds the last server reply. For these two replies, or none, the
+                // exception message is shown; otherwise currentText is shown.
+                PubInfo.LoadProject(current);
+                Invoke(new MethodInvoker(() => TBMessage.Waring(currentText == "" || currentText == "工程上传失败!" || currentText == "服务器中文件类型创建失败！" ? ex.Message : currentText)));
                 resetCtrl();
             }
         }
@@ -490,6 +484,11 @@ namespace BELMETRO.UI
         /// </summary>
         private void resetCtrl()
         {
+            if (InvokeRequired)
+            {
+                Invoke(new MethodInvoker(resetCtrl));
+                return;
+            }
             this.btnUpload.Enabled = this.btnUploadTab.Enabled = true;
             SetProgressVisual(false);
             this.Cursor = Cursors.Default;
@@ -577,11 +576,11 @@ namespace BELMETRO.UI
             // The path must start with a separator. The first character is dropped and a trailing
             // separator added, so every segment ends with one. For example, @"\software\a\b"
             // becomes "software\a\b\" and the keys software, a and b are opened in turn. A missing
-            // key returns null and the next OpenSubKey call throws.
+            // key gives null.
             str = str.Remove(0, 1) + @"\";
             while (str.IndexOf(@"\") != -1)
             {
-                reg = reg.OpenSubKey(str.Substring(0, str.IndexOf(@"\")));
+                reg = reg?.OpenSubKey(str.Substring(0, str.IndexOf(@"\")));
                 str = str.Remove(0, str.IndexOf(@"\") + 1);
             }
             return reg;
@@ -594,9 +593,8 @@ namespace BELMETRO.UI
         private string GetRegValue(string _name)
         {
             Microsoft.Win32.RegistryKey reg = CheckReg(Microsoft.Win32.Registry.CurrentUser, @"\software\caldelin\BELMETRO");
-            // An empty name reads the key's default value. If the value is absent, GetValue
-            // returns null and ToString throws.
-            return reg.GetValue(_name).ToString();
+            // An empty name reads the key's default value; an absent one gives "".
+            return Convert.ToString(reg?.GetValue(_name));
         }
 
         //校验服务器是否连网
@@ -621,11 +619,11 @@ namespace BELMETRO.UI
             List<BELMETRO.Model.TX_ProjectDetail> listModelLocal = new List<BELMETRO.Model.TX_ProjectDetail>();
             try
             {
-                if (!Directory.Exists(FileHelper.startupPath + @"\Data"))
+                if (!Directory.Exists(FileHelper.startupPath + @"\myProjectFile"))
                 {
-                    Directory.CreateDirectory(FileHelper.startupPath + @"\Data");
+                    Directory.CreateDirectory(FileHelper.startupPath + @"\myProjectFile");
                 }
-                string[] ttmp = Directory.GetFiles(FileHelper.startupPath + @"\Data", "*.mdb");
+                string[] ttmp = Directory.GetFiles(FileHelper.startupPath + @"\myProjectFile", "*.tbproj");
                 foreach (string p in ttmp)
                 {
                     string tmp = p;

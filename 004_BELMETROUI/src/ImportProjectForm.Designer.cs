@@ -29,6 +29,24 @@ namespace BELMETRO.UI
 
     private System.ComponentModel.IContainer components;
 
+    public ImportProjectForm()
+    {
+      InitializeComponent();
+      loaderDone = new System.Threading.ManualResetEvent(true);
+      contextMenu = new WindowsContextMenu();
+      initialLoadLimit = 32;
+      workUpdateInterval = 100;
+      this.Load += this.ExplorerSetup_Load;
+      this.expTree.ExpTreeNodeSelected += this.ShowFolder;
+      this.fileListView.HandleCreated += this.FileListView_ImageListSetup;
+      this.fileListView.ItemActivate += this.FileListView_ItemActivate;
+      this.fileListView.BeforeLabelEdit += this.FileListView_BeforeLabelEdit;
+      this.fileListView.AfterLabelEdit += this.FileListView_AfterLabelEdit;
+      this.fileListView.MouseDown += this.FileListView_MouseDown;
+      this.fileListView.MouseUp += this.FileListView_MouseUp;
+      this.fileListView.KeyDown += this.FileListView_KeyDown;
+    }
+
     protected override void Dispose(bool disposing)
     {
       if (disposing && this.components != null)
@@ -225,7 +243,7 @@ namespace BELMETRO.UI
       //
       // fileListView
       //
-      this.fileListView.Activation = System.Windows.Forms.ItemActivation.OneClick;
+      this.fileListView.Activation = System.Windows.Forms.ItemActivation.Standard;
       this.fileListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {this.colName, this.colSize, this.colModified, this.colType, this.colAttributes, this.colCreated});
       this.fileListView.Dock = System.Windows.Forms.DockStyle.Fill;
       this.fileListView.LabelEdit = true;
@@ -371,7 +389,7 @@ namespace BELMETRO.UI
       this.downloadButton.Size = new System.Drawing.Size(87, 33);
       this.downloadButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2003;
       this.downloadButton.TabIndex = 13;
-      this.downloadButton.Text = "打開";
+      this.downloadButton.Text = "下載";
       this.downloadButton.Click += this.downloadButton_Click;
       //
       // projectStatusStrip
@@ -447,7 +465,7 @@ namespace BELMETRO.UI
       this.serverHeaderPanel.Style.GradientAngle = 90;
       this.serverHeaderPanel.Style.MarginLeft = 8;
       this.serverHeaderPanel.TabIndex = 12;
-      this.serverHeaderPanel.Text = "本地路徑";
+      this.serverHeaderPanel.Text = "服務器版本專案";
       //
       // serverProjectListView
       //
@@ -518,7 +536,7 @@ namespace BELMETRO.UI
       this.localHeaderPanel.Style.GradientAngle = 90;
       this.localHeaderPanel.Style.MarginLeft = 8;
       this.localHeaderPanel.TabIndex = 11;
-      this.localHeaderPanel.Text = "服務器版本專案";
+      this.localHeaderPanel.Text = "本地路徑";
       //
       // localProjectListView
       //
@@ -1025,8 +1043,8 @@ namespace BELMETRO.UI
       var Wk = (System.ComponentModel.BackgroundWorker) sender;
       List<ListViewItem> InList = (List<ListViewItem>) e.Argument;
       List<ListViewItem> OutList = new List<ListViewItem>(this.WorkUpdateInterval);
-      CShItem C = ((CShItem) (InList[0].Tag)).Parent;
-      if (C.IsFileSystem && InList.Count > 0)
+      CShItem C = InList.Count > 0 ? ((CShItem) (InList[0].Tag)).Parent : null;
+      if (C != null && C.IsFileSystem)
       {
         this.FillFindData(C, InList);
       }
@@ -1348,7 +1366,7 @@ namespace BELMETRO.UI
           return;
         }
         p = CShI.Path;
-        i = p.LastIndexOf('\\');
+        i = p.LastIndexOf(Path.DirectorySeparatorChar);
         if (i == -1)
         {
           e.CancelEdit = true;
@@ -1595,9 +1613,9 @@ namespace BELMETRO.UI
       }
 
       this.contextMenu.ReleaseNewMenu();
-      Marshal.Release(hMenu);
+      ShellAPI.DestroyMenu(hMenu);
       hMenu = IntPtr.Zero;
-      Marshal.Release(hSubmenu);
+      ShellAPI.DestroyMenu(hSubmenu);
       hSubmenu = IntPtr.Zero;
     }
 
@@ -1694,11 +1712,13 @@ namespace BELMETRO.UI
 
     private void ImportProjectFile(string path)
     {
+      string current = q.cr.cvy();
       try
       {
         BELMETRO.Model.TX_ProjectDetail existing;
         q.cr.cvz(path);
         List<BELMETRO.Model.TX_ProjectDetail> importProject = projectDetailBll.GetModelList("");
+        q.cr.cvz(current);
         if (importProject.Count == 0)
           return;
         existing = q.cr.cwf().Find(p => p.ProjectGuidId == importProject[0].ProjectGuidId);
@@ -1706,9 +1726,9 @@ namespace BELMETRO.UI
         {
           if (TBMessage.Confirmtion("項目“" + importProject[0].ProjectName + "”已存在，是否覆蓋？"))
           {
-            System.IO.File.Delete(existing.FilePath);
             if (closeProject != null)
               closeProject(this, null);
+            System.IO.File.Delete(existing.FilePath);
           }
           else
           {
@@ -1717,12 +1737,12 @@ namespace BELMETRO.UI
         }
         WaitingForm.Show(this);
         //如果包不存在則創建
-        if (!Directory.Exists(BELMETRO.Common.FileHelper.startupPath + "\\ProjectDataTemp\\"))
+        if (!Directory.Exists(BELMETRO.Common.FileHelper.startupPath + "\\myProjectFile\\"))
         {
-          Directory.CreateDirectory(BELMETRO.Common.FileHelper.startupPath + "\\ProjectDataTemp\\");
+          Directory.CreateDirectory(BELMETRO.Common.FileHelper.startupPath + "\\myProjectFile\\");
         }
-        System.IO.File.Copy(path, BELMETRO.Common.FileHelper.startupPath + "\\ProjectDataTemp\\" + System.IO.Path.GetFileNameWithoutExtension(
-          path) + ".xz", true);
+        System.IO.File.Copy(path, BELMETRO.Common.FileHelper.startupPath + "\\myProjectFile\\" + System.IO.Path.GetFileNameWithoutExtension(
+          path) + ".tbproj", true);
         if (RebuildProjectItem != null)
         {
           RebuildProjectItem(this, null);
@@ -1733,6 +1753,8 @@ namespace BELMETRO.UI
       }
       catch (Exception ex)
       {
+        q.cr.cvz(current);
+        WaitingForm.Hide(this);
         TBMessage.Waring(ex.Message);
       }
     }
@@ -1798,7 +1820,6 @@ namespace BELMETRO.UI
         else
         {
           this.downloadButton.Enabled = false;
-          this.manageCancelButton.Enabled = false;
           projectHeaderPanel.Text = projectHeaderPanel.Text + "離線版本-時線登錄用瀏覽器";
         }
       }
@@ -1810,6 +1831,7 @@ namespace BELMETRO.UI
 
     private void LoadLocalProjects(System.Windows.Forms.ListView lv)
     {
+      string current = q.cr.cvy();
       try
       {
         localProjects = GetLocalProjects();
@@ -1840,6 +1862,7 @@ namespace BELMETRO.UI
       {
         TBMessage.Waring(ex.Message);
       }
+      q.cr.cvz(current);
     }
 
     private void manageCancelButton_Click(object sender, System.EventArgs e)
@@ -1865,6 +1888,7 @@ namespace BELMETRO.UI
 
     private void SaveDownloadedProject(DataSet data, BELMETRO.Model.TX_ProjectDetail project, BELMETRO.Model.TX_ProjectDetail existing)
     {
+      string current = q.cr.cvy();
       try
       {
         if (existing != null)
@@ -1873,17 +1897,18 @@ namespace BELMETRO.UI
             closeProject(this, null);
           System.IO.File.Delete(existing.FilePath);
         }
-        if (!Directory.Exists(BELMETRO.Common.FileHelper.startupPath + "\\ProjectDataTemp\\"))
+        if (!Directory.Exists(BELMETRO.Common.FileHelper.startupPath + "\\myProjectFile\\"))
         {
-          Directory.CreateDirectory(BELMETRO.Common.FileHelper.startupPath + "\\ProjectDataTemp\\");
+          Directory.CreateDirectory(BELMETRO.Common.FileHelper.startupPath + "\\myProjectFile\\");
         }
-        if (!System.IO.File.Exists(BELMETRO.Common.FileHelper.startupPath + "\\Template\\ProjectTemplate.xzdb"))
+        string dbPath = BELMETRO.Common.FileHelper.startupPath + "\\myProjectFile\\" + project.ProjectName + ".tbproj";
+        if (System.IO.File.Exists(BELMETRO.Common.FileHelper.startupPath + "\\Template\\ProjectTemplate.xzdb"))
+          System.IO.File.Copy(BELMETRO.Common.FileHelper.startupPath + "\\Template\\ProjectTemplate.xzdb", dbPath, true);
+        else
         {
-          TBMessage.Waring("項目模板文件不存在！");
-          return;
+          BELMETRO.Common.FileHelper.DeleteFile(dbPath);
+          BELMETRO.DBUtility.DbHelperSQLite.CreateDatabase(dbPath);
         }
-        string dbPath = BELMETRO.Common.FileHelper.startupPath + "\\ProjectDataTemp\\" + project.ProjectName + ".xzdb";
-        System.IO.File.Copy(BELMETRO.Common.FileHelper.startupPath + "\\Template\\ProjectTemplate.xzdb", dbPath, true);
         DataTable basicInfoTable = data.Tables["TX_ProjectBasicInfo"];
         DataTable fileDetailTable = data.Tables["TX_ProjectFileDetail"];
         DataTable fileTable = data.Tables["TX_ProjectFile"];
@@ -1902,6 +1927,7 @@ namespace BELMETRO.UI
       {
         TBMessage.Waring(ex.Message);
       }
+      q.cr.cvz(current);
     }
 
     private BELMETRO.Model.TX_ProjectDetail ToModel(BELMETRO.UI.WebReference.TX_ProjectDetail source)
@@ -1954,12 +1980,8 @@ namespace BELMETRO.UI
       {
         long length = service.GetDataLength(projectGuidId, q.cr.cuw() ? (q.cr.cun() == "ChangeUser" ? KeyHelper.GetUserName() : KeyHelper.GetUserNameV3()) : BELMETRO.Common.FileHelper.sysUserName);
         if (length == 0L)
-        {
-          this.downloadButton.Enabled = true;
-          this.manageCancelButton.Enabled = true;
           return;
-        }
-        cacheProgress.Maximum = System.Convert.ToInt32(length.ToString());
+        cacheProgress.Maximum = (int) Math.Min(length, int.MaxValue);
         cacheProgress.Visible = true;
         MemoryStream buffer = new MemoryStream();
         int chunkSize = 524288;
@@ -1970,7 +1992,7 @@ namespace BELMETRO.UI
         {
           offset = buffer.Length;
           chunk = service.getFile(projectGuidId, offset, chunkSize);
-          if (chunk != null)
+          if (chunk != null && chunk.Length > 0)
           {
             buffer.Seek(offset, SeekOrigin.Begin);
             chunkSize = chunk.Length;
@@ -2000,9 +2022,6 @@ namespace BELMETRO.UI
           if (RebuildProjectItem != null)
             RebuildProjectItem(this, null);
           cacheProgress.Value = cacheProgress.Maximum;
-          this.downloadButton.Enabled = true;
-          this.manageCancelButton.Enabled = true;
-          cacheProgress.Visible = false;
           TBMessage.Show("下載項目成功！");
           rawStream.Flush();
           rawStream.Close();
@@ -2015,8 +2034,12 @@ namespace BELMETRO.UI
       catch (Exception ex)
       {
         TBMessage.Show(ex.Message);
+      }
+      finally
+      {
         this.downloadButton.Enabled = true;
         this.manageCancelButton.Enabled = true;
+        cacheProgress.Visible = false;
       }
     }
 
@@ -2027,12 +2050,12 @@ namespace BELMETRO.UI
       List<BELMETRO.Model.TX_ProjectDetail> list = new List<BELMETRO.Model.TX_ProjectDetail>();
       try
       {
-        if (!Directory.Exists(BELMETRO.Common.FileHelper.startupPath + "\\ProjectDataTemp\\"))
+        if (!Directory.Exists(BELMETRO.Common.FileHelper.startupPath + "\\myProjectFile\\"))
         {
-          Directory.CreateDirectory(BELMETRO.Common.FileHelper.startupPath + "\\ProjectDataTemp\\");
+          Directory.CreateDirectory(BELMETRO.Common.FileHelper.startupPath + "\\myProjectFile\\");
         }
-        DirectoryInfo di = new DirectoryInfo(BELMETRO.Common.FileHelper.startupPath + "\\ProjectDataTemp\\");
-        foreach (FileInfo tmpF in di.GetFiles("*.xzdb"))
+        DirectoryInfo di = new DirectoryInfo(BELMETRO.Common.FileHelper.startupPath + "\\myProjectFile\\");
+        foreach (FileInfo tmpF in di.GetFiles("*.tbproj"))
         {
           var tempDbPath = tmpF.FullName.Clone().ToString();
           if (BELMETRO.DBUtility.DbHelperSQLite.ProjectDbIsCorrect(tempDbPath))

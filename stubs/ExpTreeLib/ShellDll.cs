@@ -114,6 +114,11 @@ namespace ExpTreeLib.ShellDll
             return 0;
         }
 
+        public static bool DestroyMenu(IntPtr hMenu)
+        {
+            return true;
+        }
+
         public static int TrackPopupMenuEx(IntPtr hMenu, int uFlags, int x, int y, IntPtr hwnd, IntPtr lptpm)
         {
             return 0;
