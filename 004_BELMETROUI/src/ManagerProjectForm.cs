@@ -715,10 +715,17 @@ namespace BELMETRO.UI
             importProjectForm.RebuildProjectItem += RebuildProjectItem;
             //关闭当前工程
             importProjectForm.closeProject += CloseCurrentProject;
+            //打开工程
+            importProjectForm.openProject += (s, ev) => this._isOpenProject = true;
 
             // While this modal dialog is open, it can close the current project and rebuild this
             // list through the handlers wired above.
             importProjectForm.ShowDialog();
+            if (this._isOpenProject)
+            {
+                DialogResult = System.Windows.Forms.DialogResult.OK;
+                Close();
+            }
         }
 
         /// <summary>
