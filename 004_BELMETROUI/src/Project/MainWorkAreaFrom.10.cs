@@ -30,7 +30,7 @@ namespace BELMETRO.UI.Project
              
             if (aod.SelectedNode != null)
             {
-                SaveFormInfor(aod.SelectedNode);
+                UpdateBaseCell(aod.SelectedNode);
             }
 
 
@@ -149,7 +149,7 @@ namespace BELMETRO.UI.Project
                 if (aod.SelectedNode != null) aod.SelectedNode.Nodes.Add(_tn);
 
                 aod.SelectedNode = _tn;
-                tv_NodeMouseClick(this, new TreeNodeMouseClickEventArgs(_tn, MouseButtons.Left, 0, 0, 0));
+                ExecuteUpTree_NodeMouseClick(this, new TreeNodeMouseClickEventArgs(_tn, MouseButtons.Left, 0, 0, 0));
 
 
                 #endregion
@@ -176,7 +176,7 @@ namespace BELMETRO.UI.Project
         {
             try
             {
-                TX_ProjectFile projectFile = CurrentProjectFile();
+                TX_ProjectFile projectFile = bgd();
 
                 SaveFileDialog saveFile = new SaveFileDialog
                 {
@@ -286,7 +286,7 @@ namespace BELMETRO.UI.Project
         {
           
 
-            if (OrderIsWriteProtect())
+            if (bcz())
             {
                 TBMessage.Waring("工程已经订购,不能从光盘导入！");
                 return;
@@ -296,7 +296,7 @@ namespace BELMETRO.UI.Project
             {
                 ProjectBll.SetProjectDal(true);
                 projectContentBll.SetProjectDal(true);
-                TX_ProjectFile projectFile = CurrentProjectFile();
+                TX_ProjectFile projectFile = bgd();
 
                 OpenFileDialog openFile = new OpenFileDialog
                 {
@@ -361,9 +361,9 @@ namespace BELMETRO.UI.Project
                                  proBasicList.Add(proBasic);
                              }
                     }
-                    InitProjectBasicInfo(bat.GetModelList("ProjectFileId='" + q.cr.cvc().ProjectGuidId + "'"), null, null);
+                    RefreshBasicInfos(bat.GetModelList("ProjectFileId='" + q.cr.cvc().ProjectGuidId + "'"), null, null);
                     bat.AddList(proBasicList);
-                    AddChildeEx(paretFile, newTreeNode);
+                    ImageSelected(paretFile, newTreeNode);
 
                     aod.SelectedNode.Nodes.Add(newTreeNode);
 
@@ -768,7 +768,7 @@ namespace BELMETRO.UI.Project
         {
             if (aup.SelectedNode == null) return;
             TreeNodeMouseClickEventArgs args = new TreeNodeMouseClickEventArgs(aup.SelectedNode, MouseButtons.Left, 0, 0, 0);
-            FindTree_NodeMouseClick(this, args);
+            rebuiltSearch_NodeMouseClick(this, args);
         }
 
         /// <summary>
@@ -796,7 +796,7 @@ namespace BELMETRO.UI.Project
             {
                 case 2001:
                     {
-                        menuItemCopy_Click(sender, null);
+                        menuItemTableCopy_Click(sender, null);
                     }
                     break;
                 default:
@@ -810,7 +810,7 @@ namespace BELMETRO.UI.Project
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void menuItemCopy_Click(object sender, EventArgs e)
+        private void menuItemTableCopy_Click(object sender, EventArgs e)
         {
             int EndRow = 0;
             int EndCol = 0;

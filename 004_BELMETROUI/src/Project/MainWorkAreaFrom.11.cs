@@ -9,23 +9,17 @@ using DevComponents.Editors;
 using BELMETRO.BLL;
 using BELMETRO.Common;
 using BELMETRO.Model;
+using TX_ProjectFile = BELMETRO.Model.TX_ProjectFile;
+using TX_ProjectFileDetail = BELMETRO.Model.TX_ProjectFileDetail;
+using TX_TemplateFile = BELMETRO.Model.TX_TemplateFile;
+using TX_ProjectBasicInfo = BELMETRO.Model.TX_ProjectBasicInfo;
+using TX_FileIndex = BELMETRO.Model.TX_FileIndex;
+using TX_ProjectDetail = BELMETRO.Model.TX_ProjectDetail;
 using AxCELL50Lib;
-using BELMETRO.UI.ProjectConfig;
-using DevComponents.Tree;
-using BELMETRO.Model.Property;
 using BELMETRO.DBUtility;
 using System.Data;
 using System.Xml;
-using BELMETRO.UI.NormApply;
-using BELMETRO.UI.Tool;
-using BELMETRO.UI.Property;
-using BELMETRO.UI.ProjectCost;
-using BELMETRO.UI.List;
-using BELMETRO.UI.NormApply.NumberApply;
 using System.Threading;
-using MyCGS;
-using Neusoft;
-using BELMETRO.UI.RedTemplate;
 namespace BELMETRO.UI.Project
 {
     public partial class MainWorkAreaFrom : Form
@@ -39,9 +33,9 @@ namespace BELMETRO.UI.Project
             try
             {
                 panelMainEmpty.Visible = false;
-                if (selectItem == itemPanelTemplate && axCell1 != null)
+                if (selectItem == anv && axCell1 != null)
                     axCell1.ReadFromBuffer(buffer);
-                if (selectItem == itemPanelProject)
+                if (selectItem == anu)
                 {
                     // A project buffer that is not a byte array returns before any panel is
                     // updated. panelMainEmpty is already hidden at this point.
@@ -57,48 +51,48 @@ namespace BELMETRO.UI.Project
                 // control is checked separately.
                 Action showTemplate = () =>
                 {
-                    itemPanelTemplate.Visible = itemPanelTemplate == selectItem && !itemPanelMessage.Selected;
-                    itemPanelTemplate.Selected = itemPanelTemplate == selectItem && !itemPanelMessage.Selected;
+                    anv.Visible = anv == selectItem && !anw.Selected;
+                    anv.Selected = anv == selectItem && !anw.Selected;
                     // The project block below sets this from the same expression, so the final
                     // value does not depend on which block runs last.
-                    buttonUserTemplate.Visible = !itemPanelMessage.Selected && isUserTemplate;
+                    axw.Visible = !anw.Selected && isUserTemplate;
                 };
-                if (itemPanelTemplate.InvokeRequired)
-                    itemPanelTemplate.Invoke(showTemplate);
+                if (anv.InvokeRequired)
+                    anv.Invoke(showTemplate);
                 else
                     showTemplate();
 
                 Action showProject = () =>
                 {
-                    itemPanelProject.Visible = itemPanelProject == selectItem && !itemPanelMessage.Selected;
-                    itemPanelProject.Selected = itemPanelProject == selectItem && !itemPanelMessage.Selected;
-                    buttonUserTemplate.Visible = !itemPanelMessage.Selected && isUserTemplate;
+                    anu.Visible = anu == selectItem && !anw.Selected;
+                    anu.Selected = anu == selectItem && !anw.Selected;
+                    axw.Visible = !anw.Selected && isUserTemplate;
                 };
-                if (itemPanelProject.InvokeRequired)
-                    itemPanelProject.Invoke(showProject);
+                if (anu.InvokeRequired)
+                    anu.Invoke(showProject);
                 else
                     showProject();
 
                 Action showExplorer = () =>
                 {
-                    itemPanelExplorer.Visible = itemPanelExplorer == selectItem;
-                    itemPanelExplorer.Selected = itemPanelExplorer == selectItem;
+                    anx.Visible = anx == selectItem;
+                    anx.Selected = anx == selectItem;
                 };
-                if (itemPanelExplorer.InvokeRequired)
-                    itemPanelExplorer.Invoke(showExplorer);
+                if (anx.InvokeRequired)
+                    anx.Invoke(showExplorer);
                 else
                     showExplorer();
 
                 Action showMessage = () =>
                 {
-                    itemPanelMessage.Visible = itemPanelMessage == selectItem || PathHelper.ShowMessagePanel;
+                    anw.Visible = anw == selectItem || PathHelper.ShowMessagePanel;
                     // When Visible is false the same expression is false, so this branch can only
                     // clear Selected.
-                    if (!itemPanelMessage.Visible)
-                        itemPanelMessage.Selected = itemPanelMessage == selectItem || PathHelper.ShowMessagePanel;
+                    if (!anw.Visible)
+                        anw.Selected = anw == selectItem || PathHelper.ShowMessagePanel;
                 };
-                if (itemPanelMessage.InvokeRequired)
-                    itemPanelMessage.Invoke(showMessage);
+                if (anw.InvokeRequired)
+                    anw.Invoke(showMessage);
                 else
                     showMessage();
             }
@@ -116,7 +110,7 @@ namespace BELMETRO.UI.Project
         {
             if (args.KeyChar == 13)
             {
-                searchTextBox1_SearchClick(this, args);
+                btnFind_Click(this, args);
             }
         }
 
@@ -183,7 +177,7 @@ namespace BELMETRO.UI.Project
 
         private void axCell2_MouseDclickEvent(object sender, _DCell2000Events_MouseDClickEvent e)
         {
-            TX_ProjectFile projectFile = axBusinessProcess1.GetSelectedNode() as TX_ProjectFile;
+            TX_ProjectFile projectFile = bgd() as TX_ProjectFile;
             int row1 = axCell2.GetCurrentRow(), col1 = axCell2.GetCurrentCol(), sheet1 = axCell2.GetCurSheet();
             // Editing is switched on for the clicked cell before any lookup, so it stays on even
             // when no dialog opens.
@@ -207,12 +201,12 @@ namespace BELMETRO.UI.Project
             }
             if (returnModel != null)
             {
-                TX_ProjectBasicInfo basicInfo = myBasicInfoBLL.GetModel(returnModel.BasicInfoGuid);
+                TX_ProjectBasicInfo basicInfo = bat.GetModel(returnModel.BasicInfoGuid);
                 // When no record matches by guid, a record whose HardCoding equals the cell's Dna
                 // is tried. An empty Dna skips this step.
                 if (basicInfo == null && returnModel.Dna != "")
                 {
-                    List<TX_ProjectBasicInfo> basicInfoList = myBasicInfoBLL.GetModelList("m_HardCoding is null");
+                    List<TX_ProjectBasicInfo> basicInfoList = bat.GetModelList("m_HardCoding is null");
                     basicInfo = basicInfoList.Find(m => m.HardCoding == returnModel.Dna);
                 }
                 // Returning here also skips the date picker below. A cell with a detail record but
@@ -300,8 +294,7 @@ namespace BELMETRO.UI.Project
                 return;
             }
             axCell2.LabelToCell(position, ref col, ref row);
-            // A plain label carries no sheet, so the sheet comes from axCellCurrent, not axCell2.
-            axCell2.S(col, row, axCellCurrent.GetCurSheet(), e.Value);
+            axCell2.S(col, row, axCell2.GetCurSheet(), e.Value);
         }
 
         /// <summary>
@@ -472,9 +465,9 @@ namespace BELMETRO.UI.Project
         {
             #region 快捷菜单触发
             // F2 renames only when bit 256 of FileType is clear.
-            if (e.KeyCode == Keys.F2 && allProjectTree.SelectedNode != null)
+            if (e.KeyCode == Keys.F2 && aod.SelectedNode != null)
             {
-                var tag = allProjectTree.SelectedNode.Tag as TX_ProjectFile;
+                var tag = aod.SelectedNode.Tag as TX_ProjectFile;
                 if (tag != null && (tag.FileType & 256) == 0)
                     menuItemRename_Click(this, e);
             }
@@ -488,10 +481,10 @@ namespace BELMETRO.UI.Project
                 menuItemDown_Click(this, e);
             }
             // C# events keep every subscription, so after n Up/Down presses a single selection
-            // change calls m2dtree_AfterSelect n times.
+            // change calls tvBasicInfo_NodeMouseClick n times.
             if (e.KeyCode == Keys.Down || e.KeyCode == Keys.Up)
             {
-                allProjectTree.AfterSelect += new TreeViewEventHandler(m2dtree_AfterSelect);
+                aod.AfterSelect += new TreeViewEventHandler(tvBasicInfo_NodeMouseClick);
             }
             // Comparing with CompareTo(Keys.Control) == 0 requires Ctrl alone; adding Shift or Alt
             // does not match.
@@ -511,16 +504,16 @@ namespace BELMETRO.UI.Project
             {
                 toolBarButtonPrint_Click(this, e);
             }
-            if (axBusinessProcess1.GetSelectedNode() != null && menuItemBatchprint.Enabled && e.Modifiers.CompareTo(Keys.Control) == 0 && e.KeyCode == Keys.B)
+            if (bgd() != null && menuItemBatchprint.Enabled && e.Modifiers.CompareTo(Keys.Control) == 0 && e.KeyCode == Keys.B)
             {
                 menuItemBatchprint_Click(this, e);
             }
             // Ctrl+R is gated on the batch-print item's Enabled state, the same as Ctrl+B.
-            if (axBusinessProcess1.GetSelectedNode() != null && menuItemBatchprint.Enabled && e.Modifiers.CompareTo(Keys.Control) == 0 && e.KeyCode == Keys.R)
+            if (bgd() != null && menuItemBatchprint.Enabled && e.Modifiers.CompareTo(Keys.Control) == 0 && e.KeyCode == Keys.R)
             {
-                BatchExportFileClick(this, e);
+                menuItemExportDir_Click(this, e);
             }
-            if (axBusinessProcess1.GetSelectedNode() != null &&
+            if (bgd() != null &&
                 menuItemDeleteProject.Enabled && 
                 e.Modifiers.CompareTo(Keys.Control) == 0 && 
                 e.KeyCode == Keys.D)
@@ -574,20 +567,20 @@ namespace BELMETRO.UI.Project
                     WaitingForm.Show(this, "正在定位... ");
                     TreeNode[] nodes = new TreeNode[] { };
                     // The project is already open, so only the database path changes before the
-                    // search in allProjectTree.
+                    // search in aod.
                     if (index.TemplateRootId == PathHelper.CurrentProjectPath.ProjectGuidId)//如果跳转工程是打开的
                     {
                         PathHelper.ProjectDbPath = index.DBPath;
-                        nodes = allProjectTree.Nodes.Find(index.FileGuid, true);
+                        nodes = aod.Nodes.Find(index.FileGuid, true);
                         if (nodes.Length > 0)
                         {
                             TreeNodeMouseClickEventArgs node = new TreeNodeMouseClickEventArgs(nodes[0],
                                          System.Windows.Forms.MouseButtons.Left, 0, 0, 0);
                             m2dtree_NodeMouseClick(this, node);
                             tabMessage.Select();
-                            allProjectTree.Select();
-                            allProjectTree.Focus();
-                            allProjectTree.SelectedNode = nodes[0];
+                            aod.Select();
+                            aod.Focus();
+                            aod.SelectedNode = nodes[0];
                             WaitingForm.Hide(this);
                         }
                         else
@@ -599,28 +592,28 @@ namespace BELMETRO.UI.Project
                     else//工程是未打开的
                     {
                         // The project is not open. Its combo item is selected and the database
-                        // path switched before myTemplateTree is searched. Only the first matching
+                        // path switched before aus is searched. Only the first matching
                         // item is used.
-                        foreach (ComboItem item in myProjectCombox.Items)
+                        foreach (ComboItem item in aut.Items)
                         {
                             TX_ProjectDetail tpfile = item.Tag as TX_ProjectDetail;
                             if (tpfile == null)
                                 continue;
                             if (tpfile.ProjectGuidId != index.TemplateRootId)
                                 continue;
-                            myProjectCombox.SelectedItem = item;
+                            aut.SelectedItem = item;
                             ProjectBll.SetProjectDal(false);
                             PathHelper.ProjectDbPath = tpfile.FilePath;
                             panelLocProject.Selected = true;
-                            nodes = myTemplateTree.Nodes.Find(index.FileGuid, true);
+                            nodes = aus.Nodes.Find(index.FileGuid, true);
                             if (nodes.Length > 0)
                             {
                                 TreeNodeMouseClickEventArgs node =
                                         new TreeNodeMouseClickEventArgs(nodes[0], System.Windows.Forms.MouseButtons.Left, 0, 0, 0);
-                                myTreeProject_NodeMouseClick(this, node);
-                                myTemplateTree.Select();
-                                myTemplateTree.Focus();
-                                myTemplateTree.SelectedNode = nodes[0];
+                                tvw_flDir_NodeMouseClick(this, node);
+                                aus.Select();
+                                aus.Focus();
+                                aus.SelectedNode = nodes[0];
                                 WaitingForm.Hide(this);
                             }
                             else
@@ -643,16 +636,16 @@ namespace BELMETRO.UI.Project
                         WaitingForm.Show(this, "正在定位... ");
                         PathHelper.TemplatePath = templatefile.FilePath;
                         panelLocTemplate.Selected = true;
-                        TreeNode[] nodes = myDesignTree.Nodes.Find(index.FileGuid, true);
+                        TreeNode[] nodes = aup.Nodes.Find(index.FileGuid, true);
                         if (nodes.Length > 0 && nodes[0] != null)
                         {
                             TreeNodeMouseClickEventArgs node =
                                    new TreeNodeMouseClickEventArgs(nodes[0], System.Windows.Forms.MouseButtons.Left, 0, 0, 0);
                             DesignTree_NodeMouseClick(this, node);
                             panelLocTemplate.Selected = true;
-                            myDesignTree.Select();
-                            myDesignTree.Focus();
-                            myDesignTree.SelectedNode = nodes[0];
+                            aup.Select();
+                            aup.Focus();
+                            aup.SelectedNode = nodes[0];
                             WaitingForm.Hide(this);
                         }
                         else
@@ -673,7 +666,7 @@ namespace BELMETRO.UI.Project
         /// </summary>
         private void buttonTemplateOk_Click(object sender, EventArgs e)
         {
-            TreeNode node = rebuiltSearch.SelectedNode;
+            TreeNode node = aum.SelectedNode;
             TreeNodeMouseClickEventArgs node1 = new TreeNodeMouseClickEventArgs(node,
                            System.Windows.Forms.MouseButtons.Left, 0, 0, 0);
             this.rebuiltSearch_NodeMouseClick(this, node1);
@@ -698,13 +691,13 @@ namespace BELMETRO.UI.Project
 
         }
 
-        private void menuItemProperty_Click(object sender, EventArgs e)
+        private void menuItemTemplateProperty_Click(object sender, EventArgs e)
         {
             try
             {
-                if (myDesignTree.SelectedNode == null)
+                if (aup.SelectedNode == null)
                     return;
-                TreeNode selectedNode = myDesignTree.SelectedNode;
+                TreeNode selectedNode = aup.SelectedNode;
                 // The node's Tag text is used as the template file guid.
                 TX_TemplateFile templateFile = FileBll.GetModel(selectedNode.Tag.ToString());
                 if (templateFile == null)
@@ -734,7 +727,7 @@ namespace BELMETRO.UI.Project
         }
         private void contextMenuSearch_Opening(object sender, CancelEventArgs e)
         {
-            menuItemLocate.Enabled = rebuiltSearch.SelectedNode != null;
+            menuItemLocate.Enabled = aum.SelectedNode != null;
         }
         /// <summary>
         /// Rebuilds the bookmark list from the custom template and from the current and new project
@@ -779,7 +772,7 @@ namespace BELMETRO.UI.Project
         }
         private void contextMenuTemplateTree_Opening(object sender, CancelEventArgs e)
         {
-            menuItemOpenFile.Enabled = myTemplateTree.SelectedNode != null;
+            menuItemOpenFile.Enabled = aus.SelectedNode != null;
         }
 
         /// <summary>
@@ -795,31 +788,31 @@ namespace BELMETRO.UI.Project
             {
                 case 0:
                     {
-                        labelAd.BackgroundImage = AppHelper.Is2010AndUp() ?
+                        avr.BackgroundImage = AppHelper.Is2010AndUp() ?
                             Properties.Resources._1a : Properties.Resources._1;
                         break;
                     }
                 case 1:
                     {
-                        labelAd.BackgroundImage = AppHelper.Is2010AndUp() ?
+                        avr.BackgroundImage = AppHelper.Is2010AndUp() ?
                             Properties.Resources._2a : Properties.Resources._2;
                         break;
                     }
                 case 2:
                     {
-                        labelAd.BackgroundImage = AppHelper.Is2010AndUp() ?
+                        avr.BackgroundImage = AppHelper.Is2010AndUp() ?
                             Properties.Resources._3a : Properties.Resources._3;
                         break;
                     }
                 case 3:
                     {
-                        labelAd.BackgroundImage = AppHelper.Is2010AndUp() ?
+                        avr.BackgroundImage = AppHelper.Is2010AndUp() ?
                             Properties.Resources._4a : Properties.Resources._4;
                         break;
                     }
                 case 4:
                     {
-                        labelAd.BackgroundImage = AppHelper.Is2010AndUp() ?
+                        avr.BackgroundImage = AppHelper.Is2010AndUp() ?
                             Properties.Resources._5a : Properties.Resources._5;
                         break;
                     }
@@ -839,8 +832,8 @@ namespace BELMETRO.UI.Project
                 }
                 try
                 {
-                    if (progressDialog == null)
-                        progressDialog = new ProgressDialog();
+                    if (baj == null)
+                        baj = new ProgressDialog();
                     // AddSelfTemplateFile runs on a worker thread while ShowDialog blocks the UI
                     // thread. Exceptions on that thread are not caught by the catch below.
                     var ts = new System.Threading.ThreadStart(() =>
@@ -850,7 +843,7 @@ namespace BELMETRO.UI.Project
                         });
                     var mythread = new System.Threading.Thread(ts);
                     mythread.Start();
-                    progressDialog.ShowDialog();
+                    baj.ShowDialog();
                 }
                 catch (Exception exp)
                 {
@@ -950,12 +943,12 @@ namespace BELMETRO.UI.Project
 
         private void mitemDelCol_Click(object sender, System.EventArgs e)
         {
-            menuItemDelCol_Click(sender, null);
+            menuItemColDelete_Click(sender, null);
         }
 
         private void mitemDelRow_Click(object sender, System.EventArgs e)
         {
-            menuItemDelRow_Click(sender, null);
+            menuItemRowDelete_Click(sender, null);
         }
 
         private void mitemImage_Click(object sender, EventArgs e)

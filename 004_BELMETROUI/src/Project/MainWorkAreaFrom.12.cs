@@ -16,6 +16,7 @@ using BELMETRO.BLL;
 using BELMETRO.Common;
 using BELMETRO.Model;
 using System.Runtime.InteropServices;
+using CaptureImageTool;
 
 namespace BELMETRO.UI.Project
 {
@@ -212,13 +213,13 @@ namespace BELMETRO.UI.Project
                 awr.Checked = false;
                 aws.Checked = false;
 
-                // The level is set before bbu is called, because bbu receives the value read back
+                // The level is set before ChangeLayout is called, because ChangeLayout receives the value read back
                 // through GetUiLevel.
                 SystemFlag.SetUiLevel("标准级");
                 SaveStartupPathFile("标准级");
                 
-                // bbu is called only when it has a target.
-                if (bbu != null) bbu((SystemFlag.GetUiLevel()));
+                // ChangeLayout is called only when it has a target.
+                if (ChangeLayout != null) ChangeLayout((SystemFlag.GetUiLevel()));
 
             }
         }
@@ -237,7 +238,7 @@ namespace BELMETRO.UI.Project
                 SystemFlag.SetUiLevel("专业级");
                 SaveStartupPathFile("专业级");
                 awq.Checked = false;
-                if (bbu != null) bbu((SystemFlag.GetUiLevel()));
+                if (ChangeLayout != null) ChangeLayout((SystemFlag.GetUiLevel()));
             }
         }
         /// <summary>
@@ -255,7 +256,7 @@ namespace BELMETRO.UI.Project
                 awq.Checked = false;
                 SystemFlag.SetUiLevel("定额管理级");
                 SaveStartupPathFile("定额管理级");
-                if (bbu != null) bbu((SystemFlag.GetUiLevel()));
+                if (ChangeLayout != null) ChangeLayout((SystemFlag.GetUiLevel()));
             }
         }
         /// <summary>
@@ -466,9 +467,9 @@ namespace BELMETRO.UI.Project
         {
             // Does nothing without a selected file. Template files use aup and all other files use
             // aod. With no selected node, the whole tree is expanded.
-            if (_currentFileSelect != null)
+            if (MainModel.ProjectFileSelect != null)
             { 
-                if (_currentFileSelect is BELMETRO.Model.TX_TemplateFile)
+                if (MainModel.ProjectFileSelect is BELMETRO.Model.TX_TemplateFile)
                 {
                     if (aup.SelectedNode == null) aup.ExpandAll();
                     else aup.SelectedNode.ExpandAll();
@@ -488,9 +489,9 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         public void buttonItemCollopad_Click(object sender, EventArgs e)
         {
-            if (_currentFileSelect != null)
+            if (MainModel.ProjectFileSelect != null)
             {
-                if (_currentFileSelect is BELMETRO.Model.TX_TemplateFile)
+                if (MainModel.ProjectFileSelect is BELMETRO.Model.TX_TemplateFile)
                 {
                     // Collapse closes only the selected node, while expanding opens every
                     // descendant. Reopening the node therefore restores its children's previous
@@ -517,7 +518,7 @@ namespace BELMETRO.UI.Project
             {
                 // The file is null when the selection is not a project file. The lookup then runs
                 // with an empty Guid, and nothing is deleted.
-                BELMETRO.Model.TX_ProjectFile file = this._currentFileSelect as BELMETRO.Model.TX_ProjectFile;
+                BELMETRO.Model.TX_ProjectFile file = MainModel.ProjectFileSelect as BELMETRO.Model.TX_ProjectFile;
 
                 int nCurrCol = axCell2.GetCurrentCol();
                 int nCurrRow = axCell2.GetCurrentRow();
@@ -567,10 +568,10 @@ namespace BELMETRO.UI.Project
                     }
                 }
                 //改变树状视图
-                aub.SelectedIndexChanged -= new EventHandler(tv_filelist_SelectedIndexChanged);
+                aub.SelectedIndexChanged -= new EventHandler(comboEdit_SelectedIndexChanged);
                 aub.SelectedNode = bau;
-                aub.SelectedIndexChanged += new EventHandler(tv_filelist_SelectedIndexChanged);
-                LoadProjectBasicInfo(bat.GetModelList(""), null, null);
+                aub.SelectedIndexChanged += new EventHandler(comboEdit_SelectedIndexChanged);
+                RefreshBasicInfos(bat.GetModelList(""), null, null);
             }
         }
         #endregion

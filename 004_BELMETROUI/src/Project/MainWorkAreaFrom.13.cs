@@ -8,7 +8,6 @@ using BELMETRO.BLL;
 using BELMETRO.Common;
 using BELMETRO.Model;
 using BELMETRO.UI.Event;
-using BELMETRO.UI.Project.FortificationInfo;
 
 namespace BELMETRO.UI.Project
 {
@@ -415,8 +414,8 @@ namespace BELMETRO.UI.Project
                     col   = int.Parse(vs[1]);
                     row   = int.Parse(vs[2]);
                 }
-                string s1 =  dec ? bex(minValue, maxValue, dec, isRdmMin, isRdmMax, digitWeight).ToString() :
-                    Convert.ToInt32(bex(minValue, maxValue, dec, isRdmMin, isRdmMax, digitWeight).ToString()).ToString();
+                string s1 =  dec ? RandomNumFrom(minValue, maxValue, dec, isRdmMin, isRdmMax, digitWeight).ToString() :
+                    Convert.ToInt32(RandomNumFrom(minValue, maxValue, dec, isRdmMin, isRdmMax, digitWeight).ToString()).ToString();
                 cell.S(col, row, sheet, s1);
                 cell.SetCellAlign(col, row, sheet, 36);
                 cell.SetCellTextStyle(col, row, sheet, 1);
@@ -447,7 +446,7 @@ namespace BELMETRO.UI.Project
             for (var i = 0; i < digit; i++)
             {
                 var sydecimal = bao.Next(0, cells.Length);
-                var ss = bey(maxValue, sValue, dec, isRdmMax, digitWeight);
+                var ss = RandomNumFrom1(maxValue, sValue, dec, isRdmMax, digitWeight);
                 string sdd =  dec ? ss.ToString() : Convert.ToInt32(ss.ToString()).ToString();
                 string[] vs = cells[sydecimal].Split(new char[] { '\x0001' });
                 if (vs.Length == 3)
@@ -513,7 +512,7 @@ namespace BELMETRO.UI.Project
             var subxmlnode = subNodeList[1];
             // AutoFillContent clears bbe, so after a fill nothing is collected until it is set
             // again.
-            if (this.bbe != null) beq(subxmlnode, this.bbe);
+            if (this.bbe != null) dnaChange1(subxmlnode, this.bbe);
         }
 
         public void buttonItemCommonInfo_Click(object sender, EventArgs e)
@@ -656,8 +655,8 @@ namespace BELMETRO.UI.Project
             CommentInfoFrm com = new CommentInfoFrm(t, pos);
             com.UpdateSysInfo += Com_UpdateSysInfo;
             // Comment and common info also report changes through UpdateAllBasicInfo, which is
-            // handled by bfg.
-            com.UpdateAllBasicInfo += new ProjectEventHandler(bfg);
+            // handled by UpdateBasicInfoToAllFile.
+            com.UpdateAllBasicInfo += new ProjectEventHandler(UpdateBasicInfoToAllFile);
             com.ShowDialog();
         }
 
@@ -682,14 +681,14 @@ namespace BELMETRO.UI.Project
             string pos = axCell2.CellToLabelEx(sheet, col, row);
             CommonInfoFrm com = new CommonInfoFrm(t, pos);
             com.UpdateSysInfo += Com_UpdateSysInfo;
-            com.UpdateAllBasicInfo += new ProjectEventHandler(bfg);
+            com.UpdateAllBasicInfo += new ProjectEventHandler(UpdateBasicInfoToAllFile);
             com.ShowDialog();
         }
 
         private void ShowAutoFillConfig_Click(object sender, EventArgs e)
         {
             var afc = new AutoFillConfigFrm();
-            afc.LoadAutoFillConfig += new AutoFillEventHandler(this.bjm);
+            afc.LoadAutoFillConfig += new AutoFillEventHandler(this.frm_LoadAutoFillConfig);
             afc.ShowDialog();
         }
 

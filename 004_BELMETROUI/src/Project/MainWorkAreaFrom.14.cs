@@ -10,7 +10,6 @@ using System.Drawing.Printing;
 using BELMETRO.Common;
 using BELMETRO.Model;
 using BELMETRO.UI;
-using BELMETRO.ModelManage;
 using AxCELL50Lib;
 
 namespace BELMETRO.UI.Project
@@ -25,19 +24,19 @@ namespace BELMETRO.UI.Project
         private void tvBasicInfo_NodeMouseClick(object sender, TreeViewEventArgs e)
         {
             TreeNodeMouseClickEventArgs me = new TreeNodeMouseClickEventArgs(e.Node, MouseButtons.Left, 0, 0, 0);
-            this.tvBasicInfo_NodeMouseClick(this, me);
+            this.ExecuteUpTree_NodeMouseClick(this, me);
             this.aod.Focus();
         }
         private void tvFile_NodeMouseClick(object sender, TreeViewEventArgs e)
         {
             TreeNodeMouseClickEventArgs me = new TreeNodeMouseClickEventArgs(e.Node, MouseButtons.Left, 0, 0, 0);
-            this.tvFile_NodeMouseClick(this, me);
+            this.DesignTree_NodeMouseClick(this, me);
             this.aup.Focus();
         }
         private void tvMainProject_NodeMouseClick(object sender, TreeViewEventArgs e)
         {
             TreeNodeMouseClickEventArgs me = new TreeNodeMouseClickEventArgs(e.Node, MouseButtons.Left, 0, 0, 0);
-            this.tvMainProject_NodeMouseClick(this, me);
+            this.tvw_flDir_NodeMouseClick(this, me);
             this.aus.Focus();
         }
         private void TreeView_KeyDown(object sender, KeyEventArgs e)
@@ -782,7 +781,7 @@ namespace BELMETRO.UI.Project
                     if (f2)
                         tempNote = noteStr + "Common.YieldS" + startCellStr + "achm.achn1" + endCellStr + "AreaSetViewF.LevelTreeViewX1" + startCellStr + "holidayList.p.N01" + endCellStr + "cel_cell.Q";
                 }
-                AutoFillRangeCellChange(startCell, endCell, noteStr);
+                UpdateCellNote(startCell, endCell, noteStr);
 
                 axCell2.SetCellNote(startRow, startCol, sheet, tempNote);
                 // Cell (0,0) holds the sheet-level XML note, the one FillReport and AutoCollect
@@ -828,7 +827,7 @@ namespace BELMETRO.UI.Project
             aza.Checked = false;
             ayx.Checked = false;
             isEdit = false;
-            FormformClosing();
+            SetButtonDataWhenUpdateData();
         }
         private void btnDeleteAutoFill_Click(object sender, EventArgs e)
         {
@@ -869,7 +868,7 @@ namespace BELMETRO.UI.Project
             aza.Checked = false;
             ayx.Checked = false;
             isEdit = false;
-            FormformClosing();
+            SetButtonDataWhenUpdateData();
         }
         private void btnSelectRange_Click(object sender, EventArgs e)
         {

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using BELMETRO.BLL;
 using BELMETRO.Common;
 using BELMETRO.Model;
-using CADImport;
 using IronPython.Hosting;
 using Microsoft.Scripting.Hosting;
 using ExpTreeLib;
@@ -215,7 +214,7 @@ namespace BELMETRO.UI.Project
                     TreeNodeMouseClickEventArgs args = new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0);
                     // The loops below read axCell2, not projectFileContent, so they depend on this
                     // simulated left click having loaded item into the editor.
-                    ProjectFileTree_NodeMouseClick(this, args);
+                    ExecuteUpTree_NodeMouseClick(this, args);
                     BELMETRO.Model.TX_ProjectFileContent projectFileContent = projectContentBll.GetModel(item.Guid, item.ProjectId);
                     for (int k = 0; k < axCell2.GetTotalSheets(); k++)
                     {
@@ -380,7 +379,7 @@ namespace BELMETRO.UI.Project
                 ProjectBll.Update(tag);
                 aod.SelectedNode.Tag = tag;
                 TreeNodeMouseClickEventArgs args = new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0);
-                ProjectFileTree_NodeMouseClick(this, args);
+                ExecuteUpTree_NodeMouseClick(this, args);
             }
         }
         /// <summary>
@@ -430,7 +429,7 @@ namespace BELMETRO.UI.Project
                 aod.SelectedNode.Tag = tag;
                 TreeNodeMouseClickEventArgs args = new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0);
                 // Re-clicking the node reloads the renamed file into the editor.
-                ProjectFileTree_NodeMouseClick(this, args);
+                ExecuteUpTree_NodeMouseClick(this, args);
             }
         }
         /// <summary>
@@ -462,7 +461,7 @@ namespace BELMETRO.UI.Project
                     return;
                 aod.SelectedNode = nodes[0];
                 TreeNodeMouseClickEventArgs args = new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0);
-                ProjectFileTree_NodeMouseClick(this, args);
+                ExecuteUpTree_NodeMouseClick(this, args);
             }
         }
 
@@ -544,7 +543,7 @@ namespace BELMETRO.UI.Project
                 if ((pfModel.FileType & 0x800) != 0)  //表格
                     fileList.Add(pfModel);
 
-                GetBatchAllFile(fileList, GetSelectedParentProject());
+                GetBatchAllFileRecursive(fileList, bgd());
                 // More than one table goes to BatchPrintForm after a confirm; exactly one is
                 // printed straight from a temporary control.
                 if (fileList.Count > 1)
@@ -655,7 +654,7 @@ namespace BELMETRO.UI.Project
                 return;
             }
             if (aod.SelectedNode != null)
-                ProjectFileTree_NodeMouseClick(aod.SelectedNode);
+                ExecuteUpTree_NodeMouseClick(this, new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0));
             if (MainModel.ProjectFileSelect == null) return;
             NewSheetFile form = new NewSheetFile(MainModel.ProjectFileSelect as BELMETRO.Model.TX_ProjectFile);
             form.AddNewSheet += new NewSheetHandler(form_QuickAddNewSheet);
@@ -964,7 +963,7 @@ namespace BELMETRO.UI.Project
         public void CopyProject()
         {
             if (aod.SelectedNode != null)
-                ProjectFileTree_NodeMouseClick(aod.SelectedNode);
+                ExecuteUpTree_NodeMouseClick(this, new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0));
             if (MainModel.ProjectFileSelect == null) return;
             //项目实体
             BELMETRO.Model.TX_ProjectDetail model = MainModel.ProjectDetailSelect as BELMETRO.Model.TX_ProjectDetail;
@@ -1028,8 +1027,8 @@ namespace BELMETRO.UI.Project
                     }
                     // Listeners are told only when the copied database has at least one detail
                     // row.
-                    if (bbv != null)
-                        bbv(this, e);
+                    if (BuildMenu != null)
+                        BuildMenu(this, e);
                 }
                 WaitingForm.Hide(this);
                 TBMessage.Show("复制完成。");
@@ -1081,7 +1080,7 @@ namespace BELMETRO.UI.Project
 
                 // Unlike the other batch print button, the selected file is not added first; only
                 // tables under the parent project are collected.
-                GetBatchAllFile(fileList, GetSelectedParentProject());
+                GetBatchAllFileRecursive(fileList, bgd());
 
                 if (fileList.Count > 1)
                 {

@@ -6,6 +6,13 @@ using System.IO;
 using BELMETRO.Common;
 using BELMETRO.BLL;
 using BELMETRO.Model;
+using TX_BasicInfo = BELMETRO.Model.TX_BasicInfo;
+using TX_ProjectBasicInfo = BELMETRO.Model.TX_ProjectBasicInfo;
+using TX_ProjectFile = BELMETRO.Model.TX_ProjectFile;
+using TX_ProjectFileContent = BELMETRO.Model.TX_ProjectFileContent;
+using TX_ProjectFileDetail = BELMETRO.Model.TX_ProjectFileDetail;
+using TX_TemplateFile = BELMETRO.Model.TX_TemplateFile;
+using TX_TemplateFileDetail = BELMETRO.Model.TX_TemplateFileDetail;
 using System.Windows.Forms;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
@@ -14,7 +21,6 @@ using IronPython.Hosting;
 using Microsoft.Win32;
 using System.Linq;
 using ExpTreeLib;
-using CADImport;
 using Label = System.Windows.Forms.Label;
 using AdvTree = DevComponents.AdvTree.AdvTree;
 
@@ -125,7 +131,7 @@ namespace BELMETRO.UI.Project
                     bnn.ProjectBll.AddList(projectFileList);
                     bnn.projectContentBll.AddList(projectFileListContent);
 
-                    bnn.bcw(projectFileList, bnn.aod.SelectedNode, currentFile.Guid, true);
+                    bnn.LoadTree(projectFileList, bnn.aod.SelectedNode, currentFile.Guid, true);
 
                     bnn.ProjectBll.ClearupPool();
                     #endregion
@@ -712,7 +718,7 @@ namespace BELMETRO.UI.Project
                 string maxValue = note.Substring(maxStart + 4, maxEnd - (maxStart + 4)).Replace(k.dl.esp(27208), "");
 
                 // Without this marker the bounds are stored as raw text; with it, both go through
-                // bjn with the current sheet index.
+                // GetValue with the current sheet index.
                 if (!note.Contains(k.dl.esp(27212)))
                 {
                     para.MaxValue = maxValue;
@@ -720,8 +726,8 @@ namespace BELMETRO.UI.Project
                 }
                 else
                 {
-                    para.MaxValue = owner.bjn(maxValue, sheetScope.sheetIndex);
-                    para.MinValue = owner.bjn(minValue, sheetScope.sheetIndex);
+                    para.MaxValue = owner.GetValue(maxValue, sheetScope.sheetIndex);
+                    para.MinValue = owner.GetValue(minValue, sheetScope.sheetIndex);
                 }
 
                 int open = note.IndexOf('(');

@@ -3,31 +3,11 @@ using System.Windows.Forms;
 
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar;
-using BELMETRO.Common.Singleton;
-using BELMETRO.Common.Enums;
-using BELMETRO.Common.Helper;
 using BELMETRO.Model;
-using BELMETRO.UI.Project.Controls;
-using BELMETRO.UI.Project.Controls.CustomElement;
-using BELMETRO.RemoteContract.Local;
-using BELMETRO.UI.Project.TestClient;
 using BELMETRO.Common;
-using BELMETRO.Contract;
 
-using DataSetSurrogateSelector;
 
-using CellGlobal;
-using BELMETRO.UI.Project.ProjectFrom;
-using BELMETRO.UI.Project.Controls.Intersystem;
-using BELMETRO.Common.Log;
-using CADImport;
 
-using BELMETRO.CHP.BLL.InvokeServiceCommon;
-using BELMETRO.UI.Common;
-using BELMETRO.UI.Project.CommonToolbar;
-using BELMETRO.Common.Consts;
-using BELMETRO.Common.AutoSaveFile;
-using BELMETRO.Common.Log.Helper;
 
 namespace BELMETRO.UI.Project
 {
@@ -41,22 +21,22 @@ namespace BELMETRO.UI.Project
             {
                 // Taken once before the loop because the selection moves to each new sheet; all
                 // sheets go under this same folder.
-                TreeNode parentTN = projectTree.SelectedNode.Parent;
+                TreeNode parentTN = aod.SelectedNode.Parent;
 
                 //遍历新建所有表单
                 foreach (string sheetname in e.SheetsName)
                 {
                     // Progress restarts at 10 for each sheet and reaches 100 once that sheet is
                     // opened.
-                    if (ProgressBar != null)
-                        ProgressBar.UpdateProgress(10);
+                    if (baj != null)
+                        baj.UpdateProgress(10);
 
                     //为表结合输入校验特殊处理
                     ProjectBll.SetProjectDal(true);
 
                     //再次判断指定节点是否为空 
-                    if (projectTree.SelectedNode == null) return;
-                    if (projectTree.SelectedNode.Parent == null) return; //控制是否允许添加根表单
+                    if (aod.SelectedNode == null) return;
+                    if (aod.SelectedNode.Parent == null) return; //控制是否允许添加根表单
 
                     // Read again for every sheet so each new sheet is ordered after the one saved
                     // in the previous pass; e.g. max 5 gives 6, then 7.
@@ -95,13 +75,13 @@ namespace BELMETRO.UI.Project
                         ProjectId = proFile.ProjectId
                     };
 
-                    if (ProgressBar != null)
-                        ProgressBar.UpdateProgress(20);
+                    if (baj != null)
+                        baj.UpdateProgress(20);
 
                     ProjectBll.AddWithTran(proFile, proFileContEx, e.ProjectFile.Guid);
 
-                    if (ProgressBar != null)
-                        ProgressBar.UpdateProgress(70);
+                    if (baj != null)
+                        baj.UpdateProgress(70);
 
                     TreeNode newNode = new TreeNode(proFile.Name);
                     newNode.ImageIndex = (int)(TreeImageNodeIndex.Vol_Book_Closed);
@@ -110,8 +90,8 @@ namespace BELMETRO.UI.Project
                     newNode.Tag = proFile;
                     TreeNode treeNode = newNode;
                     //项目管理中添加表单
-                    AddTreeNode(parentTN.Nodes, treeNode);
-                    projectTree.SelectedNode = treeNode;
+                    AddProjectNode(parentTN.Nodes, treeNode);
+                    aod.SelectedNode = treeNode;
 
                     //记录此次操作 
                     axCell2.SetModified(0);
@@ -119,16 +99,16 @@ namespace BELMETRO.UI.Project
                     currTreeNode = treeNode;
                     OpenProjectFile(proFile, true);
 
-                    if (ProgressBar != null)
-                        ProgressBar.UpdateProgress(100);
+                    if (baj != null)
+                        baj.UpdateProgress(100);
 
                     // Runs the same handling as a user's left click on the new node.
                     TreeNodeMouseClickEventArgs e_ex = new TreeNodeMouseClickEventArgs(treeNode, MouseButtons.Left, 0, 0, 0);
-                    projectTree_NodeMouseClick(this, e_ex);
+                    ExecuteUpTree_NodeMouseClick(this, e_ex);
                 }
 
-                if ((this.ProgressBar != null) && this.ProgressBar.InvokeRequired)
-                    this.ProgressBar.BeginInvoke(((System.Action)(() => this.ProgressBar.Close())));
+                if ((this.baj != null) && this.baj.InvokeRequired)
+                    this.baj.BeginInvoke(((System.Action)(() => this.baj.Close())));
 
                 // Posted to the message queue, so auto-fill runs only after this handler returns
                 // and every sheet has been added.

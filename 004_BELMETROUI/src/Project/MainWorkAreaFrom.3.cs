@@ -528,7 +528,7 @@ namespace BELMETRO.UI.Project
                     SetProjectInfo(sender, new EventArgs());
                     break;
                 case 2004:
-                    menuItemAddComment_Click(this, null);
+                    menuItemNote_Click(this, null);
                     break;
                 case 1004:
                 case 1007:
@@ -595,8 +595,8 @@ namespace BELMETRO.UI.Project
                 // The wait form is shown only on this path, while the linked info loads and the
                 // dialog is open. With no existing link, the dialog opens with no info item.
                 ProjectLinkForm frmProjectLink = new ProjectLinkForm(fileBasic, fileDetail.Position, fileProject);
-                frmProjectLink.LocateBasicInfo += new BasicInfoEventHandler(frmBasicInfoEditer_LocateBasicInfo);
-                frmProjectLink.UpdateBasicInfo += new UpdateBasicInfoEventHandler(frmBasicInfoEditer_UpdateBasicInfo);
+                frmProjectLink.LocateBasicInfo += new BasicInfoEventHandler(OnPositionindexClick);
+                frmProjectLink.UpdateBasicInfo += new UpdateBasicInfoEventHandler(UpdatePosit);
                 frmProjectLink.UpdateAllBasicInfo += new UpdateBasicInfoEventHandler(this.form_UpdateAllBasicInfo);
                 frmProjectLink.ShowDialog();
                 WaitingForm.Hide(this);
@@ -604,8 +604,8 @@ namespace BELMETRO.UI.Project
             else
             {
                 ProjectLinkForm frmProjectLink = new ProjectLinkForm(null, fileDetail.Position, fileProject);
-                frmProjectLink.LocateBasicInfo += new BasicInfoEventHandler(frmBasicInfoEditer_LocateBasicInfo);
-                frmProjectLink.UpdateBasicInfo += new UpdateBasicInfoEventHandler(frmBasicInfoEditer_UpdateBasicInfo);
+                frmProjectLink.LocateBasicInfo += new BasicInfoEventHandler(OnPositionindexClick);
+                frmProjectLink.UpdateBasicInfo += new UpdateBasicInfoEventHandler(UpdatePosit);
                 frmProjectLink.UpdateAllBasicInfo += new UpdateBasicInfoEventHandler(this.form_UpdateAllBasicInfo);
                 frmProjectLink.ShowDialog();
             }
@@ -818,8 +818,8 @@ namespace BELMETRO.UI.Project
             {
                 var fileBasic = bat.GetModel(foundDetail.BasicInfoGuid);
                 ProjectInfoSetForm frmProjectInfo = new ProjectInfoSetForm(fileBasic, fileDetail.Position);
-                frmProjectInfo.LocateBasicInfo += new BasicInfoEventHandler(frmProjectInfo_LocateBasicInfo);
-                frmProjectInfo.UpdateAllBasicInfo += new ProjectEventHandler(frmProjectInfo_UpdateProjectInfo);
+                frmProjectInfo.LocateBasicInfo += new BasicInfoEventHandler(OnPositionindexClick);
+                frmProjectInfo.UpdateAllBasicInfo += new ProjectEventHandler(UpdateBasicInfoToAllFile);
                 frmProjectInfo.ShowDialog();
                 // An existing link reloads the list of items whose Type is not 7. A new entry
                 // reloads only Type 7 items.
@@ -828,7 +828,7 @@ namespace BELMETRO.UI.Project
             else
             {
                 ProjectInfoSetForm frmProjectInfo = new ProjectInfoSetForm();
-                frmProjectInfo.UpdateAllBasicInfo += new ProjectEventHandler(frmProjectInfo_UpdateProjectInfo);
+                frmProjectInfo.UpdateAllBasicInfo += new ProjectEventHandler(UpdateBasicInfoToAllFile);
                 frmProjectInfo.ShowDialog();
                 RefreshBasicInfos(bat.GetModelList("Type IN (7)"), null, null);
             }
@@ -838,7 +838,7 @@ namespace BELMETRO.UI.Project
             {
                 var position = this.axCell2.CellToLabelEx(CurSheet, nSelCol1, nSelRow2);
                 var frmdate = new DateTimePickFrm(position);
-                frmdate.LocateBasicInfo += new BasicInfoEventHandler(frmDate_LocateBasicInfo);
+                frmdate.LocateBasicInfo += new BasicInfoEventHandler(LocateBasicInfo_LocateBasicInfo);
                 frmdate.ShowDialog();
             }
         }

@@ -9,10 +9,9 @@ using BELMETRO.Common;
 using BELMETRO.UI.Event;
 using DevComponents.DotNetBar;
 using BELMETRO.Model;
-using DevComponents.Editors.DateTimeAdv;
-using DevComponents.Schedule.Model;
+using TX_ProjectFile = BELMETRO.Model.TX_ProjectFile;
+using TX_ProjectFileDetail = BELMETRO.Model.TX_ProjectFileDetail;
 using System.Threading;
-using BELMETRO.UI.HelpForm;
 using System.Diagnostics.Eventing.Reader;
 
 namespace BELMETRO.UI.Project
@@ -68,7 +67,7 @@ namespace BELMETRO.UI.Project
                             }
                         }
                     }
-                    SearchReload(bat.GetModelList("PostionDna=''"), null, null);
+                    RefreshBasicInfos(bat.GetModelList("PostionDna=''"), null, null);
                 }
                 else if(e.FullName=="")
                 {//取消位置
@@ -99,7 +98,7 @@ namespace BELMETRO.UI.Project
                         }
                     }
 
-                    SearchReload(bat.GetModelList("PostionDna=''"), null, null);
+                    RefreshBasicInfos(bat.GetModelList("PostionDna=''"), null, null);
                 }
             }
             catch (Exception exception)
@@ -129,7 +128,7 @@ namespace BELMETRO.UI.Project
             }
 
             AxCELL50Lib._DCell2000Events_MouseLClickEvent n = new AxCELL50Lib._DCell2000Events_MouseLClickEvent(col, row, sheet);
-            axCell2_MouseLClickEvent(this, n);
+            ChangeCellMouseLClick(this, n);
         }
 
         /// <summary>
@@ -812,7 +811,7 @@ namespace BELMETRO.UI.Project
                                 if (!CheckFileSize(FileHelper.startupPath + "/Temp/" + currentFile.ProjectId + "/" + tempFolderName + "/" + extersionName + fileName))
                                     return;
                                 if (baj == null)
-                                    baj = new Todo.ProgressDialog();
+                                    baj = new ProgressDialog();
                                 OpenFile(currentFile, FileHelper.startupPath + "/Temp/" + currentFile.ProjectId + "/" + tempFolderName + "/" + extersionName + fileName);
                             }
                         }
@@ -889,7 +888,7 @@ namespace BELMETRO.UI.Project
                     Name = AppendNode.Text,
                     Extensions = extersionName,
                     NodePath = AppendNode.FullPath,
-                    FileType = FileType.专业节点,
+                    FileType = (int)FileType.专业节点,
                     CreateDate = Convert.ToDateTime(DateTime.Now.ToShortDateString()),
                     ModifyDate = Convert.ToDateTime(DateTime.Now.ToShortDateString()),
                     Guid = nodeGuid,
@@ -919,7 +918,7 @@ namespace BELMETRO.UI.Project
                     selectedProjectFile = childFile;
                     aod.SelectedNode = null;
                     TreeNodeMouseClickEventArgs e = new TreeNodeMouseClickEventArgs(AppendNode, MouseButtons.Left, 0, 0, 0);
-                    treeViewPorject_NodeMouseClick(this, e);
+                    ExecuteUpTree_NodeMouseClick(this, e);
                     aod.SelectedNode = AppendNode;
                 }
             }

@@ -6,7 +6,6 @@ using BELMETRO.Model;
 using BELMETRO.DBUtility;
 using System.Xml;
 using DevComponents.DotNetBar;
-using DevComponents.Editors.DateTimeAdv;
 using DevComponents.DotNetBar.Controls;
 using System.Text;
 using DevComponents.AdvTree;
@@ -134,7 +133,7 @@ namespace BELMETRO.UI.Project
                         // The second GroupList node (index 1) is the one passed on as the link
                         // node.
                         XmlNode groupnode = groupnodes[1];
-                        CombineProjectFileLinkData(auy, projectFile);
+                        FillBaseDataToCell(auy, projectFile);
                         if (PageManager.CurrentBaseInfo().IsCollect && PageManager.CurrentCollectInfo() != null)
                             AddCollectFiles(groupnode, node);
                     }
@@ -147,13 +146,13 @@ namespace BELMETRO.UI.Project
                     // image. Values are random, so each replay can give different numbers.
                     foreach (var item in bak)
                     {
-                        Random(item.CellArea, item.IsFloat, item.Start, item.End, item.End2, item.IsLessStart, item.IsLessEnd, item.DecCount, auy, item.ImageIndex, null, null);
+                        WriteCellValue(item.CellArea, item.IsFloat, item.Start, item.End, item.End2, item.IsLessStart, item.IsLessEnd, item.DecCount, auy, item.ImageIndex, null, null);
                     }
 
                     //更新组合关系
                     XmlNodeList groupnodes = BELMETRO.Common.XmlHelper.GetNodeList(cellNote, "GroupList");
                     XmlNode groupnode = groupnodes[1];
-                    CombineProjectFileLinkData(auy, projectFile);
+                    FillBaseDataToCell(auy, projectFile);
                     if (PageManager.CurrentBaseInfo().IsCollect && PageManager.CurrentCollectInfo() != null)
                         AddCollectFiles(groupnode, node);
                     if (baj != null)
@@ -273,7 +272,7 @@ namespace BELMETRO.UI.Project
                             subParameters.Add(v1, string.IsNullOrEmpty(v2) || v2 == "空" || v2 == "" ? vi[2] : v2);
                     }
                 }
-                UpdateRangeValueByKey(key, subParameters, ref s, ref l, ref isFloat, ref islessstart, ref islessend, axCell, ref decCount);
+                RandomHelper(key, subParameters, ref s, ref l, ref isFloat, ref islessstart, ref islessend, axCell, ref decCount);
                 // -999 in either bound means no range was found. A range with start above end is
                 // also skipped, so n counts only nodes that were filled.
                 if (s != -999 && l != -999 && s <= l)
@@ -293,7 +292,7 @@ namespace BELMETRO.UI.Project
                         IsLessStart = islessstart,
                         ImageIndex = imageIndex
                     });
-                    Random(cellArr, isFloat, s, l, mip, islessstart, islessend, decCount, axCell, imageIndex, afc, selectRange);
+                    WriteCellValue(cellArr, isFloat, s, l, mip, islessstart, islessend, decCount, axCell, imageIndex, afc, selectRange);
                     n = n + 1;
                 }
             }
@@ -410,12 +409,12 @@ namespace BELMETRO.UI.Project
                         node.Tag = project;
                         node.Name = project.Guid;
 
-                        InitProjectNodeInfo(project, node);
+                        ImageSelected(project, node);
 
                         ProjectBll.Add(project);
                         projectContentBll.Add(projectFileContent);
 
-                        AddChildNode(projectfilenode.Nodes, node);
+                        AddLeafNode(projectfilenode.Nodes, node);
                         //添加其模板
                         AddCollectFilesNew(templateFiles, node, project, nodeAttributes, projectfilenode);
 
@@ -428,7 +427,7 @@ namespace BELMETRO.UI.Project
                         if (CollectNode != null)
                         {
                             BELMETRO.Model.TX_ProjectFile pfile = CollectNode.Tag as BELMETRO.Model.TX_ProjectFile;
-                            UpdateCollectFiles(templateFiles, CollectNode, pfile, nodeAttributes, projectfilenode);
+                            AddCollectFilesNew(templateFiles, CollectNode, pfile, nodeAttributes, projectfilenode);
                             if (baj != null)
                                 baj.UpdateProgress(85);
                         }
@@ -579,7 +578,7 @@ namespace BELMETRO.UI.Project
             cnode.Tag = dist;
             cnode.ImageIndex = 4;
             cnode.Name = dist.Guid;
-            InitProjectNodeInfo(dist, cnode);
+            ImageSelected(dist, cnode);
 
             ProjectDetailBll.CreateFileDetailByTemplate(model.Guid, dist.Guid, PageManager.CurrentAreaId());
 
@@ -593,7 +592,7 @@ namespace BELMETRO.UI.Project
                 {
                     return;
                 }
-                AddChildNode(nodes[0].Nodes, cnode);
+                AddLeafNode(nodes[0].Nodes, cnode);
                 return;
             }
 
@@ -634,7 +633,7 @@ namespace BELMETRO.UI.Project
             TreeNode OrderNode = new TreeNode(orderfile.Name);
             OrderNode.Tag = orderfile;
             OrderNode.Name = orderfile.Guid;
-            InitProjectNodeInfo(orderfile, OrderNode);
+            ImageSelected(orderfile, OrderNode);
 
             OrderNode.Nodes.Add(cnode);
 
@@ -664,11 +663,11 @@ namespace BELMETRO.UI.Project
             TreeNode finalOrderNode = new TreeNode(finalorderfile.Name);
             finalOrderNode.Tag = finalorderfile;
             finalOrderNode.Name = finalorderfile.Guid;
-            InitProjectNodeInfo(finalorderfile, finalOrderNode);
+            ImageSelected(finalorderfile, finalOrderNode);
             // The nesting is summary, then group, then result. Only the summary node is attached
             // to the tree directly.
             finalOrderNode.Nodes.Add(OrderNode);
-            AddChildNode(unitPNode.Nodes, finalOrderNode);
+            AddLeafNode(unitPNode.Nodes, finalOrderNode);
         }
 
         private void InitCell500()

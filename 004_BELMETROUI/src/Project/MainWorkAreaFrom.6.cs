@@ -40,7 +40,7 @@ namespace BELMETRO.UI.Project
                 var collectFileModel = ProjectBll.GetModelByLinkId(seleectedMianQiNode.Parent.Parent.Parent.Parent.Name, CommonMethod.ProjectSection().ProjectGuidId);
                 // A node with this Guid must already be in the tree. Find returns an empty array
                 // otherwise and indexing it throws. collectFileModel must also be non-null.
-                var collectFileNode = treeViewProject.Nodes.Find(collectFileModel.Guid, true)[0];
+                var collectFileNode = aod.Nodes.Find(collectFileModel.Guid, true)[0];
                 var exitFileModel = ProjectBll.GetModelByLinkId(seleectedMianQiNode.Parent.Parent.Parent.Name, CommonMethod.ProjectSection().ProjectGuidId);
                 if (exitFileModel != null)
                 {
@@ -50,7 +50,7 @@ namespace BELMETRO.UI.Project
                         (seleectedMianQiNode.Parent.Name, CommonMethod.ProjectSection().ProjectGuidId);
                     if (exitFileModeldetail == null)
                     {
-                        TreeNode exitFileNode = treeViewProject.Nodes.Find(exitFileModel.Guid, true)[0];
+                        TreeNode exitFileNode = aod.Nodes.Find(exitFileModel.Guid, true)[0];
                         string entName = "";
                         string unitName = "";
                         cell_selected.ReadFromBuffer(fileList["ExitedBreakConstructionList"].Content);
@@ -138,8 +138,8 @@ namespace BELMETRO.UI.Project
                         fileNode1.Name = buildingModel1.Guid;
                         // The node is named by its Guid so that later Find calls on this Guid
                         // locate it.
-                        AddLabelToTreeNode(buildingModel1, fileNode1);      //挂接标签
-                        AddTreeNode(exitFileNode.Nodes, fileNode1);
+                        ImageSelected(buildingModel1, fileNode1);      //挂接标签
+                        AddProjectNode(exitFileNode.Nodes, fileNode1);
                         ProjectBll.Add(buildingModel1);
                         // The record and its content share one Guid and ProjectId. The content is
                         // looked up by that pair when it is updated later.
@@ -196,7 +196,7 @@ namespace BELMETRO.UI.Project
                         //获取采集表，再更新采集表模板 
                         //获取本次汇总表                       
                         var exitFileData = projectContentBll.GetModel(exitFileModeldetail.Guid, CommonMethod.ProjectSection().ProjectGuidId);
-                        TreeNode exitTreeFileNode = treeViewProject.Nodes.Find(exitFileModel.Guid, true)[0];
+                        TreeNode exitTreeFileNode = aod.Nodes.Find(exitFileModel.Guid, true)[0];
                         //因为用一个cell控件,读取完后需要拷贝资料,否则第1不起作用
                         cell_selected.ResetContent();
                         // This loads the saved sheet of the existing detail, not the template, so
@@ -476,11 +476,11 @@ namespace BELMETRO.UI.Project
                     };
 
                     parentNode = fileNode1;
-                    AddLabelToTreeNode(buildingModel1, parentNode);      //挂接标签
+                    ImageSelected(buildingModel1, parentNode);      //挂接标签
                     ProjectBll.Add(buildingModel1);
                     projectContentBll.Add(fileContent1);
 
-                    AddTreeNode(b.Nodes, parentNode);
+                    AddProjectNode(b.Nodes, parentNode);
                     if (seleectedMianQiNode != null && seleectedMianQiNode.Parent != null)
                     {
                         // This Tag is the same object read into project_file at the top, since
@@ -517,7 +517,7 @@ namespace BELMETRO.UI.Project
                 // A record linked to e.Name must exist and its node must be in the tree; e itself
                 // must be non-null here.
                 var model = ProjectBll.GetModelByLinkId(e.Name, CommonMethod.ProjectSection().ProjectGuidId);
-                TreeNode collectNode = treeViewProject.Nodes.Find(model.Guid, true)[0];
+                TreeNode collectNode = aod.Nodes.Find(model.Guid, true)[0];
                 //获取采集节点,查找修改数据
                 if (collectModel != null)
                 {
@@ -663,12 +663,12 @@ namespace BELMETRO.UI.Project
                     };
 
                     collectFileNode = fileNode1;
-                    AddLabelToTreeNode(buildingModel1, collectFileNode);      //挂接标签
+                    ImageSelected(buildingModel1, collectFileNode);      //挂接标签
                     ProjectBll.Add(buildingModel1);
                     projectContentBll.Add(fileContent1);
                     // The new node is added under collectNode before WriteCollect1 below receives
                     // that node.
-                    AddTreeNode(collectNode.Nodes, collectFileNode);
+                    AddProjectNode(collectNode.Nodes, collectFileNode);
                     if (seleectedMianQiNode != null && seleectedMianQiNode.Parent != null)
                     {
                         var modelselectcollcet = seleectedMianQiNode.Tag as TX_ProjectFile;

@@ -891,7 +891,7 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         public void newMenuItemBlank_Click(object sender, EventArgs e)
         {
-            if (AssertIsBaseForm())
+            if (bcz())
             {
                 TBMessage.Waring("已打开的价格文件是取费费率标准表格，不能再新建和粘贴！");
                 return;

@@ -13,7 +13,6 @@ using BELMETRO.Model;
 using System.Text;
 using System.Xml;
 using BELMETRO.DBUtility;
-using BELMETRO.UI.Function;
 using FileHelper=BELMETRO.Common.FileHelper;
 
 
@@ -135,7 +134,7 @@ namespace BELMETRO.UI.Project
             projectInfoSetForm.ShowDialog();
             // ShowDialog blocks until the form closes, so the combo box is refilled with the
             // settings just saved.
-            FillProjectInfoCombox(bat.GetModelList(""), null, null);
+            RefreshBasicInfos(bat.GetModelList(""), null, null);
         }
 
         /// <summary>
@@ -148,7 +147,7 @@ namespace BELMETRO.UI.Project
             TX_ProjectFile projDataTable = CommonMethod.SelectedProject as TX_ProjectFile;
             UpdateProjectContent(projDataTable, false);
             UpdateBasicInfo4Child(projDataTable);
-            FillProjectInfoCombox(bat.GetModelList(""), null, null);
+            RefreshBasicInfos(bat.GetModelList(""), null, null);
         }
 
         /// <summary>
@@ -358,7 +357,7 @@ namespace BELMETRO.UI.Project
             // The current sheet is closed and written back before the tree is rebuilt for another
             // project.
             ClearSheetListInfo();
-            CloseSheetAndFillToNode();
+            UpdateBaseCell();
             ResetImportedFileFlag();
             ComboItem comboItem = aut.SelectedItem as ComboItem;
             // ReSharper disable RedundantAssignment
@@ -431,9 +430,9 @@ namespace BELMETRO.UI.Project
                 #endregion
 
                 if (tn != null)
-                    AddTreeNode(tn.Nodes, nd);
+                    AddProjectNode(tn.Nodes, nd);
                 else
-                    AddTreeNode(aus.Nodes, nd);
+                    AddProjectNode(aus.Nodes, nd);
 
                 // With create false, only one level is built. A child count query decides whether
                 // a placeholder is needed.
@@ -445,7 +444,7 @@ namespace BELMETRO.UI.Project
                         //代谢节点要显示的字段
                         TreeNode hiddenNode = new TreeNode("子数据");
                         hiddenNode.Name = "TEMPNODE";
-                        AddTreeNode(nd.Nodes, hiddenNode);
+                        AddProjectNode(nd.Nodes, hiddenNode);
                     }
                 }
                 else
@@ -460,13 +459,13 @@ namespace BELMETRO.UI.Project
         /// </summary>
         private void tvw_flDir_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
         {
-            aus.AfterSelect -= tvw_flDir_AfterSelect;
+            aus.AfterSelect -= tvMainProject_NodeMouseClick;
             // Unsaved edits in axCell2 are written for the node selected in aod before the
             // selection changes.
             if (axCell2.IsModified() == 1)
             {
                 if (aod.SelectedNode != null)
-                    UpdateCell2ToDB(aod.SelectedNode);
+                    UpdateBaseCell(aod.SelectedNode);
             }
 
             ComboItem comboItem = aut.SelectedItem as ComboItem;
@@ -482,18 +481,18 @@ namespace BELMETRO.UI.Project
                     TX_ProjectFile curProFile = e.Node.Tag as TX_ProjectFile;
                     if (curProFile != null)
                     {
-                        // The node path is stored on the file before it is passed to bbs.
+                        // The node path is stored on the file before it is passed to SetStatusLabel.
                         curProFile.NodePath = e.Node.FullPath;
-                        if (bbs != null)
-                            bbs(curProFile);
+                        if (SetStatusLabel != null)
+                            SetStatusLabel(curProFile);
                         CommonMethod.SelectedProject = curProFile;
                         if ((curProFile.FileType & (int)AppFileType.WORKBOOK) != 0)
                         {
                             // 加载定制的sheet测试 业主关心的定制sheet要保存在就好的表里面。
                             TX_ProjectFileContent fileContent = projectContentBll.GetModel(curProFile.Guid, currentDetail.ProjectGuidId);
-                            // With no stored content this returns early, so bbo is not raised.
+                            // With no stored content this returns early, so initialControlStatus is not raised.
                             if (fileContent == null) return;
-                            FillCellContent(anv, fileContent.Content, false);
+                            ShowWorkArea(anv, fileContent.Content, false);
                             axCell1.Focus();
                             axCell1.MoveToCell(1, 1);
                         }
@@ -506,7 +505,7 @@ namespace BELMETRO.UI.Project
                             sb.AppendLine();
                             sb.AppendLine("文件存储路径： " + curProFile.FilePath);
                             aqb.Text = sb.ToString();
-                            FillCellContent(anx, null, false);
+                            ShowWorkArea(anx, null, false);
                         }
                         else
                         {
@@ -516,8 +515,8 @@ namespace BELMETRO.UI.Project
                 }
             }
 
-            if (bbo != null)
-                bbo(this, e);
+            if (initialControlStatus != null)
+                initialControlStatus(this, e);
         }
 
         /// <summary>
@@ -553,7 +552,7 @@ namespace BELMETRO.UI.Project
             int nGreatestCount = ProjectBll.GetMaxCountByTemplate(curProFile.Guid + "/XunHuan",
                 CommonMethod.ProjDataRow.ProjectGuidId);
             NewSheetFile newSheetFile = new NewSheetFile {sheetName = curProFile.Name + (nGreatestCount + 1)};
-            newSheetFile.appendSheets += NewCopyProjectWithTemplate;
+            newSheetFile.appendSheets += form_sheetFile_appendSheets;
             if(newSheetFile.ShowDialog() != DialogResult.OK)
                 return;
             if (baj == null)
@@ -584,7 +583,7 @@ namespace BELMETRO.UI.Project
             try
             {
                 WaitingForm.Show(this, "正在准备数据请稍候...");
-                TX_ProjectFile projFiles = GetSelectedProjectFile();
+                TX_ProjectFile projFiles = bgd();
                 TX_ProjectFileContent fileContent = projectContentBll.GetModel(projFiles.Guid, projFiles.ProjectId);
                 // 文件没必要每次都创建，如果没有才创建。
                 if (!File.Exists(projFiles.FilePath))
@@ -724,7 +723,7 @@ namespace BELMETRO.UI.Project
                         BeginInvoke(dispatcher, new object[1]);
                     }
                     TreeNodeMouseClickEventArgs eTreeNode = new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left,0,0,0);
-                    tvw_WorkArea_NodeMouseClick(this, eTreeNode);
+                    ExecuteUpTree_NodeMouseClick(this, eTreeNode);
                     // Reattaches the handler removed at the start. A failure before this point
                     // leaves it detached.
                     aus.NodeMouseClick += tvw_flDir_NodeMouseClick;
@@ -749,7 +748,7 @@ namespace BELMETRO.UI.Project
                 {
                     oldProjectFile.ParentId = CommonMethod.ProjDataRow.ProjectGuidId;
                     ProjectBll.Update(oldProjectFile);
-                    AddTreeNode(bbi.Nodes, parentTreeNode);
+                    AddProjectNode(bbi.Nodes, parentTreeNode);
                     aod.SelectedNode = bbc;
                 }
                 else
@@ -783,7 +782,7 @@ namespace BELMETRO.UI.Project
             if (newTvwFileRow != null && !bay && boolChecked != false)
             {
                 bbd = null;
-                bax = RecursiveFindNodeByTag(aod.Nodes, newTvwFileRow);
+                bax = FindProjectFile(aod.Nodes, newTvwFileRow);
                 if (bax != null)
                 {
                     bay = true;
@@ -791,7 +790,7 @@ namespace BELMETRO.UI.Project
                     dataTable.ParentId = newTvwFileRow.Guid;
                     ProjectBll.Update(dataTable);
                     parentTreeNode.Tag = dataTable;
-                    AddTreeNode(bax.Nodes, parentTreeNode);
+                    AddProjectNode(bax.Nodes, parentTreeNode);
                 }
             } 
                 // 插入指定的父节点
@@ -837,7 +836,7 @@ namespace BELMETRO.UI.Project
                 // chain built so far.
                 TreeNode tempTreeNode = new TreeNode(newTvwFileRow.Name, treeNode.Parent.ImageIndex, treeNode.Parent.SelectedImageIndex)
                                             {Tag = newTvwFileRow};
-                AddTreeNode(tempTreeNode.Nodes, parentTreeNode);
+                AddProjectNode(tempTreeNode.Nodes, parentTreeNode);
                 SubRecursiveAppendNode(treeNode.Parent, newTvwFileRow, tempTreeNode, true, sProjFileId, filePath);
             }
 

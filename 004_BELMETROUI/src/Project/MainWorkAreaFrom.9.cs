@@ -169,7 +169,7 @@ namespace BELMETRO.UI.Project
 
         private void bfv(object sender, EventArgs e)
         {
-            // The backup runs off the UI thread, so bbp and bbq are raised on the worker thread.
+            // The backup runs off the UI thread, so AutoBackupIsOK and AutoBackupIsCompleted are raised on the worker thread.
             // Handlers that touch controls must marshal back to the UI thread.
             var worker = new Thread(bfw);
             worker.Start();
@@ -205,9 +205,9 @@ namespace BELMETRO.UI.Project
                 }
 
                 bfx(project, backupPath);
-                if (bbp != null)
+                if (AutoBackupIsOK != null)
                 {
-                    bbp(project.ProjectName, bfz(processed, modelList.Count));
+                    AutoBackupIsOK(project.ProjectName, bfz(processed, modelList.Count));
                 }
             }
             else
@@ -229,15 +229,15 @@ namespace BELMETRO.UI.Project
                     }
                 }
 
-                if (bbp != null)
+                if (AutoBackupIsOK != null)
                 {
-                    bbp(dl.esp(10928), bfz(processed, modelList.Count));
+                    AutoBackupIsOK(dl.esp(10928), bfz(processed, modelList.Count));
                 }
             }
 
-            if (bbq != null)
+            if (AutoBackupIsCompleted != null)
             {
-                bbq("");
+                AutoBackupIsCompleted("");
             }
         }
 
@@ -713,7 +713,7 @@ namespace BELMETRO.UI.Project
 
                 aod.SelectedNode.Expand();
                 aod.SelectedNode = cr.cvn();
-                bdj(this,
+                ExecuteUpTree_NodeMouseClick(this,
                     new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0));
                 // Clearing the clipboard means a cut node cannot be pasted a second time.
                 cr.cvo(null, false);
@@ -803,7 +803,7 @@ namespace BELMETRO.UI.Project
                 // A text import has no file name to use, so the caption is built from the current
                 // time.
                 var caption = dl.esp(11004) + DateTime.Now.ToString(dl.esp(11008)) + dl.esp(11012);
-                bgi(caption, null, false);
+                AddChild(caption, null, false);
             }
         }
 
@@ -822,7 +822,7 @@ namespace BELMETRO.UI.Project
             if (result == DialogResult.OK && auy.ImportCSVFile(dialog.FileName, axCell2.GetCurSheet()))
             {
                 var caption = Path.GetFileNameWithoutExtension(dialog.FileName);
-                bgi(caption, null, false);
+                AddChild(caption, null, false);
             }
         }
 
@@ -841,7 +841,7 @@ namespace BELMETRO.UI.Project
             if (result == DialogResult.OK && auy.ImportExcelFile(dialog.FileName) == 1)
             {
                 var caption = Path.GetFileNameWithoutExtension(dialog.FileName);
-                bgi(caption, null, false);
+                AddChild(caption, null, false);
             }
         }
 
@@ -866,7 +866,7 @@ namespace BELMETRO.UI.Project
                 }
 
                 WaitingForm.Show(this, dl.esp(11048));
-                bgi(dialog.FileName, null, true);
+                AddChild(dialog.FileName, null, true);
                 WaitingForm.Hide(this);
             }
         }

@@ -10,13 +10,9 @@ using BELMETRO.Model;
 
 namespace BELMETRO.UI.Project
 {
-    using CADImport;
     using DevComponents.DotNetBar;
     using ExpTreeLib;
     using Properties;
-    using PublicWorkAreaFrom;
-    using SiAuto;
-    using ToolRibbon;
 
     /// <summary>
     /// 主界面：工作区界面，承担主要全部功能
@@ -140,7 +136,7 @@ namespace BELMETRO.UI.Project
                     SelectedImageIndex = 3,
                 };
                 distributeFile1Node = node;
-                AddNodeProjectAndContent(collectFile1, distributeFile1Node);
+                ImageSelected(collectFile1, distributeFile1Node);
                 ProjectBll.Add(collectFile1);
                 projectContentBll.Add(fileContentTab1);
                 // When a higher level follows, this node is nested under that report's node later
@@ -266,7 +262,7 @@ namespace BELMETRO.UI.Project
                     SelectedImageIndex = 3,
                 };
                 distributeFile2Node = node;
-                AddNodeProjectAndContent(collectFile2, distributeFile2Node);
+                ImageSelected(collectFile2, distributeFile2Node);
                 ProjectBll.Add(collectFile2);
                 projectContentBll.Add(fileContentTab2);
                 // The level-1 node goes under the level-2 node.
@@ -365,7 +361,7 @@ namespace BELMETRO.UI.Project
                         SelectedImageIndex = 3,
                     };
                     distributeFile3Node = node;
-                    AddNodeProjectAndContent(collectFile3, distributeFile3Node);
+                    ImageSelected(collectFile3, distributeFile3Node);
                     ProjectBll.Add(collectFile3);
                     projectContentBll.Add(fileContentTab3);
 
@@ -809,7 +805,7 @@ namespace BELMETRO.UI.Project
             int sheet = 0;
             foreach (string pos in cells)
             {
-                string value = isFloat ? RandomValue(minValue, deviationValue, isFloat, isNeedRandom, isUnique, decimalLength).ToString() : Convert.ToInt32(RandomValue(minValue, deviationValue, isFloat, isNeedRandom, isUnique, decimalLength).ToString()).ToString();
+                string value = isFloat ? RandomNumFrom(minValue, deviationValue, isFloat, isNeedRandom, isUnique, decimalLength).ToString() : Convert.ToInt32(RandomNumFrom(minValue, deviationValue, isFloat, isNeedRandom, isUnique, decimalLength).ToString()).ToString();
             
                 SelectPart.LabelToCellEx(pos, ref sheet, ref col, ref row);
                 // Keys have the form "col,row", such as "3,7"; the sheet is not part of the key.
@@ -855,7 +851,7 @@ namespace BELMETRO.UI.Project
                     int num = bao.Next(0, cells.Length);
                     // This draw uses deviationValue and maxValue where the first pass used
                     // minValue and deviationValue.
-                    float value = RandomValue(deviationValue, maxValue, isFloat, isUnique, decimalLength);
+                    float value = RandomNumFrom1(deviationValue, maxValue, isFloat, isUnique, decimalLength);
                     string value2 = isFloat ? value.ToString() : Convert.ToInt32(value.ToString()).ToString();
                     SelectPart.LabelToCellEx(cells[num], ref sheet, ref col, ref row);
                     if (config == null || config.SelectType != AutoFillConfigFrm.SelectType.CurrentCells || selectRange.Contains(col.ToString() + "," + row.ToString()))

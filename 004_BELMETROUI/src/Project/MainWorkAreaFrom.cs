@@ -157,7 +157,7 @@ namespace BELMETRO.UI.Project
                         Name = projectFile.Guid
                     };
                     bay = false;
-                    ProjectNodeClicked(projectFile, node);
+                    ImageSelected(projectFile, node);
                     node.Checked = true;
                     // bbe is the newest node. The next pass copies its content, and AddProjectFile
                     // selects it when it reaches the root.
@@ -213,7 +213,7 @@ namespace BELMETRO.UI.Project
                         bbm.Add(pContent);
                         ProjectDetailBll.CreateFileDetailByTemplate(file.Guid, pNode.Guid, ProjectUtils.CurrentUser.UserGuidId);
                         var pTreeNode = new TreeNode(file.Name) {Tag = pNode, Name = pNode.Guid};
-                        ProjectNodeClicked(pNode, pTreeNode);
+                        ImageSelected(pNode, pTreeNode);
                         bay = false;
                         pTreeNode.Nodes.Add(node);
                         AddProjectFile(aup.SelectedNode, pNode, pTreeNode, true);
@@ -362,7 +362,7 @@ namespace BELMETRO.UI.Project
                 if (isAppendBrother)
                 {
                     var nodeLeaf = new TreeNode(projectFile.Name) {Tag = projectFile, Name = projectFile.Guid};
-                    ProjectNodeClicked(projectFile, nodeLeaf);
+                    ImageSelected(projectFile, nodeLeaf);
                     AddLeafNode(nodeLeaf.Nodes, leafNode, GetNewSiblingOrder(nodeLeaf, linkNode.OrderId));
                     AddProjectFile(nd.Parent, projectFile, nodeLeaf, true);
                 }
@@ -391,7 +391,7 @@ namespace BELMETRO.UI.Project
         {
             if (aod.InvokeRequired)
             {
-                dAssessmentList insertData = (nodeCollection, node) => nodeCollection.Add(node);
+                AddTreeNodeHandler insertData = (nodeCollection, node) => nodeCollection.Add(node);
                 aod.Invoke(insertData, new object[] {nodes, upNode});
             }
             else
@@ -408,7 +408,7 @@ namespace BELMETRO.UI.Project
         {
             if (aod.InvokeRequired)
             {
-                dAssessmentList insertData = (nodeCollection, node) => nodeCollection.Add(node);
+                AddTreeNodeHandler insertData = (nodeCollection, node) => nodeCollection.Add(node);
                 aod.Invoke(insertData, new object[] {nodes, leafNode});
                 aod.Invoke(new Action(() => { aod.SelectedNode = leafNode; }));
             }
@@ -423,7 +423,7 @@ namespace BELMETRO.UI.Project
         {
             if (aod.InvokeRequired)
             {
-                dAssessmentList insertData = (nodeCollection, node) => nodeCollection.Insert(index, node);
+                AddTreeNodeHandler insertData = (nodeCollection, node) => nodeCollection.Insert(index, node);
                 aod.Invoke(insertData, new object[] {nodes, leafNode});
                 aod.Invoke(new Action(() => { aod.SelectedNode = leafNode; }));
             }
@@ -466,7 +466,7 @@ namespace BELMETRO.UI.Project
             // Returns only for clicks outside the node's bounds with both X and Y non-zero. A
             // click made by code with X or Y at 0 is always handled.
             if (!e.Node.Bounds.Contains(e.Location) && e.X != 0 && e.Y != 0) return;
-            aod.AfterSelect -= executeUpTree_AfterSelect;
+            aod.AfterSelect -= tvBasicInfo_NodeMouseClick;
             ProjectBll.SetProjectDal(true);
             projectContentBll.SetProjectDal(true);
             ProjectUtils.ProjectDb(ProjectUtils.CurrentProject.FilePath);
@@ -476,8 +476,8 @@ namespace BELMETRO.UI.Project
                 if (node != null)
                 {
                     node.NodePath = e.Node.FullPath;
-                    if (bbs != null)
-                        bbs(node);
+                    if (SetStatusLabel != null)
+                        SetStatusLabel(node);
                 }
                 // Unsaved grid edits are written back to the previous node before the new one
                 // loads. This happens only when the previous Guid matches the selected node's
@@ -502,7 +502,7 @@ namespace BELMETRO.UI.Project
                 if (node != null && ((node.FileType & (int)FileType.Info) != 0 || ((node.FileType & (int)FileType.App) != 0 && (node.FileType & (int)FileType.Source) != 0 && (node.FileType & (int)FileType.Info) != 0)))
                     {
                         var content = projectContentBll.GetModel(node.Guid, ProjectUtils.CurrentProject.ProjectGuidId);
-                        var exampleByFileType = FileBll.GetModelList("FileType&" + node.TemplateFileId + "=");
+                        var exampleByFileType = FileBll.GetModelList("Guid = '" + (node.TemplateFileId ?? "").Replace("'", "''") + "'");
                         if (exampleByFileType.Count > 0)
                             axCellExample.ReadFromBuffer(exampleByFileType[0].Content);
                         // Empty content gets a new sheet, saved right away. The node is marked as
@@ -512,9 +512,9 @@ namespace BELMETRO.UI.Project
                             CreateSheetContent();
                             ProjectUtils.PreSelectTreeNodeFile(node);
                             UpdateBaseCell();
-                            if (bbo != null) bbo(this, e);
+                            if (initialControlStatus != null) initialControlStatus(this, e);
                         }
-                        CallPanelTaskUp(anu, content.Content, exampleByFileType.Count > 0);
+                        ShowWorkArea(anu, content.Content, exampleByFileType.Count > 0);
                     }
                     else if (node != null && (node.FileType & (int)FileType.Collection) != 0)
                     {
@@ -526,7 +526,7 @@ namespace BELMETRO.UI.Project
                         bav.AppendLine();
                         bav.AppendLine("集合描述:" + node.Comment);
                         aqb.Text = bav.ToString();
-                        CallPanelTaskUp(anx, null, false);
+                        ShowWorkArea(anx, null, false);
                     }
                     else
                         {
@@ -535,7 +535,7 @@ namespace BELMETRO.UI.Project
                 // Recorded as the previous selection, the target for the next write-back.
                 ProjectUtils.PreSelectTreeNodeFile(node);
                 UpdateBaseCell();
-                if (bbo != null) bbo(this, e);
+                if (initialControlStatus != null) initialControlStatus(this, e);
             }
             catch (Exception ex)
             {
@@ -573,14 +573,14 @@ namespace BELMETRO.UI.Project
         }
 
         /// <summary>
-        /// Saves the current grid into its node before raising bbt.
+        /// Saves the current grid into its node before raising newProjectEvent.
         /// </summary>
         public void menuItemAddProject_Click(object sender, EventArgs e)
         {
             if (aod.SelectedNode != null)
                 UpdateBaseCell(aod.SelectedNode);
-            if (bbt != null)
-                bbt(this, e);
+            if (newProjectEvent != null)
+                newProjectEvent(this, e);
         }
 
         public void menuItemDeleteProject_Click(object sender, EventArgs e)
@@ -833,7 +833,7 @@ namespace BELMETRO.UI.Project
                     }
                     templateFile.Content = ExpUtil.GetTemplateFileContent(templateFile.Guid);
                     delegateBook.BookTemplate = templateFile;
-                    CallBackForm callback = addSheet;
+                    CallBackForm callback = new CallBackForm(addSheet);
                     callback(ver, null, templateFile, e.FileName);
                 }
                 if (baj != null)
@@ -902,7 +902,7 @@ namespace BELMETRO.UI.Project
                         delegateBook.BookTemplate = fileTemplate;
                         delegateBook.FileType = (FileType)fileTemplate.FileType;
                         content = projectContentBll.GetModel(templateProject, ProjectUtils.CurrentProject.ProjectGuidId);
-                        CallBackForm callback = addSheet;
+                        CallBackForm callback = new CallBackForm(addSheet);
                         callback("1.0.0.3.1.6", null, fileTemplate, e.FileName);
                     }
                     else
@@ -924,7 +924,7 @@ namespace BELMETRO.UI.Project
                             delegateBook.FileType = (FileType) fileTemplate.FileType;
                             content = projectContentBll.GetModel(templateProject, ProjectUtils.CurrentProject.ProjectGuidId);
 
-                            CallBackForm callback = addSheet;
+                            CallBackForm callback = new CallBackForm(addSheet);
                                 callback("1.0.0.3.1.6", null, fileTemplate, param.ProjectName);
                                 // Only the first matching pass adds the batch sheet.
                                 break;

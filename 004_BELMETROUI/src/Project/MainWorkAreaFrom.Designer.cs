@@ -1,0 +1,546 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using AxCELL50Lib;
+using ControlLibrary;
+using DevComponents.DotNetBar;
+using DevComponents.DotNetBar.Controls;
+
+namespace BELMETRO.UI.Project
+{
+    public partial class MainWorkAreaFrom
+    {
+        private IContainer components;
+
+        public MainWorkAreaFrom()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>新建工程</summary>
+        public event ProjectEventHandler newProjectEvent;
+        /// <summary>主窗体菜单状态刷新</summary>
+        public event ProjectEventHandler initialControlStatus;
+        /// <summary>最小化主窗体</summary>
+        public event ProjectEventHandler MiniApp;
+        /// <summary>最近工程菜单刷新</summary>
+        public event ProjectEventHandler BuildMenu;
+        /// <summary>状态栏: the selected file</summary>
+        public event SetMainFormHandle SetStatusLabel;
+        public event ReportProcessInfo AutoBackupIsOK;
+        public event DoneAfterCompleted AutoBackupIsCompleted;
+        public event DoneAfterCompleted ChangeLayout;
+
+        // 表格
+        internal AxCell axCell2;
+        private AxCell axCell1, axCellExample, auy, cell_selected, baw;
+        // 工程树, 模板树, 其他工程树, 查找结果
+        private TreeView aod, aup, aus, aum;
+        private DevComponents.AdvTree.AdvTree aub;
+        private DevComponents.AdvTree.Node bau;
+        private ComboBoxEx aut, myTemplateCombox, asd, aug, aui;
+        private ImageComboBox aud;
+        private ImageList aoe, bad, aqg;
+        private DotNetBarManager anb;
+        private Bar anp, aqh, buttonCancel, avf, anf, aqq, ase, arl, auw;
+        private DockContainerItem anu, anv, anw, anx, aoc, dockItemProject, panelLocProject, panelLocTemplate, dockItemBasic;
+        private ButtonItem aqz, arh, ari, arj, ark, ast, arm, arn, aro, arr, asb, asc, ars, art, aru, arv, arw, arx, aqx, aqy, awq, awr, aws;
+        private LabelItem labelStatus;
+        private ProgressBarItem progressStatus;
+        private ButtonX axw, btnFind, btnOpenFindFile, buttonTemplateOk, btnSelectRange, btnSelectQueryRange, btnSaveAutoFill, btnCancelAutoFill, btnDeleteAutoFill;
+        private ButtonX btnBack, btnForward, btnStop, btnRefresh, btnGO;
+        private LabelX aqb, aqc;
+        private WebBrowser aqp;
+        private PanelEx avr, tabMessage;
+        private Panel panelMainEmpty, asv, axy, panelCombos;
+        private Splitter axx;
+        private TextBox aun, ayu, ayt, ayz, ayy, azd;
+        private CheckBox avj, aza, ayx;
+        private DateTimePicker txtComputDate;
+        private NumericUpDown updateMonitor;
+        private ContextMenuStrip avy, contextMenuProject, contextMenuSearch, contextMenuTemplateTree, contextMenuDesignTree;
+        private ToolStripMenuItem menuItemMoveUp, menuItemMoveDown, menuItemCopyFile, menuItemCut, menuItemPaste, menuItemBatchprint,
+            menuItemDeleteProject, menuItemLocate, menuItemOpenFile, menuItemEditTip;
+        private Timer aqf, bbn, timerAd;
+
+        // 状态
+        private ProgressDialog baj;
+        private CaptureImageTool.CaptureImageFrm bar;
+        private BELMETRO.Model.TX_ProjectFile selectedProjectFile;
+        private BELMETRO.Model.TX_TemplateFile CurrentTemplate;
+        private TreeNode AppendNode, bbe, bbc, bbd, bax, bbi, bbj, bbk, seleectedMianQiNode, currTreeNode;
+        private int bbb, baz, bbx, currIndex;
+        private bool bay, bbg, isEdit;
+        private string[] bbf;
+        private string bam, startCell, endCell, autoFillCell;
+        private readonly List<BELMETRO.Model.TX_ProjectFile> bbl = new List<BELMETRO.Model.TX_ProjectFile>();
+        private readonly List<BELMETRO.Model.TX_ProjectFileContent> bbm = new List<BELMETRO.Model.TX_ProjectFileContent>();
+        private readonly List<BELMETRO.Model.RandomParams> bak = new List<BELMETRO.Model.RandomParams>();
+        private List<InputAutoFillParam.AutoFillParams> bbh = new List<InputAutoFillParam.AutoFillParams>();
+        private List<BELMETRO.Model.TX_TemplateFile> bas = new List<BELMETRO.Model.TX_TemplateFile>();
+        private readonly System.Text.StringBuilder bav = new System.Text.StringBuilder();
+        private readonly Random bap = new Random(), baq = new Random(), bao = new Random();
+
+        // 数据访问
+        private readonly BELMETRO.BLL.TX_ProjectFile ProjectBll = new BELMETRO.BLL.TX_ProjectFile();
+        private readonly BELMETRO.BLL.TX_ProjectFileContent projectContentBll = new BELMETRO.BLL.TX_ProjectFileContent();
+        private readonly BELMETRO.BLL.TX_ProjectFileDetail ProjectDetailBll = new BELMETRO.BLL.TX_ProjectFileDetail();
+        private readonly BELMETRO.BLL.TX_TemplateFile FileBll = new BELMETRO.BLL.TX_TemplateFile();
+        private readonly BELMETRO.BLL.TX_TemplateFileDetail fileDetail = new BELMETRO.BLL.TX_TemplateFileDetail();
+        private readonly BELMETRO.BLL.TX_ProjectBasicInfo bat = new BELMETRO.BLL.TX_ProjectBasicInfo();
+        private readonly BELMETRO.BLL.TX_BasicInfo bba = new BELMETRO.BLL.TX_BasicInfo();
+        private readonly BELMETRO.BLL.TX_ProjectDetail DetailBll = new BELMETRO.BLL.TX_ProjectDetail();
+        private readonly BELMETRO.BLL.TX_FileIndex bal = new BELMETRO.BLL.TX_FileIndex();
+        private readonly BELMETRO.BLL.TX_FileIndex bookMarkBll = new BELMETRO.BLL.TX_FileIndex();
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                components?.Dispose();
+                foreach (AxCell cell in new[] { baw, auy, cell_selected, axCellExample, axCell1, axCell2 })
+                    cell?.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            components = new Container();
+            SuspendLayout();
+
+            axCell2 = NewCell("axCell2", true);
+            axCell1 = NewCell("axCell1", true);
+            axCellExample = NewCell("axCellExample", false);
+            auy = NewCell("auy", false);
+            cell_selected = NewCell("cell_selected", false);
+            axCell2.MenuStart += axCell2_MenuStart;
+            axCell2.MenuCommand += axCell2_MenuCommand;
+            axCell2.MouseLClick += ChangeCellMouseLClick;
+            axCell2.MouseDClick += axCell2_MouseDclickEvent;
+            axCell2.MouseRClick += axCell2_MouseRClickEvent;
+            axCell2.CheckCellChanged += axCell2_CheckCellChanged;
+            axCell2.OnCopy += AxCell1_OnCopyEvent;
+            axCell2.OnPaste += AxCell1_OnPasteEvent;
+            axCell2.PrintFromPreview += axCell2_UserComponentPrintFromPreviewEvent;
+            axCell1.PrintFromPreview += axCell2_MenuPrePrintFromPreviewEvent;
+            axCell1.MenuStart += axTable_MenuStart;
+            axCell1.MenuCommand += axTable_MenuCommand;
+
+            bad = new ImageList(components) { ColorDepth = ColorDepth.Depth32Bit, ImageSize = new Size(16, 16) };
+            foreach (Color c in new[] { Color.Goldenrod, Color.SeaGreen, Color.SteelBlue, Color.Peru, Color.ForestGreen, Color.SlateGray })
+                bad.Images.Add(TreeIcon(c));
+            aqg = new ImageList(components);
+            aoe = new ImageList(components) { ImageSize = new Size(60, 12) };
+            for (int i = 1; i <= 6; i++)
+                aoe.Images.Add(LineIcon(i));
+
+            // 工程树 (左侧)
+            aod = NewTree("aod");
+            aod.ImageList = bad;
+            aod.AllowDrop = true;
+            aod.NodeMouseClick += ExecuteUpTree_NodeMouseClick;
+            aod.NodeMouseDoubleClick += bft;
+            aod.AfterLabelEdit += tvwTerminalRefrence_AfterLabelEdit;
+            aod.KeyDown += myTreeViewKeyDown;
+            aod.MouseDown += myTreeMouseDown;
+            aod.MouseClick += m2dtree_NodeMouseClick;
+            aod.ItemDrag += TreeNodedragged;
+            aod.DragDrop += TreeNodeDrag;
+            aod.DragEnter += TreeNode_DragEnter;
+            aod.DragLeave += TreeNode_DragLeave;
+            aod.DragOver += TreeNode_DragOver;
+            aod.GiveFeedback += TreeNodeFeedback;
+            contextMenuProject = new ContextMenuStrip(components);
+            contextMenuProject.Opening += bga;
+            AddMenu(contextMenuProject, "新建同级文件", AddSiblingProject_Click);
+            AddMenu(contextMenuProject, "新建下级文件", AddSubClassProject_Click);
+            AddMenu(contextMenuProject, "按模板添加表格", menuItemAddProjectFile_Click);
+            AddMenu(contextMenuProject, "新建空白表", newMenuItemBlank_Click);
+            AddMenu(contextMenuProject, "快速添加表格", btnAddNewSheet_Click);
+            AddMenu(contextMenuProject, "重命名", menuItemRename_Click);
+            AddMenu(contextMenuProject, "属性", menuItemProperty_Click);
+            menuItemMoveUp = AddMenu(contextMenuProject, "上移", menuItemUp_Click);
+            menuItemMoveDown = AddMenu(contextMenuProject, "下移", menuItemDown_Click);
+            menuItemCopyFile = AddMenu(contextMenuProject, "复制", menuItemCopyFile_Click);
+            menuItemCut = AddMenu(contextMenuProject, "剪切", menuItemCut_Click_1);
+            menuItemPaste = AddMenu(contextMenuProject, "粘贴", menuItemPaste_Click_1);
+            menuItemDeleteProject = AddMenu(contextMenuProject, "删除", menuItemDeleteProject_Click);
+            menuItemBatchprint = AddMenu(contextMenuProject, "批量打印", menuItemBatchprint_Click);
+            AddMenu(contextMenuProject, "导出目录", menuItemExportDir_Click);
+            AddMenu(contextMenuProject, "导入目录", menuItemImportDir_Click);
+            aod.ContextMenuStrip = contextMenuProject;
+            tabMessage = new PanelEx { Name = "tabMessage", Dock = DockStyle.Fill };
+            tabMessage.Controls.Add(aod);
+
+            // 模板树
+            aup = NewTree("aup");
+            aup.NodeMouseClick += DesignTree_NodeMouseClick;
+            aup.NodeMouseDoubleClick += CallProjectFile;
+            aup.NodeMouseDoubleClick += bfs;
+            aup.KeyDown += TreeView_KeyDown;
+            aup.MouseDown += treeMouseSelect;
+            contextMenuDesignTree = new ContextMenuStrip(components);
+            AddMenu(contextMenuDesignTree, "属性", menuItemTemplateProperty_Click);
+            AddMenu(contextMenuDesignTree, "重建自定义模板", menuItemDelete_Click);
+            aup.ContextMenuStrip = contextMenuDesignTree;
+            myTemplateCombox = new ComboBoxEx { Name = "myTemplateCombox", Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
+
+            // 其他工程树
+            aus = NewTree("aus");
+            aus.ImageList = bad;
+            aus.NodeMouseClick += tvw_flDir_NodeMouseClick;
+            aus.NodeMouseDoubleClick += tvw_flDir_NodeDoubleClick;
+            aus.KeyDown += TreeView_KeyDown1;
+            aus.MouseDown += myNodeMouseClick;
+            contextMenuTemplateTree = new ContextMenuStrip(components);
+            contextMenuTemplateTree.Opening += contextMenuTemplateTree_Opening;
+            menuItemOpenFile = AddMenu(contextMenuTemplateTree, "打开文件", menuOpenFile_Click);
+            aus.ContextMenuStrip = contextMenuTemplateTree;
+            aut = new ComboBoxEx { Name = "aut", Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
+            aut.SelectedValueChanged += projectInfoCombox_SelectedValueChanged;
+
+            avr = new PanelEx { Name = "avr", Dock = DockStyle.Bottom, Height = 48, BackgroundImageLayout = ImageLayout.Stretch };
+            timerAd = new Timer(components) { Interval = 8000, Enabled = true };
+            timerAd.Tick += timerAd_Tick;
+
+            dockItemProject = NewDock("dockItemProject", "工程", tabMessage);
+            panelLocTemplate = NewDock("panelLocTemplate", "模板", Host(aup, myTemplateCombox));
+            panelLocProject = NewDock("panelLocProject", "其他工程", Host(aus, aut));
+            aqh = NewBar("aqh", DockStyle.Left, 240, dockItemProject, panelLocTemplate, panelLocProject);
+            aqh.Controls.Add(avr);
+
+            // 基本信息 (右侧)
+            aub = new DevComponents.AdvTree.AdvTree { Name = "aub", Dock = DockStyle.Fill, HideSelection = false };
+            aub.SelectedIndexChanged += comboEdit_SelectedIndexChanged;
+            aub.NodeMouseClick += treeView_NodeMouseClick;
+            bau = new DevComponents.AdvTree.Node { Text = "(无)" };
+            aub.Nodes.Add(bau);
+            dockItemBasic = NewDock("dockItemBasic", "基本信息", aub);
+            buttonCancel = NewBar("buttonCancel", DockStyle.Right, 200, dockItemBasic);
+            buttonCancel.Click += buttonCancel_Click;
+
+            // 查找结果
+            aum = NewTree("aum");
+            aum.ImageList = bad;
+            aum.NodeMouseClick += rebuiltSearch_NodeMouseClick;
+            aum.KeyDown += rebuiltSearch_KeyDown;
+            contextMenuSearch = new ContextMenuStrip(components);
+            contextMenuSearch.Opening += contextMenuSearch_Opening;
+            menuItemLocate = AddMenu(contextMenuSearch, "定位到此", buttonTemplateOk_Click);
+            AddMenu(contextMenuSearch, "刷新数据库列表", menuItemReFresh_Click);
+            aum.ContextMenuStrip = contextMenuSearch;
+            aun = new TextBox { Name = "aun", Dock = DockStyle.Top };
+            aun.KeyPress += HexTextBox_KeyDown;
+            avj = new CheckBox { Name = "avj", Text = "包含模板", Dock = DockStyle.Top, Checked = true };
+            btnFind = NewButton("btnFind", "查找", btnFind_Click);
+            btnOpenFindFile = NewButton("btnOpenFindFile", "打开", btnOpenFindFile_Click);
+            buttonTemplateOk = NewButton("buttonTemplateOk", "定位", buttonTemplateOk_Click);
+            aoc = NewDock("aoc", "查找", Host(aum, Flow(DockStyle.Top, 30, btnFind, btnOpenFindFile, buttonTemplateOk), avj, aun));
+            avf = NewBar("avf", DockStyle.Right, 220, aoc);
+            avf.Visible = false;
+
+            // 编辑区: 工程表格, 模板表格, 集合信息, 下载
+            axw = NewButton("axw", "自定义模板", null);
+            axw.Dock = DockStyle.Top;
+            axw.Visible = false;
+            aqb = new LabelX { Name = "aqb", Dock = DockStyle.Fill, TextAlign = ContentAlignment.TopLeft };
+            aqc = new LabelX { Name = "aqc", Dock = DockStyle.Bottom, Height = 24, Text = "查看集合" };
+            foreach (LabelX label in new[] { aqb, aqc })
+            {
+                label.MouseEnter += labelX1_MouseEnter;
+                label.MouseLeave += labelX1_MouseLeave;
+            }
+            aqp = new WebBrowser { Name = "aqp", Dock = DockStyle.Fill };
+            btnBack = NewButton("btnBack", "后退", btnBack_Click);
+            btnForward = NewButton("btnForward", "前进", btnForward_Click);
+            btnStop = NewButton("btnStop", "停止", btnStop_Click);
+            btnRefresh = NewButton("btnRefresh", "刷新", btnRefresh_Click);
+            btnGO = NewButton("btnGO", "主页", btnGO_Click);
+            axCellExample.Dock = DockStyle.Bottom;
+            anu = NewDock("anu", "工程表格", Host(axCell2, axCellExample));
+            anv = NewDock("anv", "模板表格", Host(axCell1, axw));
+            anx = NewDock("anx", "集合", Host(aqb, aqc));
+            anw = NewDock("anw", "下载", Host(aqp, Flow(DockStyle.Top, 30, btnBack, btnForward, btnStop, btnRefresh, btnGO)));
+            anw.Visible = false;
+            anp = NewBar("anp", DockStyle.Fill, 0, anu, anv, anx, anw);
+            panelMainEmpty = new Panel { Name = "panelMainEmpty", Dock = DockStyle.Fill, Visible = false };
+            asv = new Panel { Name = "asv", Dock = DockStyle.Fill };
+            asv.Controls.Add(anp);
+            asv.Controls.Add(panelMainEmpty);
+
+            // 单元格右键菜单
+            avy = new ContextMenuStrip(components);
+            avy.Opening += contextMenuStripMedia_CellTip_Opening;
+            AddMenu(avy, "复制", mitemCopy_Click);
+            AddMenu(avy, "剪切", mitemCut_Click);
+            AddMenu(avy, "粘贴", mitemPaste_Click);
+            AddMenu(avy, "选择性粘贴", PasteSelected_Click);
+            AddMenu(avy, "粘贴全部值", PasteAllValue_Click);
+            AddMenu(avy, "格式刷", FormatPainterTool_Click);
+            menuItemEditTip = AddMenu(avy, "插入文字批注", mitemTips_Click);
+            AddMenu(avy, "清除文字", mitemClearText_Click);
+            AddMenu(avy, "清除公式", mitemClearFormula_Click);
+            AddMenu(avy, "清除全部", mitemClearAll_Click);
+            AddMenu(avy, "删除图片", mitemDeletePic_Click);
+            AddMenu(avy, "插入图片", mitemImage_Click);
+            AddMenu(avy, "画图插入", toolStripMenuItemShotPicture_Click1);
+            AddMenu(avy, "超链接", mitemHyperLink_Click);
+            AddMenu(avy, "单元格格式", menuFormatCell_Click);
+            AddMenu(avy, "删除列", mitemDelCol_Click);
+            AddMenu(avy, "删除行", mitemDelRow_Click);
+            AddMenu(avy, "关联基本信息", SetProjectLink);
+            AddMenu(avy, "设置工程信息", SetProjectInfo);
+            AddMenu(avy, "解除绑定", remove_cel_Click);
+            AddMenu(avy, "系统信息", ShowSysInfo_Click);
+            AddMenu(avy, "评论说明", ShowCommentInfo_Click);
+            AddMenu(avy, "审核意见", ShowReviewsInfo_Click);
+            AddMenu(avy, "常用信息", ShowCommonInfo_Click);
+
+            // 智能填写面板 (底部)
+            ayz = NewText("ayz");
+            ayy = NewText("ayy");
+            ayu = NewText("ayu");
+            ayt = NewText("ayt");
+            azd = NewText("azd");
+            aza = new CheckBox { Name = "aza", Text = "选开始", AutoSize = true };
+            ayx = new CheckBox { Name = "ayx", Text = "选结束", AutoSize = true };
+            txtComputDate = new DateTimePicker { Name = "txtComputDate", Width = 120 };
+            txtComputDate.ValueChanged += txtComputDate_ValueChanged;
+            updateMonitor = new NumericUpDown { Name = "updateMonitor", Width = 60 };
+            updateMonitor.ValueChanged += updateMonitor_ValueChanged;
+            btnSelectRange = NewButton("btnSelectRange", "选择范围", btnSelectRange_Click);
+            btnSelectQueryRange = NewButton("btnSelectQueryRange", "选择查询范围", btnSelectQueryRange_Click);
+            btnSaveAutoFill = NewButton("btnSaveAutoFill", "保存", btnSaveAutoFill_Click);
+            btnCancelAutoFill = NewButton("btnCancelAutoFill", "取消", btnCancelAutoFill_Click);
+            btnDeleteAutoFill = NewButton("btnDeleteAutoFill", "删除", btnDeleteAutoFill_Click);
+            axy = Flow(DockStyle.Bottom, 170, aza, ayz, ayx, ayy, ayu, ayt, azd, txtComputDate, updateMonitor,
+                btnSelectRange, btnSelectQueryRange, btnSaveAutoFill, btnCancelAutoFill, btnDeleteAutoFill);
+            axy.Name = "axy";
+            axy.Visible = false;
+            axx = new Splitter { Name = "axx", Dock = DockStyle.Bottom };
+
+            // 工具栏
+            aqx = Item("aqx", "撤销", toolBarButtonUndo_Click);
+            aqy = Item("aqy", "重做", toolBarButtonRedo_Click);
+            aqz = Item("aqz", "冻结", toolBarButtonFreeze_Click);
+            arh = Item("arh", "网格线", toolBarButtonGridLine_Click);
+            ari = Item("ari", "水平分页", toolBarButtonHPageBreak_Click);
+            arj = Item("arj", "垂直分页", toolBarButtonVPageBreak_Click);
+            ark = Item("ark", "显示分页", toolBarButtonShowPageBreak_Click);
+            aqq = NewBar("aqq", DockStyle.Top, 0,
+                Item("bfu", "保存", bfu), Item("bfv", "备份", bfv),
+                Item("toolBarButtonPrint", "打印", toolBarButtonPrint_Click), Item("toolBarButtonPrintPreview", "预览", toolBarButtonPrintPreview_Click),
+                Item("toolBarButtonCut", "剪切", toolBarButtonCut_Click), Item("toolBarButtonCopy", "复制", toolBarButtonCopy_Click),
+                Item("toolBarButtonPaste", "粘贴", toolBarButtonPaste_Click), aqx, aqy,
+                Item("toolBarButtonPainter", "格式刷", toolBarButtonPainter_Click), Item("toolBarButtonFind", "查找", toolBarButtonFind_Click),
+                aqz, arh, ari, arj, ark,
+                Item("toolBarButtonSortA", "升序", toolBarButtonSortA_Click), Item("toolBarButtonSortD", "降序", toolBarButtonSortD_Click),
+                Item("toolBarButtonFormula", "公式", toolBarButtonFormula_Click), Item("toolBarButtonCalculateAll", "计算", toolBarButtonCalculateAll_Click),
+                Item("toolBarButtonSum", "求和", toolBarButtonSum_Click));
+
+            arm = Item("arm", "粗体", toolBarButtonBold_Click);
+            arn = Item("arn", "斜体", toolBarButtonItalic_Click);
+            aro = Item("aro", "下划线", toolBarButtonUnderLine_Click);
+            arr = Item("arr", "自动换行", toolBarButtonWordWrap_Click);
+            ast = Item("ast", "只读", toolBarButtonReadOnly_Click);
+            ars = Item("ars", "左对齐", btnToLeft_Click);
+            art = Item("art", "居中", btnToCenter_Click);
+            aru = Item("aru", "右对齐", btnToRight_Click);
+            arv = Item("arv", "顶端对齐", btnVToTop_Click);
+            arx = Item("arx", "垂直居中", btnVToCenter_Click);
+            arw = Item("arw", "底端对齐", btnVToBottom_Click);
+            asb = Item("asb", "百分比", toolBarButtonPercent_Click);
+            asc = Item("asc", "千分位", toolBarButtonComma_Click);
+            ase = NewBar("ase", DockStyle.Top, 0, arm, arn, aro, arr, ast, ars, art, aru, arv, arx, arw,
+                Item("toolBarButtonMergeCell", "合并", toolBarButtonMergeCell_Click), Item("toolBarButtonUnMergeCell", "取消合并", toolBarButtonUnMergeCell_Click),
+                Item("toolBarButtonBackColor", "背景色", toolBarButtonBackColor_Click), Item("toolBarButtonForeColor", "字体色", toolBarButtonForeColor_Click),
+                Item("toolBarButtonCurrency", "货币", toolBarButtonCurrency_ButtonClick), asb, asc,
+                Item("toolBarButtonBorder", "边框", toolBarButtonBorder_ButtonClick), Item("toolBarButtonEraseBorder", "清除边框", toolBarButtonEraseBorder_ButtonClick));
+
+            arl = NewBar("arl", DockStyle.Top, 0,
+                Item("buttonItemInsertImage", "图片", buttonItemInsertImage_Click), Item("buttonItemInsertCAD", "CAD图", buttonItemInsertCAD_Click),
+                Item("buttonItemShotPicture", "截图", buttonItemShotPicture_Click), Item("buttonItemPaintPicture", "画图", buttonItemPaintPicture_Click),
+                Item("toolBarButtonSign", "签名", toolBarButtonSign_Click),
+                Item("btnAutoCollect", "自动汇总", btnAutoCollect_Click), Item("btnCollectAll", "全部汇总", btnCollectAll_Click),
+                Item("btnFillReport", "填报表", btnFillReport_Click), Item("setAutoFillProcess", "智能填写设置", setAutoFillProcess),
+                Item("ShowAutoFillConfig", "填写配置", ShowAutoFillConfig_Click), Item("EditAutoFillParams", "填写参数", EditAutoFillParams_Click),
+                Item("btnAddNewSheet", "快速添加", btnAddNewSheet_Click),
+                Item("toolButton28", "批量打印", toolButton28_Click), Item("toolButton50_1", "打印下级", toolButton50_Click_1),
+                Item("toolButton29", "下拉列表", toolButton29_Click),
+                Item("toolButton33", "人", toolButton33_Click), Item("toolButton34", "树", toolButton34_Click),
+                Item("toolButton35", "统一", toolButton35_Click), Item("toolButton36", "植物", toolButton36_Click),
+                Item("toolButton47", "图47", toolButton47_Click), Item("toolButton43", "外框", toolButton43_Click),
+                Item("toolButton44", "内框", toolButton44_Click), Item("toolButton46", "附46", toolButton46_Click),
+                Item("toolButton48", "清空", toolButton48_Click), Item("toolButton49", "附49", toolButton49_Click),
+                Item("toolButton50", "附50", toolButton50_Click), Item("toolButton51", "附51", toolButton51_Click),
+                Item("toolButton52", "附52", toolButton52_Click), Item("toolButton53", "附53", toolButton53_Click),
+                Item("toolButton54", "附54", toolButton54_Click), Item("toolButton55", "附55", toolButton55_Click),
+                Item("toolButton56", "附56", toolButton56_Click));
+
+            awq = Item("awq", "标准风格", null);
+            awr = Item("awr", "整洁风格", null);
+            aws = Item("aws", "新式风格", null);
+            anf = NewBar("anf", DockStyle.Top, 0, awq, awr, aws,
+                Item("buttonItemSaveLayout", "保存布局", buttonItemSaveLayout_Click), Item("buttonItemExpland", "展开", buttonItemExpland_Click),
+                Item("buttonItemCollopad", "折叠", buttonItemCollopad_Click), Item("btnToggleFillPanel", "填写面板", btnToggleFillPanel_Click),
+                Item("menuItemClearPassword", "清除密码", menuItemClearPassword_Click), Item("buttonItemFindPanel", "查找", (s, e) => avf.Visible = !avf.Visible));
+
+            asd = new ComboBoxEx { Name = "asd", Width = 150, DropDownStyle = ComboBoxStyle.DropDownList };
+            asd.SelectedIndexChanged += BindingData1;
+            aug = new ComboBoxEx { Name = "aug", Width = 50 };
+            aug.Items.AddRange(new object[] { "6", "8", "9", "10", "11", "12", "14", "16", "18", "20", "24", "28", "36" });
+            aug.SelectedIndexChanged += BindingData2;
+            aui = new ComboBoxEx { Name = "aui", Width = 70, DropDownStyle = ComboBoxStyle.DropDownList };
+            aui.Items.AddRange(new object[] { "50%", "75%", "90%", "100%", "125%", "150%", "200%" });
+            aui.SelectedIndexChanged += BindingData;
+            aud = new ImageComboBox { Name = "aud", Width = 90 };
+            panelCombos = Flow(DockStyle.Top, 28, asd, aug, aui, aud);
+
+            labelStatus = new LabelItem { Name = "labelStatus", Stretch = true };
+            progressStatus = new ProgressBarItem { Name = "progressStatus", Visible = false };
+            auw = NewBar("auw", DockStyle.Bottom, 0, labelStatus, progressStatus);
+
+            anb = new DotNetBarManager(components) { ParentForm = this };
+
+            aqf = new Timer(components) { Interval = 600000 };
+            aqf.Tick += bfv;
+            bbn = new Timer(components) { Interval = 200 };
+            bbn.Tick += timer1_Tick;
+
+            // The last added docks first: tool bars on top, trees left, info right, the sheet area in the middle.
+            Controls.Add(asv);
+            Controls.Add(axx);
+            Controls.Add(axy);
+            Controls.Add(buttonCancel);
+            Controls.Add(avf);
+            Controls.Add(aqh);
+            Controls.Add(panelCombos);
+            Controls.Add(arl);
+            Controls.Add(ase);
+            Controls.Add(aqq);
+            Controls.Add(anf);
+            Controls.Add(auw);
+            foreach (AxCell cell in new[] { auy, cell_selected })
+                Controls.Add(cell);
+
+            AutoScaleMode = AutoScaleMode.Font;
+            ClientSize = new Size(1000, 700);
+            Name = "MainWorkAreaFrom";
+            Text = "工作区";
+            ShowInTaskbar = false;
+            Load += MainWorkAreaFrom_Load;
+            FormClosing += MainWorkAreaFrom_FormClosing;
+            FormClosed += bfy;
+            ResumeLayout(false);
+        }
+
+        private AxCell NewCell(string name, bool shown)
+        {
+            AxCell cell = new AxCell { Name = name, Dock = DockStyle.Fill, Visible = shown };
+            ((ISupportInitialize)cell).BeginInit();
+            ((ISupportInitialize)cell).EndInit();
+            return cell;
+        }
+
+        private static TreeView NewTree(string name)
+        {
+            return new TreeView { Name = name, Dock = DockStyle.Fill, HideSelection = false };
+        }
+
+        private static Bar NewBar(string name, DockStyle dock, int width, params BaseItem[] items)
+        {
+            Bar bar = new Bar { Name = name, Dock = dock };
+            bar.BeginInit();
+            bar.Items.AddRange(items);
+            bar.EndInit();
+            if (width > 0)
+                bar.Width = width;
+            return bar;
+        }
+
+        private static DockContainerItem NewDock(string name, string text, Control content)
+        {
+            return new DockContainerItem { Name = name, Text = text, Control = content };
+        }
+
+        private static ButtonItem Item(string name, string text, EventHandler click)
+        {
+            ButtonItem item = new ButtonItem { Name = name, Text = text };
+            if (click != null)
+                item.Click += click;
+            return item;
+        }
+
+        private static ToolStripMenuItem AddMenu(ContextMenuStrip menu, string text, EventHandler click)
+        {
+            ToolStripMenuItem item = new ToolStripMenuItem(text, null, click);
+            menu.Items.Add(item);
+            return item;
+        }
+
+        private static ButtonX NewButton(string name, string text, EventHandler click)
+        {
+            ButtonX button = new ButtonX { Name = name, Text = text, AutoSize = true };
+            if (click != null)
+                button.Click += click;
+            return button;
+        }
+
+        private static TextBox NewText(string name)
+        {
+            return new TextBox { Name = name, Width = 80 };
+        }
+
+        /// <summary>A panel holding the controls: the first fills it, the others dock as they are set (or at the top).</summary>
+        private static Panel Host(Control fill, params Control[] others)
+        {
+            Panel panel = new Panel { Dock = DockStyle.Fill };
+            fill.Dock = DockStyle.Fill;
+            panel.Controls.Add(fill);
+            foreach (Control c in others)
+            {
+                if (c.Dock == DockStyle.None)
+                    c.Dock = DockStyle.Top;
+                panel.Controls.Add(c);
+            }
+            return panel;
+        }
+
+        private static FlowLayoutPanel Flow(DockStyle dock, int height, params Control[] controls)
+        {
+            FlowLayoutPanel panel = new FlowLayoutPanel { Dock = dock, Height = height, WrapContents = true };
+            panel.Controls.AddRange(controls);
+            return panel;
+        }
+
+        // 工程树图标: 0 目录, 1 表格, 2 文档, 3 合集 (TreeImageNodeIndex.Vol_Book_Closed), 4 新表, 5 其他.
+        private static Bitmap TreeIcon(Color color)
+        {
+            Bitmap bmp = new Bitmap(16, 16);
+            using (Graphics g = Graphics.FromImage(bmp))
+            using (Brush brush = new SolidBrush(color))
+            {
+                g.FillRectangle(brush, 2, 3, 12, 10);
+                g.DrawRectangle(Pens.Black, 2, 3, 12, 10);
+            }
+            return bmp;
+        }
+
+        // 边框线型
+        private static Bitmap LineIcon(int width)
+        {
+            Bitmap bmp = new Bitmap(60, 12);
+            using (Graphics g = Graphics.FromImage(bmp))
+            using (Pen pen = new Pen(Color.Black, (width + 1) / 2))
+            {
+                if (width % 2 == 0)
+                    pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
+                g.DrawLine(pen, 2, 6, 58, 6);
+            }
+            return bmp;
+        }
+    }
+}
