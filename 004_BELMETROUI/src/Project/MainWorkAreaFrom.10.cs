@@ -207,7 +207,7 @@ namespace BELMETRO.UI.Project
                 if ((projectFile.FileType & 2048)!=0)
                 {
                     TX_ProjectFileContent fileContent = projectContentBll.GetModel(projectFile.Guid, projectFile.ProjectId);
-                   List<TX_ProjectFileDetail> listDetails = ProjectDetailBll.GetModelList("PD.ProjectFileGuid='" +projectFile.Guid+"'");
+                   List<TX_ProjectFileDetail> listDetails = ProjectDetailBll.GetModelList("ProjectFileGuid='" +projectFile.Guid+"'");
                    if (listDetails.Count > 0)
                    {
                        projectFileCollection.ProjectFileDetails = listDetails;
@@ -251,7 +251,7 @@ namespace BELMETRO.UI.Project
                     if ((item.FileType & 2048) > 0)
                     {
                         TX_ProjectFileContent fileContent = projectContentBll.GetModel(item.Guid, item.ProjectId);
-                        List<TX_ProjectFileDetail> detailList = ProjectDetailBll.GetModelList("PD.ProjectFileGuid='" +item.Guid+"'");
+                        List<TX_ProjectFileDetail> detailList = ProjectDetailBll.GetModelList("ProjectFileGuid='" +item.Guid+"'");
                         if (detailList.Count > 0)
                         {
                             fileCollection.ProjectFileDetails.AddRange(detailList);
@@ -853,7 +853,7 @@ namespace BELMETRO.UI.Project
                 {
                     if (CurrentTemplate!=null)
                     {
-                       listModelOther = bal.GetModelList("FileName like '%" + safeName +"%' AND BCType=" + CurrentTemplate.Guid + "");
+                       listModelOther = bal.GetModelList("FileName like '%" + safeName +"%' AND BCType='" + CurrentTemplate.Guid + "'");
                     }
                     listModel = bal.GetModelList("FileName like '%" + safeName + "%' AND BCType=''");
                 }

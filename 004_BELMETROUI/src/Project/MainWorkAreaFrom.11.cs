@@ -187,7 +187,7 @@ namespace BELMETRO.UI.Project
             if (projectFile != null)
                 fileDetail.ProjectFileGuid = projectFile.Guid;
             //先判断Position属性
-            List<TX_ProjectFileDetail> projectList = ProjectDetailBll.GetModelList("m_FileGuid='" + (fileDetail.ProjectFileGuid + "").Replace("'", "''") + "'");
+            List<TX_ProjectFileDetail> projectList = ProjectDetailBll.GetModelList("ProjectFileGuid='" + (fileDetail.ProjectFileGuid + "").Replace("'", "''") + "'");
             TX_ProjectFileDetail returnModel = projectList.Find(m => m.Position == fileDetail.Position);
             if (returnModel == null)
             {
@@ -206,7 +206,7 @@ namespace BELMETRO.UI.Project
                 // is tried. An empty Dna skips this step.
                 if (basicInfo == null && returnModel.Dna != "")
                 {
-                    List<TX_ProjectBasicInfo> basicInfoList = bat.GetModelList("m_HardCoding is null");
+                    List<TX_ProjectBasicInfo> basicInfoList = bat.GetModelList("HardCoding is not null");
                     basicInfo = basicInfoList.Find(m => m.HardCoding == returnModel.Dna);
                 }
                 // Returning here also skips the date picker below. A cell with a detail record but

@@ -468,8 +468,8 @@ namespace BELMETRO.UI.Project
                                 sheetName = this.baw.GetSheetLabel(0);
 
                                 // Quotes in both GUIDs are doubled for the same reason.
-                                templateFileDetailList = this.fileDetail.GetModelList("ProjectFileGuid = '" + mm.Guid.Replace("'", "''") + "cel_cell.TemplateFileGuid");
-                                projectFileDetailList = this.ProjectDetailBll.GetModelList("GN_WAC.ProjectFileGuid" + m.Guid.Replace("'", "''") + "cel_cell.ProjectFileGuid");
+                                templateFileDetailList = this.fileDetail.GetModelList("TemplateId = '" + mm.Guid.Replace("'", "''") + "'");
+                                projectFileDetailList = this.ProjectDetailBll.GetModelList("ProjectFileGuid = '" + m.Guid.Replace("'", "''") + "'");
                                 fileDetailList = new List<TX_ProjectFileDetail>();
 
                                 if (templateFileDetailList.Count > 0)
@@ -636,7 +636,7 @@ namespace BELMETRO.UI.Project
         {
             this.ProjectBll.SetProjectDal(true);
             // Single quotes in the GUID are doubled so it stays one SQL string literal.
-            List<TX_ProjectFile> subFileList = ProjectBll.GetModelList("Guid36" + projectFile.Guid.Replace("'", "''") + "Guid37" + projectFile.ProjectId + "Guid38");
+            List<TX_ProjectFile> subFileList = ProjectBll.GetModelList("ParentId = '" + projectFile.Guid.Replace("'", "''") + "' AND ProjectId = '" + projectFile.ProjectId + "'");
             for (int i = 0; i < subFileList.Count; i++)
             {
                 if (subFileList[i].FileType == 34865)

@@ -96,7 +96,7 @@ namespace BELMETRO.UI.Project
                 return;
             // All non-deleted files are loaded once; the recursion below finds children in this
             // list by ParentId, not by querying again.
-            List<BELMETRO.Model.TX_ProjectFile> modelList = ProjectBll.GetModelList("isDelete = 0 ") as List<BELMETRO.Model.TX_ProjectFile>;//获取当前节点下的所有表格
+            List<BELMETRO.Model.TX_ProjectFile> modelList = ProjectBll.GetModelList("IsDeleted = 0 ") as List<BELMETRO.Model.TX_ProjectFile>;//获取当前节点下的所有表格
             if (e.FindType == 0)
             {
                 ReplaceProjectDirContent(modelList, model, e.FindContent, e.ReplaceContent, e);
@@ -125,7 +125,7 @@ namespace BELMETRO.UI.Project
             if (aod.SelectedNode.Nodes.Count == 0)
                 return;
             BELMETRO.Model.TX_ProjectFile tag = aod.SelectedNode.Tag as BELMETRO.Model.TX_ProjectFile;
-            List<BELMETRO.Model.TX_ProjectFile> modelList = ProjectBll.GetModelList("isDelete = 0 ") as List<BELMETRO.Model.TX_ProjectFile>;//获取当前节点下的所有表格
+            List<BELMETRO.Model.TX_ProjectFile> modelList = ProjectBll.GetModelList("IsDeleted = 0 ") as List<BELMETRO.Model.TX_ProjectFile>;//获取当前节点下的所有表格
             if (e.FindType == 0)
             {
                 // Files with the 0x800 bit in FileType are the ones whose content is read into a

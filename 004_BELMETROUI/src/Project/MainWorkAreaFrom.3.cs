@@ -589,7 +589,7 @@ namespace BELMETRO.UI.Project
                 // looked up by Dna among all items whose Type is not 7.
                 if (fileBasic == null && model.Dna != "")
                 {
-                    var fileBasics = bat.GetModelList("Type NOT IN (7)");
+                    var fileBasics = bat.GetModelList("BasicInfoType NOT IN (7)");
                     fileBasic = fileBasics.Find(t => t.Dna == model.Dna);
                 }
                 // The wait form is shown only on this path, while the linked info loads and the
@@ -745,7 +745,7 @@ namespace BELMETRO.UI.Project
                             fileDetail = existdetailTemp;
                             if (fileContent != null)
                                 fileDetail.ProjectFileGuid = fileContent.Guid;
-                            var existDetails = ProjectDetailBll.GetModelList("ProjectGuid='" + ("" + fileDetail.ProjectFileGuid).Replace("'", "''") + "'");
+                            var existDetails = ProjectDetailBll.GetModelList("ProjectFileGuid='" + ("" + fileDetail.ProjectFileGuid).Replace("'", "''") + "'");
                             var position = this.axCell2.CellToLabelEx(nSheet, nsc, nSelRow1);
                             var positionold = this.axCell2.CellToLabel(nsc, nSelRow1);
                             var positionnew = nSheet + "\x0001" + nsc + "\x0001" + nSelRow1;
@@ -805,7 +805,7 @@ namespace BELMETRO.UI.Project
                 fileDetail.ProjectFileGuid = fileProject.Guid;
             // Adding "" turns a null guid into an empty string, and single quotes are doubled so
             // the guid stays one quoted literal in the filter.
-            var details = ProjectDetailBll.GetModelList("ProjectGuid='" + ("" + fileDetail.ProjectFileGuid).Replace("'", "''") + "'");
+            var details = ProjectDetailBll.GetModelList("ProjectFileGuid='" + ("" + fileDetail.ProjectFileGuid).Replace("'", "''") + "'");
             // Matching here is exact and case-sensitive. The sheet-qualified label is tried first,
             // then the plain label.
             TX_ProjectFileDetail foundDetail = details.Find(t => t.Position == fileDetail.Position);
@@ -823,14 +823,14 @@ namespace BELMETRO.UI.Project
                 frmProjectInfo.ShowDialog();
                 // An existing link reloads the list of items whose Type is not 7. A new entry
                 // reloads only Type 7 items.
-                RefreshBasicInfos(bat.GetModelList("Type NOT IN (7)"), null, null);
+                RefreshBasicInfos(bat.GetModelList("BasicInfoType NOT IN (7)"), null, null);
             }
             else
             {
                 ProjectInfoSetForm frmProjectInfo = new ProjectInfoSetForm();
                 frmProjectInfo.UpdateAllBasicInfo += new ProjectEventHandler(UpdateBasicInfoToAllFile);
                 frmProjectInfo.ShowDialog();
-                RefreshBasicInfos(bat.GetModelList("Type IN (7)"), null, null);
+                RefreshBasicInfos(bat.GetModelList("BasicInfoType IN (7)"), null, null);
             }
             // The date picker is opened for date style 12 whether or not a link was found above.
             int format = this.axCell2.GetCellDateStyle(nSelCol1, nSelRow2, CurSheet);

@@ -67,7 +67,7 @@ namespace BELMETRO.UI.Project
                             }
                         }
                     }
-                    RefreshBasicInfos(bat.GetModelList("PostionDna=''"), null, null);
+                    RefreshBasicInfos(bat.GetModelList("Dna=''"), null, null);
                 }
                 else if(e.FullName=="")
                 {//取消位置
@@ -98,7 +98,7 @@ namespace BELMETRO.UI.Project
                         }
                     }
 
-                    RefreshBasicInfos(bat.GetModelList("PostionDna=''"), null, null);
+                    RefreshBasicInfos(bat.GetModelList("Dna=''"), null, null);
                 }
             }
             catch (Exception exception)

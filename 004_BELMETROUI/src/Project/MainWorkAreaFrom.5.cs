@@ -353,7 +353,7 @@ namespace BELMETRO.UI.Project
                     // clause.
                     string parentIdFilter = (model.ParentId ?? string.Empty).Replace("'", "''");
                     //查找当前样的内参数子样
-                    List<BELMETRO.Model.TX_TemplateFile> DataNodelist = FileBll.GetModelList("where ParentNodeGuid='" + parentIdFilter + "' and DataType='JuLei'");
+                    List<BELMETRO.Model.TX_TemplateFile> DataNodelist = FileBll.GetModelList("ParentId='" + parentIdFilter + "' and DataType='JuLei'");
                     if (DataNodelist.Count > 0)
                         if (currentnode.Parent != null && currentnode.Parent.Parent != null && currentnode.Parent.Parent.Parent != null)
                         {
@@ -370,7 +370,7 @@ namespace BELMETRO.UI.Project
                             templateFiles.Add("Path", DataNodelist[0]);
 
                     //查找当前样的输入参数子样
-                    DataNodelist = FileBll.GetModelList("where ParentNodeGuid='" + parentIdFilter + "' and DataType='ShuRu'");
+                    DataNodelist = FileBll.GetModelList("ParentId='" + parentIdFilter + "' and DataType='ShuRu'");
                     if (DataNodelist.Count > 0)
                         templateFiles.Add("Input", DataNodelist[0]);
                     #region 添加项目文件

@@ -775,7 +775,7 @@ namespace BELMETRO.UI.Project
                 if (model != null)
                     tx_ProjectFileDetail.ProjectFileGuid = model.Guid;
 
-                List<BELMETRO.Model.TX_ProjectFileDetail> list = ProjectDetailBll.GetModelList(" ProjectFileId = " + tx_ProjectFileDetail.ProjectFileGuid + " and Position is not null");
+                List<BELMETRO.Model.TX_ProjectFileDetail> list = ProjectDetailBll.GetModelList(" ProjectFileGuid = '" + tx_ProjectFileDetail.ProjectFileGuid + "' and Position is not null");
                 BELMETRO.Model.TX_ProjectFileDetail returnModel = list.Find(item => { return item.Position == tx_ProjectFileDetail.Position; });
                 if (returnModel == null)
                 {
@@ -941,7 +941,7 @@ namespace BELMETRO.UI.Project
             // A root file, with ParentId 0 or empty, also renames its project record.
             if (tx_ProjectFile.ParentId == "0" || tx_ProjectFile.ParentId == "")
             {
-                var tx_project = DetailBll.GetModelList(" Proj_Detail_ID = " + tx_ProjectFile.ProjectId);
+                var tx_project = DetailBll.GetModelList(" ProjectGuidId = '" + tx_ProjectFile.ProjectId + "'");
                 if (tx_project.Count > 0)
                 {
                     tx_project[0].ProjectName = e.SheetsName[0];

@@ -169,8 +169,18 @@ namespace BELMETRO.UI.Project
             menuItemPaste = AddMenu(contextMenuProject, "粘贴", menuItemPaste_Click_1);
             menuItemDeleteProject = AddMenu(contextMenuProject, "删除", menuItemDeleteProject_Click);
             menuItemBatchprint = AddMenu(contextMenuProject, "批量打印", menuItemBatchprint_Click);
+            AddMenu(contextMenuProject, "新建工程", menuItemAddProject_Click);
             AddMenu(contextMenuProject, "导出目录", menuItemExportDir_Click);
             AddMenu(contextMenuProject, "导入目录", menuItemImportDir_Click);
+            AddMenu(contextMenuProject, "导入文本", menuItemImportTxtFile_Click);
+            AddMenu(contextMenuProject, "导入CSV", menuItemImportCSVFile_Click);
+            AddMenu(contextMenuProject, "导入Excel", menuItemImportExcelFile_Click);
+            AddMenu(contextMenuProject, "批量导入Excel", menuItemImportBatchExcel_Click);
+            AddMenu(contextMenuProject, "导出文本", menuItemExportTxtFile_Click);
+            AddMenu(contextMenuProject, "导出CSV", menuItemExportCSVfile_Click);
+            AddMenu(contextMenuProject, "导出Excel", menuItemExportExcel_Click);
+            AddMenu(contextMenuProject, "导出HTML", menuItemExportHTML_Click);
+            AddMenu(contextMenuProject, "导出PDF", menuItemExportPDF_Click);
             aod.ContextMenuStrip = contextMenuProject;
             tabMessage = new PanelEx { Name = "tabMessage", Dock = DockStyle.Fill };
             tabMessage.Controls.Add(aod);
@@ -285,6 +295,7 @@ namespace BELMETRO.UI.Project
             AddMenu(avy, "清除公式", mitemClearFormula_Click);
             AddMenu(avy, "清除全部", mitemClearAll_Click);
             AddMenu(avy, "删除图片", mitemDeletePic_Click);
+            AddMenu(avy, "清除图片", menuItemClearImage_Click);
             AddMenu(avy, "插入图片", mitemImage_Click);
             AddMenu(avy, "画图插入", toolStripMenuItemShotPicture_Click1);
             AddMenu(avy, "超链接", mitemHyperLink_Click);
@@ -335,11 +346,21 @@ namespace BELMETRO.UI.Project
                 Item("toolBarButtonPrint", "打印", toolBarButtonPrint_Click), Item("toolBarButtonPrintPreview", "预览", toolBarButtonPrintPreview_Click),
                 Item("toolBarButtonCut", "剪切", toolBarButtonCut_Click), Item("toolBarButtonCopy", "复制", toolBarButtonCopy_Click),
                 Item("toolBarButtonPaste", "粘贴", toolBarButtonPaste_Click), aqx, aqy,
+                Item("toolBarButtonFindNext", "查找下一个", toolBarButtonFindNext_Click),
                 Item("toolBarButtonPainter", "格式刷", toolBarButtonPainter_Click), Item("toolBarButtonFind", "查找", toolBarButtonFind_Click),
                 aqz, arh, ari, arj, ark,
                 Item("toolBarButtonSortA", "升序", toolBarButtonSortA_Click), Item("toolBarButtonSortD", "降序", toolBarButtonSortD_Click),
                 Item("toolBarButtonFormula", "公式", toolBarButtonFormula_Click), Item("toolBarButtonCalculateAll", "计算", toolBarButtonCalculateAll_Click),
-                Item("toolBarButtonSum", "求和", toolBarButtonSum_Click));
+                Split(Item("toolBarButtonSum", "求和", toolBarButtonSum_Click),
+                    Item("toolBarButtonSumH", "横向求和", toolBarButtonSumH_Click), Item("toolBarButtonSumV", "纵向求和", toolBarButtonSumV_Click),
+                    Item("toolBarButtonFormulaS", "公式填充", toolBarButtonFormulaS_Click)),
+                Split(Item("toolBarButtonFill", "填充", toolBarButtonFill_ButtonClick),
+                    Item("toolBarButtonFillAll", "填充选区", toolBarButtonFill_Click), Item("toolBarButtonSerialFill", "序列填充", toolBarButtonSerialFill_Click),
+                    Item("toolBarButton25", "依据此", toolBarButton25_Click), Item("toolBarButton26", "按综上所诉", toolBarButton26_Click),
+                    Item("toolBarButton27", "经评审判定", toolBarButton27_Click), Item("toolBarButton28", "依据此条款", toolBarButton28_Click),
+                    Item("toolBarButton29", "同时至少", toolBarButton29_Click), Item("toolBarButton30", "按综上所诉", toolBarButton30_Click),
+                    Item("toolBarButton31", "企业不符合条件", toolBarButton31_Click)),
+                Item("toolBarButtonAppendRow", "追加行", toolBarButtonAppendRow_Click));
 
             arm = Item("arm", "粗体", toolBarButtonBold_Click);
             arn = Item("arn", "斜体", toolBarButtonItalic_Click);
@@ -355,19 +376,25 @@ namespace BELMETRO.UI.Project
             asb = Item("asb", "百分比", toolBarButtonPercent_Click);
             asc = Item("asc", "千分位", toolBarButtonComma_Click);
             ase = NewBar("ase", DockStyle.Top, 0, arm, arn, aro, arr, ast, ars, art, aru, arv, arx, arw,
-                Item("toolBarButtonMergeCell", "合并", toolBarButtonMergeCell_Click), Item("toolBarButtonUnMergeCell", "取消合并", toolBarButtonUnMergeCell_Click),
+                Split(Item("toolBarButtonMergeCell", "合并", toolBarButtonMergeCell_Click),
+                    Item("toolBarButtonMergeRows", "按行合并", toolBarButtonMergeRows_Click), Item("toolBarButtonMergeCols", "按列合并", toolBarButtonMergeCols_Click)), Item("toolBarButtonUnMergeCell", "取消合并", toolBarButtonUnMergeCell_Click),
                 Item("toolBarButtonBackColor", "背景色", toolBarButtonBackColor_Click), Item("toolBarButtonForeColor", "字体色", toolBarButtonForeColor_Click),
-                Item("toolBarButtonCurrency", "货币", toolBarButtonCurrency_ButtonClick), asb, asc,
-                Item("toolBarButtonBorder", "边框", toolBarButtonBorder_ButtonClick), Item("toolBarButtonEraseBorder", "清除边框", toolBarButtonEraseBorder_ButtonClick));
+                Split(Item("toolBarButtonCurrency", "货币", toolBarButtonCurrency_ButtonClick),
+                    Item("menuItem20", "货币格式2", menuItem20_Click), Item("menuItem21", "货币格式3", menuItem21_Click), Item("menuItem22", "货币格式4", menuItem22_Click)),
+                asb, asc,
+                Split(Item("toolBarButtonBorder", "边框", toolBarButtonBorder_ButtonClick),
+                    Item("menuItem1", "边框1", menuItem1_Click), Item("menuItem2", "边框2", menuItem2_Click), Item("menuItem3", "边框3", menuItem3_Click),
+                    Item("menuItem4", "边框4", menuItem4_Click), Item("menuItem5", "边框5", menuItem5_Click), Item("menuItem6", "边框6", menuItem6_Click),
+                    Item("menuItem7", "边框7", menuItem7_Click), Item("menuItem8", "边框8", menuItem8_Click)),
+                Split(Item("toolBarButtonEraseBorder", "清除边框", toolBarButtonEraseBorder_ButtonClick),
+                    Item("toolBarButtonEraseBorderAll", "清除全部边框", toolBarButtonEraseBorder_Click),
+                    Item("menuItem13", "清除边框1", menuItem13_Click), Item("menuItem14", "清除边框2", menuItem14_Click), Item("menuItem15", "清除边框3", menuItem15_Click),
+                    Item("menuItem16", "清除边框4", menuItem16_Click), Item("menuItem17", "清除边框5", menuItem17_Click), Item("menuItem18", "清除边框6", menuItem18_Click),
+                    Item("menuItem19", "清除边框7", menuItem19_Click)));
 
-            arl = NewBar("arl", DockStyle.Top, 0,
-                Item("buttonItemInsertImage", "图片", buttonItemInsertImage_Click), Item("buttonItemInsertCAD", "CAD图", buttonItemInsertCAD_Click),
-                Item("buttonItemShotPicture", "截图", buttonItemShotPicture_Click), Item("buttonItemPaintPicture", "画图", buttonItemPaintPicture_Click),
-                Item("toolBarButtonSign", "签名", toolBarButtonSign_Click),
-                Item("btnAutoCollect", "自动汇总", btnAutoCollect_Click), Item("btnCollectAll", "全部汇总", btnCollectAll_Click),
-                Item("btnFillReport", "填报表", btnFillReport_Click), Item("setAutoFillProcess", "智能填写设置", setAutoFillProcess),
-                Item("ShowAutoFillConfig", "填写配置", ShowAutoFillConfig_Click), Item("EditAutoFillParams", "填写参数", EditAutoFillParams_Click),
-                Item("btnAddNewSheet", "快速添加", btnAddNewSheet_Click),
+            ButtonItem cellTools = Item("buttonItemCellTools", "单元格工具", null);
+            cellTools.SubItems.AddRange(new BaseItem[]
+            {
                 Item("toolButton28", "批量打印", toolButton28_Click), Item("toolButton50_1", "打印下级", toolButton50_Click_1),
                 Item("toolButton29", "下拉列表", toolButton29_Click),
                 Item("toolButton33", "人", toolButton33_Click), Item("toolButton34", "树", toolButton34_Click),
@@ -378,7 +405,17 @@ namespace BELMETRO.UI.Project
                 Item("toolButton50", "附50", toolButton50_Click), Item("toolButton51", "附51", toolButton51_Click),
                 Item("toolButton52", "附52", toolButton52_Click), Item("toolButton53", "附53", toolButton53_Click),
                 Item("toolButton54", "附54", toolButton54_Click), Item("toolButton55", "附55", toolButton55_Click),
-                Item("toolButton56", "附56", toolButton56_Click));
+                Item("toolButton56", "附56", toolButton56_Click)
+            });
+            arl = NewBar("arl", DockStyle.Top, 0,
+                Item("buttonItemInsertImage", "图片", buttonItemInsertImage_Click), Item("buttonItemInsertCAD", "CAD图", buttonItemInsertCAD_Click),
+                Item("buttonItemShotPicture", "截图", buttonItemShotPicture_Click), Item("buttonItemPaintPicture", "画图", buttonItemPaintPicture_Click),
+                Item("toolBarButtonSign", "签名", toolBarButtonSign_Click),
+                Item("btnAutoCollect", "自动汇总", btnAutoCollect_Click), Item("btnCollectAll", "全部汇总", btnCollectAll_Click),
+                Item("btnFillReport", "填报表", btnFillReport_Click), Item("setAutoFillProcess", "智能填写设置", setAutoFillProcess),
+                Item("ShowAutoFillConfig", "填写配置", ShowAutoFillConfig_Click), Item("EditAutoFillParams", "填写参数", EditAutoFillParams_Click),
+                Item("btnAddNewSheet", "快速添加", btnAddNewSheet_Click),
+                cellTools);
 
             awq = Item("awq", "标准风格", null);
             awr = Item("awr", "整洁风格", null);
@@ -459,6 +496,12 @@ namespace BELMETRO.UI.Project
             if (width > 0)
                 bar.Width = width;
             return bar;
+        }
+
+        private static ButtonItem Split(ButtonItem item, params BaseItem[] subItems)
+        {
+            item.SubItems.AddRange(subItems);
+            return item;
         }
 
         private static DockContainerItem NewDock(string name, string text, Control content)

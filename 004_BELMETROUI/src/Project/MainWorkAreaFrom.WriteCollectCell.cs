@@ -695,7 +695,7 @@ namespace BELMETRO.UI.Project
                 for (int i = 0; i < tableNum; i++)
                 {
                     sheetCount = axcell.GetTotalSheets();
-                    List<TX_ProjectFileDetail> detailModels = ProjectDetailBll.GetModelList("ProjectFileId='" + EscapeSqlText(distributeFile3) + "'");
+                    List<TX_ProjectFileDetail> detailModels = ProjectDetailBll.GetModelList("ProjectFileGuid='" + EscapeSqlText(distributeFile3) + "'");
                     curSheet = axcell.GetCurSheet();
                     int count = 1;
                     axcell.InsertSheet(sheetCount, count);
