@@ -75,7 +75,6 @@ namespace BELMETRO.UI
     public class DownLoadProgress : Form
     {
         public DownLoadProgress(string URL, string filePath, string filename) { }
-        public void DownloadFile() { }
     }
 }
 

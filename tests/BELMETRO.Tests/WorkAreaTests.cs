@@ -17,7 +17,9 @@ namespace BELMETRO.Tests
     {
         readonly Form main = new Form { IsMdiContainer = true, ShowInTaskbar = false };
         readonly TX_ProjectDetail project;
-        readonly TX_ProjectFile sheetFile;
+        readonly Timer guard = new Timer { Interval = 1500 };
+        readonly System.Collections.Generic.List<string> dialogs = new System.Collections.Generic.List<string>();
+        readonly TX_ProjectFile sheetFile, otherFile;
 
         public WorkAreaTests()
         {
@@ -35,6 +37,8 @@ namespace BELMETRO.Tests
             sheetFile = NewFile(Guid.NewGuid().ToString(), folder.Guid, id, "基础表", (int)(FileType.Info | FileType.App | (FileType)AppFileType.WORKBOOK), 1);
             files.Add(sheetFile);
             files.Add(NewFile(Guid.NewGuid().ToString(), id, id, "安装", (int)AppFileType.FOLDER, 0));
+            otherFile = NewFile(Guid.NewGuid().ToString(), folder.Guid, id, "地梁表", sheetFile.FileType, 2);
+            files.Add(otherFile);
             using (AxCell cell = new AxCell())
             {
                 cell.S(1, 1, 0, "桩基");
@@ -45,13 +49,25 @@ namespace BELMETRO.Tests
             UserInfor.CurrentUserInfor.currentProjectInfor = project;
             UserInfor.CurrentUserInfor.currentProjectPath = db;
             main.Show();
+            // A message box would block the test: it is closed and reported.
+            guard.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    dialogs.Add(f.Text);
+                    f.Close();
+                }
+            };
+            guard.Start();
         }
 
         public void Dispose()
         {
+            guard.Dispose();
             main.Close();
             UserInfor.CurrentUserInfor.currentProjectInfor = null;
             UserInfor.CurrentUserInfor.currentSheetModel = null;
+            Assert.Empty(dialogs);
         }
 
         static TX_ProjectFile NewFile(string guid, string parent, string projectId, string name, int type, int order)
@@ -95,7 +111,7 @@ namespace BELMETRO.Tests
             TreeNode root = Assert.Single(tree.Nodes.Cast<TreeNode>());
             Assert.Equal("工程甲", root.Text);
             Assert.Equal(new[] { "安装", "土建" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
-            Assert.Equal("基础表", root.Nodes[1].Nodes[0].Text);
+            Assert.Equal(new[] { "基础表", "地梁表" }, root.Nodes[1].Nodes.Cast<TreeNode>().Select(n => n.Text));
         }
 
         [Fact]
@@ -123,6 +139,18 @@ namespace BELMETRO.Tests
             Click(area, sheetFile);
             Assert.Equal("承台", Grid(area).GetCellString(2, 3, 0));
             Assert.Equal("桩基", Grid(area).GetCellString(1, 1, 0));
+        }
+
+        [Fact]
+        public void SwitchingToAnotherFileKeepsTheEditsOfTheFirst()
+        {
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile);
+            Grid(area).S(4, 4, 0, "未存");
+            Click(area, otherFile);
+            Assert.Equal("", Grid(area).GetCellString(4, 4, 0));
+            Click(area, sheetFile);
+            Assert.Equal("未存", Grid(area).GetCellString(4, 4, 0));
         }
 
         [Fact]

@@ -141,6 +141,7 @@ namespace BELMETRO.UI.Project
             aod = NewTree("aod");
             aod.ImageList = bad;
             aod.AllowDrop = true;
+            aod.BeforeSelect += aod_BeforeSelect;
             aod.NodeMouseClick += ExecuteUpTree_NodeMouseClick;
             aod.NodeMouseDoubleClick += bft;
             aod.AfterLabelEdit += tvwTerminalRefrence_AfterLabelEdit;

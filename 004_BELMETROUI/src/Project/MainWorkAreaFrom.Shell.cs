@@ -117,6 +117,15 @@ namespace BELMETRO.UI.Project
             bcf();
         }
 
+        /// <summary>
+        /// Before another file is selected, the edits of the shown one are written back (where a click
+        /// selects the node before NodeMouseClick runs, ExecuteUpTree_NodeMouseClick no longer sees the old node).
+        /// </summary>
+        private void aod_BeforeSelect(object sender, TreeViewCancelEventArgs e)
+        {
+            UpdateBaseCell();
+        }
+
         /// <summary>A modified sheet is stored on closing (the tree still holds its node here, not after closing).</summary>
         private void MainWorkAreaFrom_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -307,6 +316,8 @@ namespace BELMETRO.UI.Project
         /// <summary>Binds the basic-info item picked in aub to the current cell ("(无)" unbinds it).</summary>
         private void comboEdit_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (!(ProjectUtils.PreSelectNodeFile is TX_ProjectFile))
+                return;
             TX_ProjectBasicInfo info = aub.SelectedNode?.Tag as TX_ProjectBasicInfo;
             UpdatePosit(this, new Event.UpdateBasicInfoEventArgs(info, info == null ? string.Empty : info.Name));
         }

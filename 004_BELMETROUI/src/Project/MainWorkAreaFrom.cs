@@ -507,14 +507,14 @@ namespace BELMETRO.UI.Project
                             axCellExample.ReadFromBuffer(exampleByFileType[0].Content);
                         // Empty content gets a new sheet, saved right away. The node is marked as
                         // previous selection first so the save targets it.
-                        if (content.Content == null)
+                        if (content?.Content == null)
                         {
                             CreateSheetContent();
                             ProjectUtils.PreSelectTreeNodeFile(node);
                             UpdateBaseCell();
                             if (initialControlStatus != null) initialControlStatus(this, e);
                         }
-                        ShowWorkArea(anu, content.Content, exampleByFileType.Count > 0);
+                        ShowWorkArea(anu, content?.Content, exampleByFileType.Count > 0);
                     }
                     else if (node != null && (node.FileType & (int)FileType.Collection) != 0)
                     {
