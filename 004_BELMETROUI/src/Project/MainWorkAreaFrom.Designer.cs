@@ -48,7 +48,6 @@ namespace BELMETRO.UI.Project
         private DockContainerItem anu, anv, anw, anx, aoc, dockItemProject, panelLocProject, panelLocTemplate, dockItemBasic;
         private ButtonItem aqz, arh, ari, arj, ark, ast, arm, arn, aro, arr, asb, asc, ars, art, aru, arv, arw, arx, aqx, aqy, awq, awr, aws;
         private LabelItem labelStatus;
-        private ProgressBarItem progressStatus;
         private ButtonX axw, btnFind, btnOpenFindFile, buttonTemplateOk, btnSelectRange, btnSelectQueryRange, btnSaveAutoFill, btnCancelAutoFill, btnDeleteAutoFill;
         private ButtonX btnBack, btnForward, btnStop, btnRefresh, btnGO;
         private LabelX aqb, aqc;
@@ -438,8 +437,8 @@ namespace BELMETRO.UI.Project
             panelCombos = Flow(DockStyle.Top, 28, asd, aug, aui, aud);
 
             labelStatus = new LabelItem { Name = "labelStatus", Stretch = true };
-            progressStatus = new ProgressBarItem { Name = "progressStatus", Visible = false };
-            auw = NewBar("auw", DockStyle.Bottom, 0, labelStatus, progressStatus);
+            auw = NewBar("auw", DockStyle.Bottom, 0, labelStatus);
+            SetStatusLabel += file => labelStatus.Text = (file as BELMETRO.Model.TX_ProjectFile)?.NodePath;
 
             anb = new DotNetBarManager(components) { ParentForm = this };
 
