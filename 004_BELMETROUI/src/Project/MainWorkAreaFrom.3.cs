@@ -528,7 +528,7 @@ namespace BELMETRO.UI.Project
                     SetProjectInfo(sender, new EventArgs());
                     break;
                 case 2004:
-                    menuItemAddComment_Click(this, null);
+                    menuItemNote_Click(this, null);
                     break;
                 case 1004:
                 case 1007:
@@ -589,14 +589,14 @@ namespace BELMETRO.UI.Project
                 // looked up by Dna among all items whose Type is not 7.
                 if (fileBasic == null && model.Dna != "")
                 {
-                    var fileBasics = bat.GetModelList("Type NOT IN (7)");
+                    var fileBasics = bat.GetModelList("BasicInfoType NOT IN (7)");
                     fileBasic = fileBasics.Find(t => t.Dna == model.Dna);
                 }
                 // The wait form is shown only on this path, while the linked info loads and the
                 // dialog is open. With no existing link, the dialog opens with no info item.
                 ProjectLinkForm frmProjectLink = new ProjectLinkForm(fileBasic, fileDetail.Position, fileProject);
-                frmProjectLink.LocateBasicInfo += new BasicInfoEventHandler(frmBasicInfoEditer_LocateBasicInfo);
-                frmProjectLink.UpdateBasicInfo += new UpdateBasicInfoEventHandler(frmBasicInfoEditer_UpdateBasicInfo);
+                frmProjectLink.LocateBasicInfo += new BasicInfoEventHandler(OnPositionindexClick);
+                frmProjectLink.UpdateBasicInfo += new UpdateBasicInfoEventHandler(UpdatePosit);
                 frmProjectLink.UpdateAllBasicInfo += new UpdateBasicInfoEventHandler(this.form_UpdateAllBasicInfo);
                 frmProjectLink.ShowDialog();
                 WaitingForm.Hide(this);
@@ -604,8 +604,8 @@ namespace BELMETRO.UI.Project
             else
             {
                 ProjectLinkForm frmProjectLink = new ProjectLinkForm(null, fileDetail.Position, fileProject);
-                frmProjectLink.LocateBasicInfo += new BasicInfoEventHandler(frmBasicInfoEditer_LocateBasicInfo);
-                frmProjectLink.UpdateBasicInfo += new UpdateBasicInfoEventHandler(frmBasicInfoEditer_UpdateBasicInfo);
+                frmProjectLink.LocateBasicInfo += new BasicInfoEventHandler(OnPositionindexClick);
+                frmProjectLink.UpdateBasicInfo += new UpdateBasicInfoEventHandler(UpdatePosit);
                 frmProjectLink.UpdateAllBasicInfo += new UpdateBasicInfoEventHandler(this.form_UpdateAllBasicInfo);
                 frmProjectLink.ShowDialog();
             }
@@ -745,7 +745,7 @@ namespace BELMETRO.UI.Project
                             fileDetail = existdetailTemp;
                             if (fileContent != null)
                                 fileDetail.ProjectFileGuid = fileContent.Guid;
-                            var existDetails = ProjectDetailBll.GetModelList("ProjectGuid='" + ("" + fileDetail.ProjectFileGuid).Replace("'", "''") + "'");
+                            var existDetails = ProjectDetailBll.GetModelList("ProjectFileGuid='" + ("" + fileDetail.ProjectFileGuid).Replace("'", "''") + "'");
                             var position = this.axCell2.CellToLabelEx(nSheet, nsc, nSelRow1);
                             var positionold = this.axCell2.CellToLabel(nsc, nSelRow1);
                             var positionnew = nSheet + "\x0001" + nsc + "\x0001" + nSelRow1;
@@ -805,7 +805,7 @@ namespace BELMETRO.UI.Project
                 fileDetail.ProjectFileGuid = fileProject.Guid;
             // Adding "" turns a null guid into an empty string, and single quotes are doubled so
             // the guid stays one quoted literal in the filter.
-            var details = ProjectDetailBll.GetModelList("ProjectGuid='" + ("" + fileDetail.ProjectFileGuid).Replace("'", "''") + "'");
+            var details = ProjectDetailBll.GetModelList("ProjectFileGuid='" + ("" + fileDetail.ProjectFileGuid).Replace("'", "''") + "'");
             // Matching here is exact and case-sensitive. The sheet-qualified label is tried first,
             // then the plain label.
             TX_ProjectFileDetail foundDetail = details.Find(t => t.Position == fileDetail.Position);
@@ -818,19 +818,19 @@ namespace BELMETRO.UI.Project
             {
                 var fileBasic = bat.GetModel(foundDetail.BasicInfoGuid);
                 ProjectInfoSetForm frmProjectInfo = new ProjectInfoSetForm(fileBasic, fileDetail.Position);
-                frmProjectInfo.LocateBasicInfo += new BasicInfoEventHandler(frmProjectInfo_LocateBasicInfo);
-                frmProjectInfo.UpdateAllBasicInfo += new ProjectEventHandler(frmProjectInfo_UpdateProjectInfo);
+                frmProjectInfo.LocateBasicInfo += new BasicInfoEventHandler(OnPositionindexClick);
+                frmProjectInfo.UpdateAllBasicInfo += new ProjectEventHandler(UpdateBasicInfoToAllFile);
                 frmProjectInfo.ShowDialog();
                 // An existing link reloads the list of items whose Type is not 7. A new entry
                 // reloads only Type 7 items.
-                RefreshBasicInfos(bat.GetModelList("Type NOT IN (7)"), null, null);
+                RefreshBasicInfos(bat.GetModelList("BasicInfoType NOT IN (7)"), null, null);
             }
             else
             {
                 ProjectInfoSetForm frmProjectInfo = new ProjectInfoSetForm();
-                frmProjectInfo.UpdateAllBasicInfo += new ProjectEventHandler(frmProjectInfo_UpdateProjectInfo);
+                frmProjectInfo.UpdateAllBasicInfo += new ProjectEventHandler(UpdateBasicInfoToAllFile);
                 frmProjectInfo.ShowDialog();
-                RefreshBasicInfos(bat.GetModelList("Type IN (7)"), null, null);
+                RefreshBasicInfos(bat.GetModelList("BasicInfoType IN (7)"), null, null);
             }
             // The date picker is opened for date style 12 whether or not a link was found above.
             int format = this.axCell2.GetCellDateStyle(nSelCol1, nSelRow2, CurSheet);
@@ -838,7 +838,7 @@ namespace BELMETRO.UI.Project
             {
                 var position = this.axCell2.CellToLabelEx(CurSheet, nSelCol1, nSelRow2);
                 var frmdate = new DateTimePickFrm(position);
-                frmdate.LocateBasicInfo += new BasicInfoEventHandler(frmDate_LocateBasicInfo);
+                frmdate.LocateBasicInfo += new BasicInfoEventHandler(LocateBasicInfo_LocateBasicInfo);
                 frmdate.ShowDialog();
             }
         }
