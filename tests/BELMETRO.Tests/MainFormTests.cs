@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using BELMETRO.Common;
 using BELMETRO.DBUtility;
+using BELMETRO.Model;
 using BELMETRO.UI;
 using BELMETRO.UI.Project;
 using DevComponents.DotNetBar;
@@ -16,13 +17,18 @@ namespace BELMETRO.Tests
     [Collection("Data")]
     public class MainFormTests : IDisposable
     {
-        readonly string oldStartup = FileHelper.startupPath;
+        readonly string oldStartup = FileHelper.startupPath, oldTemplate = DbHelperSQLite.RepIndex;
         readonly string dir = Path.Combine(Path.GetTempPath(), "belmetro-main-" + Guid.NewGuid().ToString("N"));
 
         public MainFormTests()
         {
             Directory.CreateDirectory(Path.Combine(dir, "myProjectFile"));
             FileHelper.startupPath = dir;
+            FileHelper.specharPath = dir + @"\OtherSetting\特殊符号录入.txt";
+            DbHelperSQLite.AppDb = Path.Combine(dir, "belmetro.db");
+            DbHelperSQLite.RepIndex = "";
+            // As Program.Main starts.
+            FirstStart.Prepare();
             UserInfor.CurrentUserInfor.currentProjectInfor = null;
             UserInfor.CurrentUserInfor.currentSheetModel = null;
         }
@@ -30,6 +36,7 @@ namespace BELMETRO.Tests
         public void Dispose()
         {
             FileHelper.startupPath = oldStartup;
+            DbHelperSQLite.RepIndex = oldTemplate;
             UserInfor.CurrentUserInfor.currentProjectInfor = null;
             UserInfor.CurrentUserInfor.currentSheetModel = null;
             DbHelperSQLite.ClearPool();
@@ -70,16 +77,23 @@ namespace BELMETRO.Tests
             return form.Controls[bar].Controls.OfType<ToolStrip>().Single();
         }
 
-        /// <summary>Runs act, closing each modal window it opens; gives their captions.</summary>
-        static List<string> Dialogs(System.Action act)
+        /// <summary>Runs act; each modal window it opens goes once to drive (if given), else is closed; gives the captions of the closed ones.</summary>
+        static List<string> Dialogs(System.Action act, Action<Form> drive = null)
         {
             List<string> seen = new List<string>();
+            HashSet<Form> driven = new HashSet<Form>();
             using (Timer timer = new Timer { Interval = 100 })
             {
                 timer.Tick += (s, e) =>
                 {
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                     {
+                        if (drive != null && f.GetType().Name != "MessageBoxForm")
+                        {
+                            if (driven.Add(f))
+                                drive(f);
+                            continue;
+                        }
                         seen.Add(f.Text);
                         f.Close();
                     }
@@ -89,6 +103,19 @@ namespace BELMETRO.Tests
                 Application.DoEvents();
             }
             return seen;
+        }
+
+        static T Field<T>(Form form, string name)
+        {
+            return (T)form.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+        }
+
+        /// <summary>Clicks the form's button or bar item as a person does.</summary>
+        static void Press(Form form, string name)
+        {
+            object button = Field<object>(form, name);
+            button.GetType().GetMethod(button is Button ? "PerformClick" : "RaiseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(button, null);
         }
 
         [Fact]
@@ -168,16 +195,50 @@ namespace BELMETRO.Tests
             }
         }
 
-        [Fact(Skip = "to select a real file in the work area")]
+        /// <summary>Adds to the project at path its root entry and a sheet file (fileType) holding 桩基 in A1, through the program's BLL.</summary>
+        static Model.TX_ProjectFile AddSheet(string path, string projectId, int fileType)
+        {
+            DbHelperSQLite.ProjectDb = path;
+            BLL.TX_ProjectFile files = new BLL.TX_ProjectFile();
+            BLL.TX_ProjectFileContent contents = new BLL.TX_ProjectFileContent();
+            files.SetProjectDal(true);
+            contents.SetProjectDal(true);
+            files.Add(new Model.TX_ProjectFile { Guid = projectId, ParentId = "", ProjectId = projectId, Name = "工程1", FileType = BasicInfoType.工程文件, CreateDate = DateTime.Now, ModifyDate = DateTime.Now });
+            Model.TX_ProjectFile sheet = new Model.TX_ProjectFile { Guid = Guid.NewGuid().ToString(), ParentId = projectId, ProjectId = projectId, Name = "基础表",
+                FileType = fileType, CreateDate = DateTime.Now, ModifyDate = DateTime.Now };
+            files.Add(sheet);
+            using (AxCELL50Lib.AxCell cell = new AxCELL50Lib.AxCell())
+            {
+                cell.S(1, 1, 0, "桩基");
+                object buffer = null;
+                cell.SaveToBuffer(ref buffer);
+                contents.Add(new Model.TX_ProjectFileContent { Guid = sheet.Guid, ProjectId = projectId, Content = (byte[])buffer });
+            }
+            return sheet;
+        }
+
+        /// <summary>Opens 工程1 from the recent-projects menu and clicks the sheet file's node in the work area's tree.</summary>
+        static MainWorkAreaFrom OpenSheet(MainForm form, Model.TX_ProjectFile sheet)
+        {
+            Assert.Empty(Dialogs(Item(form, "barMainMenu", "File", "Recent Projects", "工程1.tbproj").PerformClick));
+            MainWorkAreaFrom area = (MainWorkAreaFrom)form.ActiveMdiChild;
+            TreeView tree = (TreeView)area.Controls.Find("aod", true).Single();
+            TreeNode node = tree.Nodes.Find(sheet.Guid, true).Single();
+            tree.SelectedNode = node;
+            Assert.Empty(Dialogs(() => typeof(TreeView).GetMethod("OnNodeMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0) })));
+            return area;
+        }
+
+        [Fact]
         public void WithAnEditableSheetShownEveryMenuItemIsOn()
         {
-            NewProject("g1", "工程1", 2020);
-            UserInfor.CurrentUserInfor.currentSheetModel = new Model.TX_ProjectFile { FileType = 2048 };
+            Model.TX_ProjectFile sheet = AddSheet(NewProject("g1", "工程1", 2020), "g1", (int)AppFileType.WORKBOOK);
             using (MainForm form = Start())
             {
-                Item(form, "barMainMenu", "File", "Recent Projects", "工程1.tbproj").PerformClick();
-                Application.DoEvents();
-                // Moving a node up or down also depends on where the node is in the tree.
+                OpenSheet(form, sheet);
+                Assert.Equal(sheet.Guid, ((Model.TX_ProjectFile)UserInfor.CurrentUserInfor.currentSheetModel).Guid);
+                // Moving a node up or down also depends on where the node is in the tree; an info sheet (bit 256) would turn off deleting it.
                 Assert.Equal("", string.Join(",", MenuItems(Strip(form, "barMainMenu").Items).Where(i => !i.Enabled).Select(i => i.Text)
                     .Except(new[] { "Move Node Up", "Move Node Down" })));
             }
@@ -194,23 +255,54 @@ namespace BELMETRO.Tests
             }
         }
 
-        [Fact(Skip = "to select a real file in the work area")]
+        [Fact]
         public void InsertRowAfterReachesTheActiveWorkArea()
         {
-            NewProject("g1", "工程1", 2020);
-            // A sheet that allows editing is shown, as the work area sets it when a file is selected.
-            UserInfor.CurrentUserInfor.currentSheetModel = new Model.TX_ProjectFile { FileType = 2048 };
+            Model.TX_ProjectFile sheet = AddSheet(NewProject("g1", "工程1", 2020), "g1", (int)(FileType.Info | FileType.App | (FileType)AppFileType.WORKBOOK));
             using (MainForm form = Start())
             {
-                Item(form, "barMainMenu", "File", "Recent Projects", "工程1.tbproj").PerformClick();
-                Application.DoEvents();
-                AxCELL50Lib.AxCell cell = (AxCELL50Lib.AxCell)typeof(MainWorkAreaFrom).GetField("axCell2",
-                    System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form.ActiveMdiChild);
+                AxCELL50Lib.AxCell cell = (AxCELL50Lib.AxCell)OpenSheet(form, sheet).Controls.Find("axCell2", true).Single();
+                Assert.Equal("桩基", cell.GetCellString(1, 1, 0));
                 int rows = cell.GetRows(cell.GetCurSheet());
 
-                Item(form, "barMainMenu", "Edit", "Insert", "Insert Row After").PerformClick();
+                Assert.Empty(Dialogs(Item(form, "barMainMenu", "Edit", "Insert", "Insert Row After").PerformClick));
                 Assert.Equal(rows + 1, cell.GetRows(cell.GetCurSheet()));
             }
+        }
+    
+        [Fact]
+        public void NewProjectOpensAWorkAreaNamedForIt()
+        {
+            using (MainForm form = Start())
+            {
+                Assert.Empty(Dialogs(Item(form, "barMainMenu", "File", "New Project").PerformClick, f =>
+                {
+                    if (f is NewProjectForm)
+                        Field<TextBox>(f, "txtProjectName").Text = "新工程";
+                    Press(f, f is NewProjectForm ? "button1" : "btnExit");
+                }));
+                MainWorkAreaFrom area = Assert.IsType<MainWorkAreaFrom>(Assert.Single(form.MdiChildren));
+                Assert.Equal("新工程", area.Text);
+                Assert.True(File.Exists(Path.Combine(dir, "myProjectFile", "新工程.tbproj")));
+                Assert.Equal("新工程", ((TreeView)area.Controls.Find("aod", true).Single()).Nodes[0].Text);
+            }
+        }
+
+        [Fact]
+        public void OptionsOkStoresTheMainInfo()
+        {
+            using (MainForm form = Start())
+            {
+                Assert.Empty(Dialogs(Item(form, "barMainMenu", "View", "Options").PerformClick, f =>
+                {
+                    Field<CheckBox>(f, "chkAutoBackup").Checked = true;
+                    Field<NumericUpDown>(f, "numBackupTime").Value = 25;
+                    Press(f, "btnOk");
+                }));
+            }
+            Model.TX_MainInfo stored = new BLL.TX_MainInfo().GetModel();
+            Assert.True(stored.IsAutoBackup);
+            Assert.Equal(25, stored.AutoBackupTime);
         }
     }
 }

@@ -22,6 +22,9 @@ namespace BELMETRO.Common
             Directory.CreateDirectory(templates);
             if (Directory.GetFiles(templates, "*.db").Length == 0)
                 DbHelperSQLite.CreateDatabase(templates + @"\标准工程.db", true);
+            // The template in use until NewProjectForm picks one (a project opened from the list reads its examples there).
+            if (DbHelperSQLite.RepIndex == "")
+                DbHelperSQLite.RepIndex = Directory.GetFiles(templates, "*.db")[0];
             if (!File.Exists(FileHelper.specharPath))
             {
                 Directory.CreateDirectory(FileHelper.specharPath.Substring(0, FileHelper.specharPath.LastIndexOfAny(new[] { '\\', '/' })));
