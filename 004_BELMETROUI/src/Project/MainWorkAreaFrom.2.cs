@@ -48,6 +48,7 @@ namespace BELMETRO.UI.Project
                 // The Tag is linked only when the insert succeeds. Otherwise the node keeps its
                 // new text without a database record.
                 e.Node.Tag = projectFile;
+                e.Node.Name = projectFile.Guid;
             }
 
             // Label editing is switched off after every edit, saved or not. It must be enabled
@@ -95,7 +96,7 @@ namespace BELMETRO.UI.Project
             }
 
             //选择当前字体
-            asd.SelectedIndex = count - 9;
+            asd.SelectedIndex = asd.Items.IndexOf(fnt.Name);
             fa = null;
         }
         #endregion
@@ -986,9 +987,7 @@ namespace BELMETRO.UI.Project
             {
                 for (int j = startrow; j <= endrow; j++)
                 {
-                    // Every selected cell gets the same literal formula text. It is not shifted
-                    // per cell position.
-                    axCell2.SetFormula(i, j, currsheet, "=B1");
+                    axCell2.SetFormula(i, j, currsheet, "=" + axCell2.CellToLabel(i + 1, j));
                 }
             }
         }

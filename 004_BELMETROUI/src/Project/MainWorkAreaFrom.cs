@@ -973,7 +973,7 @@ namespace BELMETRO.UI.Project
 
             var parentProject = aod.SelectedNode.Parent == null
                                     ? null
-                                    : ProjectBll.GetModelByGuidAndProject(aod.SelectedNode.Parent.Tag.ToString(), ProjectUtils.CurrentProject.ProjectGuidId);
+                                    : ProjectBll.GetModelByGuidAndProject(aod.SelectedNode.Parent.Name, ProjectUtils.CurrentProject.ProjectGuidId);
 
             CallProject(projectnodes, parentProject);
         }
@@ -984,7 +984,7 @@ namespace BELMETRO.UI.Project
             if (aod.SelectedNode != null)
                 UpdateBaseCell(aod.SelectedNode);
             if (aod.SelectedNode == null) return;
-            var proFile = ProjectBll.GetModelByGuidAndProject(aod.SelectedNode.Tag.ToString(), ProjectUtils.CurrentProject.ProjectGuidId);
+            var proFile = ProjectBll.GetModelByGuidAndProject(aod.SelectedNode.Name, ProjectUtils.CurrentProject.ProjectGuidId);
             CallProject(aod.SelectedNode.Nodes, proFile);
         }
 

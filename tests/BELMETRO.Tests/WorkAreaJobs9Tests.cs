@@ -1,0 +1,225 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AxCELL50Lib;
+using BELMETRO.Common;
+using BELMETRO.DBUtility;
+using BELMETRO.Model;
+using BELMETRO.UI.Project;
+using Xunit;
+
+namespace BELMETRO.Tests
+{
+    /// <summary>Jobs of MainWorkAreaFrom .cs-.5 (tree, editing, links, fill replay) on a project the test makes (under xvfb).</summary>
+    [Collection("Data")]
+    public class WorkAreaJobs9Tests : IDisposable
+    {
+        readonly Form main = new Form { IsMdiContainer = true, ShowInTaskbar = false };
+        readonly TX_ProjectDetail project;
+        readonly Timer guard = new Timer { Interval = 100 };
+        readonly List<string> messages = new List<string>();
+        readonly BLL.TX_ProjectFile files = new BLL.TX_ProjectFile();
+        readonly TX_ProjectFile folder, sheetFile, otherFile;
+        Action<Form> onDialog;
+
+        public WorkAreaJobs9Tests()
+        {
+            DbHelperSQLite.RepIndex = DataDb.NewFile(true);
+            string db = DataDb.NewProject();
+            string id = Guid.NewGuid().ToString();
+            project = new TX_ProjectDetail { ProjectGuidId = id, ProjectName = "工程乙", FilePath = db };
+            BLL.TX_ProjectFileContent contents = new BLL.TX_ProjectFileContent();
+            files.SetProjectDal(true);
+            contents.SetProjectDal(true);
+            files.Add(NewFile(id, "", id, "工程乙", BasicInfoType.工程文件, 0));
+            folder = NewFile(Guid.NewGuid().ToString(), id, id, "土建", (int)AppFileType.FOLDER, 1);
+            files.Add(folder);
+            int type = (int)(FileType.Info | FileType.App | (FileType)AppFileType.WORKBOOK);
+            sheetFile = NewFile(Guid.NewGuid().ToString(), folder.Guid, id, "基础表", type, 1);
+            otherFile = NewFile(Guid.NewGuid().ToString(), folder.Guid, id, "地梁表", type, 2);
+            files.Add(sheetFile);
+            files.Add(otherFile);
+            using (AxCell cell = new AxCell())
+            {
+                cell.S(1, 1, 0, "桩基");
+                object buffer = null;
+                cell.SaveToBuffer(ref buffer);
+                contents.Add(new TX_ProjectFileContent { Guid = sheetFile.Guid, ProjectId = id, Content = (byte[])buffer });
+                contents.Add(new TX_ProjectFileContent { Guid = otherFile.Guid, ProjectId = id, Content = (byte[])buffer });
+            }
+            UserInfor.CurrentUserInfor.currentProjectInfor = project;
+            UserInfor.CurrentUserInfor.currentProjectPath = db;
+            main.Show();
+            // Message boxes are answered OK (text kept); other modal dialogs go to onDialog, else are closed and kept.
+            HashSet<Form> seen = new HashSet<Form>();
+            guard.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                {
+                    if (!seen.Add(f))
+                        continue;
+                    if (f.GetType().Name == "MessageBoxForm")
+                    {
+                        messages.Add(Convert.ToString(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f)));
+                        f.DialogResult = DialogResult.OK;
+                    }
+                    else if (onDialog != null)
+                        onDialog(f);
+                    else
+                    {
+                        messages.Add(f.Text);
+                        f.Close();
+                    }
+                }
+            };
+            guard.Start();
+        }
+
+        public void Dispose()
+        {
+            guard.Dispose();
+            main.Close();
+            UserInfor.CurrentUserInfor.currentProjectInfor = null;
+            UserInfor.CurrentUserInfor.currentSheetModel = null;
+        }
+
+        static TX_ProjectFile NewFile(string guid, string parent, string projectId, string name, int type, int order)
+        {
+            return new TX_ProjectFile { Guid = guid, ParentId = parent, ProjectId = projectId, Name = name, FileType = type, OrderId = order, CreateDate = DateTime.Now, ModifyDate = DateTime.Now };
+        }
+
+        MainWorkAreaFrom Open()
+        {
+            MainWorkAreaFrom area = new MainWorkAreaFrom { MdiParent = main, Text = project.ProjectName };
+            area.Show();
+            Application.DoEvents();
+            return area;
+        }
+
+        static T Find<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).Single();
+
+        static AxCell Grid(MainWorkAreaFrom area) => Find<AxCell>(area, "axCell2");
+
+        static void Call(object o, string method, params object[] args) =>
+            o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
+
+        static TreeNode Click(MainWorkAreaFrom area, string guid)
+        {
+            TreeView tree = Find<TreeView>(area, "aod");
+            TreeNode node = tree.Nodes.Find(guid, true).Single();
+            tree.SelectedNode = node;
+            Call(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
+            return node;
+        }
+
+        /// <summary>Selects the range on the grid as a mouse drag would.</summary>
+        static void Select(AxCell cell, int c1, int r1, int c2, int r2) =>
+            typeof(AxCell).GetMethod("Select", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(int), typeof(int), typeof(int), typeof(int), typeof(int), typeof(int) }, null).Invoke(cell, new object[] { c1, r1, c2, r2, -1, -1 });
+
+        /// <summary>Adds a node as the main menu does, then ends its in-place rename with the label.</summary>
+        static void AddAndName(MainWorkAreaFrom area, Action<object, EventArgs> add, string label)
+        {
+            add(null, EventArgs.Empty);
+            TreeView tree = Find<TreeView>(area, "aod");
+            tree.Controls.OfType<TextBox>().Single(t => t.Visible).Text = label;
+            tree.SelectedNode.EndEdit(false);
+        }
+
+        [Fact]
+        public void AddSiblingAndChildStoreTheRenamedFilesUnderTheRightParents()
+        {
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile.Guid);
+            AddAndName(area, area.AddSiblingProject_Click, "承台表");
+            TX_ProjectFile sibling = files.GetAllList(folder.Guid, project.ProjectGuidId).Single(f => f.Name == "承台表");
+            Assert.Equal(3, sibling.OrderId);
+
+            Click(area, sibling.Guid);
+            AddAndName(area, area.AddSubClassProject_Click, "承台明细");
+            Assert.Equal("承台明细", files.GetAllList(sibling.Guid, project.ProjectGuidId).Single().Name);
+            Assert.Empty(messages);
+        }
+
+        [Fact]
+        public void DeletingAFolderDeletesItsFilesAndTheirNodes()
+        {
+            MainWorkAreaFrom area = Open();
+            TreeNode node = Click(area, folder.Guid);
+            TreeView tree = Find<TreeView>(area, "aod");
+            area.menuItemDeleteProject_Click(null, EventArgs.Empty);
+            Assert.Empty(tree.Nodes.Find(folder.Guid, true));
+            Assert.Empty(files.GetAllList(folder.Guid, project.ProjectGuidId));
+            Assert.Null(files.GetModelByGuidAndProject(folder.Guid, project.ProjectGuidId));
+            Assert.Null(new BLL.TX_ProjectFileContent().GetModel(sheetFile.Guid, project.ProjectGuidId));
+        }
+
+        [Fact]
+        public void RowAndColumnCommandsMoveTheText()
+        {
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile.Guid);
+            AxCell cell = Grid(area);
+            cell.MoveToCell(1, 1);
+            area.toolBarButtonInsertRow_Click(null, EventArgs.Empty);
+            Assert.Equal("桩基", cell.GetCellString(1, 2, 0));
+            area.toolBarButtonInsertCol_Click(null, EventArgs.Empty);
+            Assert.Equal("桩基", cell.GetCellString(2, 2, 0));
+            cell.MoveToCell(1, 1);
+            area.toolBarButtonDeleteRow_Click(null, EventArgs.Empty);
+            area.toolBarButtonDeleteCol_Click(null, EventArgs.Empty);
+            Assert.Equal("桩基", cell.GetCellString(1, 1, 0));
+        }
+
+        [Fact]
+        public void MergeThenUnmergeAndFontStylesToggle()
+        {
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile.Guid);
+            AxCell cell = Grid(area);
+            int c1 = 0, r1 = 0, c2 = 0, r2 = 0;
+            Select(cell, 1, 1, 2, 2);
+            area.toolBarButtonMergeCell_Click(null, EventArgs.Empty);
+            Assert.Equal(1, cell.GetMergeRange(2, 2, ref c1, ref r1, ref c2, ref r2));
+            Assert.Equal(new[] { 1, 1, 2, 2 }, new[] { c1, r1, c2, r2 });
+            area.toolBarButtonUnMergeCell_Click(null, EventArgs.Empty);
+            Assert.Equal(0, cell.GetMergeRange(2, 2, ref c1, ref r1, ref c2, ref r2));
+
+            cell.MoveToCell(1, 1);
+            area.toolBarButtonBold_Click(null, EventArgs.Empty);
+            area.toolBarButtonItalic_Click(null, EventArgs.Empty);
+            area.toolBarButtonUnderLine_Click(null, EventArgs.Empty);
+            Assert.Equal(2 | 4 | 8, cell.GetCellFontStyle(1, 1, 0));
+            area.toolBarButtonBold_Click(null, EventArgs.Empty);
+            Assert.Equal(4 | 8, cell.GetCellFontStyle(1, 1, 0));
+        }
+
+        [Fact]
+        public void ClipboardUndoAndFormulaCommandsChangeTheCells()
+        {
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile.Guid);
+            AxCell cell = Grid(area);
+            cell.MoveToCell(1, 1);
+            area.toolBarButtonCut_Click(null, EventArgs.Empty);
+            cell.MoveToCell(3, 3);
+            area.toolBarButtonPaste_Click(null, EventArgs.Empty);
+            Assert.Equal("", cell.GetCellString(1, 1, 0));
+            Assert.Equal("桩基", cell.GetCellString(3, 3, 0));
+
+            cell.S(2, 1, 0, "2");
+            cell.S(2, 2, 0, "3");
+            Select(cell, 2, 1, 2, 3);
+            area.toolBarButtonSumV_Click(null, EventArgs.Empty);
+            Assert.Equal("5", cell.GetCellString(2, 3, 0));
+            cell.S(5, 5, 0, "7");
+            cell.MoveToCell(4, 5);
+            area.toolBarButtonEqualNext_Click(null, EventArgs.Empty);
+            Assert.Equal("7", cell.GetCellString(4, 5, 0));
+            area.menuItemClearAll_Click(null, EventArgs.Empty);
+            Assert.Equal("", cell.GetCellString(4, 5, 0));
+            Assert.Empty(messages);
+        }
+    }
+}
