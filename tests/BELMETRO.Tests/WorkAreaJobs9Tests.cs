@@ -221,5 +221,34 @@ namespace BELMETRO.Tests
             Assert.Equal("", cell.GetCellString(4, 5, 0));
             Assert.Empty(messages);
         }
+
+        [Fact]
+        public void LinkingACellToABasicInfoItemStoresTheLink()
+        {
+            BLL.TX_ProjectBasicInfo infos = new BLL.TX_ProjectBasicInfo();
+            infos.SetProjectDal(true);
+            TX_ProjectBasicInfo[] items = new[] { "建设单位", "施工单位" }.Select(n => new TX_ProjectBasicInfo { Guid = Guid.NewGuid().ToString(), ParentId = "", ProjectFileId = project.ProjectGuidId, Name = n, Content = n + "甲", Dna = "", BasicInfoType = 1, CreateDate = DateTime.Now, ModifyDate = DateTime.Now }).ToArray();
+            foreach (TX_ProjectBasicInfo item in items)
+                infos.Add(item);
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile.Guid);
+            Grid(area).MoveToCell(2, 3);
+            ContextMenuStrip menu = (ContextMenuStrip)typeof(MainWorkAreaFrom).GetField("avy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(area);
+            BLL.TX_ProjectFileDetail details = new BLL.TX_ProjectFileDetail();
+            // Linked, then linked again to another item: the cell's one link now names the second.
+            foreach (TX_ProjectBasicInfo item in items)
+            {
+                onDialog = f =>
+                {
+                    TreeView tree = Find<TreeView>(f, "tree");
+                    tree.SelectedNode = tree.Nodes.Find(item.Guid, true).Single();
+                    Find<Button>(f, "btnLink").PerformClick();
+                };
+                menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "关联基本信息").PerformClick();
+                TX_ProjectFileDetail link = Assert.Single(details.GetModelList("ProjectFileGuid='" + sheetFile.Guid + "'"));
+                Assert.Equal(item.Guid, link.BasicInfoGuid);
+            }
+            Assert.Empty(messages);
+        }
     }
 }

@@ -38,14 +38,14 @@ namespace BELMETRO.UI.Project
                     pfd=ProjectDetailBll.GetModel(pfd);
                     if (pf != null && pfd != null)
                     {
-                        pfd.Position = sheet + "|" + col + "|" + row;
+                        pfd.Position = axCell2.CellToLabelEx(sheet, col, row);
                         pfd.ProjectFileGuid = pf.Guid;
                         pfd.BasicInfoGuid = pbi.Guid;
                         ProjectDetailBll.Update(pfd);
                     }
                     else
                     {
-                        pfd=new TX_ProjectFileDetail() { Position = sheet + "|" + col + "|" + row };
+                        pfd=new TX_ProjectFileDetail() { Position = axCell2.CellToLabelEx(sheet, col, row) };
                         if (pf != null)
                             pfd.ProjectFileGuid = pf.Guid;
                         pfd.BasicInfoGuid = pbi.Guid;
@@ -117,7 +117,7 @@ namespace BELMETRO.UI.Project
             string fullName = e.Postion;
             int col = 0;
             int row = 0;
-            int sheet = 0;
+            int sheet = axCell2.GetCurSheet();
             if (fullName.Contains("|"))
             {
                 axCell2.LabelToCellEx(fullName, ref sheet, ref col, ref row);
@@ -126,6 +126,8 @@ namespace BELMETRO.UI.Project
             {
                 axCell2.LabelToCell(fullName, ref col, ref row);
             }
+            axCell2.SetCurSheet(sheet);
+            axCell2.MoveToCell(col, row);
 
             AxCELL50Lib._DCell2000Events_MouseLClickEvent n = new AxCELL50Lib._DCell2000Events_MouseLClickEvent(col, row, sheet);
             ChangeCellMouseLClick(this, n);

@@ -446,7 +446,7 @@ namespace BELMETRO.UI.Project
         /// </summary>
         private void AddCollectFilesNew(BELMETRO.Model.TX_TemplateFile model, Dictionary<string, string> nodeAttributes)
         {
-            if (!BELMETRO.Common.ClientInformation.Restriction())
+            if (BELMETRO.Common.ClientInformation.Restriction())
             {
                 return;
             }
@@ -477,7 +477,7 @@ namespace BELMETRO.UI.Project
             nodenamevalue.TryGetValue("UnitProject", out unitP);
             nodenamevalue.TryGetValue("UnitEngineering", out unitprojectP);
             nodenamevalue.TryGetValue("OrderNumber", out orderNmuberP);
-            if (baw.InvokeRequired)
+            if (!baw.InvokeRequired)
             {
                 baw.LabelToCellEx(masterP, ref sheet, ref cols, ref rows);
                 baw.S(cols, rows, sheet, bbe.Text + nodeAttributes["MidNode"]);
