@@ -250,5 +250,71 @@ namespace BELMETRO.Tests
             }
             Assert.Empty(messages);
         }
+
+        [Fact]
+        public void AddingAFileFromTheSelectedFilesTemplateAddsOneFileWithItsName()
+        {
+            object book = null;
+            using (AxCell cell = new AxCell())
+            {
+                cell.S(1, 1, 0, "模板格");
+                cell.SaveToBuffer(ref book);
+            }
+            new BLL.TX_TemplateFile().AddList(new List<TX_TemplateFile> { new TX_TemplateFile { Guid = "tpl", Name = "模板", Content = (byte[])book, FileTypeId = sheetFile.FileType, CreateDate = DateTime.Now, ModifyDate = DateTime.Now } });
+            TX_ProjectFile made = NewFile(Guid.NewGuid().ToString(), folder.Guid, project.ProjectGuidId, "桩表", sheetFile.FileType, 3);
+            made.TemplateFileId = "tpl";
+            files.Add(made);
+            MainWorkAreaFrom area = Open();
+            Click(area, made.Guid);
+            onDialog = f =>
+            {
+                if (f is NewSheetFile)
+                {
+                    Find<TextBox>(f, "txtNames").Text = "桩表二";
+                    Find<Button>(f, "btnOk").PerformClick();
+                }
+            };
+            area.menuItemAddProjectFile_Click(null, EventArgs.Empty);
+            TX_ProjectFile added = Assert.Single(files.GetAllList(made.Guid, project.ProjectGuidId));
+            Assert.Equal("桩表二", added.Name);
+            Click(area, added.Guid);
+            Assert.Equal("模板格", Grid(area).GetCellString(1, 1, 0));
+            Assert.Empty(messages);
+        }
+
+        [Fact]
+        public void DoubleClickingATemplateCreatesNamedFilesInItsGroupThatStayAfterReopening()
+        {
+            object book = null;
+            using (AxCell cell = new AxCell())
+            {
+                cell.S(1, 1, 0, "模板格");
+                cell.SaveToBuffer(ref book);
+            }
+            int type = (int)(FileType.Info | FileType.Source | (FileType)AppFileType.WORKBOOK);
+            new BLL.TX_TemplateFile().AddList(new List<TX_TemplateFile> { new TX_TemplateFile { Guid = "tpl", ParentId = "", Name = "桩基模板", Content = (byte[])book, FileTypeId = type, CreateDate = DateTime.Now, ModifyDate = DateTime.Now } });
+            onDialog = f =>
+            {
+                if (f is NewSheetFile)
+                {
+                    Find<TextBox>(f, "txtNames").Text = "桩一\r\n桩二";
+                    Find<Button>(f, "btnOk").PerformClick();
+                }
+            };
+            for (int pass = 0; pass < 2; pass++)
+            {
+                MainWorkAreaFrom area = Open();
+                TreeView templates = Find<TreeView>(area, "aup");
+                templates.SelectedNode = templates.Nodes.Find("tpl", true).Single();
+                Call(templates, "OnNodeMouseDoubleClick", new TreeNodeMouseClickEventArgs(templates.SelectedNode, MouseButtons.Left, 2, 0, 0));
+                area.Close();
+            }
+            MainWorkAreaFrom reopened = Open();
+            TreeNode group = Find<TreeView>(reopened, "aod").Nodes.Find("tpl_00", true).Single();
+            Assert.Equal(new[] { "桩一", "桩二", "桩一", "桩二" }, group.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Click(reopened, group.Nodes[3].Name);
+            Assert.Equal("模板格", Grid(reopened).GetCellString(1, 1, 0));
+            Assert.Empty(messages);
+        }
     }
 }

@@ -27,7 +27,7 @@ namespace BELMETRO.UI.Project
                 TBMessage.Waring("免费版本最多只能创建30个文件!");
                 return;
             }
-            var countByName = ProjectBll.GetMaxCountByTemplate(templateFile.Guid + "_ProjectFile", ProjectUtils.CurrentProject.ProjectGuidId);
+            var countByName = ProjectBll.GetMaxCountByTemplate(templateFile.Guid + "_00", ProjectUtils.CurrentProject.ProjectGuidId);
             // Default name is the template name plus the next number: "Report" with 2 existing
             // gives "Report3".
             var sheet = new NewSheetFile {sheetName = templateFile.Name + (countByName + 1)};
@@ -104,8 +104,8 @@ namespace BELMETRO.UI.Project
                 {
                     var sheetName = bbf[index];
                     // Looks up the template's group record, keyed by template Guid +
-                    // "_ProjectFile". If it exists, the new file goes last, at max order + 1.
-                    var nodesByTemplate = ProjectBll.GetModelByGuidAndProject(file.Guid + "_ProjectFile", ProjectUtils.CurrentProject.ProjectGuidId);
+                    // "_00". If it exists, the new file goes last, at max order + 1.
+                    var nodesByTemplate = ProjectBll.GetModelByGuidAndProject(file.Guid + "_00", ProjectUtils.CurrentProject.ProjectGuidId);
                     var maxOrder = 0;
                     if (nodesByTemplate != null)
                         maxOrder =
@@ -132,7 +132,7 @@ namespace BELMETRO.UI.Project
                         FileType = (file.FileTypeId - (int) FileType.Source) | (int) FileType.App,
                         CreateDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss")),
                         Comment = file.Comment,
-                        ParentId = file.Guid + "_ProjectFile",
+                        ParentId = file.Guid + "_00",
                         ProjectId = ProjectUtils.CurrentProject.ProjectGuidId,
                         OrderId = (maxOrder + 1),
                         AppType = (ProjectUtils.IsEnterpriseInformation()) ? 1 : 0,
@@ -247,8 +247,11 @@ namespace BELMETRO.UI.Project
             }
             catch (Exception ex)
             {
+                aod.NodeMouseClick += ExecuteUpTree_NodeMouseClick;
+                baj.BeginInvoke(new Action(baj.Close));
                 TBMessage.Waring(ex.Message);
-                bak.Clear();
+                bbl.Clear();
+                bbm.Clear();
             }
         }
 
@@ -858,7 +861,7 @@ namespace BELMETRO.UI.Project
                 {
                     var file = e.PerpareFile;
                     var sheetNum = e.SheetIndex;
-                    var count = file.Content.Length;
+                    var count = e.SheetsName.Length;
                     baj.UpdateProgress(0);
                     var ver = "2.0.0.3.1.6";
                     if (e.PerpareFile.FileTypeId == 33)
@@ -910,10 +913,9 @@ namespace BELMETRO.UI.Project
                         for (var i = 0; i < count; i++)
                         {
                             // Progress runs from 30 in steps of 70/count, using integer division.
-                            // A count of 3 gives 30, 53, 76. With more than 70 the step is 0. An
-                            // empty Content skips the loop, so there is no division by zero.
+                            // One file per name; a count of 3 gives 30, 53, 76.
                             baj.UpdateProgress(30 + i * (70/count));
-                            var param = new AddSheetParam {TemplateId = file.Guid, ProjectName = e.FileName};
+                            var param = new AddSheetParam {TemplateId = file.Guid, ProjectName = e.SheetsName[i]};
                             delegateBook.Param = param;
                             delegateBook.SheetIndex = i;
                         fileTemplate = ProjectBll.GetModel(templateProject, ProjectUtils.CurrentProject.ProjectGuidId);
@@ -935,7 +937,7 @@ namespace BELMETRO.UI.Project
                         if (listParamFileTemplate.Count > 0)
                         {
                             var delegateTask = new CallBackForm(addSheet);
-                            delegateTask(ver, null, listParamFileTemplate[0], "");
+                            delegateTask(ver, null, listParamFileTemplate[0], param.ProjectName);
 
                         }
                     }
