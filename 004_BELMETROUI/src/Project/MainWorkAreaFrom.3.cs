@@ -542,9 +542,8 @@ namespace BELMETRO.UI.Project
                     break;
             }
             // A sheet item's id minus 1051 is its sheet index. Choosing item 1052 switches to
-            // sheet 1. Ids below 1051 never match. This check runs after the switch for every
-            // command.
-            for (int k = 0; k < this.baz; k++)
+            // sheet 1. Only the sheet items (1051 to baz - 1) match.
+            for (int k = 0; k < this.baz - 1051; k++)
             {
                 if (e.itemid == 1051 + k)
                 {

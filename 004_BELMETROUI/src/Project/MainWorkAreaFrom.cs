@@ -677,6 +677,7 @@ namespace BELMETRO.UI.Project
             var projectFileContent = projectContentBll.GetModel(currentNode.Name, ProjectUtils.CurrentProject.ProjectGuidId);
             if (projectFileContent == null)
                 return;
+            baw = baw ?? new AxCELL50Lib.AxCell();
             baw.ReadFromBuffer(projectFileContent.Content);
             var commentText = baw.GetCellNote(0, 0, 0);
             var xmlAttributes = XmlHelper.GetNodeList(commentText, "Att");
