@@ -74,5 +74,13 @@ namespace BELMETRO.UI {
                 return ((string)(this["GALSATRO_webxml_WeatherWebService"]));
             }
         }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Download/default.html")]
+        public string DownloadHomePage {
+            get {
+                return ((string)(this["DownloadHomePage"]));
+            }
+        }
     }
 }

@@ -751,7 +751,7 @@ namespace BELMETRO.UI.Project
 
         private void wBrower_Navigating(object sender, WebBrowserNavigatingEventArgs e)
         {
-            if (!e.Url.ToString().Contains("down"))
+            if (e.Url.ToString().Contains("down"))
             {
                 if (WorkArea.AppCmn.CmnUserInfo == null || !(WorkArea.AppCmn.CmnUserInfo is BELMETRO.Model.TX_ProjectFile))
                     return;
@@ -768,18 +768,18 @@ namespace BELMETRO.UI.Project
                     return;
                 //获取文件路径并截取路径和文件名
                 string longstr = e.Url.ToString().Substring(0, e.Url.ToString().IndexOf("&down"));
-                string fileName = longstr.Substring(longstr.LastIndexOf("/"), longstr.Length - longstr.LastIndexOf("/"));
-                string extersion = e.Url.ToString().Substring(e.Url.ToString().IndexOf(".") + 1, e.Url.ToString().Length - longstr.Length - 1);
+                string fileName = longstr.Substring(longstr.LastIndexOf("/") + 1);
+                string extersion = Path.GetExtension(fileName);
                 string tempFolderName = BELMETRO.Common.CreateGUID.GetGUID();
                 if (!Directory.Exists(FileHelper.startupPath + "/Temp"))
                     Directory.CreateDirectory(FileHelper.startupPath + "/Temp");
-                DownLoadProgress download = new DownLoadProgress(longstr, FileHelper.startupPath + "/Temp/" + currentFile.ProjectId + "/" + tempFolderName + "/", extersion + fileName);
+                DownLoadProgress download = new DownLoadProgress(longstr, FileHelper.startupPath + "/Temp/" + currentFile.ProjectId + "/" + tempFolderName + "/", fileName);
                 if (download.ShowDialog() != DialogResult.OK)
                 {
                     return;
                 }
 
-                DownLoad_Completed(FileHelper.startupPath + "/Temp/" + currentFile.ProjectId + "/" + tempFolderName + "/" + extersion + fileName, extersion + fileName, currentFile, fileName, tempFolderName);
+                DownLoad_Completed(FileHelper.startupPath + "/Temp/" + currentFile.ProjectId + "/" + tempFolderName + "/" + fileName, fileName, currentFile, extersion, tempFolderName);
                 return;
             }
             if (WorkArea.AppCmn.CmnUserInfo != null)
@@ -912,10 +912,10 @@ namespace BELMETRO.UI.Project
                 };
 
                 int maxincrement = ProjectBll.GetMaxOrderByProjectFile(currentFile.Guid, currentFile.ProjectId);
+                childFile.OrderId = maxincrement + 1;
                 if (ProjectBll.Add(childFile))
                 {
                     projectContentBll.Add(projectContent);
-                    childFile.OrderId = maxincrement + 1;
                     AppendNode.Tag = childFile;
                     selectedProjectFile = childFile;
                     aod.SelectedNode = null;
@@ -1047,7 +1047,7 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         private void btnGO_Click(object sender, EventArgs e)
         {
-            aqp.Navigate("http://user.portal.example/default.aspx");
+            aqp.Navigate(new Uri(new Uri(FileHelper.startupPath + Path.DirectorySeparatorChar), Settings.Default.DownloadHomePage));
         }
 
     }
