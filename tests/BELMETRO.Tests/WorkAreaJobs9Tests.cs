@@ -343,5 +343,30 @@ namespace BELMETRO.Tests
             Assert.Equal(string.Join(",", rar), string.Join(",", new BLL.TX_ProjectFileContent().GetModel(got.Guid, got.ProjectId).Content ?? new byte[0]));
             Assert.Single(messages);
         }
+
+        /// <summary>Opens the grid's own menu for a section (2 row header, 6 sheet list) and chooses its index-th item.</summary>
+        static void CellMenu(AxCell cell, int section, int index)
+        {
+            Call(cell, "ShowMenu", section, System.Drawing.Point.Empty);
+            ContextMenuStrip popup = (ContextMenuStrip)typeof(AxCell).GetField("popup", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cell);
+            popup.Items[index].PerformClick();
+            popup.Close();
+        }
+
+        [Fact]
+        public void TheCellMenuInsertsRowsAndSwitchesSheets()
+        {
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile.Guid);
+            AxCell cell = Grid(area);
+            cell.MoveToCell(1, 1);
+            CellMenu(cell, 2, 5);
+            Assert.Equal("桩基", cell.GetCellString(1, 2, 0));
+            cell.InsertSheet(1, 1);
+            CellMenu(cell, 6, 1);
+            Assert.Equal(1, cell.GetCurSheet());
+            CellMenu(cell, 6, 0);
+            Assert.Equal(0, cell.GetCurSheet());
+        }
     }
 }
