@@ -368,5 +368,39 @@ namespace BELMETRO.Tests
             CellMenu(cell, 6, 0);
             Assert.Equal(0, cell.GetCurSheet());
         }
+
+        [Fact]
+        public void SheetCommandsCopyRenameDeleteAndSizeThroughTheirDialogs()
+        {
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile.Guid);
+            AxCell cell = Grid(area);
+            onDialog = f =>
+            {
+                if (f is dialogSheetInsert insert)
+                {
+                    insert.radioButtonCurrent.Checked = true;
+                    insert.numericUpDown1.Value = 1;
+                }
+                else if (f is dialogSheetLabel label)
+                    label.textBox1.Text = "承台";
+                else if (f is dialogWidth width)
+                {
+                    width.comboBox1.SelectedIndex = 1;
+                    width.textBox1.Text = "120";
+                }
+                f.DialogResult = DialogResult.OK;
+            };
+            area.menuItemSheetInsert_Click(null, EventArgs.Empty);
+            Assert.Equal(2, cell.GetTotalSheets());
+            Assert.Equal("桩基", cell.GetCellString(1, 1, 0));
+            area.menuItemSheetSet_Click(null, EventArgs.Empty);
+            Assert.Equal("承台", cell.GetSheetLabel(cell.GetCurSheet()));
+            area.menuItemSheetDelete_Click(null, EventArgs.Empty);
+            Assert.Equal(1, cell.GetTotalSheets());
+            cell.MoveToCell(3, 1);
+            area.menuItemColWidth_Click(null, EventArgs.Empty);
+            Assert.Equal(120, cell.GetColWidth(1, 3, cell.GetCurSheet()));
+        }
     }
 }

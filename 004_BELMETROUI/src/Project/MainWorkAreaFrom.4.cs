@@ -624,7 +624,6 @@ namespace BELMETRO.UI.Project
                 if (dialog.radioButtonFile.Checked == true)
                 {
                     axCell2.AppendSheetFromFile(dialog.m_strFileName, 0, insertnum);   //从文件添加表格
-                    this.Text = dialog.m_strFileName;
                     for (int i = 0; i < insertnum; i++)
                         axCell2.CopySheet(i + sheet, axCell2.GetTotalSheets() - insertnum + i);
 
