@@ -287,6 +287,7 @@ namespace BELMETRO.UI.Project
                         Start = s,
                         End = l,
                         End2 = mip,
+                        DecCount = decCount,
                         IsFloat = isFloat,
                         IsLessEnd = islessend,
                         IsLessStart = islessstart,

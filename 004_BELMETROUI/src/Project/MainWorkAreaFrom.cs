@@ -130,7 +130,7 @@ namespace BELMETRO.UI.Project
                         ModifyDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd")),
                         IsDeleted = false,
                         FileType = (file.FileTypeId - (int) FileType.Source) | (int) FileType.App,
-                        CreateDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss")),
+                        CreateDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")),
                         Comment = file.Comment,
                         ParentId = file.Guid + "_00",
                         ProjectId = ProjectUtils.CurrentProject.ProjectGuidId,
@@ -191,7 +191,7 @@ namespace BELMETRO.UI.Project
                             ModifyDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd")),
                             IsDeleted = false,
                             FileType = file.FileTypeId,
-                            CreateDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss")),
+                            CreateDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")),
                             Comment = file.Comment,
                             ParentId = CreateGUID.GetGUID(),
                             ProjectId = ProjectUtils.CurrentProject.ProjectGuidId,
@@ -300,7 +300,8 @@ namespace BELMETRO.UI.Project
             if (projectFile != null && !bay && isAppendBrother)
             {
                 bbd = null;
-                bax = aod.Nodes.Find(projectFile.Guid, true)[0];
+                var found = aod.Nodes.Find(projectFile.Guid, true);
+                bax = found.Length > 0 ? found[0] : null;
                 if (bax != null)
                 {
                     ProjectBll.AddListWithTran(bbl, bbm);
@@ -329,7 +330,7 @@ namespace BELMETRO.UI.Project
                     AreaId = ProjectUtils.CurrentProject.AreaId,
                     ModuleId = ProjectUtils.CurrentProject.ModuleId,
                     FileType = (templateFile.FileTypeId - (int) FileType.Source) | (int) FileType.App,
-                    CreateDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss")),
+                    CreateDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")),
                     Comment = templateFile.Comment,
                     ParentId = CreateGUID.GetGUID(),
                     ProjectId = ProjectUtils.CurrentProject.ProjectGuidId,
@@ -614,10 +615,9 @@ namespace BELMETRO.UI.Project
                     {
                         DeleteProject(projectnodes, proFile);
                         UpdateDynamicLink(linkProjectFile, proFile);
-                        var findNode = aod.Nodes.Find(linkProjectFile.ParentId, true)[0];
-                        if (findNode == null)
-                            return;
-                        UpdateDynamicLinkOrder(findNode, linkProjectFile);
+                        var findNode = aod.Nodes.Find(linkProjectFile.ParentId, true);
+                        if (findNode.Length > 0)
+                            UpdateDynamicLinkOrder(findNode[0], linkProjectFile);
                     }
                     else
                     {
