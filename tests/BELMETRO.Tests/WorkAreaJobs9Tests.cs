@@ -193,10 +193,14 @@ namespace BELMETRO.Tests
             Assert.Equal(2 | 4 | 8, cell.GetCellFontStyle(1, 1, 0));
             area.toolBarButtonBold_Click(null, EventArgs.Empty);
             Assert.Equal(4 | 8, cell.GetCellFontStyle(1, 1, 0));
+            Find<ComboBox>(area, "aug").SelectedItem = "14";
+            Find<ComboBox>(area, "aui").SelectedItem = "200%";
+            Assert.Equal(14, cell.GetCellFontSize(1, 1, 0));
+            Assert.Equal(2.0, cell.GetScreenScale(0));
         }
 
         [Fact]
-        public void ClipboardUndoAndFormulaCommandsChangeTheCells()
+        public void ClipboardUndoFormulaSortAndClearCommandsChangeTheCells()
         {
             MainWorkAreaFrom area = Open();
             Click(area, sheetFile.Guid);
@@ -206,6 +210,10 @@ namespace BELMETRO.Tests
             cell.MoveToCell(3, 3);
             area.toolBarButtonPaste_Click(null, EventArgs.Empty);
             Assert.Equal("", cell.GetCellString(1, 1, 0));
+            Assert.Equal("桩基", cell.GetCellString(3, 3, 0));
+            area.toolBarButtonUndo_Click(null, EventArgs.Empty);
+            Assert.Equal("", cell.GetCellString(3, 3, 0));
+            area.toolBarButtonRedo_Click(null, EventArgs.Empty);
             Assert.Equal("桩基", cell.GetCellString(3, 3, 0));
 
             cell.S(2, 1, 0, "2");
@@ -219,6 +227,14 @@ namespace BELMETRO.Tests
             Assert.Equal("7", cell.GetCellString(4, 5, 0));
             area.menuItemClearAll_Click(null, EventArgs.Empty);
             Assert.Equal("", cell.GetCellString(4, 5, 0));
+            cell.S(6, 1, 0, "3");
+            cell.S(6, 2, 0, "1");
+            cell.S(6, 3, 0, "2");
+            Select(cell, 6, 1, 6, 3);
+            area.toolBarButtonSortA_Click(null, EventArgs.Empty);
+            Assert.Equal("1,2,3", string.Join(",", new[] { 1, 2, 3 }.Select(r => cell.GetCellString(6, r, 0))));
+            area.toolBarButtonSortD_Click(null, EventArgs.Empty);
+            Assert.Equal("3,2,1", string.Join(",", new[] { 1, 2, 3 }.Select(r => cell.GetCellString(6, r, 0))));
             Assert.Empty(messages);
         }
 
