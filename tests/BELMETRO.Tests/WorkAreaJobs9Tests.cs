@@ -156,6 +156,18 @@ namespace BELMETRO.Tests
         }
 
         [Fact]
+        public void DeletingAFileDeletesItsCellLinks()
+        {
+            BLL.TX_ProjectFileDetail details = new BLL.TX_ProjectFileDetail();
+            details.Add(new TX_ProjectFileDetail { ProjectFileGuid = sheetFile.Guid, BasicInfoGuid = "b1", Position = "Sheet1|B2", Dna = "" });
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile.Guid);
+            area.menuItemDeleteProject_Click(null, EventArgs.Empty);
+            Assert.Null(files.GetModelByGuidAndProject(sheetFile.Guid, project.ProjectGuidId));
+            Assert.Empty(details.GetModelList("ProjectFileGuid='" + sheetFile.Guid + "'"));
+        }
+
+        [Fact]
         public void RowAndColumnCommandsMoveTheText()
         {
             MainWorkAreaFrom area = Open();

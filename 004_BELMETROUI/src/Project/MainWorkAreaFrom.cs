@@ -760,7 +760,8 @@ namespace BELMETRO.UI.Project
             // node first.
             projectnodes.Remove(aod.SelectedNode);
             ProjectBll.Delete(proFile.Guid, proFile.ProjectId);
-            ProjectDetailBll.DeleteListByProject(proFile.Guid);
+            foreach (var detail in ProjectDetailBll.GetModelList("ProjectFileGuid='" + proFile.Guid.Replace("'", "''") + "'"))
+                ProjectDetailBll.Delete(detail.Id);
             projectContentBll.Delete(proFile.Guid, proFile.ProjectId);
             if (File.Exists(proFile.FilePath))
             {
