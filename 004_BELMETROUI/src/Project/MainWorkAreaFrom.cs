@@ -677,14 +677,14 @@ namespace BELMETRO.UI.Project
             var projectFileContent = projectContentBll.GetModel(currentNode.Name, ProjectUtils.CurrentProject.ProjectGuidId);
             if (projectFileContent == null)
                 return;
-            baw = baw ?? new AxCELL50Lib.AxCell();
+            if (baw == null || baw.IsDisposed) baw = new AxCELL50Lib.AxCell();
             baw.ReadFromBuffer(projectFileContent.Content);
             var commentText = baw.GetCellNote(0, 0, 0);
             var xmlAttributes = XmlHelper.GetNodeList(commentText, "Att");
             var attributeDic = new Dictionary<string, string>();
             foreach (XmlNode xmlNode in xmlAttributes)
             {
-                if (xmlNode.Attributes != null && !attributeDic.ContainsKey(xmlNode.Attributes["Value"].Value))
+                if (xmlNode.Attributes != null && !attributeDic.ContainsKey(xmlNode.Attributes["Name"].Value))
                     attributeDic.Add(xmlNode.Attributes["Name"].Value, xmlNode.Attributes["Value"].Value);
             }
             var cellRow = 0;
