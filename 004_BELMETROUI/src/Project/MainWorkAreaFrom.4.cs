@@ -38,14 +38,14 @@ namespace BELMETRO.UI.Project
                     pfd=ProjectDetailBll.GetModel(pfd);
                     if (pf != null && pfd != null)
                     {
-                        pfd.Position = sheet + "|" + col + "|" + row;
+                        pfd.Position = axCell2.CellToLabelEx(sheet, col, row);
                         pfd.ProjectFileGuid = pf.Guid;
                         pfd.BasicInfoGuid = pbi.Guid;
                         ProjectDetailBll.Update(pfd);
                     }
                     else
                     {
-                        pfd=new TX_ProjectFileDetail() { Position = sheet + "|" + col + "|" + row };
+                        pfd=new TX_ProjectFileDetail() { Position = axCell2.CellToLabelEx(sheet, col, row) };
                         if (pf != null)
                             pfd.ProjectFileGuid = pf.Guid;
                         pfd.BasicInfoGuid = pbi.Guid;
@@ -117,7 +117,7 @@ namespace BELMETRO.UI.Project
             string fullName = e.Postion;
             int col = 0;
             int row = 0;
-            int sheet = 0;
+            int sheet = axCell2.GetCurSheet();
             if (fullName.Contains("|"))
             {
                 axCell2.LabelToCellEx(fullName, ref sheet, ref col, ref row);
@@ -126,6 +126,8 @@ namespace BELMETRO.UI.Project
             {
                 axCell2.LabelToCell(fullName, ref col, ref row);
             }
+            axCell2.SetCurSheet(sheet);
+            axCell2.MoveToCell(col, row);
 
             AxCELL50Lib._DCell2000Events_MouseLClickEvent n = new AxCELL50Lib._DCell2000Events_MouseLClickEvent(col, row, sheet);
             ChangeCellMouseLClick(this, n);
@@ -622,7 +624,6 @@ namespace BELMETRO.UI.Project
                 if (dialog.radioButtonFile.Checked == true)
                 {
                     axCell2.AppendSheetFromFile(dialog.m_strFileName, 0, insertnum);   //从文件添加表格
-                    this.Text = dialog.m_strFileName;
                     for (int i = 0; i < insertnum; i++)
                         axCell2.CopySheet(i + sheet, axCell2.GetTotalSheets() - insertnum + i);
 
@@ -749,7 +750,7 @@ namespace BELMETRO.UI.Project
 
         private void wBrower_Navigating(object sender, WebBrowserNavigatingEventArgs e)
         {
-            if (!e.Url.ToString().Contains("down"))
+            if (e.Url.ToString().Contains("down"))
             {
                 if (WorkArea.AppCmn.CmnUserInfo == null || !(WorkArea.AppCmn.CmnUserInfo is BELMETRO.Model.TX_ProjectFile))
                     return;
@@ -766,18 +767,18 @@ namespace BELMETRO.UI.Project
                     return;
                 //获取文件路径并截取路径和文件名
                 string longstr = e.Url.ToString().Substring(0, e.Url.ToString().IndexOf("&down"));
-                string fileName = longstr.Substring(longstr.LastIndexOf("/"), longstr.Length - longstr.LastIndexOf("/"));
-                string extersion = e.Url.ToString().Substring(e.Url.ToString().IndexOf(".") + 1, e.Url.ToString().Length - longstr.Length - 1);
+                string fileName = longstr.Substring(longstr.LastIndexOf("/") + 1);
+                string extersion = Path.GetExtension(fileName);
                 string tempFolderName = BELMETRO.Common.CreateGUID.GetGUID();
                 if (!Directory.Exists(FileHelper.startupPath + "/Temp"))
                     Directory.CreateDirectory(FileHelper.startupPath + "/Temp");
-                DownLoadProgress download = new DownLoadProgress(longstr, FileHelper.startupPath + "/Temp/" + currentFile.ProjectId + "/" + tempFolderName + "/", extersion + fileName);
+                DownLoadProgress download = new DownLoadProgress(longstr, FileHelper.startupPath + "/Temp/" + currentFile.ProjectId + "/" + tempFolderName + "/", fileName);
                 if (download.ShowDialog() != DialogResult.OK)
                 {
                     return;
                 }
 
-                DownLoad_Completed(FileHelper.startupPath + "/Temp/" + currentFile.ProjectId + "/" + tempFolderName + "/" + extersion + fileName, extersion + fileName, currentFile, fileName, tempFolderName);
+                DownLoad_Completed(FileHelper.startupPath + "/Temp/" + currentFile.ProjectId + "/" + tempFolderName + "/" + fileName, fileName, currentFile, extersion, tempFolderName);
                 return;
             }
             if (WorkArea.AppCmn.CmnUserInfo != null)
@@ -910,10 +911,10 @@ namespace BELMETRO.UI.Project
                 };
 
                 int maxincrement = ProjectBll.GetMaxOrderByProjectFile(currentFile.Guid, currentFile.ProjectId);
+                childFile.OrderId = maxincrement + 1;
                 if (ProjectBll.Add(childFile))
                 {
                     projectContentBll.Add(projectContent);
-                    childFile.OrderId = maxincrement + 1;
                     AppendNode.Tag = childFile;
                     selectedProjectFile = childFile;
                     aod.SelectedNode = null;
@@ -1045,7 +1046,7 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         private void btnGO_Click(object sender, EventArgs e)
         {
-            aqp.Navigate("http://user.portal.example/default.aspx");
+            aqp.Navigate(new Uri(new Uri(FileHelper.startupPath + Path.DirectorySeparatorChar), Settings.Default.DownloadHomePage));
         }
 
     }

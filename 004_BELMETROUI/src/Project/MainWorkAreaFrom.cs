@@ -27,7 +27,7 @@ namespace BELMETRO.UI.Project
                 TBMessage.Waring("免费版本最多只能创建30个文件!");
                 return;
             }
-            var countByName = ProjectBll.GetMaxCountByTemplate(templateFile.Guid + "_ProjectFile", ProjectUtils.CurrentProject.ProjectGuidId);
+            var countByName = ProjectBll.GetMaxCountByTemplate(templateFile.Guid + "_00", ProjectUtils.CurrentProject.ProjectGuidId);
             // Default name is the template name plus the next number: "Report" with 2 existing
             // gives "Report3".
             var sheet = new NewSheetFile {sheetName = templateFile.Name + (countByName + 1)};
@@ -104,8 +104,8 @@ namespace BELMETRO.UI.Project
                 {
                     var sheetName = bbf[index];
                     // Looks up the template's group record, keyed by template Guid +
-                    // "_ProjectFile". If it exists, the new file goes last, at max order + 1.
-                    var nodesByTemplate = ProjectBll.GetModelByGuidAndProject(file.Guid + "_ProjectFile", ProjectUtils.CurrentProject.ProjectGuidId);
+                    // "_00". If it exists, the new file goes last, at max order + 1.
+                    var nodesByTemplate = ProjectBll.GetModelByGuidAndProject(file.Guid + "_00", ProjectUtils.CurrentProject.ProjectGuidId);
                     var maxOrder = 0;
                     if (nodesByTemplate != null)
                         maxOrder =
@@ -130,9 +130,9 @@ namespace BELMETRO.UI.Project
                         ModifyDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd")),
                         IsDeleted = false,
                         FileType = (file.FileTypeId - (int) FileType.Source) | (int) FileType.App,
-                        CreateDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss")),
+                        CreateDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")),
                         Comment = file.Comment,
-                        ParentId = file.Guid + "_ProjectFile",
+                        ParentId = file.Guid + "_00",
                         ProjectId = ProjectUtils.CurrentProject.ProjectGuidId,
                         OrderId = (maxOrder + 1),
                         AppType = (ProjectUtils.IsEnterpriseInformation()) ? 1 : 0,
@@ -191,7 +191,7 @@ namespace BELMETRO.UI.Project
                             ModifyDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd")),
                             IsDeleted = false,
                             FileType = file.FileTypeId,
-                            CreateDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss")),
+                            CreateDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")),
                             Comment = file.Comment,
                             ParentId = CreateGUID.GetGUID(),
                             ProjectId = ProjectUtils.CurrentProject.ProjectGuidId,
@@ -247,8 +247,11 @@ namespace BELMETRO.UI.Project
             }
             catch (Exception ex)
             {
+                aod.NodeMouseClick += ExecuteUpTree_NodeMouseClick;
+                baj.BeginInvoke(new Action(baj.Close));
                 TBMessage.Waring(ex.Message);
-                bak.Clear();
+                bbl.Clear();
+                bbm.Clear();
             }
         }
 
@@ -297,7 +300,8 @@ namespace BELMETRO.UI.Project
             if (projectFile != null && !bay && isAppendBrother)
             {
                 bbd = null;
-                bax = aod.Nodes.Find(projectFile.Guid, true)[0];
+                var found = aod.Nodes.Find(projectFile.Guid, true);
+                bax = found.Length > 0 ? found[0] : null;
                 if (bax != null)
                 {
                     ProjectBll.AddListWithTran(bbl, bbm);
@@ -326,7 +330,7 @@ namespace BELMETRO.UI.Project
                     AreaId = ProjectUtils.CurrentProject.AreaId,
                     ModuleId = ProjectUtils.CurrentProject.ModuleId,
                     FileType = (templateFile.FileTypeId - (int) FileType.Source) | (int) FileType.App,
-                    CreateDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss")),
+                    CreateDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")),
                     Comment = templateFile.Comment,
                     ParentId = CreateGUID.GetGUID(),
                     ProjectId = ProjectUtils.CurrentProject.ProjectGuidId,
@@ -530,7 +534,7 @@ namespace BELMETRO.UI.Project
                     }
                     else
                         {
-                        CreateSheetContent();
+                        axCell2.ResetContent();
                     }
                 // Recorded as the previous selection, the target for the next write-back.
                 ProjectUtils.PreSelectTreeNodeFile(node);
@@ -611,10 +615,9 @@ namespace BELMETRO.UI.Project
                     {
                         DeleteProject(projectnodes, proFile);
                         UpdateDynamicLink(linkProjectFile, proFile);
-                        var findNode = aod.Nodes.Find(linkProjectFile.ParentId, true)[0];
-                        if (findNode == null)
-                            return;
-                        UpdateDynamicLinkOrder(findNode, linkProjectFile);
+                        var findNode = aod.Nodes.Find(linkProjectFile.ParentId, true);
+                        if (findNode.Length > 0)
+                            UpdateDynamicLinkOrder(findNode[0], linkProjectFile);
                     }
                     else
                     {
@@ -674,13 +677,14 @@ namespace BELMETRO.UI.Project
             var projectFileContent = projectContentBll.GetModel(currentNode.Name, ProjectUtils.CurrentProject.ProjectGuidId);
             if (projectFileContent == null)
                 return;
+            if (baw == null || baw.IsDisposed) baw = new AxCELL50Lib.AxCell();
             baw.ReadFromBuffer(projectFileContent.Content);
             var commentText = baw.GetCellNote(0, 0, 0);
             var xmlAttributes = XmlHelper.GetNodeList(commentText, "Att");
             var attributeDic = new Dictionary<string, string>();
             foreach (XmlNode xmlNode in xmlAttributes)
             {
-                if (xmlNode.Attributes != null && !attributeDic.ContainsKey(xmlNode.Attributes["Value"].Value))
+                if (xmlNode.Attributes != null && !attributeDic.ContainsKey(xmlNode.Attributes["Name"].Value))
                     attributeDic.Add(xmlNode.Attributes["Name"].Value, xmlNode.Attributes["Value"].Value);
             }
             var cellRow = 0;
@@ -756,7 +760,8 @@ namespace BELMETRO.UI.Project
             // node first.
             projectnodes.Remove(aod.SelectedNode);
             ProjectBll.Delete(proFile.Guid, proFile.ProjectId);
-            ProjectDetailBll.DeleteListByProject(proFile.Guid);
+            foreach (var detail in ProjectDetailBll.GetModelList("ProjectFileGuid='" + proFile.Guid.Replace("'", "''") + "'"))
+                ProjectDetailBll.Delete(detail.Id);
             projectContentBll.Delete(proFile.Guid, proFile.ProjectId);
             if (File.Exists(proFile.FilePath))
             {
@@ -858,7 +863,7 @@ namespace BELMETRO.UI.Project
                 {
                     var file = e.PerpareFile;
                     var sheetNum = e.SheetIndex;
-                    var count = file.Content.Length;
+                    var count = e.SheetsName.Length;
                     baj.UpdateProgress(0);
                     var ver = "2.0.0.3.1.6";
                     if (e.PerpareFile.FileTypeId == 33)
@@ -910,10 +915,9 @@ namespace BELMETRO.UI.Project
                         for (var i = 0; i < count; i++)
                         {
                             // Progress runs from 30 in steps of 70/count, using integer division.
-                            // A count of 3 gives 30, 53, 76. With more than 70 the step is 0. An
-                            // empty Content skips the loop, so there is no division by zero.
+                            // One file per name; a count of 3 gives 30, 53, 76.
                             baj.UpdateProgress(30 + i * (70/count));
-                            var param = new AddSheetParam {TemplateId = file.Guid, ProjectName = e.FileName};
+                            var param = new AddSheetParam {TemplateId = file.Guid, ProjectName = e.SheetsName[i]};
                             delegateBook.Param = param;
                             delegateBook.SheetIndex = i;
                         fileTemplate = ProjectBll.GetModel(templateProject, ProjectUtils.CurrentProject.ProjectGuidId);
@@ -935,7 +939,7 @@ namespace BELMETRO.UI.Project
                         if (listParamFileTemplate.Count > 0)
                         {
                             var delegateTask = new CallBackForm(addSheet);
-                            delegateTask(ver, null, listParamFileTemplate[0], "");
+                            delegateTask(ver, null, listParamFileTemplate[0], param.ProjectName);
 
                         }
                     }
@@ -973,7 +977,7 @@ namespace BELMETRO.UI.Project
 
             var parentProject = aod.SelectedNode.Parent == null
                                     ? null
-                                    : ProjectBll.GetModelByGuidAndProject(aod.SelectedNode.Parent.Tag.ToString(), ProjectUtils.CurrentProject.ProjectGuidId);
+                                    : ProjectBll.GetModelByGuidAndProject(aod.SelectedNode.Parent.Name, ProjectUtils.CurrentProject.ProjectGuidId);
 
             CallProject(projectnodes, parentProject);
         }
@@ -984,7 +988,7 @@ namespace BELMETRO.UI.Project
             if (aod.SelectedNode != null)
                 UpdateBaseCell(aod.SelectedNode);
             if (aod.SelectedNode == null) return;
-            var proFile = ProjectBll.GetModelByGuidAndProject(aod.SelectedNode.Tag.ToString(), ProjectUtils.CurrentProject.ProjectGuidId);
+            var proFile = ProjectBll.GetModelByGuidAndProject(aod.SelectedNode.Name, ProjectUtils.CurrentProject.ProjectGuidId);
             CallProject(aod.SelectedNode.Nodes, proFile);
         }
 

@@ -1,0 +1,434 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AxCELL50Lib;
+using BELMETRO.Common;
+using BELMETRO.DBUtility;
+using BELMETRO.Model;
+using BELMETRO.UI.Project;
+using Xunit;
+
+namespace BELMETRO.Tests
+{
+    /// <summary>Jobs of MainWorkAreaFrom .cs-.5 (tree, editing, links, fill replay) on a project the test makes (under xvfb).</summary>
+    [Collection("Data")]
+    public class WorkAreaJobs9Tests : IDisposable
+    {
+        readonly Form main = new Form { IsMdiContainer = true, ShowInTaskbar = false };
+        readonly TX_ProjectDetail project;
+        readonly Timer guard = new Timer { Interval = 100 };
+        readonly List<string> messages = new List<string>();
+        readonly BLL.TX_ProjectFile files = new BLL.TX_ProjectFile();
+        readonly TX_ProjectFile folder, sheetFile, otherFile;
+        Action<Form> onDialog;
+
+        public WorkAreaJobs9Tests()
+        {
+            DbHelperSQLite.RepIndex = DataDb.NewFile(true);
+            string db = DataDb.NewProject();
+            string id = Guid.NewGuid().ToString();
+            project = new TX_ProjectDetail { ProjectGuidId = id, ProjectName = "工程乙", FilePath = db };
+            BLL.TX_ProjectFileContent contents = new BLL.TX_ProjectFileContent();
+            files.SetProjectDal(true);
+            contents.SetProjectDal(true);
+            files.Add(NewFile(id, "", id, "工程乙", BasicInfoType.工程文件, 0));
+            folder = NewFile(Guid.NewGuid().ToString(), id, id, "土建", (int)AppFileType.FOLDER, 1);
+            files.Add(folder);
+            int type = (int)(FileType.Info | FileType.App | (FileType)AppFileType.WORKBOOK);
+            sheetFile = NewFile(Guid.NewGuid().ToString(), folder.Guid, id, "基础表", type, 1);
+            otherFile = NewFile(Guid.NewGuid().ToString(), folder.Guid, id, "地梁表", type, 2);
+            files.Add(sheetFile);
+            files.Add(otherFile);
+            using (AxCell cell = new AxCell())
+            {
+                cell.S(1, 1, 0, "桩基");
+                object buffer = null;
+                cell.SaveToBuffer(ref buffer);
+                contents.Add(new TX_ProjectFileContent { Guid = sheetFile.Guid, ProjectId = id, Content = (byte[])buffer });
+                contents.Add(new TX_ProjectFileContent { Guid = otherFile.Guid, ProjectId = id, Content = (byte[])buffer });
+            }
+            UserInfor.CurrentUserInfor.currentProjectInfor = project;
+            UserInfor.CurrentUserInfor.currentProjectPath = db;
+            main.Show();
+            // Message boxes are answered OK (text kept); other modal dialogs go to onDialog, else are closed and kept.
+            HashSet<Form> seen = new HashSet<Form>();
+            guard.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                {
+                    if (!seen.Add(f))
+                        continue;
+                    if (f.GetType().Name == "MessageBoxForm")
+                    {
+                        messages.Add(Convert.ToString(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f)));
+                        f.DialogResult = DialogResult.OK;
+                    }
+                    else if (onDialog != null)
+                        onDialog(f);
+                    else
+                    {
+                        messages.Add(f.Text);
+                        f.Close();
+                    }
+                }
+            };
+            guard.Start();
+        }
+
+        public void Dispose()
+        {
+            guard.Dispose();
+            main.Close();
+            UserInfor.CurrentUserInfor.currentProjectInfor = null;
+            UserInfor.CurrentUserInfor.currentSheetModel = null;
+        }
+
+        static TX_ProjectFile NewFile(string guid, string parent, string projectId, string name, int type, int order)
+        {
+            return new TX_ProjectFile { Guid = guid, ParentId = parent, ProjectId = projectId, Name = name, FileType = type, OrderId = order, CreateDate = DateTime.Now, ModifyDate = DateTime.Now };
+        }
+
+        MainWorkAreaFrom Open()
+        {
+            MainWorkAreaFrom area = new MainWorkAreaFrom { MdiParent = main, Text = project.ProjectName };
+            area.Show();
+            Application.DoEvents();
+            return area;
+        }
+
+        static T Find<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).Single();
+
+        static AxCell Grid(MainWorkAreaFrom area) => Find<AxCell>(area, "axCell2");
+
+        static void Call(object o, string method, params object[] args) =>
+            o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
+
+        static TreeNode Click(MainWorkAreaFrom area, string guid)
+        {
+            TreeView tree = Find<TreeView>(area, "aod");
+            TreeNode node = tree.Nodes.Find(guid, true).Single();
+            tree.SelectedNode = node;
+            Call(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
+            return node;
+        }
+
+        /// <summary>Selects the range on the grid as a mouse drag would.</summary>
+        static void Select(AxCell cell, int c1, int r1, int c2, int r2) =>
+            typeof(AxCell).GetMethod("Select", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(int), typeof(int), typeof(int), typeof(int), typeof(int), typeof(int) }, null).Invoke(cell, new object[] { c1, r1, c2, r2, -1, -1 });
+
+        /// <summary>Adds a node as the main menu does, then ends its in-place rename with the label.</summary>
+        static void AddAndName(MainWorkAreaFrom area, Action<object, EventArgs> add, string label)
+        {
+            add(null, EventArgs.Empty);
+            TreeView tree = Find<TreeView>(area, "aod");
+            tree.Controls.OfType<TextBox>().Single(t => t.Visible).Text = label;
+            tree.SelectedNode.EndEdit(false);
+        }
+
+        [Fact]
+        public void AddSiblingAndChildStoreTheRenamedFilesUnderTheRightParents()
+        {
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile.Guid);
+            AddAndName(area, area.AddSiblingProject_Click, "承台表");
+            TX_ProjectFile sibling = files.GetAllList(folder.Guid, project.ProjectGuidId).Single(f => f.Name == "承台表");
+            Assert.Equal(3, sibling.OrderId);
+
+            Click(area, sibling.Guid);
+            AddAndName(area, area.AddSubClassProject_Click, "承台明细");
+            Assert.Equal("承台明细", files.GetAllList(sibling.Guid, project.ProjectGuidId).Single().Name);
+            Assert.Empty(messages);
+        }
+
+        [Fact]
+        public void DeletingAFolderDeletesItsFilesAndTheirNodes()
+        {
+            MainWorkAreaFrom area = Open();
+            TreeNode node = Click(area, folder.Guid);
+            TreeView tree = Find<TreeView>(area, "aod");
+            area.menuItemDeleteProject_Click(null, EventArgs.Empty);
+            Assert.Empty(tree.Nodes.Find(folder.Guid, true));
+            Assert.Empty(files.GetAllList(folder.Guid, project.ProjectGuidId));
+            Assert.Null(files.GetModelByGuidAndProject(folder.Guid, project.ProjectGuidId));
+            Assert.Null(new BLL.TX_ProjectFileContent().GetModel(sheetFile.Guid, project.ProjectGuidId));
+        }
+
+        [Fact]
+        public void DeletingAFileDeletesItsCellLinks()
+        {
+            BLL.TX_ProjectFileDetail details = new BLL.TX_ProjectFileDetail();
+            details.Add(new TX_ProjectFileDetail { ProjectFileGuid = sheetFile.Guid, BasicInfoGuid = "b1", Position = "Sheet1|B2", Dna = "" });
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile.Guid);
+            area.menuItemDeleteProject_Click(null, EventArgs.Empty);
+            Assert.Null(files.GetModelByGuidAndProject(sheetFile.Guid, project.ProjectGuidId));
+            Assert.Empty(details.GetModelList("ProjectFileGuid='" + sheetFile.Guid + "'"));
+        }
+
+        [Fact]
+        public void RowAndColumnCommandsMoveTheText()
+        {
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile.Guid);
+            AxCell cell = Grid(area);
+            cell.MoveToCell(1, 1);
+            area.toolBarButtonInsertRow_Click(null, EventArgs.Empty);
+            Assert.Equal("桩基", cell.GetCellString(1, 2, 0));
+            area.toolBarButtonInsertCol_Click(null, EventArgs.Empty);
+            Assert.Equal("桩基", cell.GetCellString(2, 2, 0));
+            cell.MoveToCell(1, 1);
+            area.toolBarButtonDeleteRow_Click(null, EventArgs.Empty);
+            area.toolBarButtonDeleteCol_Click(null, EventArgs.Empty);
+            Assert.Equal("桩基", cell.GetCellString(1, 1, 0));
+        }
+
+        [Fact]
+        public void MergeThenUnmergeAndFontStylesToggle()
+        {
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile.Guid);
+            AxCell cell = Grid(area);
+            int c1 = 0, r1 = 0, c2 = 0, r2 = 0;
+            Select(cell, 1, 1, 2, 2);
+            area.toolBarButtonMergeCell_Click(null, EventArgs.Empty);
+            Assert.Equal(1, cell.GetMergeRange(2, 2, ref c1, ref r1, ref c2, ref r2));
+            Assert.Equal(new[] { 1, 1, 2, 2 }, new[] { c1, r1, c2, r2 });
+            area.toolBarButtonUnMergeCell_Click(null, EventArgs.Empty);
+            Assert.Equal(0, cell.GetMergeRange(2, 2, ref c1, ref r1, ref c2, ref r2));
+
+            cell.MoveToCell(1, 1);
+            area.toolBarButtonBold_Click(null, EventArgs.Empty);
+            area.toolBarButtonItalic_Click(null, EventArgs.Empty);
+            area.toolBarButtonUnderLine_Click(null, EventArgs.Empty);
+            Assert.Equal(2 | 4 | 8, cell.GetCellFontStyle(1, 1, 0));
+            area.toolBarButtonBold_Click(null, EventArgs.Empty);
+            Assert.Equal(4 | 8, cell.GetCellFontStyle(1, 1, 0));
+            Find<ComboBox>(area, "aug").SelectedItem = "14";
+            Find<ComboBox>(area, "aui").SelectedItem = "200%";
+            Assert.Equal(14, cell.GetCellFontSize(1, 1, 0));
+            Assert.Equal(2.0, cell.GetScreenScale(0));
+        }
+
+        [Fact]
+        public void ClipboardUndoFormulaSortAndClearCommandsChangeTheCells()
+        {
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile.Guid);
+            AxCell cell = Grid(area);
+            cell.MoveToCell(1, 1);
+            area.toolBarButtonCut_Click(null, EventArgs.Empty);
+            cell.MoveToCell(3, 3);
+            area.toolBarButtonPaste_Click(null, EventArgs.Empty);
+            Assert.Equal("", cell.GetCellString(1, 1, 0));
+            Assert.Equal("桩基", cell.GetCellString(3, 3, 0));
+            area.toolBarButtonUndo_Click(null, EventArgs.Empty);
+            Assert.Equal("", cell.GetCellString(3, 3, 0));
+            area.toolBarButtonRedo_Click(null, EventArgs.Empty);
+            Assert.Equal("桩基", cell.GetCellString(3, 3, 0));
+
+            cell.S(2, 1, 0, "2");
+            cell.S(2, 2, 0, "3");
+            Select(cell, 2, 1, 2, 3);
+            area.toolBarButtonSumV_Click(null, EventArgs.Empty);
+            Assert.Equal("5", cell.GetCellString(2, 3, 0));
+            cell.S(5, 5, 0, "7");
+            cell.MoveToCell(4, 5);
+            area.toolBarButtonEqualNext_Click(null, EventArgs.Empty);
+            Assert.Equal("7", cell.GetCellString(4, 5, 0));
+            area.menuItemClearAll_Click(null, EventArgs.Empty);
+            Assert.Equal("", cell.GetCellString(4, 5, 0));
+            cell.S(6, 1, 0, "3");
+            cell.S(6, 2, 0, "1");
+            cell.S(6, 3, 0, "2");
+            Select(cell, 6, 1, 6, 3);
+            area.toolBarButtonSortA_Click(null, EventArgs.Empty);
+            Assert.Equal("1,2,3", string.Join(",", new[] { 1, 2, 3 }.Select(r => cell.GetCellString(6, r, 0))));
+            area.toolBarButtonSortD_Click(null, EventArgs.Empty);
+            Assert.Equal("3,2,1", string.Join(",", new[] { 1, 2, 3 }.Select(r => cell.GetCellString(6, r, 0))));
+            Assert.Empty(messages);
+        }
+
+        [Fact]
+        public void LinkingACellToABasicInfoItemStoresTheLink()
+        {
+            BLL.TX_ProjectBasicInfo infos = new BLL.TX_ProjectBasicInfo();
+            infos.SetProjectDal(true);
+            TX_ProjectBasicInfo[] items = new[] { "建设单位", "施工单位" }.Select(n => new TX_ProjectBasicInfo { Guid = Guid.NewGuid().ToString(), ParentId = "", ProjectFileId = project.ProjectGuidId, Name = n, Content = n + "甲", Dna = "", BasicInfoType = 1, CreateDate = DateTime.Now, ModifyDate = DateTime.Now }).ToArray();
+            foreach (TX_ProjectBasicInfo item in items)
+                infos.Add(item);
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile.Guid);
+            Grid(area).MoveToCell(2, 3);
+            ContextMenuStrip menu = (ContextMenuStrip)typeof(MainWorkAreaFrom).GetField("avy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(area);
+            BLL.TX_ProjectFileDetail details = new BLL.TX_ProjectFileDetail();
+            // Linked, then linked again to another item: the cell's one link now names the second.
+            foreach (TX_ProjectBasicInfo item in items)
+            {
+                onDialog = f =>
+                {
+                    TreeView tree = Find<TreeView>(f, "tree");
+                    tree.SelectedNode = tree.Nodes.Find(item.Guid, true).Single();
+                    Find<Button>(f, "btnLink").PerformClick();
+                };
+                menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "关联基本信息").PerformClick();
+                TX_ProjectFileDetail link = Assert.Single(details.GetModelList("ProjectFileGuid='" + sheetFile.Guid + "'"));
+                Assert.Equal(item.Guid, link.BasicInfoGuid);
+            }
+            Assert.Empty(messages);
+        }
+
+        [Fact]
+        public void AddingAFileFromTheSelectedFilesTemplateAddsOneFileWithItsName()
+        {
+            object book = null;
+            using (AxCell cell = new AxCell())
+            {
+                cell.S(1, 1, 0, "模板格");
+                cell.SaveToBuffer(ref book);
+            }
+            new BLL.TX_TemplateFile().AddList(new List<TX_TemplateFile> { new TX_TemplateFile { Guid = "tpl", Name = "模板", Content = (byte[])book, FileTypeId = sheetFile.FileType, CreateDate = DateTime.Now, ModifyDate = DateTime.Now } });
+            TX_ProjectFile made = NewFile(Guid.NewGuid().ToString(), folder.Guid, project.ProjectGuidId, "桩表", sheetFile.FileType, 3);
+            made.TemplateFileId = "tpl";
+            files.Add(made);
+            MainWorkAreaFrom area = Open();
+            Click(area, made.Guid);
+            onDialog = f =>
+            {
+                if (f is NewSheetFile)
+                {
+                    Find<TextBox>(f, "txtNames").Text = "桩表二";
+                    Find<Button>(f, "btnOk").PerformClick();
+                }
+            };
+            area.menuItemAddProjectFile_Click(null, EventArgs.Empty);
+            TX_ProjectFile added = Assert.Single(files.GetAllList(made.Guid, project.ProjectGuidId));
+            Assert.Equal("桩表二", added.Name);
+            Click(area, added.Guid);
+            Assert.Equal("模板格", Grid(area).GetCellString(1, 1, 0));
+            Assert.Empty(messages);
+        }
+
+        [Fact]
+        public void DoubleClickingATemplateCreatesNamedFilesInItsGroupThatStayAfterReopening()
+        {
+            object book = null;
+            using (AxCell cell = new AxCell())
+            {
+                cell.S(1, 1, 0, "模板格");
+                cell.SaveToBuffer(ref book);
+            }
+            int type = (int)(FileType.Info | FileType.Source | (FileType)AppFileType.WORKBOOK);
+            new BLL.TX_TemplateFile().AddList(new List<TX_TemplateFile> { new TX_TemplateFile { Guid = "tpl", ParentId = "", Name = "桩基模板", Content = (byte[])book, FileTypeId = type, CreateDate = DateTime.Now, ModifyDate = DateTime.Now } });
+            onDialog = f =>
+            {
+                if (f is NewSheetFile)
+                {
+                    Find<TextBox>(f, "txtNames").Text = "桩一\r\n桩二";
+                    Find<Button>(f, "btnOk").PerformClick();
+                }
+            };
+            for (int pass = 0; pass < 2; pass++)
+            {
+                MainWorkAreaFrom area = Open();
+                TreeView templates = Find<TreeView>(area, "aup");
+                templates.SelectedNode = templates.Nodes.Find("tpl", true).Single();
+                Call(templates, "OnNodeMouseDoubleClick", new TreeNodeMouseClickEventArgs(templates.SelectedNode, MouseButtons.Left, 2, 0, 0));
+                area.Close();
+            }
+            MainWorkAreaFrom reopened = Open();
+            TreeNode group = Find<TreeView>(reopened, "aod").Nodes.Find("tpl_00", true).Single();
+            Assert.Equal(new[] { "桩一", "桩二", "桩一", "桩二" }, group.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Click(reopened, group.Nodes[3].Name);
+            Assert.Equal("模板格", Grid(reopened).GetCellString(1, 1, 0));
+            Assert.Empty(messages);
+        }
+
+        [Fact]
+        public void ADownloadLinkOnTheTemplatePageAddsTheFileToTheSelectedFile()
+        {
+            byte[] rar = { 82, 97, 114, 33, 26, 7, 0 };
+            int port = 20000 + new Random().Next(20000);
+            using (System.Net.HttpListener server = new System.Net.HttpListener())
+            {
+                server.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                server.Start();
+                server.BeginGetContext(r =>
+                {
+                    System.Net.HttpListenerContext c = server.EndGetContext(r);
+                    c.Response.ContentLength64 = rar.Length;
+                    c.Response.OutputStream.Write(rar, 0, rar.Length);
+                    c.Response.Close();
+                }, null);
+                MainWorkAreaFrom area = Open();
+                Click(area, sheetFile.Guid);
+                onDialog = f => { };
+                Call(area, "wBrower_Navigating", null, new WebBrowserNavigatingEventArgs(new Uri("http://127.0.0.1:" + port + "/tpl/桩基.rar&down=1"), ""));
+            }
+            TX_ProjectFile got = Assert.Single(files.GetAllList(sheetFile.Guid, project.ProjectGuidId));
+            Assert.Equal("桩基.rar|.rar|1", got.Name + "|" + got.Extensions + "|" + got.OrderId);
+            Assert.Equal(string.Join(",", rar), string.Join(",", new BLL.TX_ProjectFileContent().GetModel(got.Guid, got.ProjectId).Content ?? new byte[0]));
+            Assert.Single(messages);
+        }
+
+        /// <summary>Opens the grid's own menu for a section (2 row header, 6 sheet list) and chooses its index-th item.</summary>
+        static void CellMenu(AxCell cell, int section, int index)
+        {
+            Call(cell, "ShowMenu", section, System.Drawing.Point.Empty);
+            ContextMenuStrip popup = (ContextMenuStrip)typeof(AxCell).GetField("popup", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cell);
+            popup.Items[index].PerformClick();
+            popup.Close();
+        }
+
+        [Fact]
+        public void TheCellMenuInsertsRowsAndSwitchesSheets()
+        {
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile.Guid);
+            AxCell cell = Grid(area);
+            cell.MoveToCell(1, 1);
+            CellMenu(cell, 2, 5);
+            Assert.Equal("桩基", cell.GetCellString(1, 2, 0));
+            cell.InsertSheet(1, 1);
+            CellMenu(cell, 6, 1);
+            Assert.Equal(1, cell.GetCurSheet());
+            CellMenu(cell, 6, 0);
+            Assert.Equal(0, cell.GetCurSheet());
+        }
+
+        [Fact]
+        public void SheetCommandsCopyRenameDeleteAndSizeThroughTheirDialogs()
+        {
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile.Guid);
+            AxCell cell = Grid(area);
+            onDialog = f =>
+            {
+                if (f is dialogSheetInsert insert)
+                {
+                    insert.radioButtonCurrent.Checked = true;
+                    insert.numericUpDown1.Value = 1;
+                }
+                else if (f is dialogSheetLabel label)
+                    label.textBox1.Text = "承台";
+                else if (f is dialogWidth width)
+                {
+                    width.comboBox1.SelectedIndex = 1;
+                    width.textBox1.Text = "120";
+                }
+                f.DialogResult = DialogResult.OK;
+            };
+            area.menuItemSheetInsert_Click(null, EventArgs.Empty);
+            Assert.Equal(2, cell.GetTotalSheets());
+            Assert.Equal("桩基", cell.GetCellString(1, 1, 0));
+            area.menuItemSheetSet_Click(null, EventArgs.Empty);
+            Assert.Equal("承台", cell.GetSheetLabel(cell.GetCurSheet()));
+            area.menuItemSheetDelete_Click(null, EventArgs.Empty);
+            Assert.Equal(1, cell.GetTotalSheets());
+            cell.MoveToCell(3, 1);
+            area.menuItemColWidth_Click(null, EventArgs.Empty);
+            Assert.Equal(120, cell.GetColWidth(1, 3, cell.GetCurSheet()));
+        }
+    }
+}
