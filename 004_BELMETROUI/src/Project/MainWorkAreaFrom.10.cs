@@ -210,7 +210,7 @@ namespace BELMETRO.UI.Project
                    List<TX_ProjectFileDetail> listDetails = ProjectDetailBll.GetModelList("ProjectFileGuid='" +projectFile.Guid+"'");
                    if (listDetails.Count > 0)
                    {
-                       projectFileCollection.ProjectFileDetails = listDetails;
+                       projectFileCollection.ParentFileDetails = listDetails;
                    }
                    projectFileCollection.ParentProjectFileContent = fileContent;
                 }
@@ -333,10 +333,12 @@ namespace BELMETRO.UI.Project
                         if (projectFileCollection.ParentFileDetails != null &&
                             projectFileCollection.ParentFileDetails.Count > 0)
                         {
+                            projectFileCollection.ParentFileDetails.ForEach(d => d.ProjectFileGuid = newGuid);
                             fileDetails.AddRange(projectFileCollection.ParentFileDetails);
                         }
                     }
                     paretFile.Guid = newGuid;
+                    newTreeNode.Name = newGuid;
                     newTreeNode.Text = paretFile.Name;
                     newTreeNode.Tag = paretFile;
                     paretFile.ProjectId = q.cr.cvc().ProjectGuidId;                 //将此树的项目GUid设为选择的项目GUID
@@ -361,8 +363,8 @@ namespace BELMETRO.UI.Project
                                  proBasicList.Add(proBasic);
                              }
                     }
-                    RefreshBasicInfos(bat.GetModelList("ProjectFileId='" + q.cr.cvc().ProjectGuidId + "'"), null, null);
                     bat.AddList(proBasicList);
+                    RefreshBasicInfos(bat.GetModelList("ProjectFileId='" + q.cr.cvc().ProjectGuidId + "'"), null, null);
                     ImageSelected(paretFile, newTreeNode);
 
                     aod.SelectedNode.Nodes.Add(newTreeNode);
@@ -766,8 +768,8 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         private void btnOpenFindFile_Click(object sender, EventArgs e)
         {
-            if (aup.SelectedNode == null) return;
-            TreeNodeMouseClickEventArgs args = new TreeNodeMouseClickEventArgs(aup.SelectedNode, MouseButtons.Left, 0, 0, 0);
+            if (aum.SelectedNode == null) return;
+            TreeNodeMouseClickEventArgs args = new TreeNodeMouseClickEventArgs(aum.SelectedNode, MouseButtons.Left, 0, 0, 0);
             rebuiltSearch_NodeMouseClick(this, args);
         }
 
@@ -855,8 +857,8 @@ namespace BELMETRO.UI.Project
                     {
                        listModelOther = bal.GetModelList("FileName like '%" + safeName +"%' AND BCType='" + CurrentTemplate.Guid + "'");
                     }
-                    listModel = bal.GetModelList("FileName like '%" + safeName + "%' AND BCType=''");
                 }
+                listModel = bal.GetModelList("FileName like '%" + safeName + "%' AND BCType=''");
               
 
                 InitialFindList(listModel, listModelOther);

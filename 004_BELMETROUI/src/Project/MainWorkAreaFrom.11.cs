@@ -471,19 +471,17 @@ namespace BELMETRO.UI.Project
                 if (tag != null && (tag.FileType & 256) == 0)
                     menuItemRename_Click(this, e);
             }
-            // U and O have no modifier check, so plain letters typed in the tree move the node.
-            if (e.KeyCode == Keys.U && menuItemMoveUp.Enabled)
+            if (e.Modifiers.CompareTo(Keys.Control) == 0 && e.KeyCode == Keys.U && menuItemMoveUp.Enabled)
             {
                 menuItemUp_Click(this, e);
             }
-            if (e.KeyCode == Keys.O && menuItemMoveDown.Enabled)
+            if (e.Modifiers.CompareTo(Keys.Control) == 0 && e.KeyCode == Keys.O && menuItemMoveDown.Enabled)
             {
                 menuItemDown_Click(this, e);
             }
-            // C# events keep every subscription, so after n Up/Down presses a single selection
-            // change calls tvBasicInfo_NodeMouseClick n times.
             if (e.KeyCode == Keys.Down || e.KeyCode == Keys.Up)
             {
+                aod.AfterSelect -= new TreeViewEventHandler(tvBasicInfo_NodeMouseClick);
                 aod.AfterSelect += new TreeViewEventHandler(tvBasicInfo_NodeMouseClick);
             }
             // Comparing with CompareTo(Keys.Control) == 0 requires Ctrl alone; adding Shift or Alt

@@ -991,7 +991,7 @@ namespace BELMETRO.UI.Project
             Dictionary<string, string> currentBaseMessageAllCellPosition = new Dictionary<string, string>();
             foreach (XmlNode xmlNode in nodeList)
             {
-                if (xmlNode.Attributes != null && !currentBaseMessageAllCellPosition.ContainsKey(xmlNode.Attributes["id"].Value))
+                if (xmlNode.Attributes != null && !currentBaseMessageAllCellPosition.ContainsKey(xmlNode.Attributes["value"].Value))
                 {
                     currentBaseMessageAllCellPosition.Add(xmlNode.Attributes["value"].Value, xmlNode.Attributes["id"].Value);
                 }

@@ -199,7 +199,7 @@ namespace BELMETRO.UI.Project
                     // Rows whose file is gone from disk keep their stored content.
                     if (File.Exists(item.FilePath))
                     {
-                        model.Content = FileHelper.GetFileStream(project.FilePath);
+                        model.Content = FileHelper.GetFileStream(item.FilePath);
                         projectContentBll.Update(model);
                     }
                 }
@@ -224,7 +224,7 @@ namespace BELMETRO.UI.Project
                     var model = projectContentBll.GetModel(item.Guid, item.ProjectId);
                     if (File.Exists(item.FilePath))
                     {
-                        model.Content = FileHelper.GetFileStream(project.FilePath);
+                        model.Content = FileHelper.GetFileStream(item.FilePath);
                         projectContentBll.Update(model);
                     }
                 }

@@ -497,9 +497,9 @@ namespace BELMETRO.UI.Project
                         }
                     }
                 }
-                // Any node with the Info bit loads its sheet, with the example sheet from the
+                // Any node with the Info or workbook bit loads its sheet, with the example sheet from the
                 // template when one exists.
-                if (node != null && ((node.FileType & (int)FileType.Info) != 0 || ((node.FileType & (int)FileType.App) != 0 && (node.FileType & (int)FileType.Source) != 0 && (node.FileType & (int)FileType.Info) != 0)))
+                if (node != null && ((node.FileType & ((int)FileType.Info | (int)AppFileType.WORKBOOK)) != 0 || ((node.FileType & (int)FileType.App) != 0 && (node.FileType & (int)FileType.Source) != 0 && (node.FileType & (int)FileType.Info) != 0)))
                     {
                         var content = projectContentBll.GetModel(node.Guid, ProjectUtils.CurrentProject.ProjectGuidId);
                         var exampleByFileType = FileBll.GetModelList("Guid = '" + (node.TemplateFileId ?? "").Replace("'", "''") + "'");

@@ -1,0 +1,236 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using AxCELL50Lib;
+using BELMETRO.Common;
+using BELMETRO.DBUtility;
+using BELMETRO.Model;
+using BELMETRO.UI.Project;
+using Xunit;
+
+namespace BELMETRO.Tests
+{
+    /// <summary>The work-area jobs MainForm calls (rename, move, copy/paste, directory export/import, import CSV, search), on projects the test makes.</summary>
+    [Collection("Data")]
+    public class WorkAreaJobs10Tests : IDisposable
+    {
+        readonly Form main = new Form { IsMdiContainer = true, ShowInTaskbar = false };
+        readonly Timer guard = new Timer { Interval = 300 };
+        readonly List<string> messages = new List<string>();
+        readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
+        readonly BLL.TX_ProjectFile files = new BLL.TX_ProjectFile();
+        readonly BLL.TX_ProjectFileContent contents = new BLL.TX_ProjectFileContent();
+        TX_ProjectDetail project;
+        TX_ProjectFile root, folder, sheetFile, otherFile;
+
+        public WorkAreaJobs10Tests()
+        {
+            DbHelperSQLite.RepIndex = DataDb.NewFile(true);
+            NewProject("工程甲");
+            folder = Add(root.Guid, "土建", (int)AppFileType.FOLDER, 1);
+            sheetFile = Add(folder.Guid, "基础表", (int)(FileType.Info | FileType.App | (FileType)AppFileType.WORKBOOK), 1);
+            otherFile = Add(folder.Guid, "地梁表", sheetFile.FileType, 2);
+            using (AxCell cell = new AxCell())
+            {
+                cell.S(1, 1, 0, "桩基");
+                object buffer = null;
+                cell.SaveToBuffer(ref buffer);
+                contents.Add(new TX_ProjectFileContent { Guid = sheetFile.Guid, ProjectId = project.ProjectGuidId, Content = (byte[])buffer });
+            }
+            main.Show();
+            // Modal dialogs are answered in turn; any other (a message box) is closed and its text kept.
+            guard.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    if (answers.Count > 0)
+                    {
+                        answers.Dequeue()(f);
+                        continue;
+                    }
+                    messages.Add(f.Text + ":" + string.Join(" ", All(f).Select(c => c.Text)));
+                    f.Close();
+                }
+            };
+            guard.Start();
+        }
+
+        public void Dispose()
+        {
+            guard.Dispose();
+            main.Close();
+            UserInfor.CurrentUserInfor.currentProjectInfor = null;
+            UserInfor.CurrentUserInfor.currentSheetModel = null;
+        }
+
+        void NewProject(string name)
+        {
+            string db = DataDb.NewProject();
+            string id = Guid.NewGuid().ToString();
+            project = new TX_ProjectDetail { ProjectGuidId = id, ProjectName = name, FilePath = db };
+            UserInfor.CurrentUserInfor.currentProjectInfor = project;
+            UserInfor.CurrentUserInfor.currentProjectPath = db;
+            files.SetProjectDal(true);
+            contents.SetProjectDal(true);
+            root = new TX_ProjectFile { Guid = id, ParentId = "", ProjectId = id, Name = name, FileType = BasicInfoType.工程文件, CreateDate = DateTime.Now, ModifyDate = DateTime.Now };
+            files.Add(root);
+        }
+
+        TX_ProjectFile Add(string parent, string name, int type, int order)
+        {
+            TX_ProjectFile file = new TX_ProjectFile { Guid = Guid.NewGuid().ToString(), ParentId = parent, ProjectId = project.ProjectGuidId, Name = name, FileType = type, OrderId = order, CreateDate = DateTime.Now, ModifyDate = DateTime.Now };
+            files.Add(file);
+            return file;
+        }
+
+        static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        /// <summary>Types the path into a file dialog and accepts it.</summary>
+        static Action<Form> FileAnswer(string path)
+        {
+            return f =>
+            {
+                foreach (ComboBox box in All(f).OfType<ComboBox>().Where(b => b.DropDownStyle == ComboBoxStyle.DropDown))
+                    box.Text = path;
+                All(f).OfType<Button>().First(b => b.Text.Contains("Open") || b.Text.Contains("Save")).PerformClick();
+            };
+        }
+
+        MainWorkAreaFrom Open()
+        {
+            MainWorkAreaFrom area = new MainWorkAreaFrom { MdiParent = main, Text = project.ProjectName };
+            area.Show();
+            Application.DoEvents();
+            return area;
+        }
+
+        static TreeView Tree(MainWorkAreaFrom area) => (TreeView)area.Controls.Find("aod", true).Single();
+
+        static TreeNode Select(MainWorkAreaFrom area, string guid)
+        {
+            TreeNode node = Tree(area).Nodes.Find(guid, true).Single();
+            Tree(area).SelectedNode = node;
+            typeof(TreeView).GetMethod("OnNodeMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(Tree(area), new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0) });
+            return node;
+        }
+
+        List<TX_ProjectFile> Children(string parent) => files.GetModelList("").Where(f => f.ParentId == parent).OrderBy(f => f.OrderId).ToList();
+
+        string Cell11(string guid)
+        {
+            using (AxCell cell = new AxCell())
+            {
+                cell.ReadFromBuffer(contents.GetModel(guid, project.ProjectGuidId).Content);
+                return cell.GetCellString(1, 1, 0);
+            }
+        }
+
+        [Fact]
+        public void RenameChangesTheTreeAndTheDatabase()
+        {
+            MainWorkAreaFrom area = Open();
+            TreeNode node = Select(area, sheetFile.Guid);
+            answers.Enqueue(f =>
+            {
+                f.Controls.Find("txtName", true).Single().Text = "承台表";
+                ((Button)f.Controls.Find("btnOk", true).Single()).PerformClick();
+            });
+            area.menuItemRename_Click(area, EventArgs.Empty);
+            Assert.Equal("承台表", node.Text);
+            Assert.Equal("承台表", files.GetModelByGuidAndProject(sheetFile.Guid, project.ProjectGuidId).Name);
+            Assert.Empty(messages);
+        }
+
+        [Fact]
+        public void MoveDownThenUpSwapsTheOrder()
+        {
+            MainWorkAreaFrom area = Open();
+            Select(area, sheetFile.Guid);
+            area.menuItemDown_Click(area, EventArgs.Empty);
+            Assert.Equal(new[] { "地梁表", "基础表" }, Children(folder.Guid).Select(f => f.Name));
+            Assert.Equal(new[] { "地梁表", "基础表" }, Tree(area).Nodes.Find(folder.Guid, true).Single().Nodes.Cast<TreeNode>().Select(n => n.Text));
+            area.menuItemUp_Click(area, EventArgs.Empty);
+            Assert.Equal(new[] { "基础表", "地梁表" }, Children(folder.Guid).Select(f => f.Name));
+            Assert.Empty(messages);
+        }
+
+        [Fact]
+        public void CopyThenPasteMakesANewFileWithTheSameContent()
+        {
+            MainWorkAreaFrom area = Open();
+            Select(area, sheetFile.Guid);
+            area.menuItemCopyFile_Click(area, EventArgs.Empty);
+            Select(area, root.Guid);
+            area.menuItemPaste_Click_1(area, EventArgs.Empty);
+            TX_ProjectFile copy = Children(root.Guid).Single(f => f.Name == "基础表");
+            Assert.NotEqual(sheetFile.Guid, copy.Guid);
+            Assert.Equal("桩基", Cell11(copy.Guid));
+            Assert.Single(Tree(area).Nodes.Find(copy.Guid, true));
+            Assert.Empty(messages);
+        }
+
+        [Fact]
+        public void DirectoryExportThenImportIntoAnotherProjectReproducesTheFiles()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "belmetro-" + Guid.NewGuid().ToString("N") + ".dir");
+            MainWorkAreaFrom area = Open();
+            Select(area, folder.Guid);
+            answers.Enqueue(FileAnswer(dir));
+            area.menuItemExportDir_Click(area, EventArgs.Empty);
+            area.Close();
+            Assert.True(File.Exists(dir));
+
+            NewProject("工程乙");
+            area = Open();
+            Select(area, root.Guid);
+            answers.Enqueue(FileAnswer(dir));
+            area.menuItemImportDir_Click(area, EventArgs.Empty);
+            File.Delete(dir);
+            TX_ProjectFile imported = Children(root.Guid).Single();
+            Assert.Equal("土建", imported.Name);
+            List<TX_ProjectFile> sheets = Children(imported.Guid);
+            Assert.Equal(new[] { "基础表", "地梁表" }, sheets.Select(f => f.Name));
+            Assert.Equal("桩基", Cell11(sheets[0].Guid));
+            Assert.Single(Tree(area).Nodes.Find(imported.Guid, true));
+            Assert.DoesNotContain(messages, m => m.StartsWith("警告"));
+        }
+
+        [Fact]
+        public void ImportCsvMakesAChildHoldingTheRows()
+        {
+            string csv = Path.Combine(Path.GetTempPath(), "桩表" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".csv");
+            File.WriteAllText(csv, "桩号,长度\nZ1,12\n");
+            MainWorkAreaFrom area = Open();
+            Select(area, folder.Guid);
+            answers.Enqueue(FileAnswer(csv));
+            area.menuItemImportCSVFile_Click(area, EventArgs.Empty);
+            File.Delete(csv);
+            TX_ProjectFile child = Children(folder.Guid).Single(f => f.Name == Path.GetFileNameWithoutExtension(csv));
+            using (AxCell cell = new AxCell())
+            {
+                cell.ReadFromBuffer(contents.GetModel(child.Guid, project.ProjectGuidId).Content);
+                Assert.Equal("桩号", cell.GetCellString(1, 1, 0));
+                Assert.Equal("12", cell.GetCellString(2, 2, 0));
+            }
+            Assert.Empty(messages);
+        }
+
+        [Fact]
+        public void SearchFindsAFileByName()
+        {
+            MainWorkAreaFrom area = Open();
+            ContextMenuStrip menu = area.Controls.Find("aum", true).Single().ContextMenuStrip;
+            menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "刷新数据库列表").PerformClick();
+            area.InitialFindList(new List<TX_FileIndex>(), new List<TX_FileIndex>());
+            ((CheckBox)area.Controls.Find("avj", true).Single()).Checked = false;
+            area.Controls.Find("aun", true).Single().Text = "地梁";
+            ((IButtonControl)area.Controls.Find("btnFind", true).Single()).PerformClick();
+            TreeView found = (TreeView)area.Controls.Find("aum", true).Single();
+            Assert.Empty(messages);
+            Assert.Contains(found.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()), n => n.Text == "地梁表");
+        }
+    }
+}
