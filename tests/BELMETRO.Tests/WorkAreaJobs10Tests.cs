@@ -232,5 +232,32 @@ namespace BELMETRO.Tests
             Assert.Empty(messages);
             Assert.Contains(found.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()), n => n.Text == "地梁表");
         }
+        [Fact]
+        public void ImportOtherFileKeepsItsBytesAndBackupRefreshesThemFromTheStoredCopy()
+        {
+            string doc = Path.Combine(Path.GetTempPath(), "说明" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".txt");
+            File.WriteAllText(doc, "第一版");
+            MainWorkAreaFrom area = Open();
+            Select(area, folder.Guid);
+            answers.Enqueue(FileAnswer(doc));
+            area.menuItemImportOtherFile_Click(area, EventArgs.Empty);
+            File.Delete(doc);
+            TX_ProjectFile child = Children(folder.Guid).Single(f => f.Name == Path.GetFileName(doc));
+            Select(area, sheetFile.Guid);
+            Select(area, child.Guid);
+            Select(area, sheetFile.Guid);
+            Assert.Equal("第一版", System.Text.Encoding.UTF8.GetString(contents.GetModel(child.Guid, project.ProjectGuidId).Content));
+
+            File.WriteAllText(child.FilePath, "第二版");
+            bool done = false;
+            area.AutoBackupIsCompleted += text => done = true;
+            ToolStrip bar = area.Controls.Find("aqq", true).Single().Controls.OfType<ToolStrip>().Single();
+            bar.Items.Cast<ToolStripItem>().Single(i => i.Text == "备份").PerformClick();
+            for (int i = 0; i < 100 && !done; i++)
+                System.Threading.Thread.Sleep(50);
+            Assert.Equal("第二版", System.Text.Encoding.UTF8.GetString(contents.GetModel(child.Guid, project.ProjectGuidId).Content));
+            Assert.Equal("桩基", Cell11(sheetFile.Guid));
+            Assert.Empty(messages);
+        }
     }
 }

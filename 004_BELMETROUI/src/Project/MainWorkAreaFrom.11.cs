@@ -252,10 +252,12 @@ namespace BELMETRO.UI.Project
             int col = 0;
             int row = 0;
             int sheet = 0;
-            axCell2.LabelToCellEx(position, ref sheet, ref col, ref row);
-            axCell2.S(col, row, sheet, e.Value);
-
-            if (position.Contains('\u0001'.ToString()))
+            if (!position.Contains('\u0001'.ToString()))
+            {
+                axCell2.LabelToCellEx(position, ref sheet, ref col, ref row);
+                axCell2.S(col, row, sheet, e.Value);
+            }
+            else
             {
                 string[] cycleStrs = position.Split('\u0001');
                 if (cycleStrs.Length == 3)

@@ -74,7 +74,7 @@ namespace BELMETRO.UI.Project
                         return;
                     string ma = "";
                     if (info.Contains("<="))
-                        ma = info.Substring(info.IndexOf(">=", StringComparison.Ordinal)).Replace("<=", "").Replace("=", "").Replace(">", "");
+                        ma = info.Substring(info.IndexOf("<=", StringComparison.Ordinal)).Replace("<=", "").Replace("=", "").Replace(">", "");
                     else
                         ma = info;
                     // An empty upper bound defaults to 1.5 times the lower bound, so 4 gives 6.
@@ -575,7 +575,7 @@ namespace BELMETRO.UI.Project
                     int third = note.IndexOf("备注");
                     // The note must hold <表达式, </表达式 and 备注 in that order, or Substring throws.
                     string s = note.Substring(first + 4, second - first - 4);
-                    string s2 = note.Substring(second + 4, third - second - 4);
+                    string s2 = note.Substring(second + 5, third - second - 5);
                     if (!note.Contains("<AUTO"))
                     {
                         ayu.Text = s;//取标识符具体值

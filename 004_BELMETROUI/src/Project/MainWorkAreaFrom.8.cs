@@ -206,8 +206,8 @@ namespace BELMETRO.UI.Project
 
                 for (int j = 0; j < cellDataSet.Count; j++)
                 {
-                    if (cellDataSet[0].BasicTypeId == 1 || cellDataSet[0].BasicTypeId == 2 ||
-                        cellDataSet[0].BasicTypeId == 3)
+                    if (cellDataSet[j].BasicTypeId == 1 || cellDataSet[j].BasicTypeId == 2 ||
+                        cellDataSet[j].BasicTypeId == 3)
                     {
                         int irow = 0;
                         int icol = 0;

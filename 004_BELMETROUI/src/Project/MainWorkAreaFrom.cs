@@ -530,7 +530,7 @@ namespace BELMETRO.UI.Project
                     }
                     else
                         {
-                        CreateSheetContent();
+                        axCell2.ResetContent();
                     }
                 // Recorded as the previous selection, the target for the next write-back.
                 ProjectUtils.PreSelectTreeNodeFile(node);
