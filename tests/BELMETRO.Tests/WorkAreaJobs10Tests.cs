@@ -20,6 +20,7 @@ namespace BELMETRO.Tests
         readonly Timer guard = new Timer { Interval = 300 };
         readonly List<string> messages = new List<string>();
         readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
+        readonly HashSet<Form> seen = new HashSet<Form>();
         readonly BLL.TX_ProjectFile files = new BLL.TX_ProjectFile();
         readonly BLL.TX_ProjectFileContent contents = new BLL.TX_ProjectFileContent();
         TX_ProjectDetail project;
@@ -40,18 +41,23 @@ namespace BELMETRO.Tests
                 contents.Add(new TX_ProjectFileContent { Guid = sheetFile.Guid, ProjectId = project.ProjectGuidId, Content = (byte[])buffer });
             }
             main.Show();
-            // Modal dialogs are answered in turn; any other (a message box) is closed and its text kept.
+            // A message box is answered OK and its text kept; other modal dialogs get the queued answers in turn, or are closed and kept.
             guard.Tick += (s, e) =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && seen.Add(f)).ToList())
                 {
-                    if (answers.Count > 0)
+                    if (f.GetType().Name == "MessageBoxForm")
                     {
-                        answers.Dequeue()(f);
-                        continue;
+                        messages.Add(f.Text + ":" + Get(f, "msgbox_text"));
+                        f.DialogResult = DialogResult.OK;
                     }
-                    messages.Add(f.Text + ":" + string.Join(" ", All(f).Select(c => c.Text)));
-                    f.Close();
+                    else if (answers.Count > 0)
+                        answers.Dequeue()(f);
+                    else
+                    {
+                        messages.Add(f.Text);
+                        f.Close();
+                    }
                 }
             };
             guard.Start();
@@ -84,6 +90,8 @@ namespace BELMETRO.Tests
             files.Add(file);
             return file;
         }
+
+        static object Get(object o, string name) => o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).GetValue(o);
 
         static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
@@ -195,6 +203,7 @@ namespace BELMETRO.Tests
             Assert.Equal(new[] { "基础表", "地梁表" }, sheets.Select(f => f.Name));
             Assert.Equal("桩基", Cell11(sheets[0].Guid));
             Assert.Single(Tree(area).Nodes.Find(imported.Guid, true));
+            Assert.Contains("提示:共导入2个文件！", messages);
             Assert.DoesNotContain(messages, m => m.StartsWith("警告"));
         }
 
@@ -258,6 +267,36 @@ namespace BELMETRO.Tests
             Assert.Equal("第二版", System.Text.Encoding.UTF8.GetString(contents.GetModel(child.Guid, project.ProjectGuidId).Content));
             Assert.Equal("桩基", Cell11(sheetFile.Guid));
             Assert.Empty(messages);
+        }
+        [Fact]
+        public void BasicInfoIsWrittenIntoTheSheetsThatShowIt()
+        {
+            TX_ProjectFile book = Add(root.Guid, "概况表", (int)(AppFileType.WORKBOOK | AppFileType.FOLDER), 3);
+            using (AxCell cell = new AxCell())
+            {
+                object buffer = null;
+                cell.SaveToBuffer(ref buffer);
+                contents.Add(new TX_ProjectFileContent { Guid = book.Guid, ProjectId = project.ProjectGuidId, Content = (byte[])buffer });
+            }
+            string info = Guid.NewGuid().ToString();
+            DataDb.Exec(project.FilePath, "insert into TX_ProjectBasicInfo(Guid,ProjectFileId,ParentId,Name,Content,BasicInfoType) values(@p0,@p1,'','建设单位','甲公司',1)", info, project.ProjectGuidId);
+            DataDb.Exec(project.FilePath, "insert into TX_ProjectFileDetail(ProjectFileGuid,BasicInfoGuid,Position,BasicInfoType) values(@p0,@p1,'B2',1)", book.Guid, info);
+            MainWorkAreaFrom area = Open();
+            Select(area, book.Guid);
+            // Posted, so that the guard's tick ends before the dialog's own message boxes open.
+            answers.Enqueue(f => f.BeginInvoke(new Action(() =>
+            {
+                object save = Get(f, "btnSaveOther");
+                save.GetType().GetMethod("RaiseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(save, null);
+                f.Close();
+            })));
+            area.menuItemBasicSet_Click(area, EventArgs.Empty);
+            using (AxCell cell = new AxCell())
+            {
+                cell.ReadFromBuffer(contents.GetModel(book.Guid, project.ProjectGuidId).Content);
+                Assert.Equal("甲公司", cell.GetCellString(2, 2, 0));
+            }
+            Assert.Contains("提示:更新完成！", messages);
         }
     }
 }

@@ -539,7 +539,7 @@ namespace BELMETRO.UI.Project
             TreeNode dropedNode = this.aod.GetNodeAt(this.aod.PointToClient(new Point(e.X, e.Y))); //鼠标释放处的树节点
 
             //如果被拖动节点与鼠标移动到的节点不一样 并且符合规则的话
-            if (bbj != dropedNode && isMove(bbj, dropedNode))
+            if (bbj != dropedNode && dropedNode != null && isMove(bbj, dropedNode))
             {
 
                 //如果被拖动节点的父节点为空
@@ -701,7 +701,7 @@ namespace BELMETRO.UI.Project
         /// <param name="e">Tick事件</param>
         private void timer1_Tick(object sender, EventArgs e)
         {
-            Point formP = this.PointToClient(Control.MousePosition);
+            Point formP = aod.PointToClient(Control.MousePosition);
             TreeNode node = aod.GetNodeAt(formP);
 
             if (node == null)
