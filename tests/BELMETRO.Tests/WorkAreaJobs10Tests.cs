@@ -69,6 +69,7 @@ namespace BELMETRO.Tests
             main.Close();
             UserInfor.CurrentUserInfor.currentProjectInfor = null;
             UserInfor.CurrentUserInfor.currentSheetModel = null;
+            UserInfor.CurrentUserInfor.currentProjectList = new List<TX_ProjectDetail>();
         }
 
         void NewProject(string name)
@@ -162,6 +163,13 @@ namespace BELMETRO.Tests
             Assert.Equal(new[] { "地梁表", "基础表" }, Tree(area).Nodes.Find(folder.Guid, true).Single().Nodes.Cast<TreeNode>().Select(n => n.Text));
             area.menuItemUp_Click(area, EventArgs.Empty);
             Assert.Equal(new[] { "基础表", "地梁表" }, Children(folder.Guid).Select(f => f.Name));
+
+            // In the tree, a plain O is typing; Ctrl+O moves the node down.
+            System.Reflection.MethodInfo key = typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            key.Invoke(Tree(area), new object[] { new KeyEventArgs(Keys.O) });
+            Assert.Equal(new[] { "基础表", "地梁表" }, Children(folder.Guid).Select(f => f.Name));
+            key.Invoke(Tree(area), new object[] { new KeyEventArgs(Keys.Control | Keys.O) });
+            Assert.Equal(new[] { "地梁表", "基础表" }, Children(folder.Guid).Select(f => f.Name));
             Assert.Empty(messages);
         }
 
@@ -297,6 +305,39 @@ namespace BELMETRO.Tests
                 Assert.Equal("甲公司", cell.GetCellString(2, 2, 0));
             }
             Assert.Contains("提示:更新完成！", messages);
+        }
+        [Fact]
+        public void AnotherProjectChosenInTheComboShowsItsTreeAndSheets()
+        {
+            TX_ProjectDetail first = project;
+            NewProject("工程乙");
+            TX_ProjectDetail second = project;
+            TX_ProjectFile book = Add(root.Guid, "乙表", sheetFile.FileType, 1);
+            using (AxCell cell = new AxCell())
+            {
+                cell.S(1, 1, 0, "乙方");
+                object buffer = null;
+                cell.SaveToBuffer(ref buffer);
+                contents.Add(new TX_ProjectFileContent { Guid = book.Guid, ProjectId = second.ProjectGuidId, Content = (byte[])buffer });
+            }
+            project = first;
+            DbHelperSQLite.ProjectDb = first.FilePath;
+            UserInfor.CurrentUserInfor.currentProjectInfor = first;
+            UserInfor.CurrentUserInfor.currentProjectList = new List<TX_ProjectDetail> { first, second };
+            MainWorkAreaFrom area = Open();
+            ComboBox combo = (ComboBox)area.Controls.Find("aut", true).Single();
+            combo.SelectedIndex = 0;
+            TreeView other = (TreeView)area.Controls.Find("aus", true).Single();
+            TreeNode node = Assert.Single(other.Nodes.Cast<TreeNode>());
+            Assert.Equal("乙表", node.Text);
+            other.SelectedNode = node;
+            typeof(TreeView).GetMethod("OnNodeMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(other, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0) });
+            Assert.Equal("乙方", ((AxCell)area.Controls.Find("axCell1", true).Single()).GetCellString(1, 1, 0));
+
+            Select(area, sheetFile.Guid);
+            Assert.Equal("桩基", ((AxCell)area.Controls.Find("axCell2", true).Single()).GetCellString(1, 1, 0));
+            Assert.Empty(messages);
         }
     }
 }

@@ -466,6 +466,7 @@ namespace BELMETRO.UI.Project
         private void myTreeViewKeyDown(object sender, KeyEventArgs e)
         {
             #region 快捷菜单触发
+            bcf();
             // F2 renames only when bit 256 of FileType is clear.
             if (e.KeyCode == Keys.F2 && aod.SelectedNode != null)
             {
