@@ -339,5 +339,37 @@ namespace BELMETRO.Tests
             Assert.Equal("桩基", ((AxCell)area.Controls.Find("axCell2", true).Single()).GetCellString(1, 1, 0));
             Assert.Empty(messages);
         }
+        [Fact]
+        public void ExportedExcelImportsBackAsAChildHoldingTheSheet()
+        {
+            string xls = Path.Combine(Path.GetTempPath(), "导出" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".xls");
+            MainWorkAreaFrom area = Open();
+            Select(area, sheetFile.Guid);
+            answers.Enqueue(FileAnswer(xls));
+            area.menuItemExportExcel_Click(area, EventArgs.Empty);
+            Assert.True(File.Exists(xls));
+            Select(area, folder.Guid);
+            answers.Enqueue(FileAnswer(xls));
+            area.menuItemImportExcelFile_Click(area, EventArgs.Empty);
+            File.Delete(xls);
+            TX_ProjectFile child = Children(folder.Guid).Single(f => f.Name == Path.GetFileNameWithoutExtension(xls));
+            Assert.Equal("桩基", Cell11(child.Guid));
+            Assert.Empty(messages);
+        }
+
+        [Fact]
+        public void PropertiesStoreTheComment()
+        {
+            MainWorkAreaFrom area = Open();
+            Select(area, sheetFile.Guid);
+            answers.Enqueue(f =>
+            {
+                f.Controls.Find("txtComment", true).Single().Text = "桩基础";
+                ((Button)f.Controls.Find("btnOk", true).Single()).PerformClick();
+            });
+            area.menuItemProperty_Click(area, EventArgs.Empty);
+            Assert.Equal("桩基础", files.GetModelByGuidAndProject(sheetFile.Guid, project.ProjectGuidId).Comment);
+            Assert.Empty(messages);
+        }
     }
 }
