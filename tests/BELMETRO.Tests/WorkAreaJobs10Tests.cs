@@ -243,12 +243,16 @@ namespace BELMETRO.Tests
             menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "刷新数据库列表").PerformClick();
             area.InitialFindList(new List<TX_FileIndex>(), new List<TX_FileIndex>());
             ((CheckBox)area.Controls.Find("avj", true).Single()).Checked = false;
-            area.Controls.Find("aun", true).Single().Text = "地梁";
+            area.Controls.Find("aun", true).Single().Text = "基础";
             ((IButtonControl)area.Controls.Find("btnFind", true).Single()).PerformClick();
             TreeView found = (TreeView)area.Controls.Find("aum", true).Single();
             Assert.Empty(messages);
-            Assert.Contains(found.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()), n => n.Text == "地梁表");
+            found.SelectedNode = Assert.Single(found.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()), n => n.Text == "基础表");
+            ((IButtonControl)area.Controls.Find("btnOpenFindFile", true).Single()).PerformClick();
+            Assert.Equal(sheetFile.Guid, Tree(area).SelectedNode.Name);
+            Assert.Equal("桩基", ((AxCell)area.Controls.Find("axCell2", true).Single()).GetCellString(1, 1, 0));
         }
+
         [Fact]
         public void ImportOtherFileKeepsItsBytesAndBackupRefreshesThemFromTheStoredCopy()
         {
@@ -276,6 +280,7 @@ namespace BELMETRO.Tests
             Assert.Equal("桩基", Cell11(sheetFile.Guid));
             Assert.Empty(messages);
         }
+
         [Fact]
         public void BasicInfoIsWrittenIntoTheSheetsThatShowIt()
         {
@@ -306,6 +311,7 @@ namespace BELMETRO.Tests
             }
             Assert.Contains("提示:更新完成！", messages);
         }
+
         [Fact]
         public void AnotherProjectChosenInTheComboShowsItsTreeAndSheets()
         {
@@ -339,6 +345,7 @@ namespace BELMETRO.Tests
             Assert.Equal("桩基", ((AxCell)area.Controls.Find("axCell2", true).Single()).GetCellString(1, 1, 0));
             Assert.Empty(messages);
         }
+
         [Fact]
         public void ExportedExcelImportsBackAsAChildHoldingTheSheet()
         {

@@ -577,7 +577,7 @@ namespace BELMETRO.UI.Project
                         {
                             TreeNodeMouseClickEventArgs node = new TreeNodeMouseClickEventArgs(nodes[0],
                                          System.Windows.Forms.MouseButtons.Left, 0, 0, 0);
-                            m2dtree_NodeMouseClick(this, node);
+                            ExecuteUpTree_NodeMouseClick(this, node);
                             tabMessage.Select();
                             aod.Select();
                             aod.Focus();
