@@ -210,7 +210,7 @@ namespace BELMETRO.UI.Project
                    List<TX_ProjectFileDetail> listDetails = ProjectDetailBll.GetModelList("ProjectFileGuid='" +projectFile.Guid+"'");
                    if (listDetails.Count > 0)
                    {
-                       projectFileCollection.ProjectFileDetails = listDetails;
+                       projectFileCollection.ParentFileDetails = listDetails;
                    }
                    projectFileCollection.ParentProjectFileContent = fileContent;
                 }
@@ -333,10 +333,12 @@ namespace BELMETRO.UI.Project
                         if (projectFileCollection.ParentFileDetails != null &&
                             projectFileCollection.ParentFileDetails.Count > 0)
                         {
+                            projectFileCollection.ParentFileDetails.ForEach(d => d.ProjectFileGuid = newGuid);
                             fileDetails.AddRange(projectFileCollection.ParentFileDetails);
                         }
                     }
                     paretFile.Guid = newGuid;
+                    newTreeNode.Name = newGuid;
                     newTreeNode.Text = paretFile.Name;
                     newTreeNode.Tag = paretFile;
                     paretFile.ProjectId = q.cr.cvc().ProjectGuidId;                 //将此树的项目GUid设为选择的项目GUID
@@ -361,8 +363,8 @@ namespace BELMETRO.UI.Project
                                  proBasicList.Add(proBasic);
                              }
                     }
-                    RefreshBasicInfos(bat.GetModelList("ProjectFileId='" + q.cr.cvc().ProjectGuidId + "'"), null, null);
                     bat.AddList(proBasicList);
+                    RefreshBasicInfos(bat.GetModelList("ProjectFileId='" + q.cr.cvc().ProjectGuidId + "'"), null, null);
                     ImageSelected(paretFile, newTreeNode);
 
                     aod.SelectedNode.Nodes.Add(newTreeNode);
@@ -537,7 +539,7 @@ namespace BELMETRO.UI.Project
             TreeNode dropedNode = this.aod.GetNodeAt(this.aod.PointToClient(new Point(e.X, e.Y))); //鼠标释放处的树节点
 
             //如果被拖动节点与鼠标移动到的节点不一样 并且符合规则的话
-            if (bbj != dropedNode && isMove(bbj, dropedNode))
+            if (bbj != dropedNode && dropedNode != null && isMove(bbj, dropedNode))
             {
 
                 //如果被拖动节点的父节点为空
@@ -699,7 +701,7 @@ namespace BELMETRO.UI.Project
         /// <param name="e">Tick事件</param>
         private void timer1_Tick(object sender, EventArgs e)
         {
-            Point formP = this.PointToClient(Control.MousePosition);
+            Point formP = aod.PointToClient(Control.MousePosition);
             TreeNode node = aod.GetNodeAt(formP);
 
             if (node == null)
@@ -766,8 +768,8 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         private void btnOpenFindFile_Click(object sender, EventArgs e)
         {
-            if (aup.SelectedNode == null) return;
-            TreeNodeMouseClickEventArgs args = new TreeNodeMouseClickEventArgs(aup.SelectedNode, MouseButtons.Left, 0, 0, 0);
+            if (aum.SelectedNode == null) return;
+            TreeNodeMouseClickEventArgs args = new TreeNodeMouseClickEventArgs(aum.SelectedNode, MouseButtons.Left, 0, 0, 0);
             rebuiltSearch_NodeMouseClick(this, args);
         }
 
@@ -855,8 +857,8 @@ namespace BELMETRO.UI.Project
                     {
                        listModelOther = bal.GetModelList("FileName like '%" + safeName +"%' AND BCType='" + CurrentTemplate.Guid + "'");
                     }
-                    listModel = bal.GetModelList("FileName like '%" + safeName + "%' AND BCType=''");
                 }
+                listModel = bal.GetModelList("FileName like '%" + safeName + "%' AND BCType=''");
               
 
                 InitialFindList(listModel, listModelOther);

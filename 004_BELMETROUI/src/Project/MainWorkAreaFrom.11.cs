@@ -252,10 +252,12 @@ namespace BELMETRO.UI.Project
             int col = 0;
             int row = 0;
             int sheet = 0;
-            axCell2.LabelToCellEx(position, ref sheet, ref col, ref row);
-            axCell2.S(col, row, sheet, e.Value);
-
-            if (position.Contains('\u0001'.ToString()))
+            if (!position.Contains('\u0001'.ToString()))
+            {
+                axCell2.LabelToCellEx(position, ref sheet, ref col, ref row);
+                axCell2.S(col, row, sheet, e.Value);
+            }
+            else
             {
                 string[] cycleStrs = position.Split('\u0001');
                 if (cycleStrs.Length == 3)
@@ -464,6 +466,7 @@ namespace BELMETRO.UI.Project
         private void myTreeViewKeyDown(object sender, KeyEventArgs e)
         {
             #region 快捷菜单触发
+            bcf();
             // F2 renames only when bit 256 of FileType is clear.
             if (e.KeyCode == Keys.F2 && aod.SelectedNode != null)
             {
@@ -471,19 +474,17 @@ namespace BELMETRO.UI.Project
                 if (tag != null && (tag.FileType & 256) == 0)
                     menuItemRename_Click(this, e);
             }
-            // U and O have no modifier check, so plain letters typed in the tree move the node.
-            if (e.KeyCode == Keys.U && menuItemMoveUp.Enabled)
+            if (e.Modifiers.CompareTo(Keys.Control) == 0 && e.KeyCode == Keys.U && menuItemMoveUp.Enabled)
             {
                 menuItemUp_Click(this, e);
             }
-            if (e.KeyCode == Keys.O && menuItemMoveDown.Enabled)
+            if (e.Modifiers.CompareTo(Keys.Control) == 0 && e.KeyCode == Keys.O && menuItemMoveDown.Enabled)
             {
                 menuItemDown_Click(this, e);
             }
-            // C# events keep every subscription, so after n Up/Down presses a single selection
-            // change calls tvBasicInfo_NodeMouseClick n times.
             if (e.KeyCode == Keys.Down || e.KeyCode == Keys.Up)
             {
+                aod.AfterSelect -= new TreeViewEventHandler(tvBasicInfo_NodeMouseClick);
                 aod.AfterSelect += new TreeViewEventHandler(tvBasicInfo_NodeMouseClick);
             }
             // Comparing with CompareTo(Keys.Control) == 0 requires Ctrl alone; adding Shift or Alt
@@ -576,7 +577,7 @@ namespace BELMETRO.UI.Project
                         {
                             TreeNodeMouseClickEventArgs node = new TreeNodeMouseClickEventArgs(nodes[0],
                                          System.Windows.Forms.MouseButtons.Left, 0, 0, 0);
-                            m2dtree_NodeMouseClick(this, node);
+                            ExecuteUpTree_NodeMouseClick(this, node);
                             tabMessage.Select();
                             aod.Select();
                             aod.Focus();
