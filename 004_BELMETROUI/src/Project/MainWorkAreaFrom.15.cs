@@ -155,10 +155,9 @@ namespace BELMETRO.UI.Project
                             for (int j = 1; j < baw.GetRows(k); j++)
                             {
                                 string db = baw.GetCellString(i, j, k);
-                                // This pass replaces every occurrence and does not apply
-                                // IsReadonlyMatch or IsCellMatch.
-                                if (db.Contains(e.FindContent))
-                                    baw.SetCellString(i, j, k, db.Replace(e.FindContent, e.ReplaceContent));
+                                if (e.IsReadonlyMatch == false || baw.GetCellInput(i, j, k) == (int)CellInputType.Input)
+                                    if (db.Contains(e.FindContent))
+                                        baw.SetCellString(i, j, k, e.IsCellMatch == false ? db.Replace(e.FindContent, e.ReplaceContent) : db == e.FindContent ? e.ReplaceContent : db);
                             }
                         }
                     }
@@ -226,14 +225,13 @@ namespace BELMETRO.UI.Project
 
                                 if (db.Contains(oldContent))
                                 {
-                                    axCell2.SetCellString(i, j, k, db.Replace(oldContent, newContent));
-                                    if (e.IsReadonlyMatch == false || axCell2.GetCellInput(i, j, axCell2.GetCurSheet()) == (int)CellInputType.Input)
+                                    if (e.IsReadonlyMatch == false || axCell2.GetCellInput(i, j, k) == (int)CellInputType.Input)
                                         if (db.Contains(oldContent))
                                             if (e.IsCellMatch == false)
-                                                axCell2.SetCellString(i, j, axCell2.GetCurSheet(), db.Replace(e.FindContent, e.ReplaceContent));
+                                                axCell2.SetCellString(i, j, k, db.Replace(e.FindContent, e.ReplaceContent));
                                             else
                                                 if ((db == e.FindContent))
-                                                    axCell2.SetCellString(i, j, axCell2.GetCurSheet(), e.ReplaceContent);
+                                                    axCell2.SetCellString(i, j, k, e.ReplaceContent);
                                 }
                             }
                         }
@@ -670,7 +668,7 @@ namespace BELMETRO.UI.Project
             {
                 // AddProjectFile runs on the worker thread; the callback gets 0 for status text, 1
                 // for a progress value and 2 for warning text to append.
-                var ret = ProjectBll.AddProjectFile(e, (int msgType, int pos, string msg, string postext) =>
+                var ret = ProjectBll.AddProjectFile(e, (int msgType, int pos, string msg, string postext) => baj.Invoke((Action)delegate
                 {
                     switch (msgType)
                     {
@@ -693,14 +691,14 @@ namespace BELMETRO.UI.Project
                             break;
                     }
 
-                });
+                }));
                 if (ret.Item1 != null)
                 {
                     if (this.InvokeRequired)
                     {
                         Action action = () =>
                         {
-                            QucikAddAfter(e.treenode);
+                            QucikAddAfter(e.treenode ?? aod.SelectedNode);
                             baj.btn_OK.Enabled = true;
                             baj.btn_Cancel.Enabled = true;
                         };
