@@ -179,5 +179,36 @@ namespace BELMETRO.Tests
             TreeNode node = Find<TreeView>(area, "aod").Nodes.Find(sheetFile.Guid, true).Single();
             Assert.Equal(2, node.Nodes.Count);
         }
+
+        [Fact]
+        public void CreatingSheetsByNameAddsSiblingsWithTheSelectedFilesContent()
+        {
+            string role = UserInfor.CurrentUserInfor.UserRole;
+            UserInfor.CurrentUserInfor.UserRole = "Admin";
+            try
+            {
+                MainWorkAreaFrom area = Open();
+                Click(area, sheetFile);
+                answer = f =>
+                {
+                    if (f is NewSheetFile && f.Tag == null)
+                    {
+                        f.Tag = f;
+                        Find<TextBox>(f, "txtNames").Text = "丙表\r\n丁表";
+                        f.BeginInvoke(new MethodInvoker(Find<Button>(f, "btnOk").PerformClick));
+                    }
+                    return f is NewSheetFile;
+                };
+                ContextMenuStrip menu = (ContextMenuStrip)typeof(MainWorkAreaFrom).GetField("contextMenuProject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(area);
+                menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "按名称新建表单").PerformClick();
+                List<TX_ProjectFile> added = files.GetModelList("ParentId = '" + sheetFile.ParentId + "'").Where(f => f.Name == "丙表" || f.Name == "丁表").ToList();
+                Assert.Equal(2, added.Count);
+                Assert.All(added, f => Assert.Equal(new[] { "桩基", "桩基础", "桩基" }, Stored(f)));
+            }
+            finally
+            {
+                UserInfor.CurrentUserInfor.UserRole = role;
+            }
+        }
     }
 }

@@ -43,7 +43,7 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         public void toolStripMenuItemInsertCAD_Click(object sender, EventArgs e)
         {
-            if (SystemReg.GetIsReg()) return;
+            if (!SystemReg.GetIsReg()) return;
             //添加cad
             int nCurrCol = axCell2.GetCurrentCol();
             int nCurrRow = axCell2.GetCurrentRow();
@@ -79,7 +79,7 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         public void toolStripMenuItemShotPicture_Click(object sender, EventArgs e)
         {
-            if (SystemReg.GetIsReg()) return;
+            if (!SystemReg.GetIsReg()) return;
             //添加cad
             int nCurrCol = axCell2.GetCurrentCol();
             int nCurrRow = axCell2.GetCurrentRow();
@@ -112,7 +112,7 @@ namespace BELMETRO.UI.Project
         /// </summary>
         void frm18_GetSelectRectangle(object sender, EventArgs e)
         {
-            if (SystemReg.GetIsReg()) return;
+            if (!SystemReg.GetIsReg()) return;
             int nCurrCol = axCell2.GetCurrentCol();
             int nCurrRow = axCell2.GetCurrentRow();
             int nCurSheet = axCell2.GetCurSheet();
@@ -353,7 +353,7 @@ namespace BELMETRO.UI.Project
         }
         private void buttonItemInsertCAD_Click(object sender, EventArgs e)
         {
-            if (SystemReg.GetIsReg()) return;
+            if (!SystemReg.GetIsReg()) return;
             int nCurrCol = axCell2.GetCurrentCol();
             int nCurrRow = axCell2.GetCurrentRow();
             int nCurSheet = axCell2.GetCurSheet();
@@ -378,7 +378,7 @@ namespace BELMETRO.UI.Project
         }
         private void buttonItemShotPicture_Click(object sender, EventArgs e)
         {
-            if (SystemReg.GetIsReg()) return;
+            if (!SystemReg.GetIsReg()) return;
             int nCurrCol = axCell2.GetCurrentCol();
             int nCurrRow = axCell2.GetCurrentRow();
             int nCurSheet = axCell2.GetCurSheet();
@@ -583,7 +583,7 @@ namespace BELMETRO.UI.Project
         /// <param name="m_pcell"></param>
         private void DroplistAutoFill(AxCell m_pcell)
         {
-            if (SystemReg.GetIsReg()) return;
+            if (!SystemReg.GetIsReg()) return;
             // Indices run from 1 to count minus 1. For example, 10 rows are scanned as rows 1 to
             // 9.
             int nRow = m_pcell.GetRows(m_pcell.GetCurSheet()) - 1;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Threading;
 using System.Runtime.InteropServices;
@@ -52,14 +53,14 @@ namespace BELMETRO.UI.Project
         }
 
         /// <summary>
-        /// Only the first cell of the selection is copied, as text. The true flag keeps the
-        /// clipboard data after the application exits.
+        /// The selection is copied as text, tab between cells, a line per row. The true flag keeps
+        /// the clipboard data after the application exits.
         /// </summary>
         private void AxCell1_OnCopyEvent(object sender, _DCell2000Events_OnCopyEvent e)
         {
             int FirstRow = 0, LastRow = 0, FirstCol = 0, LastCol = 0;
             axCell2.GetSelectRange(ref FirstCol, ref FirstRow, ref LastCol, ref LastRow);
-            string value=axCell2.GetCellString2(FirstCol, FirstRow, axCell2.GetCurSheet());
+            string value = string.Join("\r\n", Enumerable.Range(FirstRow, LastRow - FirstRow + 1).Select(r => string.Join("\t", Enumerable.Range(FirstCol, LastCol - FirstCol + 1).Select(c => axCell2.GetCellString2(c, r, axCell2.GetCurSheet())))));
             Clipboard.SetDataObject (value, true);
             e.approve = 0;
         }
@@ -252,6 +253,8 @@ namespace BELMETRO.UI.Project
                             nodeAttributes.Add("FaceCostInDollars", node.Attributes["Vent"].Value);
                             nodeAttributes.Add("RowerFactorLsq201", node.Attributes["Bulb"].Value);
                             nodeAttributes.Add("RowerFactorCx201", node.Attributes["Ph"].Value);
+                            nodeAttributes.Add("CountTemplateFileGuids", node.Attributes["CountTemplateFileGuids"].Value);
+                            nodeAttributes.Add("Binding", node.Attributes["Binding"].Value);
                         }
 
                         templateFileGuids = nodeAttributes["CountTemplateFileGuids"].Split('+');
@@ -338,6 +341,11 @@ namespace BELMETRO.UI.Project
                                     projectSettingDictionary.Add("SettingBod", projectSetting.Attributes["SettingBold"].Value);
                                     projectSettingDictionary.Add("SettingBoise", projectSetting.Attributes["SettingBn"].Value);
                                     projectSettingDictionary.Add("xmlChecking", projectSetting.Attributes["NameFile"].Value);
+                                    projectSettingDictionary.Add("SettingBost", projectSetting.Attributes["SettingBost"].Value);
+                                    projectSettingDictionary.Add("cprT4.PTR", projectSetting.Attributes["cprT4.PTR"].Value);
+                                    projectSettingDictionary.Add("Common.fill.SelectQueryContraCost", projectSetting.Attributes["Common.fill.SelectQueryContraCost"].Value);
+                                    projectSettingDictionary.Add("cprT4.Fxr", projectSetting.Attributes["cprT4.Fxr"].Value);
+                                    projectSettingDictionary.Add("cprT4.CfaceView", projectSetting.Attributes["cprT4.CfaceView"].Value);
                                 }
                             }
                             // Without project-limit settings, the template is loaded but nothing

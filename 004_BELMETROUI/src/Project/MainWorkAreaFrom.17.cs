@@ -118,6 +118,15 @@ namespace BELMETRO.UI.Project
 
             }
         }
+        /// <summary>按名称新建表单: siblings of the selected file, one per name, with its content.</summary>
+        private void menuItemCreateSheetsByName_Click(object sender, EventArgs e)
+        {
+            if (!(aod.SelectedNode?.Tag is TX_ProjectFile file))
+                return;
+            NewSheetFile form = new NewSheetFile { sheetName = "" };
+            form.appendSheets += args => Create_SheetNameFrom(this, new NewSheetEvenArgs(args.SheetsName, file, false, args.IsAutoFill));
+            form.ShowDialog();
+        }
         private delegate void TreeViewCancelHandler(object p0, TreeViewCancelEventArgs p1);
         private delegate void AddTreeNodeHandler(TreeNodeCollection p0, TreeNode p1);
     }

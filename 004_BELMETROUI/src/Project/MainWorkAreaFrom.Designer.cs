@@ -160,6 +160,7 @@ namespace BELMETRO.UI.Project
             AddMenu(contextMenuProject, "按模板添加表格", menuItemAddProjectFile_Click);
             AddMenu(contextMenuProject, "新建空白表", newMenuItemBlank_Click);
             AddMenu(contextMenuProject, "快速添加表格", btnAddNewSheet_Click);
+            AddMenu(contextMenuProject, "按名称新建表单", menuItemCreateSheetsByName_Click);
             AddMenu(contextMenuProject, "重命名", menuItemRename_Click);
             AddMenu(contextMenuProject, "属性", menuItemProperty_Click);
             menuItemMoveUp = AddMenu(contextMenuProject, "上移", menuItemUp_Click);

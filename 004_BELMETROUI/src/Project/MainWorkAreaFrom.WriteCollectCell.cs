@@ -612,10 +612,10 @@ namespace BELMETRO.UI.Project
             // Lists the files sharing currnetFile's parent, leaving out deleted ones and those
             // with FileType bit 32768 set.
             List<TX_ProjectFile> fileList = ProjectBll.GetModelList("ParentId='" + EscapeSqlText(currnetFile.ParentId) + "' and isDeleted = 0 " + "and " + " FileType  &  32768 =0");
-            for (int i = 0; i < fileList.Count; i++)
+            for (int i = fileList.Count - 1; i >= 0; i--)
             {
 
-                if ((fileList[i].FileType & 32768) == 0)
+                if ((fileList[i].FileType & 32768) != 0)
                 {
                     fileList.Remove(fileList[i]);
                 }
