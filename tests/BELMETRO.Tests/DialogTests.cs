@@ -21,6 +21,7 @@ namespace BELMETRO.Tests
     {
         readonly string home = Path.Combine(Path.GetTempPath(), "belmetro-ui-" + Guid.NewGuid().ToString("N"));
         readonly List<string> messages = new List<string>();
+        readonly string oldStartup = FileHelper.startupPath, oldApp = DbHelperSQLite.AppDb;
 
         public DialogTests()
         {
@@ -34,6 +35,8 @@ namespace BELMETRO.Tests
 
         public void Dispose()
         {
+            FileHelper.startupPath = oldStartup;
+            DbHelperSQLite.AppDb = oldApp;
             DbHelperSQLite.ClearPool();
             Directory.Delete(home, true);
         }

@@ -17,7 +17,7 @@ namespace BELMETRO.Tests
     [Collection("Data")]
     public class MainFormTests : IDisposable
     {
-        readonly string oldStartup = FileHelper.startupPath, oldTemplate = DbHelperSQLite.RepIndex;
+        readonly string oldStartup = FileHelper.startupPath, oldTemplate = DbHelperSQLite.RepIndex, oldApp = DbHelperSQLite.AppDb;
         readonly string dir = Path.Combine(Path.GetTempPath(), "belmetro-main-" + Guid.NewGuid().ToString("N"));
 
         public MainFormTests()
@@ -37,6 +37,7 @@ namespace BELMETRO.Tests
         {
             FileHelper.startupPath = oldStartup;
             DbHelperSQLite.RepIndex = oldTemplate;
+            DbHelperSQLite.AppDb = oldApp;
             UserInfor.CurrentUserInfor.currentProjectInfor = null;
             UserInfor.CurrentUserInfor.currentSheetModel = null;
             DbHelperSQLite.ClearPool();
