@@ -310,6 +310,12 @@ namespace BELMETRO.Tests
                 Assert.Equal("甲公司", cell.GetCellString(2, 2, 0));
             }
             Assert.Contains("提示:更新完成！", messages);
+
+            // Clicking the cell shows its basic-info item in the picker.
+            AxCell grid = (AxCell)area.Controls.Find("axCell2", true).Single();
+            grid.MoveToCell(2, 2);
+            typeof(MainWorkAreaFrom).GetMethod("ChangeCellMouseLClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(area, new object[] { grid, null });
+            Assert.Equal(info, ((TreeView)Get(area, "aub")).SelectedNode?.Name);
         }
 
         [Fact]
