@@ -583,14 +583,14 @@ namespace BELMETRO.UI.Project
             try
             {
                 WaitingForm.Show(this, "正在准备数据请稍候...");
-                TX_ProjectFile projFiles = bgd();
+                TX_ProjectFile projFiles = aus.SelectedNode.Tag as TX_ProjectFile;
                 TX_ProjectFileContent fileContent = projectContentBll.GetModel(projFiles.Guid, projFiles.ProjectId);
                 // 文件没必要每次都创建，如果没有才创建。
                 if (!File.Exists(projFiles.FilePath))
                 {
-                    if(!Directory.Exists(FileHelper.startupPath + "ExportFile"))
-                        Directory.CreateDirectory(FileHelper.startupPath + "ExportFile");
-                    string path = FileHelper.startupPath + @"ExportFile\" + projFiles.ProjectId + "\\" + projFiles.Guid + "\\";
+                    if(!Directory.Exists(FileHelper.startupPath + @"\ExportFile"))
+                        Directory.CreateDirectory(FileHelper.startupPath + @"\ExportFile");
+                    string path = FileHelper.startupPath + @"\ExportFile\" + projFiles.ProjectId + "\\" + projFiles.Guid + "\\";
                     projFiles.FilePath = path + Path.GetFileName(projFiles.FilePath);
                     ProjectBll.Update(projFiles);
                     if (!Directory.Exists(path))
