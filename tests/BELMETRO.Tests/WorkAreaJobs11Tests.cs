@@ -210,5 +210,33 @@ namespace BELMETRO.Tests
                 UserInfor.CurrentUserInfor.UserRole = role;
             }
         }
+
+        [Fact]
+        public void UnbindIsRefusedWithoutRegistrationAndKeepsTheDetailRow()
+        {
+            BLL.TX_ProjectFileDetail details = new BLL.TX_ProjectFileDetail();
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile);
+            AxCell grid = Grid(area);
+            details.Add(new TX_ProjectFileDetail { ProjectFileGuid = sheetFile.Guid, BasicInfoGuid = "b1", Position = grid.CellToLabelEx(0, grid.GetCurrentCol(), grid.GetCurrentRow()) });
+            ContextMenuStrip menu = (ContextMenuStrip)typeof(MainWorkAreaFrom).GetField("avy", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(area);
+            menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "解除绑定").PerformClick();
+            Assert.Single(details.GetModelList("ProjectFileGuid = '" + sheetFile.Guid + "'"));
+        }
+
+        [Fact]
+        public void TheLevelThreeCollectListsEverySiblingFile()
+        {
+            MainWorkAreaFrom area = Open();
+            AxCell grid = Grid(area);
+            Dictionary<string, string> labels = new Dictionary<string, string>
+            {
+                { "DistributeFile", "B3" }, { "StartPoint", "B12" }, { "Number", "A3" }, { "RoomName", "B3" },
+                { "UnitName", "C3" }, { "SpecialityName", "D1" }, { "DistributeNoteString", "E1" }
+            };
+            area.WriteCollect3(labels, grid, false, sheetFile, "");
+            Assert.Equal(new[] { "地梁表", "基础表" }, new[] { grid.GetCellString(2, 3, 0), grid.GetCellString(2, 4, 0) }.OrderBy(n => n));
+            Assert.Equal("2", grid.GetCellString(1, 4, 0));
+        }
     }
 }
