@@ -993,7 +993,7 @@ namespace BELMETRO.UI.Project
                 // gives "ABC"; a name without an extension is used whole. An existing file of that
                 // name is overwritten.
                 System.IO.File.Copy(filepath, FileHelper.startupPath + @"\Project\" + Path.GetFileNameWithoutExtension(e.SheetsName[0]) + ".prj", true);
-                MainModel.ProjectFilePath = FileHelper.startupPath + @"\Project\" + Path.GetFileNameWithoutExtension(e.SheetsName[0]) + ".mdb";
+                MainModel.ProjectFilePath = FileHelper.startupPath + @"\Project\" + Path.GetFileNameWithoutExtension(e.SheetsName[0]) + ".prj";
 
                 #region 复制项目
                 List<BELMETRO.Model.TX_ProjectDetail> modelList = DetailBll.GetModelList("") as List<BELMETRO.Model.TX_ProjectDetail>;
