@@ -167,6 +167,12 @@ namespace DevComponents.DotNetBar
                 strip.ImageScalingSize = new Size(side, side);
                 strip.AutoSize = false;
                 strip.Height = Math.Max(25, side + 9 + (above ? Font.Height + 4 : 0));
+                // Items that don't fit go on to a next row (Mono paints overflowed items over the first ones).
+                if (!docking && !Items.OfType<LabelItem>().Any(l => l.Stretch))
+                {
+                    strip.LayoutStyle = ToolStripLayoutStyle.Flow;
+                    strip.AutoSize = true;
+                }
             }
             ItemList.Fill(strip.Items, Items, strip is MenuStrip);
             strip.Visible = Items.Count > 0;
