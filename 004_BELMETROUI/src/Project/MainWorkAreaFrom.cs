@@ -709,7 +709,7 @@ namespace BELMETRO.UI.Project
             // endRow holds the row of the StartRow label and startRow the row of EndRow. Rows 10
             // to 14 give rowCount 5.
             var rowCount = startRow - endRow + 1;
-            for (var i = 0; i < startRow; i++)
+            for (var i = 0; i < rowCount; i++)
             {
                 baw.LabelToCellEx(attributeStartRow, ref sheetNum, ref cellCol, ref cellRow);
                 baw.S(cellCol, endRow + i, sheetNum, ""); //起始行号
