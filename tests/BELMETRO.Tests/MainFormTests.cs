@@ -305,5 +305,49 @@ namespace BELMETRO.Tests
             Assert.True(stored.IsAutoBackup);
             Assert.Equal(25, stored.AutoBackupTime);
         }
+
+        [Fact]
+        public void ABlankSheetAddedToANewProjectKeepsWhatIsTypedIntoIt()
+        {
+            using (MainForm form = Start())
+            {
+                Assert.Empty(Dialogs(Item(form, "barMainMenu", "File", "New Project").PerformClick, f =>
+                {
+                    if (f is NewProjectForm)
+                        Field<TextBox>(f, "txtProjectName").Text = "新工程";
+                    Press(f, f is NewProjectForm ? "button1" : "btnExit");
+                }));
+                MainWorkAreaFrom area = (MainWorkAreaFrom)form.ActiveMdiChild;
+                TreeView tree = (TreeView)area.Controls.Find("aod", true).Single();
+                Click(tree, tree.Nodes[0]);
+                Assert.Empty(Dialogs(() => area.newMenuItemBlank_Click(null, EventArgs.Empty), f =>
+                {
+                    if (f is NewSheetFile)
+                    {
+                        Field<TextBox>(f, "txtNames").Text = "基础表";
+                        Press(f, "btnOk");
+                    }
+                }));
+                Click(tree, tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "基础表"));
+                AxCELL50Lib.AxCell cell = (AxCELL50Lib.AxCell)area.Controls.Find("axCell2", true).Single();
+                cell.S(1, 1, 0, "桩基");
+                Assert.Empty(Dialogs(Item(form, "barMainMenu", "File", "Save Project").PerformClick));
+                Assert.Empty(Dialogs(Item(form, "barMainMenu", "File", "Close Project").PerformClick));
+
+                Assert.Empty(Dialogs(Item(form, "barMainMenu", "File", "Recent Projects", "新工程.tbproj").PerformClick));
+                area = (MainWorkAreaFrom)form.ActiveMdiChild;
+                tree = (TreeView)area.Controls.Find("aod", true).Single();
+                Click(tree, tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "基础表"));
+                Assert.Equal("桩基", ((AxCELL50Lib.AxCell)area.Controls.Find("axCell2", true).Single()).GetCellString(1, 1, 0));
+                form.Close();
+            }
+        }
+
+        static void Click(TreeView tree, TreeNode node)
+        {
+            tree.SelectedNode = node;
+            Assert.Empty(Dialogs(() => typeof(TreeView).GetMethod("OnNodeMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0) })));
+        }
     }
 }

@@ -804,7 +804,6 @@ namespace BELMETRO.UI.Project
             {
                 var file = e.PerpareFile;
                 var sheetNum = e.SheetIndex;
-                var count = file.Content.Length;
                 baj.UpdateProgress(0);
                 var ver = "2.0.0.3.1.6";
                 if (e.PerpareFile.FileTypeId == 33)
@@ -828,19 +827,11 @@ namespace BELMETRO.UI.Project
                 };
                 baj.UpdateProgress(10);
                 dAssessmentAddSheet addSheet = delegateBook.Sheet;
-                foreach (var templateFile in ExpUtil.GetTemplateFileList(null))
-                {
-                    // These three templates are skipped.
-                    if (templateFile.Guid.Equals("{681AEE63-3222-4D8C-9759-8B3557C4C179}") || templateFile.Guid.Equals("{F8170CF3-E873-42DD-9E45-61A8F0CE2CE2}") ||
-                        templateFile.Guid.Equals("{1C107526-AC47-468C-A9B0-312110D829D8}"))
-                    {
-                        continue;
-                    }
-                    templateFile.Content = ExpUtil.GetTemplateFileContent(templateFile.Guid);
-                    delegateBook.BookTemplate = templateFile;
-                    CallBackForm callback = new CallBackForm(addSheet);
-                    callback(ver, null, templateFile, e.FileName);
-                }
+                // One blank sheet file under the selected file, keeping its template.
+                file.FileTypeId = (int)(AppFileType.WORKBOOK | AppFileType.DOCUMENT);
+                file.Content = null;
+                CallBackForm callback = new CallBackForm(addSheet);
+                callback(ver, null, file, e.FileName);
                 if (baj != null)
                 {
                     baj.BeginInvoke(new Action(() =>
