@@ -99,6 +99,8 @@ namespace BELMETRO.Tests
         /// <summary>Types the path into a file dialog and accepts it.</summary>
         static Action<Form> FileAnswer(string path)
         {
+            // Mono's file dialog falls back to the desktop folder when its remembered folder is gone, and refuses every name while that folder is missing.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             return f =>
             {
                 foreach (ComboBox box in All(f).OfType<ComboBox>().Where(b => b.DropDownStyle == ComboBoxStyle.DropDown))
