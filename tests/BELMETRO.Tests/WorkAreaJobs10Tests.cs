@@ -386,5 +386,51 @@ namespace BELMETRO.Tests
             Assert.Equal("桩基础", files.GetModelByGuidAndProject(sheetFile.Guid, project.ProjectGuidId).Comment);
             Assert.Empty(messages);
         }
+
+        [Fact]
+        public void CtrlRExportsTheSheetsBelowTheNodeIntoTheFolderChosen()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "belmetro-" + Guid.NewGuid().ToString("N"))).FullName;
+            MainWorkAreaFrom area = Open();
+            Select(area, folder.Guid);
+            answers.Enqueue(f =>
+            {
+                f.Controls.Find("txtSelDir", true).Single().Text = dir;
+                ((Button)f.Controls.Find("exportExcelBtn", true).Single()).PerformClick();
+                f.Close();
+            });
+            typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(Tree(area), new object[] { new KeyEventArgs(Keys.Control | Keys.R) });
+            string[] exported = Directory.GetFiles(dir).Select(Path.GetFileName).ToArray();
+            using (AxCell cell = new AxCell())
+            {
+                cell.ImportExcelFile(Path.Combine(dir, "基础表.xls"));
+                Directory.Delete(dir, true);
+                Assert.Equal("桩基", cell.GetCellString(1, 1, 0));
+            }
+            Assert.Equal(new[] { "基础表.xls" }, exported);
+            Assert.Empty(messages);
+        }
+
+        [Fact]
+        public void SheetFootTextGoesIntoANewLastRowOfTheSheet()
+        {
+            MainWorkAreaFrom area = Open();
+            Select(area, sheetFile.Guid);
+            AxCell grid = (AxCell)area.Controls.Find("axCell2", true).Single();
+            int rows = grid.GetRows(0);
+            answers.Enqueue(f =>
+            {
+                f.Controls.Find("txtSheetFootName", true).Single().Text = "图签甲";
+                ((Button)f.Controls.Find("btnOk", true).Single()).PerformClick();
+                f.Close();
+            });
+            ToolStrip bar = area.Controls.Find("arl", true).Single().Controls.OfType<ToolStrip>().Single();
+            bar.Items.Cast<ToolStripItem>().Single(i => i.Text == "图签").PerformClick();
+            Assert.Equal(rows + 1, grid.GetRows(0));
+            Assert.Equal("图签甲", grid.GetCellString(1, rows, 0));
+            Assert.Equal("桩基", grid.GetCellString(1, 1, 0));
+            Assert.Empty(messages);
+        }
     }
 }

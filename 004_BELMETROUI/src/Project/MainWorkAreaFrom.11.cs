@@ -512,7 +512,7 @@ namespace BELMETRO.UI.Project
             // Ctrl+R is gated on the batch-print item's Enabled state, the same as Ctrl+B.
             if (bgd() != null && menuItemBatchprint.Enabled && e.Modifiers.CompareTo(Keys.Control) == 0 && e.KeyCode == Keys.R)
             {
-                menuItemExportDir_Click(this, e);
+                BatchExportFileClick(this, e);
             }
             if (bgd() != null &&
                 menuItemDeleteProject.Enabled && 

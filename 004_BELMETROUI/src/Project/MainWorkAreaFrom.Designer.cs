@@ -412,6 +412,7 @@ namespace BELMETRO.UI.Project
                 Item("buttonItemInsertImage", "图片", buttonItemInsertImage_Click), Item("buttonItemInsertCAD", "CAD图", buttonItemInsertCAD_Click),
                 Item("buttonItemShotPicture", "截图", buttonItemShotPicture_Click), Item("buttonItemPaintPicture", "画图", buttonItemPaintPicture_Click),
                 Item("toolBarButtonSign", "签名", toolBarButtonSign_Click),
+                Item("toolBarButtonSheetFoot", "图签", toolBarButtonSheetFoot_Click),
                 Item("btnAutoCollect", "自动汇总", btnAutoCollect_Click), Item("btnCollectAll", "全部汇总", btnCollectAll_Click),
                 Item("btnFillReport", "填报表", btnFillReport_Click), Item("setAutoFillProcess", "智能填写设置", setAutoFillProcess),
                 Item("ShowAutoFillConfig", "填写配置", ShowAutoFillConfig_Click), Item("EditAutoFillParams", "填写参数", EditAutoFillParams_Click),

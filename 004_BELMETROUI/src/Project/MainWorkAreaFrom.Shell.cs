@@ -544,5 +544,43 @@ namespace BELMETRO.UI.Project
             File.Copy(path, copy, true);
             return copy;
         }
+
+        /// <summary>Batch export (Ctrl+R): the sheet files of the selected node and below, each into an Excel file in the folder ExportDirFrm gives.</summary>
+        public void BatchExportFileClick(object sender, EventArgs e)
+        {
+            ExportDirFrm form = new ExportDirFrm();
+            form.DataReportHandler += args =>
+            {
+                List<TX_ProjectFile> sheets = new List<TX_ProjectFile>();
+                if ((bgd().FileType & 0x800) != 0)
+                    sheets.Add(bgd());
+                GetBatchAllFileRecursive(sheets, bgd());
+                foreach (TX_ProjectFile file in sheets)
+                {
+                    TX_ProjectFileContent content = projectContentBll.GetModel(file.Guid, file.ProjectId);
+                    if (content == null)
+                        continue;
+                    using (AxCell cell = new AxCell())
+                    {
+                        cell.ReadFromBuffer(content.Content);
+                        cell.ExportExcelFile(Path.Combine(args.SavePath, file.Name + ".xls"));
+                    }
+                }
+            };
+            form.ShowDialog();
+        }
+
+        /// <summary>图签: the text InsertSheetFootForm gives, in a new row at the foot of the current sheet.</summary>
+        public void toolBarButtonSheetFoot_Click(object sender, EventArgs e)
+        {
+            InsertSheetFootForm form = new InsertSheetFootForm();
+            form.insertSheetFoot += args =>
+            {
+                int sheet = axCell2.GetCurSheet(), rows = axCell2.GetRows(sheet);
+                axCell2.InsertRow(rows, 1, sheet);
+                axCell2.S(1, rows, sheet, args.SheetsName[0]);
+            };
+            form.ShowDialog();
+        }
     }
 }
