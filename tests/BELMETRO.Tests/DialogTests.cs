@@ -404,5 +404,57 @@ namespace BELMETRO.Tests
             Assert.Same(afps, updated);
             Assert.Equal(new[] { "5.000", "4", "10" }, new[] { afps[0].Value, afps[0].MinValue, afps[0].MaxValue });
         }
+
+        [Fact]
+        public void AutoFillParameterEditedAgainUsesItsOwnFormulas()
+        {
+            List<InputAutoFillParam.AutoFillParams> afps = new List<InputAutoFillParam.AutoFillParams>
+            {
+                new InputAutoFillParam.AutoFillParams { Key = "a", Value = "", MinValue = "a-1", MaxValue = "a*2" },
+                new InputAutoFillParam.AutoFillParams { Key = "b", Value = "", MinValue = "b", MaxValue = "b+1" }
+            };
+            using (InputAutoFillParam form = new InputAutoFillParam(afps))
+            {
+                form.Show();
+                DataGridView grid = (DataGridView)Get(form, "dataGridViewX1");
+                foreach ((int row, string value) in new[] { (0, "5"), (1, "5"), (0, "3") })
+                {
+                    grid.Rows[row].Cells[1].Value = value;
+                    Call(form, "dataGridView1_CellEndEdit", grid, new DataGridViewCellEventArgs(1, row));
+                }
+            }
+            Assert.Equal(new[] { "3.000", "2", "6", "5", "6" }, new[] { afps[0].Value, afps[0].MinValue, afps[0].MaxValue, afps[1].MinValue, afps[1].MaxValue });
+        }
+
+        [Fact]
+        public void CommonInfoChildOfAnUnsavedEntryIsStoredUnderItOnceItIsSaved()
+        {
+            TX_ProjectDetail project = NewProject("常用");
+            BLL.TX_ProjectBasicInfo bll = new BLL.TX_ProjectBasicInfo();
+            using (CommonInfoFrm form = new CommonInfoFrm { ShowInTaskbar = false })
+            {
+                form.Show();
+                DevComponents.AdvTree.AdvTree tree = (DevComponents.AdvTree.AdvTree)Get(form, "Menu");
+                tree.SelectedNode = (DevComponents.AdvTree.Node)((TreeView)tree).Nodes[0];
+                Click(form, "DbItemAddChild");
+                DevComponents.AdvTree.Node parent = tree.SelectedNode;
+                parent.EndEdit(true);
+                Click(form, "DbItemAddChild");
+                DevComponents.AdvTree.Node child = tree.SelectedNode;
+                child.EndEdit(true);
+                child.Text = "子项";
+                Call(form, "Menu_AfterCellEditComplete", tree, null);
+                Assert.Empty(bll.GetModelList("Name='子项'"));
+
+                tree.SelectedNode = parent;
+                parent.Text = "父项";
+                Call(form, "Menu_AfterCellEditComplete", tree, null);
+                tree.SelectedNode = child;
+                Call(form, "Menu_AfterCellEditComplete", tree, null);
+            }
+            TX_ProjectBasicInfo stored = bll.GetModelList("Name='子项'").Single();
+            Assert.Equal(bll.GetModelList("Name='父项'").Single().Guid, stored.ParentId);
+            Assert.Equal(project.ProjectGuidId, stored.ProjectFileId);
+        }
     }
 }

@@ -397,8 +397,10 @@ namespace BELMETRO.UI.Project
             }
             if (node.Parent != null)
             {
-                // If the parent node has no model yet, no ParentId or OrderId is set on the new
-                // row.
+                // A child of a parent not stored yet is not stored either: it would have no
+                // parent row to show under. It is stored on an edit after its parent's.
+                if (node.Parent.Tag == null)
+                    return;
                 if (node.Parent.Tag != null)
                 {
                     TX_ProjectBasicInfo parentInfo = node.Parent.Tag as TX_ProjectBasicInfo;

@@ -289,16 +289,16 @@ namespace BELMETRO.UI.Project
                             if (max != null)
                             {
                                 max.Value = value;
-                                // Save the formula before it is replaced by its result, so a later
-                                // edit of this parameter can evaluate it again.
-                                MinValue = (max.MinValue.Clone()) as string;
+                                // This parameter's own formulas, as they were before its first
+                                // evaluation, so a later edit of it evaluates them again.
+                                MinValue = Formulas(max)[0];
                                 // Plain text substitution of the parameter name, e.g. Key "A",
                                 // value "1.500", formula "A+1" gives "1.500+1", which evaluates to
                                 // 2.5.
-                                string m = max.MinValue.Replace(str, value);
+                                string m = MinValue.Replace(str, value);
                                 max.MinValue = ExectueString(m).ToString();
-                                MaxValue = (max.MaxValue.Clone()) as string;
-                                string x = max.MaxValue.Replace(str, value);
+                                MaxValue = Formulas(max)[1];
+                                string x = MaxValue.Replace(str, value);
                                 max.MaxValue = ExectueString(x).ToString();
                             }
                         }
@@ -310,10 +310,10 @@ namespace BELMETRO.UI.Project
                         if (max != null)
                         {
                             max.Value = value;
-                            MinValue = (max.MinValue.Clone()) as string;
+                            MinValue = Formulas(max)[0];
                             string m = max.MinValue.Replace(str, value);
                             max.MinValue = ExectueString(m).ToString();
-                            MaxValue = (max.MaxValue.Clone()) as string;
+                            MaxValue = Formulas(max)[1];
                             string x = max.MaxValue.Replace(str, value);
                             max.MaxValue = ExectueString(x).ToString();
                         }
@@ -321,6 +321,16 @@ namespace BELMETRO.UI.Project
                 }
             }
         }
+        /// <summary>Each parameter's min/max formulas as they were before its first evaluation.</summary>
+        private readonly Dictionary<string, string[]> formulas = new Dictionary<string, string[]>();
+
+        private string[] Formulas(AutoFillParams param)
+        {
+            if (!formulas.ContainsKey(param.Key))
+                formulas[param.Key] = new[] { param.MinValue, param.MaxValue };
+            return formulas[param.Key];
+        }
+
         /// <summary>
         /// 窗体加载初始化表格数据显示
         /// </summary>
