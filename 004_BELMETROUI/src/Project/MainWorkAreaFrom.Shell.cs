@@ -548,23 +548,31 @@ namespace BELMETRO.UI.Project
         /// <summary>Batch export (Ctrl+R): the sheet files of the selected node and below, each into an Excel file in the folder ExportDirFrm gives.</summary>
         public void BatchExportFileClick(object sender, EventArgs e)
         {
+            TX_ProjectFile selected = bgd();
             ExportDirFrm form = new ExportDirFrm();
             form.DataReportHandler += args =>
             {
                 List<TX_ProjectFile> sheets = new List<TX_ProjectFile>();
-                if ((bgd().FileType & 0x800) != 0)
-                    sheets.Add(bgd());
-                GetBatchAllFileRecursive(sheets, bgd());
-                foreach (TX_ProjectFile file in sheets)
+                if ((selected.FileType & 0x800) != 0)
+                    sheets.Add(selected);
+                GetBatchAllFileRecursive(sheets, selected);
+                try
                 {
-                    TX_ProjectFileContent content = projectContentBll.GetModel(file.Guid, file.ProjectId);
-                    if (content == null)
-                        continue;
-                    using (AxCell cell = new AxCell())
+                    foreach (TX_ProjectFile file in sheets)
                     {
-                        cell.ReadFromBuffer(content.Content);
-                        cell.ExportExcelFile(Path.Combine(args.SavePath, file.Name + ".xls"));
+                        TX_ProjectFileContent content = projectContentBll.GetModel(file.Guid, file.ProjectId);
+                        if (content == null)
+                            continue;
+                        using (AxCell cell = new AxCell())
+                        {
+                            cell.ReadFromBuffer(content.Content);
+                            cell.ExportExcelFile(Path.Combine(args.SavePath, file.Name + ".xls"));
+                        }
                     }
+                }
+                catch (Exception ex)
+                {
+                    TBMessage.Waring(ex.Message);
                 }
             };
             form.ShowDialog();
