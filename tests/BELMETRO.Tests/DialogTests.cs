@@ -1,52 +1,17 @@
-using System;
 using System.Collections;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
-using BELMETRO.Common;
-using BELMETRO.DBUtility;
 using BELMETRO.Model;
 using BELMETRO.UI;
-using BELMETRO.UI.Project;
-using Xunit;
 using Action = System.Action;
 
 namespace BELMETRO.Tests
 {
     /// <summary>The dialogs as their openers make them, on a program folder of the test's own (under xvfb).</summary>
     [Collection("Data")]
-    public class DialogTests : IDisposable
+    public class DialogTests : HomeFixture
     {
-        readonly string home = Path.Combine(Path.GetTempPath(), "belmetro-ui-" + Guid.NewGuid().ToString("N"));
         readonly List<string> messages = new List<string>();
-        readonly string oldStartup = FileHelper.startupPath, oldApp = DbHelperSQLite.AppDb;
 
-        public DialogTests()
-        {
-            Directory.CreateDirectory(home);
-            FileHelper.startupPath = home;
-            FileHelper.specharPath = home + @"\OtherSetting\特殊符号录入.txt";
-            DbHelperSQLite.AppDb = Path.Combine(home, "belmetro.db");
-            FirstStart.Prepare();
-            UserInfor.CurrentUserInfor.currentProjectInfor = null;
-        }
-
-        public void Dispose()
-        {
-            FileHelper.startupPath = oldStartup;
-            DbHelperSQLite.AppDb = oldApp;
-            DbHelperSQLite.ClearPool();
-            Directory.Delete(home, true);
-        }
-
-        static object Get(object o, string name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
-
-        static void Call(object o, string method, params object[] args) =>
-            o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
-
-        static void Click(object o, string button) => Call(Get(o, button), Get(o, button) is Button ? "PerformClick" : "RaiseClick");
+        static void Click(object o, string button) => Press(o, button);
 
         /// <summary>Runs act; each message box it shows is answered OK (its text kept), each other modal dialog goes to onDialog.</summary>
         void Answering(Action act, Action<Form> onDialog = null)

@@ -1,28 +1,19 @@
-using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.Drawing;
-using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
-using System.Windows.Forms;
-using BELMETRO.Common;
-using BELMETRO.DBUtility;
 using BELMETRO.UI;
 using BELMETRO.UI.WebReference;
 using ExpTreeLib;
-using Xunit;
 
 namespace BELMETRO.Tests
 {
     /// <summary>Project exchange through ExportProjectForm and ImportProjectForm against the stand-in server (unregistered: no dongle).</summary>
     [Collection("Data")]
-    public class ExchangeTests : IClassFixture<ExchangeTests.Server>
+    public class ExchangeTests : UiTest, IClassFixture<ExchangeTests.Server>
     {
         static string User => FileHelper.sysUserName;
 
@@ -260,16 +251,6 @@ namespace BELMETRO.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
-        }
-
-        static T Get<T>(object form, string field)
-        {
-            return (T) form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
-        }
-
-        static void Call(object form, string method, params object[] args)
-        {
-            form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
         }
 
         /// <summary>Answers each message box with its first button (OK/Yes) and records its text.</summary>

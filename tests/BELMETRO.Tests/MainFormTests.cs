@@ -1,52 +1,15 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-using System.Windows.Forms;
-using BELMETRO.Common;
-using BELMETRO.DBUtility;
 using BELMETRO.Model;
 using BELMETRO.UI;
-using BELMETRO.UI.Project;
-using DevComponents.DotNetBar;
-using Xunit;
 
 namespace BELMETRO.Tests
 {
     /// <summary>The main window as Program starts it, in a program folder of its own.</summary>
     [Collection("Data")]
-    public class MainFormTests : IDisposable
+    public class MainFormTests : HomeFixture
     {
-        readonly string oldStartup = FileHelper.startupPath, oldTemplate = DbHelperSQLite.RepIndex, oldApp = DbHelperSQLite.AppDb;
-        readonly string dir = Path.Combine(Path.GetTempPath(), "belmetro-main-" + Guid.NewGuid().ToString("N"));
-
-        public MainFormTests()
-        {
-            Directory.CreateDirectory(Path.Combine(dir, "myProjectFile"));
-            FileHelper.startupPath = dir;
-            FileHelper.specharPath = dir + @"\OtherSetting\特殊符号录入.txt";
-            DbHelperSQLite.AppDb = Path.Combine(dir, "belmetro.db");
-            DbHelperSQLite.RepIndex = "";
-            // As Program.Main starts.
-            FirstStart.Prepare();
-            UserInfor.CurrentUserInfor.currentProjectInfor = null;
-            UserInfor.CurrentUserInfor.currentSheetModel = null;
-        }
-
-        public void Dispose()
-        {
-            FileHelper.startupPath = oldStartup;
-            DbHelperSQLite.RepIndex = oldTemplate;
-            DbHelperSQLite.AppDb = oldApp;
-            UserInfor.CurrentUserInfor.currentProjectInfor = null;
-            UserInfor.CurrentUserInfor.currentSheetModel = null;
-            DbHelperSQLite.ClearPool();
-            Directory.Delete(dir, true);
-        }
-
         string NewProject(string guid, string name, int year)
         {
-            string path = Path.Combine(dir, "myProjectFile", name + ".tbproj");
+            string path = Path.Combine(home, "myProjectFile", name + ".tbproj");
             DbHelperSQLite.CreateDatabase(path);
             DataDb.Exec(path, "insert into TX_ProjectDetail(ProjectGuidId, ProjectName, CreateDate, ModifyDate) values (@p0, @p1, @p2, @p2)",
                 guid, name, new DateTime(year, 1, 1));
@@ -106,19 +69,6 @@ namespace BELMETRO.Tests
             return seen;
         }
 
-        static T Field<T>(Form form, string name)
-        {
-            return (T)form.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
-        }
-
-        /// <summary>Clicks the form's button or bar item as a person does.</summary>
-        static void Press(Form form, string name)
-        {
-            object button = Field<object>(form, name);
-            button.GetType().GetMethod(button is Button ? "PerformClick" : "RaiseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(button, null);
-        }
-
         [Fact]
         public void OpensWithItsBarsAndNoProject()
         {
@@ -128,7 +78,7 @@ namespace BELMETRO.Tests
                 Assert.Equal(new[] { "File", "Edit", "View", "Tools", "Window", "Data", "Version", "Help" },
                     Strip(form, "barMainMenu").Items.Cast<ToolStripItem>().Select(i => i.Text));
                 Assert.True(Item(form, "barToolbar", "New").Enabled);
-                Assert.True(Directory.Exists(Path.Combine(dir, "template")));
+                Assert.True(Directory.Exists(Path.Combine(home, "template")));
                 // No project: the project commands are off until one opens.
                 Assert.False(Item(form, "barMainMenu", "Tools").Enabled);
                 Assert.False(Item(form, "barMainMenu", "File", "Save Project").Enabled);
@@ -223,11 +173,8 @@ namespace BELMETRO.Tests
         {
             Assert.Empty(Dialogs(Item(form, "barMainMenu", "File", "Recent Projects", "工程1.tbproj").PerformClick));
             MainWorkAreaFrom area = (MainWorkAreaFrom)form.ActiveMdiChild;
-            TreeView tree = (TreeView)area.Controls.Find("aod", true).Single();
-            TreeNode node = tree.Nodes.Find(sheet.Guid, true).Single();
-            tree.SelectedNode = node;
-            Assert.Empty(Dialogs(() => typeof(TreeView).GetMethod("OnNodeMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0) })));
+            TreeView tree = Find<TreeView>(area, "aod");
+            Click(tree, tree.Nodes.Find(sheet.Guid, true).Single());
             return area;
         }
 
@@ -279,12 +226,12 @@ namespace BELMETRO.Tests
                 Assert.Empty(Dialogs(Item(form, "barMainMenu", "File", "New Project").PerformClick, f =>
                 {
                     if (f is NewProjectForm)
-                        Field<TextBox>(f, "txtProjectName").Text = "新工程";
+                        Get<TextBox>(f, "txtProjectName").Text = "新工程";
                     Press(f, f is NewProjectForm ? "button1" : "btnExit");
                 }));
                 MainWorkAreaFrom area = Assert.IsType<MainWorkAreaFrom>(Assert.Single(form.MdiChildren));
                 Assert.Equal("新工程", area.Text);
-                Assert.True(File.Exists(Path.Combine(dir, "myProjectFile", "新工程.tbproj")));
+                Assert.True(File.Exists(Path.Combine(home, "myProjectFile", "新工程.tbproj")));
                 Assert.Equal("新工程", ((TreeView)area.Controls.Find("aod", true).Single()).Nodes[0].Text);
             }
         }
@@ -296,8 +243,8 @@ namespace BELMETRO.Tests
             {
                 Assert.Empty(Dialogs(Item(form, "barMainMenu", "View", "Options").PerformClick, f =>
                 {
-                    Field<CheckBox>(f, "chkAutoBackup").Checked = true;
-                    Field<NumericUpDown>(f, "numBackupTime").Value = 25;
+                    Get<CheckBox>(f, "chkAutoBackup").Checked = true;
+                    Get<NumericUpDown>(f, "numBackupTime").Value = 25;
                     Press(f, "btnOk");
                 }));
             }
@@ -314,7 +261,7 @@ namespace BELMETRO.Tests
                 Assert.Empty(Dialogs(Item(form, "barMainMenu", "File", "New Project").PerformClick, f =>
                 {
                     if (f is NewProjectForm)
-                        Field<TextBox>(f, "txtProjectName").Text = "新工程";
+                        Get<TextBox>(f, "txtProjectName").Text = "新工程";
                     Press(f, f is NewProjectForm ? "button1" : "btnExit");
                 }));
                 MainWorkAreaFrom area = (MainWorkAreaFrom)form.ActiveMdiChild;
@@ -324,7 +271,7 @@ namespace BELMETRO.Tests
                 {
                     if (f is NewSheetFile)
                     {
-                        Field<TextBox>(f, "txtNames").Text = "基础表";
+                        Get<TextBox>(f, "txtNames").Text = "基础表";
                         Press(f, "btnOk");
                     }
                 }));
@@ -346,8 +293,7 @@ namespace BELMETRO.Tests
         static void Click(TreeView tree, TreeNode node)
         {
             tree.SelectedNode = node;
-            Assert.Empty(Dialogs(() => typeof(TreeView).GetMethod("OnNodeMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0) })));
+            Assert.Empty(Dialogs(() => Call(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0))));
         }
     }
 }

@@ -1,30 +1,16 @@
-using System;
-using System.Collections.Generic;
 using System.Drawing;
-using System.IO;
-using System.Linq;
 using System.Threading;
-using System.Windows.Forms;
-using BELMETRO.Common;
-using BELMETRO.DBUtility;
 using BELMETRO.Model;
 using BELMETRO.UI;
 using BELMETRO.UI.Event;
-using BELMETRO.UI.Project;
 using CaptureImageTool;
-using Xunit;
 
 namespace BELMETRO.Tests
 {
     /// <summary>The forms the work area opens, made and clicked as the work area does (under xvfb).</summary>
     [Collection("Data")]
-    public class WorkAreaFormTests
+    public class WorkAreaFormTests : UiTest
     {
-        static T Find<T>(Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true).Single();
-        }
-
         static TX_ProjectBasicInfo Info(string guid, string parent, string name, string content, int type)
         {
             return new TX_ProjectBasicInfo { Guid = guid, ParentId = parent, Name = name, Content = content, BasicInfoType = type, ProjectFileId = "p", CreateDate = DateTime.Now, ModifyDate = DateTime.Now };

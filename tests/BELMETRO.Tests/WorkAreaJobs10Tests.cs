@@ -1,142 +1,14 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-using System.Windows.Forms;
-using AxCELL50Lib;
-using BELMETRO.Common;
-using BELMETRO.DBUtility;
 using BELMETRO.Model;
-using BELMETRO.UI.Project;
-using Xunit;
 
 namespace BELMETRO.Tests
 {
     /// <summary>The work-area jobs MainForm calls (rename, move, copy/paste, directory export/import, import CSV, search), on projects the test makes.</summary>
     [Collection("Data")]
-    public class WorkAreaJobs10Tests : IDisposable
+    public class WorkAreaJobs10Tests : WorkAreaFixture
     {
-        readonly Form main = new Form { IsMdiContainer = true, ShowInTaskbar = false };
-        readonly Timer guard = new Timer { Interval = 300 };
-        readonly List<string> messages = new List<string>();
-        readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
-        readonly HashSet<Form> seen = new HashSet<Form>();
-        readonly BLL.TX_ProjectFile files = new BLL.TX_ProjectFile();
-        readonly BLL.TX_ProjectFileContent contents = new BLL.TX_ProjectFileContent();
-        TX_ProjectDetail project;
-        TX_ProjectFile root, folder, sheetFile, otherFile;
-
-        public WorkAreaJobs10Tests()
+        public WorkAreaJobs10Tests() : base("工程甲")
         {
-            DbHelperSQLite.RepIndex = DataDb.NewFile(true);
-            NewProject("工程甲");
-            folder = Add(root.Guid, "土建", (int)AppFileType.FOLDER, 1);
-            sheetFile = Add(folder.Guid, "基础表", (int)(FileType.Info | FileType.App | (FileType)AppFileType.WORKBOOK), 1);
-            otherFile = Add(folder.Guid, "地梁表", sheetFile.FileType, 2);
-            using (AxCell cell = new AxCell())
-            {
-                cell.S(1, 1, 0, "桩基");
-                object buffer = null;
-                cell.SaveToBuffer(ref buffer);
-                contents.Add(new TX_ProjectFileContent { Guid = sheetFile.Guid, ProjectId = project.ProjectGuidId, Content = (byte[])buffer });
-            }
-            main.Show();
-            // A message box is answered OK and its text kept; other modal dialogs get the queued answers in turn, or are closed and kept.
-            guard.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && seen.Add(f)).ToList())
-                {
-                    if (f.GetType().Name == "MessageBoxForm")
-                    {
-                        messages.Add(f.Text + ":" + Get(f, "msgbox_text"));
-                        f.DialogResult = DialogResult.OK;
-                    }
-                    else if (answers.Count > 0)
-                        answers.Dequeue()(f);
-                    else
-                    {
-                        messages.Add(f.Text);
-                        f.Close();
-                    }
-                }
-            };
-            guard.Start();
-        }
-
-        public void Dispose()
-        {
-            guard.Dispose();
-            main.Close();
-            UserInfor.CurrentUserInfor.currentProjectInfor = null;
-            UserInfor.CurrentUserInfor.currentSheetModel = null;
-            UserInfor.CurrentUserInfor.currentProjectList = new List<TX_ProjectDetail>();
-        }
-
-        void NewProject(string name)
-        {
-            string db = DataDb.NewProject();
-            string id = Guid.NewGuid().ToString();
-            project = new TX_ProjectDetail { ProjectGuidId = id, ProjectName = name, FilePath = db };
-            UserInfor.CurrentUserInfor.currentProjectInfor = project;
-            UserInfor.CurrentUserInfor.currentProjectPath = db;
-            files.SetProjectDal(true);
-            contents.SetProjectDal(true);
-            root = new TX_ProjectFile { Guid = id, ParentId = "", ProjectId = id, Name = name, FileType = BasicInfoType.工程文件, CreateDate = DateTime.Now, ModifyDate = DateTime.Now };
-            files.Add(root);
-        }
-
-        TX_ProjectFile Add(string parent, string name, int type, int order)
-        {
-            TX_ProjectFile file = new TX_ProjectFile { Guid = Guid.NewGuid().ToString(), ParentId = parent, ProjectId = project.ProjectGuidId, Name = name, FileType = type, OrderId = order, CreateDate = DateTime.Now, ModifyDate = DateTime.Now };
-            files.Add(file);
-            return file;
-        }
-
-        static object Get(object o, string name) => o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).GetValue(o);
-
-        static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
-
-        /// <summary>Types the path into a file dialog and accepts it.</summary>
-        static Action<Form> FileAnswer(string path)
-        {
-            // Mono's file dialog falls back to the desktop folder when its remembered folder is gone, and refuses every name while that folder is missing.
-            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
-            return f =>
-            {
-                foreach (ComboBox box in All(f).OfType<ComboBox>().Where(b => b.DropDownStyle == ComboBoxStyle.DropDown))
-                    box.Text = path;
-                All(f).OfType<Button>().First(b => b.Text.Contains("Open") || b.Text.Contains("Save")).PerformClick();
-            };
-        }
-
-        MainWorkAreaFrom Open()
-        {
-            MainWorkAreaFrom area = new MainWorkAreaFrom { MdiParent = main, Text = project.ProjectName };
-            area.Show();
-            Application.DoEvents();
-            return area;
-        }
-
-        static TreeView Tree(MainWorkAreaFrom area) => (TreeView)area.Controls.Find("aod", true).Single();
-
-        static TreeNode Select(MainWorkAreaFrom area, string guid)
-        {
-            TreeNode node = Tree(area).Nodes.Find(guid, true).Single();
-            Tree(area).SelectedNode = node;
-            typeof(TreeView).GetMethod("OnNodeMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(Tree(area), new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0) });
-            return node;
-        }
-
-        List<TX_ProjectFile> Children(string parent) => files.GetModelList("").Where(f => f.ParentId == parent).OrderBy(f => f.OrderId).ToList();
-
-        string Cell11(string guid)
-        {
-            using (AxCell cell = new AxCell())
-            {
-                cell.ReadFromBuffer(contents.GetModel(guid, project.ProjectGuidId).Content);
-                return cell.GetCellString(1, 1, 0);
-            }
+            Store(sheetFile, c => c.S(1, 1, 0, "桩基"));
         }
 
         [Fact]

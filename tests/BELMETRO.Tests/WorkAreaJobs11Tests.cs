@@ -1,92 +1,26 @@
-using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
-using AxCELL50Lib;
-using BELMETRO.Common;
-using BELMETRO.DBUtility;
 using BELMETRO.Model;
 using BELMETRO.UI;
-using BELMETRO.UI.Project;
-using Xunit;
 
 namespace BELMETRO.Tests
 {
     /// <summary>Jobs of MainWorkAreaFrom.12-.17: replace, quick add, unbind, on a project the test makes (under xvfb).</summary>
     [Collection("Data")]
-    public class WorkAreaJobs11Tests : IDisposable
+    public class WorkAreaJobs11Tests : WorkAreaFixture
     {
-        readonly Form main = new Form { IsMdiContainer = true, ShowInTaskbar = false };
-        readonly TX_ProjectDetail project;
-        readonly TX_ProjectFile sheetFile, otherFile;
-        readonly BLL.TX_ProjectFileContent contents = new BLL.TX_ProjectFileContent();
-        readonly BLL.TX_ProjectFile files = new BLL.TX_ProjectFile();
-        readonly Timer guard = new Timer { Interval = 300 };
-        Func<Form, bool> answer = f => false;
-        readonly List<string> dialogs = new List<string>();
-
-        public WorkAreaJobs11Tests()
+        public WorkAreaJobs11Tests() : base("工程乙", true)
         {
-            DbHelperSQLite.RepIndex = DataDb.NewFile(true);
-            string db = DataDb.NewProject();
-            string id = Guid.NewGuid().ToString();
-            project = new TX_ProjectDetail { ProjectGuidId = id, ProjectName = "工程乙", FilePath = db };
-            files.SetProjectDal(true);
-            contents.SetProjectDal(true);
-            files.Add(NewFile(id, "", id, "工程乙", BasicInfoType.工程文件));
-            int type = (int)(FileType.Info | FileType.App | (FileType)AppFileType.WORKBOOK);
-            sheetFile = NewFile(Guid.NewGuid().ToString(), id, id, "基础表", type);
-            otherFile = NewFile(Guid.NewGuid().ToString(), id, id, "地梁表", type);
-            files.Add(sheetFile);
-            files.Add(otherFile);
             Store(sheetFile, "桩基", "桩基础", "桩基");
             Store(otherFile, "桩基", "桩基础", "桩基");
-            UserInfor.CurrentUserInfor.currentProjectInfor = project;
-            UserInfor.CurrentUserInfor.currentProjectPath = db;
-            main.Show();
-            guard.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                {
-                    if (!answer(f))
-                    {
-                        dialogs.Add(f.Text);
-                        f.Close();
-                    }
-                }
-            };
-            guard.Start();
-        }
-
-        public void Dispose()
-        {
-            guard.Dispose();
-            main.Close();
-            UserInfor.CurrentUserInfor.currentProjectInfor = null;
-            UserInfor.CurrentUserInfor.currentSheetModel = null;
-            Assert.Empty(dialogs);
-        }
-
-        static TX_ProjectFile NewFile(string guid, string parent, string projectId, string name, int type)
-        {
-            return new TX_ProjectFile { Guid = guid, ParentId = parent, ProjectId = projectId, Name = name, FileType = type, CreateDate = DateTime.Now, ModifyDate = DateTime.Now };
         }
 
         /// <summary>Two sheets: (1,1) and (2,1) on sheet 0, (1,1) on sheet 1.</summary>
-        void Store(TX_ProjectFile file, string a, string b, string c)
+        void Store(TX_ProjectFile file, string a, string b, string c) => Store(file, cell =>
         {
-            using (AxCell cell = new AxCell())
-            {
-                cell.InsertSheet(1, 1);
-                cell.S(1, 1, 0, a);
-                cell.S(2, 1, 0, b);
-                cell.S(1, 1, 1, c);
-                object buffer = null;
-                cell.SaveToBuffer(ref buffer);
-                contents.Add(new TX_ProjectFileContent { Guid = file.Guid, ProjectId = file.ProjectId, Content = (byte[])buffer });
-            }
-        }
+            cell.InsertSheet(1, 1);
+            cell.S(1, 1, 0, a);
+            cell.S(2, 1, 0, b);
+            cell.S(1, 1, 1, c);
+        });
 
         string[] Stored(TX_ProjectFile file)
         {
@@ -95,27 +29,6 @@ namespace BELMETRO.Tests
                 cell.ReadFromBuffer(contents.GetModel(file.Guid, file.ProjectId).Content);
                 return new[] { cell.GetCellString(1, 1, 0), cell.GetCellString(2, 1, 0), cell.GetCellString(1, 1, 1) };
             }
-        }
-
-        MainWorkAreaFrom Open()
-        {
-            MainWorkAreaFrom area = new MainWorkAreaFrom { MdiParent = main, Text = project.ProjectName };
-            area.Show();
-            Application.DoEvents();
-            return area;
-        }
-
-        static T Find<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).Single();
-
-        static AxCell Grid(MainWorkAreaFrom area) => Find<AxCell>(area, "axCell2");
-
-        static void Click(MainWorkAreaFrom area, TX_ProjectFile file)
-        {
-            TreeView tree = Find<TreeView>(area, "aod");
-            TreeNode node = tree.Nodes.Find(file.Guid, true).Single();
-            tree.SelectedNode = node;
-            typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0) });
         }
 
         static string[] Shown(AxCell grid) => new[] { grid.GetCellString(1, 1, 0), grid.GetCellString(2, 1, 0), grid.GetCellString(1, 1, 1) };

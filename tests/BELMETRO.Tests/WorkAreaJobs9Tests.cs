@@ -1,117 +1,15 @@
-using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
-using AxCELL50Lib;
-using BELMETRO.Common;
-using BELMETRO.DBUtility;
 using BELMETRO.Model;
-using BELMETRO.UI.Project;
-using Xunit;
 
 namespace BELMETRO.Tests
 {
     /// <summary>Jobs of MainWorkAreaFrom .cs-.5 (tree, editing, links, fill replay) on a project the test makes (under xvfb).</summary>
     [Collection("Data")]
-    public class WorkAreaJobs9Tests : IDisposable
+    public class WorkAreaJobs9Tests : WorkAreaFixture
     {
-        readonly Form main = new Form { IsMdiContainer = true, ShowInTaskbar = false };
-        readonly TX_ProjectDetail project;
-        readonly Timer guard = new Timer { Interval = 100 };
-        readonly List<string> messages = new List<string>();
-        readonly BLL.TX_ProjectFile files = new BLL.TX_ProjectFile();
-        readonly TX_ProjectFile folder, sheetFile, otherFile;
-        Action<Form> onDialog;
-
-        public WorkAreaJobs9Tests()
+        public WorkAreaJobs9Tests() : base("工程乙")
         {
-            DbHelperSQLite.RepIndex = DataDb.NewFile(true);
-            string db = DataDb.NewProject();
-            string id = Guid.NewGuid().ToString();
-            project = new TX_ProjectDetail { ProjectGuidId = id, ProjectName = "工程乙", FilePath = db };
-            BLL.TX_ProjectFileContent contents = new BLL.TX_ProjectFileContent();
-            files.SetProjectDal(true);
-            contents.SetProjectDal(true);
-            files.Add(NewFile(id, "", id, "工程乙", BasicInfoType.工程文件, 0));
-            folder = NewFile(Guid.NewGuid().ToString(), id, id, "土建", (int)AppFileType.FOLDER, 1);
-            files.Add(folder);
-            int type = (int)(FileType.Info | FileType.App | (FileType)AppFileType.WORKBOOK);
-            sheetFile = NewFile(Guid.NewGuid().ToString(), folder.Guid, id, "基础表", type, 1);
-            otherFile = NewFile(Guid.NewGuid().ToString(), folder.Guid, id, "地梁表", type, 2);
-            files.Add(sheetFile);
-            files.Add(otherFile);
-            using (AxCell cell = new AxCell())
-            {
-                cell.S(1, 1, 0, "桩基");
-                object buffer = null;
-                cell.SaveToBuffer(ref buffer);
-                contents.Add(new TX_ProjectFileContent { Guid = sheetFile.Guid, ProjectId = id, Content = (byte[])buffer });
-                contents.Add(new TX_ProjectFileContent { Guid = otherFile.Guid, ProjectId = id, Content = (byte[])buffer });
-            }
-            UserInfor.CurrentUserInfor.currentProjectInfor = project;
-            UserInfor.CurrentUserInfor.currentProjectPath = db;
-            main.Show();
-            // Message boxes are answered OK (text kept); other modal dialogs go to onDialog, else are closed and kept.
-            HashSet<Form> seen = new HashSet<Form>();
-            guard.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
-                {
-                    if (!seen.Add(f))
-                        continue;
-                    if (f.GetType().Name == "MessageBoxForm")
-                    {
-                        messages.Add(Convert.ToString(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f)));
-                        f.DialogResult = DialogResult.OK;
-                    }
-                    else if (onDialog != null)
-                        onDialog(f);
-                    else
-                    {
-                        messages.Add(f.Text);
-                        f.Close();
-                    }
-                }
-            };
-            guard.Start();
-        }
-
-        public void Dispose()
-        {
-            guard.Dispose();
-            main.Close();
-            UserInfor.CurrentUserInfor.currentProjectInfor = null;
-            UserInfor.CurrentUserInfor.currentSheetModel = null;
-        }
-
-        static TX_ProjectFile NewFile(string guid, string parent, string projectId, string name, int type, int order)
-        {
-            return new TX_ProjectFile { Guid = guid, ParentId = parent, ProjectId = projectId, Name = name, FileType = type, OrderId = order, CreateDate = DateTime.Now, ModifyDate = DateTime.Now };
-        }
-
-        MainWorkAreaFrom Open()
-        {
-            MainWorkAreaFrom area = new MainWorkAreaFrom { MdiParent = main, Text = project.ProjectName };
-            area.Show();
-            Application.DoEvents();
-            return area;
-        }
-
-        static T Find<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).Single();
-
-        static AxCell Grid(MainWorkAreaFrom area) => Find<AxCell>(area, "axCell2");
-
-        static void Call(object o, string method, params object[] args) =>
-            o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
-
-        static TreeNode Click(MainWorkAreaFrom area, string guid)
-        {
-            TreeView tree = Find<TreeView>(area, "aod");
-            TreeNode node = tree.Nodes.Find(guid, true).Single();
-            tree.SelectedNode = node;
-            Call(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
-            return node;
+            Store(sheetFile, c => c.S(1, 1, 0, "桩基"));
+            Store(otherFile, c => c.S(1, 1, 0, "桩基"));
         }
 
         /// <summary>Selects the range on the grid as a mouse drag would.</summary>
@@ -122,9 +20,8 @@ namespace BELMETRO.Tests
         static void AddAndName(MainWorkAreaFrom area, Action<object, EventArgs> add, string label)
         {
             add(null, EventArgs.Empty);
-            TreeView tree = Find<TreeView>(area, "aod");
-            tree.Controls.OfType<TextBox>().Single(t => t.Visible).Text = label;
-            tree.SelectedNode.EndEdit(false);
+            Tree(area).Controls.OfType<TextBox>().Single(t => t.Visible).Text = label;
+            Tree(area).SelectedNode.EndEdit(false);
         }
 
         [Fact]
@@ -376,7 +273,7 @@ namespace BELMETRO.Tests
         static void CellMenu(AxCell cell, int section, int index)
         {
             Call(cell, "ShowMenu", section, System.Drawing.Point.Empty);
-            ContextMenuStrip popup = (ContextMenuStrip)typeof(AxCell).GetField("popup", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cell);
+            ContextMenuStrip popup = Get<ContextMenuStrip>(cell, "popup");
             popup.Items[index].PerformClick();
             popup.Close();
         }
