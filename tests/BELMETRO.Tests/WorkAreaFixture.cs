@@ -77,13 +77,13 @@ namespace BELMETRO.Tests
         readonly Timer guard = new Timer { Interval = 100 };
         readonly bool quiet;
 
-        /// <summary>quiet: the test fails if a dialog was left to the guard.</summary>
-        protected WorkAreaFixture(string name, bool quiet = false)
+        /// <summary>quiet: the test fails if a dialog was left to the guard; flat: the sheets lie under the root, no folder.</summary>
+        protected WorkAreaFixture(string name, bool quiet = false, bool flat = false)
         {
             this.quiet = quiet;
             DbHelperSQLite.RepIndex = DataDb.NewFile(true);
             NewProject(name);
-            folder = Add(root.Guid, "土建", (int)AppFileType.FOLDER, 1);
+            folder = flat ? root : Add(root.Guid, "土建", (int)AppFileType.FOLDER, 1);
             sheetFile = Add(folder.Guid, "基础表", (int)(FileType.Info | FileType.App | (FileType)AppFileType.WORKBOOK), 1);
             otherFile = Add(folder.Guid, "地梁表", sheetFile.FileType, 2);
             main.Show();

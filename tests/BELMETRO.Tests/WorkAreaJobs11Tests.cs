@@ -7,7 +7,7 @@ namespace BELMETRO.Tests
     [Collection("Data")]
     public class WorkAreaJobs11Tests : WorkAreaFixture
     {
-        public WorkAreaJobs11Tests() : base("工程乙", true)
+        public WorkAreaJobs11Tests() : base("工程乙", true, true)
         {
             Store(sheetFile, "桩基", "桩基础", "桩基");
             Store(otherFile, "桩基", "桩基础", "桩基");
