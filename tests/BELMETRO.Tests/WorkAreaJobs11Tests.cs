@@ -238,5 +238,93 @@ namespace BELMETRO.Tests
             Assert.Equal(new[] { "地梁表", "基础表" }, new[] { grid.GetCellString(2, 3, 0), grid.GetCellString(2, 4, 0) }.OrderBy(n => n));
             Assert.Equal("2", grid.GetCellString(1, 4, 0));
         }
+
+        static byte[] NoteSheet(string note)
+        {
+            using (AxCell cell = new AxCell())
+            {
+                cell.SetCellNote(0, 0, 0, note);
+                object buffer = null;
+                cell.SaveToBuffer(ref buffer);
+                return (byte[])buffer;
+            }
+        }
+
+        [Fact]
+        public void AutoCollectIsRefusedWithoutRegistrationAndAddsNoCollectFile()
+        {
+            DataDb.Exec(DbHelperSQLite.RepIndex, "INSERT INTO TX_TemplateFile (Guid, ParentId, Name, FileTypeId) VALUES ('tpl-out', @p0, '汇总', 0), ('tpl-in', 'tpl-out', '内', 0)", sheetFile.ParentId);
+            TX_ProjectFileContent content = contents.GetModel(sheetFile.Guid, sheetFile.ProjectId);
+            string attrs = string.Concat(new[] { "InsideNode", "OutsideNode", "MidGrannyNode", "InsideFileNode", "InsideDrawFileNode", "BigGrannyNode", "SuitKind", "MidNode" }.Select(a => a + "='tpl-in' "));
+            content.Content = NoteSheet("<R><Common.CostingSummary.NodeList/><Common.CostingSummary.NodeList " + attrs + "/></R>");
+            contents.Update(content);
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile);
+            Find<Control>(area, "arl").Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>()
+                .Single(i => i.Text == "自动汇总").PerformClick();
+            Assert.Null(files.GetModelByGuidAndProject("tpl-out", sheetFile.ProjectId));
+            Assert.Single(Find<TreeView>(area, "aod").Nodes);
+        }
+
+        [Fact]
+        public void TheCollectReportBuildAddsTheThreeReportFiles()
+        {
+            TX_ProjectFile volume = NewFile(Guid.NewGuid().ToString(), sheetFile.Guid, sheetFile.ProjectId, "乙卷", sheetFile.FileType);
+            TX_ProjectFile book = NewFile(Guid.NewGuid().ToString(), volume.Guid, sheetFile.ProjectId, "丙册", sheetFile.FileType);
+            files.Add(volume);
+            files.Add(book);
+            MainWorkAreaFrom area = Open();
+            TreeView tree = Find<TreeView>(area, "aod");
+            typeof(MainWorkAreaFrom).GetField("bbe", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(area, tree.Nodes.Find(book.Guid, true).Single());
+            string note = "<R><CollectExports name='DistributeFile' note='B3'/><CollectExports name='StartPoint' note='B12'/><CollectExports name='Number' note='A3'/><CollectExports name='RoomName' note='B3'/><CollectExports name='UnitName' note='C3'/><CollectExports name='SpecialityName' note='D1'/><CollectExports name='DistributeNoteString' note='E1'/></R>";
+            Dictionary<string, TX_TemplateFile> templates = new[] { "CollectReport1", "CollectReport2", "CollectReport3", "CollectDetail1", "CollectDetail2", "CollectDetail3", "CollectDetailppp" }
+                .ToDictionary(n => n, n => new TX_TemplateFile { Guid = n, Name = n, FileTypeId = sheetFile.FileType, Content = NoteSheet(note) });
+            Dictionary<string, string> attrs = new Dictionary<string, string> { { "Cell", "" }, { "EditCollect", "汇总" }, { "EditCollectDistribute", "分" }, { "EditCollectArea", "区" }, { "EditCollectName", "名" }, { "CollectName", "类" } };
+            TreeNode root = tree.Nodes[0];
+            area.AddCollectFilesNew(templates, root, (TX_ProjectFile)root.Tag, attrs, tree.Nodes.Find(sheetFile.Guid, true).Single());
+            Dictionary<string, TX_ProjectFile> reports = files.GetModelList("TemplateFileId LIKE 'CollectReport%'").ToDictionary(f => f.TemplateFileId);
+            Assert.Equal(3, reports.Count);
+            Assert.Equal(root.Name, reports["CollectReport3"].ParentId);
+            Assert.Equal(reports["CollectReport3"].Guid, reports["CollectReport2"].ParentId);
+            Assert.Equal(reports["CollectReport2"].Guid, reports["CollectReport1"].ParentId);
+            Assert.Equal(reports["CollectReport1"].Guid, root.Nodes[reports["CollectReport3"].Guid].Nodes[reports["CollectReport2"].Guid].Nodes[0].Name);
+            using (AxCell cell = new AxCell())
+            {
+                cell.ReadFromBuffer(contents.GetModel(reports["CollectReport1"].Guid, sheetFile.ProjectId).Content);
+                Assert.Equal(new[] { "1", "丙册" }, new[] { cell.GetCellString(1, 3, 0), cell.GetCellString(2, 3, 0) });
+            }
+        }
+
+        [Fact]
+        public void FillReportInsertsTheTemplatesFilledSheetAndBindsItsDetails()
+        {
+            string limit = string.Concat(new[] { "Node.Area", "Node.VPositon", "Node.Sheet", "workBasicInfoo.NameReplace", "workBasicInfoo.BasicUseful", "SettingBold", "SettingBn", "NameFile", "cprT4.PTR", "cprT4.CfaceView" }.Select(a => a + "='' "));
+            byte[] report;
+            using (AxCell cell = new AxCell())
+            {
+                cell.SetCellNote(0, 0, 0, "<R><CostingSummary.LoadSetting.NodeList ProjectFileGuid='' BasicInfoType='PeojectFullName' BasicInfoId='A1'/>"
+                    + "<CostingSummary.LoadSetting.NodeList ProjectFileGuid='' BasicInfoType='SummaryName' BasicInfoId='A2'/><CostingSummary.LoadSetting.NodeList ProjectFileGuid='' BasicInfoType='CalcSetting' BasicInfoId='A3'/>"
+                    + "<CostingSummary.LoadSetting.NodeList ProjectFileGuid='' BasicInfoType='SheetIndex' BasicInfoId='A4'/><Node.ProjecLimit/><Node.ProjecLimit " + limit
+                    + "SettingBost='报表' Common.fill.SelectQueryContraCost='报表' cprT4.Fxr='报表'/></R>");
+                cell.S(2, 5, 0, "模板值");
+                object buffer = null;
+                cell.SaveToBuffer(ref buffer);
+                report = (byte[])buffer;
+            }
+            DataDb.Exec(DbHelperSQLite.RepIndex, "INSERT INTO TX_TemplateFile (Guid, ParentId, Name, FileTypeId, Content) VALUES ('tpl-r', '', '报表模板', 0, @p0)", report);
+            DataDb.Exec(DbHelperSQLite.RepIndex, "INSERT INTO TX_TemplateFileDetail (TemplateId, BasicInfoId, Position, BasicInfoType) VALUES ('tpl-r', 'b1', 'Sheet1!C5', 1)");
+            TX_ProjectFileContent content = contents.GetModel(sheetFile.Guid, sheetFile.ProjectId);
+            string attrs = string.Concat(new[] { "TemplateFileGuid2", "StartNode", "FinalRoutine", "Vent", "Bulb", "Ph" }.Select(a => a + "='' "));
+            content.Content = NoteSheet("<R><Common.CostingSummary.NodeList/><Common.CostingSummary.NodeList " + attrs + "ResourceClassificationshow='-01' HProject='全称' CountTemplateFileGuids='tpl-r' Binding='绑'/></R>");
+            contents.Update(content);
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile);
+            Find<Control>(area, "arl").Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>()
+                .Single(i => i.Text == "填报表").PerformClick();
+            AxCell grid = Grid(area);
+            int sheet = grid.GetSheetIndex("报表");
+            Assert.Equal(new[] { "基础表-01", "工程乙", "全称", "模板值" }, new[] { grid.GetCellString(1, 1, sheet), grid.GetCellString(1, 2, sheet), grid.GetCellString(1, 3, sheet), grid.GetCellString(2, 5, sheet) });
+            Assert.Equal("报表!C5", new BLL.TX_ProjectFileDetail().GetModelList("ProjectFileGuid = '" + sheetFile.Guid + "'").Single().Position);
+        }
     }
 }

@@ -512,7 +512,7 @@ namespace BELMETRO.UI.Project
             var subxmlnode = subNodeList[1];
             // AutoFillContent clears bbe, so after a fill nothing is collected until it is set
             // again.
-            if (this.bbe != null) dnaChange1(subxmlnode, this.bbe);
+            if (this.bbe != null) AddCollectFiles(subxmlnode, this.bbe);
         }
 
         public void buttonItemCommonInfo_Click(object sender, EventArgs e)

@@ -145,7 +145,7 @@ namespace BELMETRO.UI.Project
                         TreeNode[] curNode = aod.Nodes.Find(projectFile.Guid, true);
                         if (curNode.Length > 0)
                         {
-                            dnaChange1(node, curNode[0]);
+                            AddCollectFiles(node, curNode[0]);
                         }
                     }
                 }
@@ -172,7 +172,7 @@ namespace BELMETRO.UI.Project
             // After Dispose, IsDisposed is true, so a fresh AxCell is created for every fill.
             // Login and LocalizeControl run between BeginInit and EndInit, after the control has
             // been added to the form.
-            this.baw.Dispose();
+            this.baw?.Dispose();
             if (this.baw == null || this.baw.IsDisposed)
             {
                 this.baw = new AxCell();

@@ -299,7 +299,7 @@ namespace BELMETRO.UI.Project
                                 // Guid.
                                 TreeNode[] treeNodes = aod.Nodes.Find(projDataTable.Guid, true);
                                 if (treeNodes.Length > 0)
-                                    SetBasicDataSource(curNode, treeNodes[0]);
+                                    AddCollectFiles(curNode, treeNodes[0]);
                             }
                         }
                     }

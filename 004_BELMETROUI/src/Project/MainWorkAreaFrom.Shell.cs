@@ -526,14 +526,6 @@ namespace BELMETRO.UI.Project
                 reload();
         }
 
-        private void SetBasicDataSource(XmlNode properties, TreeNode node)
-        {
-        }
-
-        private void dnaChange1(XmlNode settings, TreeNode node)
-        {
-        }
-
         /// <summary>Copies the file into the folder and gives the copy's path (null when it is missing).</summary>
         private static string G1G2(string path, string folder)
         {

@@ -24,6 +24,7 @@ namespace BELMETRO.UI.Project
         /// </summary>
         public void AddCollectFilesNew(Dictionary<string, TX_TemplateFile> fileList, TreeNode parentNode, TX_ProjectFile parentFile, Dictionary<string, string> nodeAttrs, TreeNode collect1)
         {
+            InitCell500();
             TX_ProjectFile currnetFile1 = bbe.Tag as TX_ProjectFile;
             string child1 = "";
             string currentLinkGuid;
