@@ -326,5 +326,44 @@ namespace BELMETRO.Tests
             Assert.Equal(new[] { "基础表-01", "工程乙", "全称", "模板值" }, new[] { grid.GetCellString(1, 1, sheet), grid.GetCellString(1, 2, sheet), grid.GetCellString(1, 3, sheet), grid.GetCellString(2, 5, sheet) });
             Assert.Equal("报表!C5", new BLL.TX_ProjectFileDetail().GetModelList("ProjectFileGuid = '" + sheetFile.Guid + "'").Single().Position);
         }
+
+        [Fact]
+        public void AnEditLinkOnTheTemplatePageImportsTheDownloadedProjectsFilesUnderTheSelectedFile()
+        {
+            string current = DbHelperSQLite.ProjectDb;
+            DbHelperSQLite.ProjectDb = DataDb.NewFile(false);
+            files.Add(NewFile("pkg-root", "", "pkg", "包", BasicInfoType.工程文件));
+            files.Add(NewFile("pkg-a", "pkg-root", "pkg", "甲图", sheetFile.FileType));
+            contents.Add(new TX_ProjectFileContent { Guid = "pkg-a", ProjectId = "pkg", Content = NoteSheet("") });
+            byte[] package = System.IO.File.ReadAllBytes(DbHelperSQLite.ProjectDb);
+            DbHelperSQLite.ProjectDb = current;
+            int port = 20000 + new Random().Next(20000);
+            using (System.Net.HttpListener server = new System.Net.HttpListener())
+            {
+                server.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                server.Start();
+                server.BeginGetContext(r =>
+                {
+                    System.Net.HttpListenerContext c = server.EndGetContext(r);
+                    c.Response.ContentLength64 = package.Length;
+                    c.Response.OutputStream.Write(package, 0, package.Length);
+                    c.Response.Close();
+                }, null);
+                MainWorkAreaFrom area = Open();
+                Click(area, sheetFile);
+                answer = f =>
+                {
+                    if (f.GetType().Name == "MessageBoxForm")
+                        f.DialogResult = DialogResult.OK;
+                    return f.GetType().Name == "MessageBoxForm" || f is DownLoadProgress;
+                };
+                typeof(MainWorkAreaFrom).GetMethod("wBrower_Navigating", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(area, new object[] { null, new WebBrowserNavigatingEventArgs(new Uri("http://127.0.0.1:" + port + "/gr20?edit=1"), "") });
+                Assert.Equal(current, DbHelperSQLite.ProjectDb);
+                Assert.Equal(sheetFile.Guid, files.GetModelByGuidAndProject("pkg-a", sheetFile.ProjectId).ParentId);
+                Assert.NotNull(contents.GetModel("pkg-a", sheetFile.ProjectId));
+                Assert.Contains("pkg-a", Find<TreeView>(area, "aod").Nodes.Find(sheetFile.Guid, true).Single().Nodes.Cast<TreeNode>().Select(n => n.Name));
+            }
+        }
     }
 }

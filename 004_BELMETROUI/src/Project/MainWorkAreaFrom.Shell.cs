@@ -458,15 +458,10 @@ namespace BELMETRO.UI.Project
             ShowWorkArea(anv, template.Content, false);
         }
 
-        /// <summary>A downloaded file is added under the selected file.</summary>
+        /// <summary>A downloaded project package: its files are imported under the selected file.</summary>
         private void OpenFileFromWebPath(TX_ProjectFile currentFile, string path)
         {
-            BeginInvoke(new MethodInvoker(() =>
-            {
-                if (File.Exists(path))
-                    AddChild(path, null, true);
-                baj?.Close();
-            }));
+            new an { bnn = this, path = path, currentFile = currentFile }.ImportFromFile();
         }
 
         /// <summary>Selects the file's node and shows its sheet.</summary>
