@@ -302,9 +302,9 @@ namespace BELMETRO.Tests
             byte[] report;
             using (AxCell cell = new AxCell())
             {
-                cell.SetCellNote(0, 0, 0, "<R><CostingSummary.LoadSetting.NodeList ProjectFileGuid='' BasicInfoType='PeojectFullName' BasicInfoId='A1'/>"
-                    + "<CostingSummary.LoadSetting.NodeList ProjectFileGuid='' BasicInfoType='SummaryName' BasicInfoId='A2'/><CostingSummary.LoadSetting.NodeList ProjectFileGuid='' BasicInfoType='CalcSetting' BasicInfoId='A3'/>"
-                    + "<CostingSummary.LoadSetting.NodeList ProjectFileGuid='' BasicInfoType='SheetIndex' BasicInfoId='A4'/><Node.ProjecLimit/><Node.ProjecLimit " + limit
+                cell.SetCellNote(0, 0, 0, "<R><CostingSummary.LoadSetting.NodeList BasicInfoType='PeojectFullName' BasicInfoId='A1'/>"
+                    + "<CostingSummary.LoadSetting.NodeList BasicInfoType='SummaryName' BasicInfoId='A2'/><CostingSummary.LoadSetting.NodeList BasicInfoType='CalcSetting' BasicInfoId='A3'/>"
+                    + "<CostingSummary.LoadSetting.NodeList BasicInfoType='SheetIndex' BasicInfoId='A4'/><Node.ProjecLimit/><Node.ProjecLimit " + limit
                     + "SettingBost='报表' Common.fill.SelectQueryContraCost='报表' cprT4.Fxr='报表'/></R>");
                 cell.S(2, 5, 0, "模板值");
                 object buffer = null;

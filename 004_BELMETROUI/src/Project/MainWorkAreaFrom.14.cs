@@ -360,7 +360,7 @@ namespace BELMETRO.UI.Project
                                     {
                                         // Keys are BasicInfoType values, each mapped to its
                                         // BasicInfoId.
-                                        if (!templateSettingDictionary.ContainsKey(templateSetting.Attributes["ProjectFileGuid"].Value))
+                                        if (!templateSettingDictionary.ContainsKey(templateSetting.Attributes["BasicInfoType"].Value))
                                             templateSettingDictionary.Add(templateSetting.Attributes["BasicInfoType"].Value, templateSetting.Attributes["BasicInfoId"].Value);
                                     }
 
