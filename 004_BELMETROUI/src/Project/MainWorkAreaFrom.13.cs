@@ -474,7 +474,7 @@ namespace BELMETRO.UI.Project
             bbh = e.AFPS;
             XmlDocument xmlDoc = new XmlDocument();
             string xmlString = axCell2.GetCellNote(0, 0, 0);
-            xmlDoc.LoadXml(xmlString);
+            if (xmlString != "") xmlDoc.LoadXml(xmlString);
 
             if (xmlString != "" && !string.IsNullOrEmpty(BELMETRO.Common.XmlHelper.ReadXML(xmlString, "ParamName", "démab")))
             {
@@ -702,7 +702,7 @@ namespace BELMETRO.UI.Project
             // This reads the note of the current sheet, while AutoFillContent reads sheet 0.
             string xmlString = axCell2.GetCellNote(0, 0, sheet);
             XmlDocument xmlDoc = new XmlDocument();
-            xmlDoc.LoadXml(xmlString);
+            if (xmlString != "") xmlDoc.LoadXml(xmlString);
             var d = new Dictionary<string, string>();
             string someXy = BELMETRO.Common.XmlHelper.ReadXML(xmlString, "E", "ParamName");
             var sparam = someXy.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
