@@ -389,5 +389,43 @@ namespace BELMETRO.Tests
                 .Single(i => i.Text == "填写参数").PerformClick();
             Assert.Equal("a 1 2 5.000", string.Join(";", shown.Select(p => p.Key + " " + p.MinValue + " " + p.MaxValue + " " + p.Value)));
         }
+
+        [Fact]
+        public void CopyProjectWritesARenamedCopyUnderANewIdAndKeepsTheOpenProject()
+        {
+            BLL.TX_ProjectDetail details = new BLL.TX_ProjectDetail();
+            details.Add(new TX_ProjectDetail { ProjectGuidId = project.ProjectGuidId, ProjectName = project.ProjectName });
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile);
+            answer = f =>
+            {
+                if (f is RenameForm && f.Tag == null)
+                {
+                    f.Tag = f;
+                    Find<TextBox>(f, "txtName").Text = "工程丙";
+                    f.BeginInvoke(new MethodInvoker(Find<Button>(f, "btnOk").PerformClick));
+                }
+                else if (f.GetType().Name == "MessageBoxForm")
+                    f.DialogResult = DialogResult.OK;
+                return f is RenameForm || f.GetType().Name == "MessageBoxForm";
+            };
+            area.CopyProject();
+            Assert.Equal(project.FilePath, DbHelperSQLite.ProjectDb);
+            string copy = FileHelper.startupPath + @"\Project\工程丙.prj";
+            DbHelperSQLite.ProjectDb = copy;
+            try
+            {
+                TX_ProjectDetail copied = details.GetModelList("").Single();
+                Assert.Equal("工程丙", copied.ProjectName);
+                Assert.NotEqual(project.ProjectGuidId, copied.ProjectGuidId);
+                Assert.Equal("工程丙", files.GetModelByGuidAndProject(copied.ProjectGuidId, copied.ProjectGuidId).Name);
+                Assert.Equal(new[] { "地梁表", "基础表" }, files.GetModelList("ParentId = '" + copied.ProjectGuidId + "'").Select(f => f.Name).OrderBy(n => n));
+            }
+            finally
+            {
+                DbHelperSQLite.ProjectDb = project.FilePath;
+                System.IO.File.Delete(copy);
+            }
+        }
     }
 }
