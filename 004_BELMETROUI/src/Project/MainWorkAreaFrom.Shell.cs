@@ -458,15 +458,10 @@ namespace BELMETRO.UI.Project
             ShowWorkArea(anv, template.Content, false);
         }
 
-        /// <summary>A downloaded file is added under the selected file.</summary>
+        /// <summary>A downloaded project package: its files are imported under the selected file.</summary>
         private void OpenFileFromWebPath(TX_ProjectFile currentFile, string path)
         {
-            BeginInvoke(new MethodInvoker(() =>
-            {
-                if (File.Exists(path))
-                    AddChild(path, null, true);
-                baj?.Close();
-            }));
+            new an { bnn = this, path = path, currentFile = currentFile }.ImportFromFile();
         }
 
         /// <summary>Selects the file's node and shows its sheet.</summary>
@@ -524,14 +519,6 @@ namespace BELMETRO.UI.Project
                 aup.Invoke(reload);
             else
                 reload();
-        }
-
-        private void SetBasicDataSource(XmlNode properties, TreeNode node)
-        {
-        }
-
-        private void dnaChange1(XmlNode settings, TreeNode node)
-        {
         }
 
         /// <summary>Copies the file into the folder and gives the copy's path (null when it is missing).</summary>
