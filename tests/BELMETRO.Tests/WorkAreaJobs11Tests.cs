@@ -182,8 +182,8 @@ namespace BELMETRO.Tests
         [Fact]
         public void TheCollectReportBuildAddsTheThreeReportFiles()
         {
-            TX_ProjectFile volume = NewFile(Guid.NewGuid().ToString(), sheetFile.Guid, sheetFile.ProjectId, "乙卷", sheetFile.FileType);
-            TX_ProjectFile book = NewFile(Guid.NewGuid().ToString(), volume.Guid, sheetFile.ProjectId, "丙册", sheetFile.FileType);
+            TX_ProjectFile volume = NewFile(Guid.NewGuid().ToString(), sheetFile.Guid, sheetFile.ProjectId, "乙卷", sheetFile.FileType, 0);
+            TX_ProjectFile book = NewFile(Guid.NewGuid().ToString(), volume.Guid, sheetFile.ProjectId, "丙册", sheetFile.FileType, 0);
             files.Add(volume);
             files.Add(book);
             MainWorkAreaFrom area = Open();
@@ -245,8 +245,8 @@ namespace BELMETRO.Tests
         {
             string current = DbHelperSQLite.ProjectDb;
             DbHelperSQLite.ProjectDb = DataDb.NewFile(false);
-            files.Add(NewFile("pkg-root", "", "pkg", "包", BasicInfoType.工程文件));
-            files.Add(NewFile("pkg-a", "pkg-root", "pkg", "甲图", sheetFile.FileType));
+            files.Add(NewFile("pkg-root", "", "pkg", "包", BasicInfoType.工程文件, 0));
+            files.Add(NewFile("pkg-a", "pkg-root", "pkg", "甲图", sheetFile.FileType, 0));
             contents.Add(new TX_ProjectFileContent { Guid = "pkg-a", ProjectId = "pkg", Content = NoteSheet("") });
             byte[] package = System.IO.File.ReadAllBytes(DbHelperSQLite.ProjectDb);
             DbHelperSQLite.ProjectDb = current;
