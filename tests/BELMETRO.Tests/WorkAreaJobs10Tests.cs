@@ -386,5 +386,52 @@ namespace BELMETRO.Tests
             Assert.Equal("桩基础", files.GetModelByGuidAndProject(sheetFile.Guid, project.ProjectGuidId).Comment);
             Assert.Empty(messages);
         }
+
+        [Fact]
+        public void DoubleClickInAnotherProjectsTreeCopiesTheSheetIntoThisProject()
+        {
+            TX_ProjectDetail first = project;
+            string firstRoot = root.Guid;
+            NewProject("工程乙");
+            TX_ProjectDetail second = project;
+            TX_ProjectFile book = Add(Add(root.Guid, "乙目录", (int)AppFileType.FOLDER, 1).Guid, "乙表", sheetFile.FileType, 1);
+            using (AxCell cell = new AxCell())
+            {
+                cell.S(1, 1, 0, "乙方");
+                object buffer = null;
+                cell.SaveToBuffer(ref buffer);
+                contents.Add(new TX_ProjectFileContent { Guid = book.Guid, ProjectId = second.ProjectGuidId, Content = (byte[])buffer });
+            }
+            project = first;
+            DbHelperSQLite.ProjectDb = first.FilePath;
+            UserInfor.CurrentUserInfor.currentProjectInfor = first;
+            UserInfor.CurrentUserInfor.currentProjectList = new List<TX_ProjectDetail> { first, second };
+            MainWorkAreaFrom area = Open();
+            ((ComboBox)area.Controls.Find("aut", true).Single()).SelectedIndex = 0;
+            TreeView other = (TreeView)area.Controls.Find("aus", true).Single();
+            TreeNode node = other.Nodes.Cast<TreeNode>().Single().Nodes.Cast<TreeNode>().Single();
+            other.SelectedNode = node;
+            answers.Enqueue(f =>
+            {
+                f.Controls.Find("txtNames", true).Single().Text = "乙表复制";
+                ((Button)f.Controls.Find("btnOk", true).Single()).PerformClick();
+            });
+            // The progress dialog is left to the copy, which closes it; after 20 s the test closes it and fails.
+            answers.Enqueue(f =>
+            {
+                Timer late = new Timer { Interval = 20000, Enabled = true };
+                late.Tick += (s, e) => { messages.Add("hung"); f.Close(); };
+                f.FormClosed += (s, e) => late.Dispose();
+            });
+            typeof(TreeView).GetMethod("OnNodeMouseDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(other, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0) });
+            files.SetProjectDal(true);
+            TX_ProjectFile copy = Children(Children(firstRoot).Single(f => f.Name == "乙目录").Guid).Single();
+            Assert.Equal("乙表复制", copy.Name);
+            Assert.Equal("乙方", Cell11(copy.Guid));
+            Assert.Equal(copy.Guid, Tree(area).SelectedNode.Name);
+            Assert.Equal("乙方", ((AxCell)area.Controls.Find("axCell2", true).Single()).GetCellString(1, 1, 0));
+            Assert.Empty(messages);
+        }
     }
 }

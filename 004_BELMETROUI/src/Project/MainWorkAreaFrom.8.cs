@@ -709,6 +709,12 @@ namespace BELMETRO.UI.Project
                         }
                     }
 
+                    // The new file is shown on the UI thread, while the progress dialog still runs.
+                    Invoke(new Action(() => ExecuteUpTree_NodeMouseClick(this, new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0))));
+                    // Reattaches the handler removed at the start. A failure before this point
+                    // leaves it detached.
+                    aus.NodeMouseClick += tvw_flDir_NodeMouseClick;
+
                     // The dialog is closed on its own thread; closeProgress is created only on
                     // first use.
                     if (baj != null && baj.InvokeRequired)
@@ -722,15 +728,11 @@ namespace BELMETRO.UI.Project
                         ActionPara dispatcher = AutoFillContent;
                         BeginInvoke(dispatcher, new object[1]);
                     }
-                    TreeNodeMouseClickEventArgs eTreeNode = new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left,0,0,0);
-                    ExecuteUpTree_NodeMouseClick(this, eTreeNode);
-                    // Reattaches the handler removed at the start. A failure before this point
-                    // leaves it detached.
-                    aus.NodeMouseClick += tvw_flDir_NodeMouseClick;
                 }
             }
             catch (Exception ex)
             {
+                baj?.BeginInvoke(closeProgress ?? (closeProgress = () => baj.Close()));
                 TBMessage.Waring(ex.Message);
             }
         }
@@ -749,12 +751,11 @@ namespace BELMETRO.UI.Project
                     oldProjectFile.ParentId = CommonMethod.ProjDataRow.ProjectGuidId;
                     ProjectBll.Update(oldProjectFile);
                     AddProjectNode(bbi.Nodes, parentTreeNode);
-                    aod.SelectedNode = bbc;
+                    ProjectSelect(bbc, false);
                 }
                 else
                 {
-                    aod.Focus();
-                    aod.SelectedNode = bbc;
+                    ProjectSelect(bbc, false);
                 }
 
                 if(baj != null)
