@@ -433,5 +433,22 @@ namespace BELMETRO.Tests
             Assert.Equal("乙方", ((AxCell)area.Controls.Find("axCell2", true).Single()).GetCellString(1, 1, 0));
             Assert.Empty(messages);
         }
+
+        [Fact]
+        public void RebuildingTheCustomTemplateClosesItsProgressDialogWhenItStopsEarly()
+        {
+            MainWorkAreaFrom area = Open();
+            ContextMenuStrip menu = area.Controls.Find("aup", true).Single().ContextMenuStrip;
+            answers.Enqueue(f => ((Button)Get(f, "btnOk")).PerformClick());
+            answers.Enqueue(f =>
+            {
+                Timer late = new Timer { Interval = 10000, Enabled = true };
+                late.Tick += (s, e) => { messages.Add("hung"); f.Close(); };
+                f.FormClosed += (s, e) => late.Dispose();
+            });
+            menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "重建自定义模板").PerformClick();
+            // The template's source path is a hidden string: the job stops with a warning.
+            Assert.Equal(new[] { "确认:确认要删除自己定义的模板吗？", "警告:" }, messages);
+        }
     }
 }

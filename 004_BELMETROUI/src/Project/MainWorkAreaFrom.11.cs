@@ -840,7 +840,7 @@ namespace BELMETRO.UI.Project
                     var ts = new System.Threading.ThreadStart(() =>
                         {
                             string templatePath = PathHelper.AppPath + @"\Template.dat";
-                            AddSelfTemplateFile(PathHelper.CustomTemplatePath.FilePath, rootTemplate.Name, templatePath);
+                            AddSelfTemplateFile(PathHelper.CustomTemplatePath?.FilePath, rootTemplate.Name, templatePath);
                         });
                     var mythread = new System.Threading.Thread(ts);
                     mythread.Start();

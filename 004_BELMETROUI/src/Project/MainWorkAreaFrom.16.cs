@@ -514,6 +514,7 @@ namespace BELMETRO.UI.Project
                 if (!File.Exists(FileHelper.startupPath + k.dl.esp(27148)))
                 {
                     TBMessage.Waring(k.dl.esp(27152));
+                    owner.baj.BeginInvoke(new Action(CloseProgress));
                     return;
                 }
 
