@@ -223,12 +223,15 @@ namespace BELMETRO.UI.Project
 
                 // Clicks the current selection by code so the grid reloads once for the whole
                 // batch. Zero coordinates get past the bounds check in
-                // ExecuteUpTree_NodeMouseClick.
-                axCell2.SetModified(0);
-                var e = new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0);
-                ExecuteUpTree_NodeMouseClick(this, e);
-                axCell2.Focus();
-                axCell2.MoveToCell(1, 1);
+                // ExecuteUpTree_NodeMouseClick. It runs on the UI thread, while the progress dialog is still up.
+                Invoke(new Action(() =>
+                {
+                    axCell2.SetModified(0);
+                    var e = new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0);
+                    ExecuteUpTree_NodeMouseClick(this, e);
+                    axCell2.Focus();
+                    axCell2.MoveToCell(1, 1);
+                }));
                 aod.AfterExpand -= executeUpTree_AfterExpand;
                 if (baj != null && baj.InvokeRequired)
                 {
@@ -282,12 +285,6 @@ namespace BELMETRO.UI.Project
                     // Root reached: the top record is moved under the project and its node is
                     // inserted among the siblings with the same order.
                     AddLeafNode(bbi.Nodes, leafNode, GetNewSiblingOrder(bbi, linkNode.OrderId));
-                    aod.SelectedNode = bbe;
-                }
-                else
-                {
-                    aod.Focus();
-                    aod.SelectedNode = bbe;
                 }
                 if (baj != null) baj.UpdateProgress(60);
                 ProjectSelect(bbe, true);
