@@ -205,11 +205,12 @@ namespace BELMETRO.UI
                 catch (Exception ex)
                 {
                     m_outputStream?.Close();
-                    BeginInvoke((MethodInvoker)(() =>
-                    {
-                        TBMessage.Waring("下载失败：" + ex.Message);
-                        DialogResult = DialogResult.Cancel;
-                    }));
+                    if (IsHandleCreated)
+                        BeginInvoke((MethodInvoker)(() =>
+                        {
+                            TBMessage.Waring("下载失败：" + ex.Message);
+                            DialogResult = DialogResult.Cancel;
+                        }));
                 }
             });
             td.Start();

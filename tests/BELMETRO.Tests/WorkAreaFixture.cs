@@ -88,7 +88,7 @@ namespace BELMETRO.Tests
             otherFile = Add(folder.Guid, "地梁表", sheetFile.FileType, 2);
             main.Show();
             // A modal dialog goes each tick to answer; else, once: a message box is answered OK ("caption:text" kept),
-            // another dialog gets the next queued answer, or onDialog, or is closed (caption kept).
+            // another dialog gets the next queued answer, or onDialog, or is closed (caption kept); a progress dialog is left to its worker.
             HashSet<Form> seen = new HashSet<Form>();
             guard.Tick += (s, e) =>
             {
@@ -105,7 +105,7 @@ namespace BELMETRO.Tests
                         answers.Dequeue()(f);
                     else if (onDialog != null)
                         onDialog(f);
-                    else
+                    else if (!(f is ProgressDialog))
                     {
                         messages.Add(f.Text);
                         f.Close();
