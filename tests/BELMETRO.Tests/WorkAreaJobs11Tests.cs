@@ -272,6 +272,12 @@ namespace BELMETRO.Tests
                 };
                 typeof(MainWorkAreaFrom).GetMethod("wBrower_Navigating", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(area, new object[] { null, new WebBrowserNavigatingEventArgs(new Uri("http://127.0.0.1:" + port + "/gr20?edit=1"), "") });
+                // The import's worker may still be writing when its progress dialog has gone.
+                for (int i = 0; i < 100 && files.GetModelByGuidAndProject("pkg-a", sheetFile.ProjectId) == null; i++)
+                {
+                    System.Threading.Thread.Sleep(50);
+                    Application.DoEvents();
+                }
                 Assert.Equal(current, DbHelperSQLite.ProjectDb);
                 Assert.Equal(sheetFile.Guid, files.GetModelByGuidAndProject("pkg-a", sheetFile.ProjectId).ParentId);
                 Assert.NotNull(contents.GetModel("pkg-a", sheetFile.ProjectId));
