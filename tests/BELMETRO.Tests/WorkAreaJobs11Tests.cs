@@ -346,5 +346,62 @@ namespace BELMETRO.Tests
                 System.IO.File.Delete(copy);
             }
         }
+
+        /// <summary>The progress dialog is left to the job, which closes it; after 10 s the test closes it and fails.</summary>
+        void LateClose() => answers.Enqueue(f =>
+        {
+            Timer late = new Timer { Interval = 10000, Enabled = true };
+            late.Tick += (s, e) => { messages.Add("hung"); f.Close(); };
+            f.FormClosed += (s, e) => late.Dispose();
+        });
+
+        [Fact]
+        public void FillReportClosesItsProgressDialogWhenTheListedTemplateIsMissing()
+        {
+            TX_ProjectFileContent content = contents.GetModel(sheetFile.Guid, sheetFile.ProjectId);
+            string attrs = string.Concat(new[] { "ResourceClassificationshow", "HProject", "TemplateFileGuid2", "StartNode", "FinalRoutine", "Vent", "Bulb", "Ph", "Binding" }.Select(a => a + "='' "));
+            content.Content = NoteSheet("<R><Common.CostingSummary.NodeList/><Common.CostingSummary.NodeList " + attrs + "CountTemplateFileGuids='tpl-none'/></R>");
+            contents.Update(content);
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile);
+            LateClose();
+            Find<Control>(area, "arl").Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>()
+                .Single(i => i.Text == "填报表").PerformClick();
+            Assert.Empty(messages);
+        }
+
+        [Fact]
+        public void AnEditLinkToAPackageWithoutFilesClosesItsProgressDialogAndKeepsTheProject()
+        {
+            string current = DbHelperSQLite.ProjectDb;
+            byte[] package = System.IO.File.ReadAllBytes(DataDb.NewFile(false));
+            int port = 20000 + new Random().Next(20000);
+            using (System.Net.HttpListener server = new System.Net.HttpListener())
+            {
+                server.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                server.Start();
+                server.BeginGetContext(r =>
+                {
+                    System.Net.HttpListenerContext c = server.EndGetContext(r);
+                    c.Response.ContentLength64 = package.Length;
+                    c.Response.OutputStream.Write(package, 0, package.Length);
+                    c.Response.Close();
+                }, null);
+                MainWorkAreaFrom area = Open();
+                Click(area, sheetFile);
+                answer = f =>
+                {
+                    if (f.GetType().Name == "MessageBoxForm")
+                        f.DialogResult = DialogResult.OK;
+                    return f.GetType().Name == "MessageBoxForm" || f is DownLoadProgress;
+                };
+                LateClose();
+                typeof(MainWorkAreaFrom).GetMethod("wBrower_Navigating", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(area, new object[] { null, new WebBrowserNavigatingEventArgs(new Uri("http://127.0.0.1:" + port + "/gr20?edit=1"), "") });
+                Assert.Empty(messages);
+                Assert.Equal(current, DbHelperSQLite.ProjectDb);
+                Assert.Empty(Find<TreeView>(area, "aod").Nodes.Find(sheetFile.Guid, true).Single().Nodes);
+            }
+        }
     }
 }

@@ -124,7 +124,10 @@ namespace BELMETRO.UI.Project
             TX_ProjectFile projectFile = this.aod.SelectedNode.Tag as TX_ProjectFile;
 
             if (null == projectFile)
+            {
+                this.baj?.BeginInvoke(new Action(this.baj.Close));
                 return;
+            }
             this.bbe = aod.SelectedNode;
             TX_ProjectFileContent m = projectContentBll.GetModel(projectFile.Guid, projectFile.ProjectId);
             auy.ReadFromBuffer(m.Content);
@@ -224,7 +227,10 @@ namespace BELMETRO.UI.Project
             m = this.aod.SelectedNode.Tag as TX_ProjectFile;
 
             if (null == m)
+            {
+                this.baj?.BeginInvoke(new Action(this.baj.Close));
                 return;
+            }
             // The selected node must have a parent, because its text goes into the peoject cell.
             this.bbe = aod.SelectedNode;
             main = projectContentBll.GetModel(m.Guid, m.ProjectId);
@@ -278,7 +284,7 @@ namespace BELMETRO.UI.Project
                             {
                                 frm = new ReportFileSetFrm(fileList);
                                 frm.ReportFileSelect += new ReportFileHandler(this.frm_ReportListEvent);
-                                if (frm.ShowDialog() != DialogResult.OK)
+                                if ((DialogResult)this.Invoke(new Func<DialogResult>(frm.ShowDialog)) != DialogResult.OK)
                                 {
                                     if (this.baj != null)
                                     {
@@ -306,7 +312,10 @@ namespace BELMETRO.UI.Project
                         // An empty bas means no template was chosen or found, and nothing is
                         // filled.
                         if (this.bas.Count == 0)
+                        {
+                            this.baj?.BeginInvoke(new Action(this.baj.Close));
                             return;
+                        }
                         var orderid = m.OrderId;
                         string fullNameValue = "";
                         peoject = "";
@@ -314,7 +323,7 @@ namespace BELMETRO.UI.Project
 
                         foreach (TX_TemplateFile mm in this.bas)//写回数据
                         {
-                            baw.ReadFromBuffer(mm.Content);
+                            this.baw.Invoke(new Action(() => baw.ReadFromBuffer(mm.Content)));
                             calcSettings = baw.GetCellNote(0, 0, 0);
                             // A template without a settings note is skipped, but a note lacking
                             // the LoadSetting node list ends the whole fill.
@@ -323,7 +332,10 @@ namespace BELMETRO.UI.Project
                             templateNodeList = XmlHelper.GetNodeList(calcSettings, "CostingSummary.LoadSetting.NodeList");
 
                             if (templateNodeList == null)
+                            {
+                                this.baj?.BeginInvoke(new Action(this.baj.Close));
                                 return;
+                            }
                             projectNodeList = XmlHelper.GetNodeList(calcSettings, "Node.ProjecLimit");
                             projectSettingDictionary = new Dictionary<string, string>();
 
@@ -388,7 +400,7 @@ namespace BELMETRO.UI.Project
                                 // Both branches write the same four cells: the node text plus the
                                 // file code, the parent node text, the project full name with
                                 // alignment 36, and the formatted order id.
-                                if (this.baw.InvokeRequired)
+                                if (!this.baw.InvokeRequired)
                                 {
                                     baw.LabelToCellEx(main1, ref sheet, ref cols, ref rows);
                                     baw.S(cols, rows, sheet,
@@ -442,7 +454,7 @@ namespace BELMETRO.UI.Project
                                         ;
                                     };
                                     this.baw.Invoke(ff);
-                                    baw.SetCellAlign(cols, rows, sheet, 36);
+                                    this.baw.Invoke(new Action(() => baw.SetCellAlign(cols, rows, sheet, 36)));
 
 
                                     baw.LabelToCellEx(orderIdCell, ref sheet, ref cols, ref rows);
@@ -472,7 +484,7 @@ namespace BELMETRO.UI.Project
                                 // second one. -1 means no such sheet exists.
                                 serialNumber = this.axCell2.GetSheetIndex(projectSettingDictionary["SettingBost"]);
                                 if (serialNumber != -1)
-                                    this.axCell2.DeleteSheet(serialNumber, 1);
+                                    this.axCell2.Invoke(new Action(() => this.axCell2.DeleteSheet(serialNumber, 1)));
                                 sheetName = this.baw.GetSheetLabel(0);
 
                                 // Quotes in both GUIDs are doubled for the same reason.
@@ -515,9 +527,9 @@ namespace BELMETRO.UI.Project
                                 // The template saved above is appended as a new sheet. cur is the
                                 // sheet count taken before insertion, so it is the index of the
                                 // inserted sheet, and SetSheetLabel below renames that sheet.
-                                this.axCell2.InsertSheetFromFileEx(FileHelper.startupPath + "Filenamehhreshis.tem", "", 0, 1, cur);
+                                this.axCell2.Invoke(new Action(() => this.axCell2.InsertSheetFromFileEx(FileHelper.startupPath + "Filenamehhreshis.tem", "", 0, 1, cur)));
                                 this.axCell2.closefile();
-                                this.axCell2.SetSheetLabel(cur, projectSettingDictionary["cprT4.Fxr"]);
+                                this.axCell2.Invoke(new Action(() => this.axCell2.SetSheetLabel(cur, projectSettingDictionary["cprT4.Fxr"])));
                                 if (summary != "" && mm.Name.Contains("DisBound"))
                                 {
                                     // summary is expected in the form "sheet!cell". Only when it
@@ -560,7 +572,7 @@ namespace BELMETRO.UI.Project
 
                         // fullNameValue, built over all templates, goes into the summary cell
                         // once, after the loop.
-                        if (this.axCell2.InvokeRequired)
+                        if (!this.axCell2.InvokeRequired)
                         {
                             this.axCell2.LabelToCellEx(summary, ref sheetEx, ref colsEx, ref rowsEx);
                             this.axCell2.S(colsEx, rowsEx, sheetEx, fullNameValue);
@@ -589,6 +601,8 @@ namespace BELMETRO.UI.Project
                     }));
                 }
             }
+            else
+                this.baj?.BeginInvoke(new Action(this.baj.Close));
         }
         /// <summary>
         /// Replaces bas with the dialog's selection rather than adding to it. FillReport reads bas

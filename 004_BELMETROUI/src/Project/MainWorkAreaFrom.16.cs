@@ -98,7 +98,12 @@ namespace BELMETRO.UI.Project
                     var projectFileListContent = bnn.projectContentBll.GetModelList(k.dl.esp(27116));
 
                     //是否有另存后数据,无数据则返回，有数据替换项目ID
-                    if (projectFileList2.Count == 0) return;
+                    if (projectFileList2.Count == 0)
+                    {
+                        q.cr.cvz(Path_Old);
+                        bnn.baj.BeginInvoke(new Action(CloseProgress));
+                        return;
+                    }
                     foreach (TX_ProjectFile item in projectFileList)
                     {
                         item.CreateDate = DateTime.Now;
@@ -131,7 +136,7 @@ namespace BELMETRO.UI.Project
                     bnn.ProjectBll.AddList(projectFileList);
                     bnn.projectContentBll.AddList(projectFileListContent);
 
-                    bnn.LoadTree(projectFileList, bnn.aod.SelectedNode, currentFile.Guid, true);
+                    bnn.Invoke(new Action(() => bnn.LoadTree(projectFileList, bnn.aod.SelectedNode, currentFile.Guid, true)));
 
                     bnn.ProjectBll.ClearupPool();
                     #endregion
@@ -145,8 +150,7 @@ namespace BELMETRO.UI.Project
                     bnn.baj.UpdateProgress(100);
                 }
 
-                if (bnn.baj != null && bnn.baj.InvokeRequired)
-                    bnn.baj.BeginInvoke(new Action(CloseProgress));
+                bnn.baj?.BeginInvoke(new Action(CloseProgress));
             }
 
             private void CloseProgress()
