@@ -710,7 +710,9 @@ namespace BELMETRO.UI.Project
                     }
                     
                     IsModified = true;
-                };
+                }
+                else
+                    baj.Invoke(new Action(() => baj.btn_OK.Enabled = baj.btn_Cancel.Enabled = true));
 
             });
             // The thread starts before ShowDialog, since ShowDialog does not return until the

@@ -729,6 +729,8 @@ namespace BELMETRO.UI.Project
                         BeginInvoke(dispatcher, new object[1]);
                     }
                 }
+                else
+                    baj?.BeginInvoke(closeProgress ?? (closeProgress = () => baj.Close()));
             }
             catch (Exception ex)
             {
