@@ -403,5 +403,43 @@ namespace BELMETRO.Tests
                 Assert.Empty(Find<TreeView>(area, "aod").Nodes.Find(sheetFile.Guid, true).Single().Nodes);
             }
         }
+
+        [Fact]
+        public void AnEditLinkToAPackageThatIsNoDatabaseWarnsClosesItsProgressDialogAndKeepsTheProject()
+        {
+            string current = DbHelperSQLite.ProjectDb;
+            byte[] package = System.Text.Encoding.ASCII.GetBytes("<html>no package</html>");
+            List<string> shown = new List<string>();
+            int port = 20000 + new Random().Next(20000);
+            using (System.Net.HttpListener server = new System.Net.HttpListener())
+            {
+                server.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                server.Start();
+                server.BeginGetContext(r =>
+                {
+                    System.Net.HttpListenerContext c = server.EndGetContext(r);
+                    c.Response.ContentLength64 = package.Length;
+                    c.Response.OutputStream.Write(package, 0, package.Length);
+                    c.Response.Close();
+                }, null);
+                MainWorkAreaFrom area = Open();
+                Click(area, sheetFile);
+                answer = f =>
+                {
+                    if (f.GetType().Name == "MessageBoxForm" && f.DialogResult == DialogResult.None)
+                    {
+                        shown.Add(f.Text);
+                        f.DialogResult = DialogResult.OK;
+                    }
+                    return f.GetType().Name == "MessageBoxForm" || f is DownLoadProgress;
+                };
+                LateClose();
+                typeof(MainWorkAreaFrom).GetMethod("wBrower_Navigating", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(area, new object[] { null, new WebBrowserNavigatingEventArgs(new Uri("http://127.0.0.1:" + port + "/gr20?edit=1"), "") });
+                Assert.Empty(messages);
+                Assert.Equal(new[] { "确认", "警告" }, shown);
+                Assert.Equal(current, DbHelperSQLite.ProjectDb);
+            }
+        }
     }
 }

@@ -38,116 +38,123 @@ namespace BELMETRO.UI.Project
             public void ImportFromFile()
             {
                 if (k.dl.esn(2108)) return;
-                bnn.baj.Text = k.dl.esp(27052);
-                bnn.baj.UpdateProgress(10);
-                string G1 = MainWorkAreaFrom.G1G2(path, FileHelper.startupPath + k.dl.esp(27056));
-
-                bnn.baj.UpdateProgress(30);
-                // A null result or any of these four values means the import failed, and each gets
-                // its own warning. Any other value is taken as a file path and moved at 78.
-                if (G1 == null)
+                // Path_Old is taken before cvz switches to the moved file, and it is handed back
+                // to cvz after the reads from that file, or on a failure.
+                string Path_Old = q.cr.cvy();
+                try
                 {
-                    TBMessage.Waring(k.dl.esp(27092));
-                }
-                else if (G1 == k.dl.esp(27060))
-                {
-                    TBMessage.Waring(k.dl.esp(27076));
-                }
-                else if (G1 == k.dl.esp(27064))
-                {
-                    TBMessage.Waring(k.dl.esp(27080));
-                }
-                else if (G1 == k.dl.esp(27068))
-                {
-                    TBMessage.Waring(k.dl.esp(27084));
-                }
-                else if (G1 == k.dl.esp(27072))
-                {
-                    TBMessage.Waring(k.dl.esp(27088));
-                }
-                else
-                {
-                    #region 从gr20中取出文件替换旧数据
-                    // The maximum order is read before anything is added, so the re-parented items
-                    // at 99 sort after the node's existing children.
-                    int orderid = bnn.ProjectBll.GetMaxOrderByProjectFile(currentFile.Guid, currentFile.ProjectId);
-                    bnn.baj.UpdateProgress(70);
+                    bnn.baj.Invoke(new Action(() => bnn.baj.Text = k.dl.esp(27052)));
+                    bnn.baj.UpdateProgress(10);
+                    string G1 = MainWorkAreaFrom.G1G2(path, FileHelper.startupPath + k.dl.esp(27056));
 
-                    #region 模拟用户选择打开GR20报表，复制到用户目录执行打开+原操作
-                    // Path_Old is taken before cvz switches to the moved file at 80, and it is
-                    // handed back to cvz at 114. The reads at 83-85 fall between the two, while
-                    // the moved file is current.
-                    string Path_Old = q.cr.cvy();
-                    string Path_New_Dir = FileHelper.startupPath + k.dl.esp(27096);
-
-                    // The directory must exist before File.Move, or File.Move throws
-                    // DirectoryNotFoundException.
-                    if (!System.IO.Directory.Exists(Path_New_Dir)) System.IO.Directory.CreateDirectory(Path_New_Dir);
-
-                    // A new GUID name keeps each moved file apart from earlier imports, since
-                    // File.Move throws if the destination exists.
-                    string New_G1G2_File = CreateGUID.GetGUID();
-
-                    File.Move(G1, Path_New_Dir + New_G1G2_File + k.dl.esp(27100));
-
-                    q.cr.cvz(Path_New_Dir + New_G1G2_File + k.dl.esp(27104));
-                    #endregion
-
-                    var projectFileList = bnn.ProjectBll.GetModelList(k.dl.esp(27108));
-                    var projectFileList2 = bnn.ProjectBll.GetModelList(k.dl.esp(27112));
-                    var projectFileListContent = bnn.projectContentBll.GetModelList(k.dl.esp(27116));
-
-                    //是否有另存后数据,无数据则返回，有数据替换项目ID
-                    if (projectFileList2.Count == 0)
+                    bnn.baj.UpdateProgress(30);
+                    // A null result or any of these four values means the import failed, and each gets
+                    // its own warning. Any other value is taken as a file path and moved at 78.
+                    if (G1 == null)
                     {
-                        q.cr.cvz(Path_Old);
-                        bnn.baj.BeginInvoke(new Action(CloseProgress));
-                        return;
+                        TBMessage.Waring(k.dl.esp(27092));
                     }
-                    foreach (TX_ProjectFile item in projectFileList)
+                    else if (G1 == k.dl.esp(27060))
                     {
-                        item.CreateDate = DateTime.Now;
+                        TBMessage.Waring(k.dl.esp(27076));
+                    }
+                    else if (G1 == k.dl.esp(27064))
+                    {
+                        TBMessage.Waring(k.dl.esp(27080));
+                    }
+                    else if (G1 == k.dl.esp(27068))
+                    {
+                        TBMessage.Waring(k.dl.esp(27084));
+                    }
+                    else if (G1 == k.dl.esp(27072))
+                    {
+                        TBMessage.Waring(k.dl.esp(27088));
+                    }
+                    else
+                    {
+                        #region 从gr20中取出文件替换旧数据
+                        // The maximum order is read before anything is added, so the re-parented items
+                        // at 99 sort after the node's existing children.
+                        int orderid = bnn.ProjectBll.GetMaxOrderByProjectFile(currentFile.Guid, currentFile.ProjectId);
+                        bnn.baj.UpdateProgress(70);
 
+                        #region 模拟用户选择打开GR20报表，复制到用户目录执行打开+原操作
+                        string Path_New_Dir = FileHelper.startupPath + k.dl.esp(27096);
 
-                        #region 导入模式替换新数据ID，并修改根节点
-                        if (item.ParentId == projectFileList2[0].Guid)
-                        {
-                            item.ParentId = currentFile.Guid;
-                            item.ProjectId = currentFile.ProjectId;
-                            item.OrderId = orderid + 1;
-                        }
-                        else
-                        {
-                            item.ProjectId = currentFile.ProjectId;
-                        }
+                        // The directory must exist before File.Move, or File.Move throws
+                        // DirectoryNotFoundException.
+                        if (!System.IO.Directory.Exists(Path_New_Dir)) System.IO.Directory.CreateDirectory(Path_New_Dir);
+
+                        // A new GUID name keeps each moved file apart from earlier imports, since
+                        // File.Move throws if the destination exists.
+                        string New_G1G2_File = CreateGUID.GetGUID();
+
+                        File.Move(G1, Path_New_Dir + New_G1G2_File + k.dl.esp(27100));
+
+                        q.cr.cvz(Path_New_Dir + New_G1G2_File + k.dl.esp(27104));
                         #endregion
-                    }
 
-                    foreach (TX_ProjectFileContent item in projectFileListContent)
-                    {
-                        item.ProjectId = currentFile.ProjectId;
-                    }
+                        var projectFileList = bnn.ProjectBll.GetModelList(k.dl.esp(27108));
+                        var projectFileList2 = bnn.ProjectBll.GetModelList(k.dl.esp(27112));
+                        var projectFileListContent = bnn.projectContentBll.GetModelList(k.dl.esp(27116));
 
-                    bnn.ProjectBll.ClearupPool();
+                        //是否有另存后数据,无数据则返回，有数据替换项目ID
+                        if (projectFileList2.Count == 0)
+                        {
+                            q.cr.cvz(Path_Old);
+                            bnn.baj.BeginInvoke(new Action(CloseProgress));
+                            return;
+                        }
+                        foreach (TX_ProjectFile item in projectFileList)
+                        {
+                            item.CreateDate = DateTime.Now;
+
+
+                            #region 导入模式替换新数据ID，并修改根节点
+                            if (item.ParentId == projectFileList2[0].Guid)
+                            {
+                                item.ParentId = currentFile.Guid;
+                                item.ProjectId = currentFile.ProjectId;
+                                item.OrderId = orderid + 1;
+                            }
+                            else
+                            {
+                                item.ProjectId = currentFile.ProjectId;
+                            }
+                            #endregion
+                        }
+
+                        foreach (TX_ProjectFileContent item in projectFileListContent)
+                        {
+                            item.ProjectId = currentFile.ProjectId;
+                        }
+
+                        bnn.ProjectBll.ClearupPool();
+                        q.cr.cvz(Path_Old);
+
+                        // The lists read from the moved file are added only after 114 has switched
+                        // back to Path_Old.
+                        bnn.ProjectBll.AddList(projectFileList);
+                        bnn.projectContentBll.AddList(projectFileListContent);
+
+                        bnn.Invoke(new Action(() => bnn.LoadTree(projectFileList, bnn.aod.SelectedNode, currentFile.Guid, true)));
+
+                        bnn.ProjectBll.ClearupPool();
+                        #endregion
+
+                        #region 删除已经过度完成的临时文件
+                        // The imported file is deleted only on the success path; on a warning it stays
+                        // on disk.
+                        if (File.Exists(path)) File.Delete(path);
+                        #endregion
+
+                        bnn.baj.UpdateProgress(100);
+                    }
+                }
+                catch (Exception ex)
+                {
                     q.cr.cvz(Path_Old);
-
-                    // The lists read from the moved file are added only after 114 has switched
-                    // back to Path_Old.
-                    bnn.ProjectBll.AddList(projectFileList);
-                    bnn.projectContentBll.AddList(projectFileListContent);
-
-                    bnn.Invoke(new Action(() => bnn.LoadTree(projectFileList, bnn.aod.SelectedNode, currentFile.Guid, true)));
-
-                    bnn.ProjectBll.ClearupPool();
-                    #endregion
-
-                    #region 删除已经过度完成的临时文件
-                    // The imported file is deleted only on the success path; on a warning it stays
-                    // on disk.
-                    if (File.Exists(path)) File.Delete(path);
-                    #endregion
-
-                    bnn.baj.UpdateProgress(100);
+                    TBMessage.Waring(ex.Message);
                 }
 
                 bnn.baj?.BeginInvoke(new Action(CloseProgress));
