@@ -441,5 +441,16 @@ namespace BELMETRO.Tests
                 Assert.Equal(current, DbHelperSQLite.ProjectDb);
             }
         }
+
+        [Fact]
+        public void FillReportOnASheetWithoutSettingsClosesItsProgressDialog()
+        {
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile);
+            LateClose();
+            Find<Control>(area, "arl").Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>()
+                .Single(i => i.Text == "填报表").PerformClick();
+            Assert.Empty(messages);
+        }
     }
 }
