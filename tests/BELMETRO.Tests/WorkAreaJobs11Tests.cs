@@ -452,5 +452,30 @@ namespace BELMETRO.Tests
                 .Single(i => i.Text == "填报表").PerformClick();
             Assert.Empty(messages);
         }
+
+        [Fact]
+        public void FillReportWithAnIncompleteSettingWarnsAndClosesItsProgressDialog()
+        {
+            TX_ProjectFileContent content = contents.GetModel(sheetFile.Guid, sheetFile.ProjectId);
+            content.Content = NoteSheet("<R><Common.CostingSummary.NodeList/><Common.CostingSummary.NodeList HProject='全称'/></R>");
+            contents.Update(content);
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile);
+            List<string> shown = new List<string>();
+            answer = f =>
+            {
+                if (f.GetType().Name == "MessageBoxForm" && f.DialogResult == DialogResult.None)
+                {
+                    shown.Add(f.Text);
+                    f.DialogResult = DialogResult.OK;
+                }
+                return f.GetType().Name == "MessageBoxForm";
+            };
+            LateClose();
+            Find<Control>(area, "arl").Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>()
+                .Single(i => i.Text == "填报表").PerformClick();
+            Assert.Empty(messages);
+            Assert.Equal(new[] { "警告" }, shown);
+        }
     }
 }

@@ -110,7 +110,7 @@ namespace BELMETRO.UI.Project
             // handler. The worker ends the dialog through BeginInvoke once it is done.
             // CheckForIllegalCrossThreadCalls is static, so it applies to every control in the
             // process.
-            Thread thread = new Thread(new ThreadStart(this.AutoCollect));
+            Thread thread = new Thread(() => { try { this.AutoCollect(); } catch (Exception ex) { TBMessage.Waring(ex.Message); this.baj?.BeginInvoke(new Action(this.baj.Close)); } });
             Control.CheckForIllegalCrossThreadCalls = false;
             thread.Start();
             this.baj.ShowDialog();
@@ -190,7 +190,7 @@ namespace BELMETRO.UI.Project
                 this.baj = new ProgressDialog();
             }
             this.baj.Text = "口令";
-            Thread thread = new Thread(new ThreadStart(this.FillReport));
+            Thread thread = new Thread(() => { try { this.FillReport(); } catch (Exception ex) { TBMessage.Waring(ex.Message); this.baj?.BeginInvoke(new Action(this.baj.Close)); } });
             Control.CheckForIllegalCrossThreadCalls = false;
             thread.Start();
             this.baj.ShowDialog();
@@ -641,7 +641,7 @@ namespace BELMETRO.UI.Project
                 TreeNode[] nodeList = aod.Nodes.Find(p.Guid, true);
                 TreeNode node = nodeList[0];
                 this.aod.SelectedNode = node;
-                Thread thread = new Thread(new ThreadStart(this.AutoCollect));
+                Thread thread = new Thread(() => { try { this.AutoCollect(); } catch (Exception ex) { TBMessage.Waring(ex.Message); this.baj?.BeginInvoke(new Action(this.baj.Close)); } });
                 Control.CheckForIllegalCrossThreadCalls = false;
                 thread.Start();
                 // ShowDialog blocks until AutoCollect closes the dialog, so the files are
