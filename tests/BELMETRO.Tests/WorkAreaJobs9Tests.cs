@@ -430,5 +430,26 @@ namespace BELMETRO.Tests
             area.menuItemColWidth_Click(null, EventArgs.Empty);
             Assert.Equal(120, cell.GetColWidth(1, 3, cell.GetCurSheet()));
         }
+
+        [Fact]
+        public void TextTypedIntoANewChildFileIsSavedAndShownAgain()
+        {
+            MainWorkAreaFrom area = Open();
+            Click(area, folder.Guid);
+            AddAndName(area, area.AddSubClassProject_Click, "桩明细");
+            TX_ProjectFile child = files.GetAllList(folder.Guid, project.ProjectGuidId).Single(f => f.Name == "桩明细");
+            Click(area, child.Guid);
+            Grid(area).S(1, 1, 0, "承台");
+            area.toolBarButtonSave_Click(null, EventArgs.Empty);
+            using (AxCell stored = new AxCell())
+            {
+                stored.ReadFromBuffer(new BLL.TX_ProjectFileContent().GetModel(child.Guid, project.ProjectGuidId).Content);
+                Assert.Equal("承台", stored.GetCellString(1, 1, 0));
+            }
+            Click(area, sheetFile.Guid);
+            Click(area, child.Guid);
+            Assert.Equal("承台", Grid(area).GetCellString(1, 1, 0));
+            Assert.Empty(messages);
+        }
     }
 }

@@ -35,7 +35,7 @@ namespace BELMETRO.UI.Project
             Model.TX_ProjectFile projectFile = new Model.TX_ProjectFile
             {
                 Name = e.Label == null ? e.Node.Text : e.Label,
-                FileType = 18,
+                FileType = 18 | (int)AppFileType.WORKBOOK,
                 Guid = Guid.NewGuid().ToString(),
                 CreateDate = Convert.ToDateTime(DateTime.Now.ToString()),
                 ModifyDate = Convert.ToDateTime(DateTime.Now.ToString()),
@@ -114,8 +114,8 @@ namespace BELMETRO.UI.Project
 
             // A tree node must be selected. Its Tag decides whether anything is saved.
             Model.TX_ProjectFile projectFile = aod.SelectedNode.Tag as Model.TX_ProjectFile;
-            // Only files whose FileType has bit 2048 are written to the database. The 18 used when
-            // a node is created has no such bit. Other nodes go straight to the Excel export.
+            // Only files whose FileType has bit 2048 are written to the database. Other nodes go
+            // straight to the Excel export.
             if (projectFile != null && (projectFile.FileType & 2048) != 0)
             {
                 Model.TX_ProjectFileContent projectFileContent = projectContentBll.GetModel(projectFile.Guid,PubConstant.ProjectGuidId);
