@@ -14,7 +14,9 @@ namespace BELMETRO.Tests
             string tpl = DataDb.NewFile(true);
             Assert.True(DbHelperSQLite.TemplateDbIsCorrect(tpl));
             DbHelperSQLite.RepIndex = tpl;
-            Model.TX_TemplateFile template = Assert.Single(new BLL.TX_TemplateFile().GetModelList(" "));
+            // The template project is the first row (NewProjectForm takes it); a folder and a sheet template follow.
+            Model.TX_TemplateFile template = new BLL.TX_TemplateFile().GetModelList(" ")[0];
+            Assert.Equal("标准工程", template.Name);
             Assert.Equal(tpl, template.FilePath);
             Assert.True(new BLL.TX_BasicInfo().ExistsTableVER(" "));
             DataDb.Exec(tpl, "insert into TX_BasicInfo (Guid, ParentId, Name, Content, BasicInfoType, Dna) values ('b1', @p0, '工程名称', '某工程', 1, 'd1');"
@@ -46,7 +48,7 @@ namespace BELMETRO.Tests
             index.AddList(tpl, "t", 1);
             index.AddProjectList(project, "p", 0);
             Assert.Equal(project, Assert.Single(index.GetModelList("FileName like '%钢筋%' AND BCType=''")).DBPath);
-            Assert.Single(index.GetModelList("BCType='t'"));
+            Assert.Equal(3, index.GetModelList("BCType='t'").Count);
 
             var settings = new BLL.TX_MainInfo();
             Model.TX_MainInfo info = settings.GetModel();

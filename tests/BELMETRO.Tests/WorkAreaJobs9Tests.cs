@@ -451,5 +451,35 @@ namespace BELMETRO.Tests
             Assert.Equal("承台", Grid(area).GetCellString(1, 1, 0));
             Assert.Empty(messages);
         }
+    
+        [Fact]
+        public void TheSeedSheetTemplateMakesAFileUnderItsFolderThatKeepsWhatIsTyped()
+        {
+            MainWorkAreaFrom area = Open();
+            TreeView templates = Find<TreeView>(area, "aup");
+            templates.SelectedNode = templates.Nodes.Cast<TreeNode>().Single(n => n.Text == "常用表格").Nodes.Cast<TreeNode>().Single(n => n.Text == "记录表");
+            onDialog = f =>
+            {
+                if (f is NewSheetFile)
+                {
+                    Find<TextBox>(f, "txtNames").Text = "记录一";
+                    Find<Button>(f, "btnOk").PerformClick();
+                }
+            };
+            Call(templates, "OnNodeMouseDoubleClick", new TreeNodeMouseClickEventArgs(templates.SelectedNode, MouseButtons.Left, 2, 0, 0));
+            TX_ProjectFile group = files.GetModelByGuidAndProject(templates.SelectedNode.Name + "_00", project.ProjectGuidId);
+            TX_ProjectFile made = files.GetAllList(group.Guid, project.ProjectGuidId).Single();
+            TX_ProjectFile folderRow = files.GetModelByGuidAndProject(group.ParentId, project.ProjectGuidId);
+            Assert.Equal("常用表格|" + project.ProjectGuidId, folderRow.Name + "|" + folderRow.ParentId);
+            Assert.Equal(0, folderRow.FileType & (int)(FileType.Collection | FileType.DynamicUnion));
+            Click(area, made.Guid);
+            Grid(area).S(2, 2, 0, "记");
+            area.toolBarButtonSave_Click(null, EventArgs.Empty);
+            area.Close();
+            MainWorkAreaFrom reopened = Open();
+            Assert.Equal("常用表格\\记录表\\记录一", Click(reopened, made.Guid).FullPath.Substring(project.ProjectName.Length + 1));
+            Assert.Equal("记", Grid(reopened).GetCellString(2, 2, 0));
+            Assert.Empty(messages);
+        }
     }
 }

@@ -329,7 +329,7 @@ namespace BELMETRO.UI.Project
                     AppType = (ProjectUtils.IsEnterpriseInformation()) ? 1 : 0,
                     AreaId = ProjectUtils.CurrentProject.AreaId,
                     ModuleId = ProjectUtils.CurrentProject.ModuleId,
-                    FileType = (templateFile.FileTypeId - (int) FileType.Source) | (int) FileType.App,
+                    FileType = (templateFile.FileTypeId & ~(int) FileType.Source) | (int) FileType.App,
                     CreateDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")),
                     Comment = templateFile.Comment,
                     ParentId = CreateGUID.GetGUID(),
@@ -374,9 +374,9 @@ namespace BELMETRO.UI.Project
         }
 
         /// <summary>
-        /// Insert index is the number of records under this node's record that share orderId. Two
-        /// such siblings give index 2. Returns 0 when the tag is not a TX_ProjectFile or nothing
-        /// matches.
+        /// Insert index is the number of records under this node's record that share orderId (two
+        /// such siblings give index 2), at most the node's child count. Returns 0 when the tag is not
+        /// a TX_ProjectFile or nothing matches.
         /// </summary>
         int GetNewSiblingOrder(TreeNode leafNode, int orderId)
         {
@@ -388,7 +388,7 @@ namespace BELMETRO.UI.Project
                       "' AND ProjectId = '" + (nodeTemplate.ProjectId ?? "").Replace("'", "''") +
                       "' AND OrderId = " + orderId + "");
             siblingNewOrder = siblingNodesByOrder.Count > 0 ? siblingNodesByOrder.Count : siblingNewOrder;
-            return siblingNewOrder;
+            return Math.Min(siblingNewOrder, leafNode.Nodes.Count);
         }
 
         void AddProjectNode(TreeNodeCollection nodes, TreeNode upNode)
