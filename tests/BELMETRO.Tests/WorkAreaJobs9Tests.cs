@@ -481,5 +481,21 @@ namespace BELMETRO.Tests
             Assert.Equal("记", Grid(reopened).GetCellString(2, 2, 0));
             Assert.Empty(messages);
         }
+
+        [Fact]
+        public void DeletingAFolderUnlinksTheFilesLinkedToTheFilesBelowIt()
+        {
+            TX_ProjectFile linked = NewFile(Guid.NewGuid().ToString(), project.ProjectGuidId, project.ProjectGuidId, "汇总", sheetFile.FileType, 5);
+            TX_ProjectFile below = NewFile(Guid.NewGuid().ToString(), sheetFile.Guid, project.ProjectGuidId, "动态表", sheetFile.FileType | (int)FileType.DynamicUnion, 1);
+            linked.LinkGuid = below.Guid;
+            below.LinkGuid = linked.Guid;
+            files.Add(linked);
+            files.Add(below);
+            MainWorkAreaFrom area = Open();
+            Click(area, folder.Guid);
+            area.menuItemDeleteProject_Click(null, EventArgs.Empty);
+            Assert.Equal(new[] { "工程乙", "汇总" }, files.GetModelList("").Select(f => f.Name));
+            Assert.Equal("", files.GetModelByGuidAndProject(linked.Guid, project.ProjectGuidId).LinkGuid);
+        }
     }
 }

@@ -758,6 +758,7 @@ namespace BELMETRO.UI.Project
             ProjectBll.SetProjectDal(true);
             // Removes aod.SelectedNode, not the node of proFile. Callers must select the matching
             // node first.
+            var deletedNode = aod.SelectedNode;
             projectnodes.Remove(aod.SelectedNode);
             ProjectBll.Delete(proFile.Guid, proFile.ProjectId);
             foreach (var detail in ProjectDetailBll.GetModelList("ProjectFileGuid='" + proFile.Guid.Replace("'", "''") + "'"))
@@ -771,9 +772,31 @@ namespace BELMETRO.UI.Project
             // Child records are deleted by ParentId after the record itself. The view then reloads
             // through a click made by code on the new selection.
             ProjectBll.DeleteListByParent(proFile.Guid, proFile.ProjectId);
+            if (deletedNode != null)
+                foreach (TreeNode below in deletedNode.Nodes)
+                    UnlinkDeleted(below);
             if (aod.SelectedNode == null) return;
             var nodeProject = new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0);
             ExecuteUpTree_NodeMouseClick(this, nodeProject);
+        }
+
+        /// <summary>
+        /// For each deleted dynamic-union file below a deleted one: its linked file no longer points
+        /// at it and the link table of the linked file's parent is refilled.
+        /// </summary>
+        void UnlinkDeleted(TreeNode node)
+        {
+            var file = node.Tag as TX_ProjectFile;
+            var link = file == null || (file.FileType & (int)FileType.DynamicUnion) == 0 ? null : ProjectBll.GetModelByGuidAndProject(file.LinkGuid, file.ProjectId);
+            if (link != null)
+            {
+                UpdateDynamicLink(link, file);
+                var findNode = aod.Nodes.Find(link.ParentId, true);
+                if (findNode.Length > 0)
+                    UpdateDynamicLinkOrder(findNode[0], link);
+            }
+            foreach (TreeNode child in node.Nodes)
+                UnlinkDeleted(child);
         }
 
         public void menuItemAddProjectFile_Click(object sender, EventArgs e)
