@@ -497,5 +497,43 @@ namespace BELMETRO.Tests
             Assert.Equal(new[] { "工程乙", "汇总" }, files.GetModelList("").Select(f => f.Name));
             Assert.Equal("", files.GetModelByGuidAndProject(linked.Guid, project.ProjectGuidId).LinkGuid);
         }
+    
+        [Fact]
+        public void DeletingADynamicUnionFileRefillsEveryRowOfTheLinkTable()
+        {
+            int type = sheetFile.FileType;
+            TX_ProjectFile table = NewFile(Guid.NewGuid().ToString(), folder.Guid, project.ProjectGuidId, "目录表", type, 3);
+            TX_ProjectFile a = NewFile(Guid.NewGuid().ToString(), table.Guid, project.ProjectGuidId, "甲栏", type, 1);
+            TX_ProjectFile b = NewFile(Guid.NewGuid().ToString(), table.Guid, project.ProjectGuidId, "乙栏", type, 2);
+            TX_ProjectFile d = NewFile(Guid.NewGuid().ToString(), table.Guid, project.ProjectGuidId, "动态栏", type | (int)FileType.DynamicUnion, 3);
+            a.LinkGuid = d.Guid;
+            a.InsideName = "甲义";
+            d.LinkGuid = a.Guid;
+            foreach (TX_ProjectFile f in new[] { table, a, b, d })
+                files.Add(f);
+            object buffer = null;
+            using (AxCell cell = new AxCell())
+            {
+                cell.SetCellNote(0, 0, 0, "<Table><Att Name=\"StartRow\" Value=\"A2\"/><Att Name=\"EndRow\" Value=\"A4\"/><Att Name=\"ColumnType\" Value=\"B2\"/>"
+                    + "<Att Name=\"Count\" Value=\"C2\"/><Att Name=\"Order\" Value=\"D2\"/><Att Name=\"Name\" Value=\"E2\"/></Table>");
+                for (int r = 2; r <= 4; r++)
+                {
+                    cell.S(3, r, 0, "7");
+                    cell.S(5, r, 0, "旧义");
+                }
+                cell.SaveToBuffer(ref buffer);
+            }
+            new BLL.TX_ProjectFileContent().Add(new TX_ProjectFileContent { Guid = table.Guid, ProjectId = table.ProjectId, Content = (byte[])buffer });
+            MainWorkAreaFrom area = Open();
+            Click(area, d.Guid);
+            area.menuItemDeleteProject_Click(null, EventArgs.Empty);
+            using (AxCell stored = new AxCell())
+            {
+                stored.ReadFromBuffer(new BLL.TX_ProjectFileContent().GetModel(table.Guid, table.ProjectId).Content);
+                Assert.Equal("甲栏|乙栏|", string.Join("|", new[] { 2, 3, 4 }.Select(r => stored.GetCellString(2, r, 0))));
+                Assert.Equal("甲义|甲义|", string.Join("|", new[] { 2, 3, 4 }.Select(r => stored.GetCellString(5, r, 0))));
+                Assert.NotEqual("7", stored.GetCellString(3, 4, 0));
+            }
+        }
     }
 }

@@ -716,11 +716,11 @@ namespace BELMETRO.UI.Project
                 baw.LabelToCellEx(attributeColumn, ref sheetNum, ref cellCol, ref cellRow);
                 baw.S(cellCol, endRow + i, sheetNum, ""); //对应栏名
                 baw.LabelToCellEx(attributeCount, ref sheetNum, ref cellCol, ref cellRow);
-                baw.S(cellCol, endRow, sheetNum, "=RowCount*(行数-1)"); //行数公式
+                baw.S(cellCol, endRow + i, sheetNum, "=RowCount*(行数-1)"); //行数公式
                 baw.LabelToCellEx(attributeOrder, ref sheetNum, ref cellCol, ref cellRow);
                 baw.S(cellCol, endRow + i, sheetNum, ""); //栏序编号
                 baw.LabelToCellEx(attributeName, ref sheetNum, ref cellCol, ref cellRow);
-                baw.S(cellCol, endRow, sheetNum, ""); //栏位含义
+                baw.S(cellCol, endRow + i, sheetNum, ""); //栏位含义
             }
             // Refills one row per child node, in tree order, numbered from 1. Children beyond
             // rowCount are not written.
@@ -743,7 +743,7 @@ namespace BELMETRO.UI.Project
                 baw.LabelToCellEx(attributeOrder, ref sheetNum, ref cellCol, ref cellRow);
                 baw.S(cellCol, endRow + i, sheetNum, "=RowCount*(行数-1)");
                 baw.LabelToCellEx(attributeName, ref sheetNum, ref cellCol, ref cellRow);
-                baw.S(cellCol, cellRow, sheetNum, currentProjectFile.InsideName);
+                baw.S(cellCol, endRow + i, sheetNum, currentProjectFile.InsideName);
             }
             // The edited sheet is saved back into the parent's content record.
             object buffer = null;
