@@ -535,5 +535,41 @@ namespace BELMETRO.Tests
                 Assert.NotEqual("7", stored.GetCellString(3, 4, 0));
             }
         }
+    
+        [Fact]
+        public void LinkingAllCellsOfAColumnNameReplacesTheOldLinkOfEachWorkbooksCell()
+        {
+            object buffer = null;
+            using (AxCell cell = new AxCell())
+            {
+                cell.S(1, 1, 0, "桩基");
+                cell.SetSheetLabel(0, "承台");
+                cell.SaveToBuffer(ref buffer);
+            }
+            BLL.TX_ProjectFileContent contents = new BLL.TX_ProjectFileContent();
+            TX_ProjectFileContent other = contents.GetModel(otherFile.Guid, project.ProjectGuidId);
+            other.Content = (byte[])buffer;
+            contents.Update(other);
+            BLL.TX_ProjectFileDetail details = new BLL.TX_ProjectFileDetail();
+            details.Add(new TX_ProjectFileDetail { ProjectFileGuid = otherFile.Guid, BasicInfoGuid = "old", Position = "承台|B1", Dna = "" });
+            BLL.TX_ProjectBasicInfo infos = new BLL.TX_ProjectBasicInfo();
+            infos.SetProjectDal(true);
+            TX_ProjectBasicInfo item = new TX_ProjectBasicInfo { Guid = Guid.NewGuid().ToString(), ParentId = "", ProjectFileId = project.ProjectGuidId, Name = "桩数", Content = "12", Dna = "", BasicInfoType = 1, CreateDate = DateTime.Now, ModifyDate = DateTime.Now };
+            infos.Add(item);
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile.Guid);
+            Grid(area).MoveToCell(2, 1);
+            onDialog = f =>
+            {
+                TreeView tree = Find<TreeView>(f, "tree");
+                tree.SelectedNode = tree.Nodes.Find(item.Guid, true).Single();
+                Find<Button>(f, "btnLinkAll").PerformClick();
+                f.Close();
+            };
+            ContextMenuStrip menu = (ContextMenuStrip)typeof(MainWorkAreaFrom).GetField("avy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(area);
+            menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "关联基本信息").PerformClick();
+            foreach (TX_ProjectFile file in new[] { sheetFile, otherFile })
+                Assert.Equal(item.Guid, Assert.Single(details.GetModelList("ProjectFileGuid='" + file.Guid + "'")).BasicInfoGuid);
+        }
     }
 }

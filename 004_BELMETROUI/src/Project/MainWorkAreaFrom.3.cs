@@ -745,7 +745,7 @@ namespace BELMETRO.UI.Project
                             if (fileContent != null)
                                 fileDetail.ProjectFileGuid = fileContent.Guid;
                             var existDetails = ProjectDetailBll.GetModelList("ProjectFileGuid='" + ("" + fileDetail.ProjectFileGuid).Replace("'", "''") + "'");
-                            var position = this.axCell2.CellToLabelEx(nSheet, nsc, nSelRow1);
+                            var position = this.baw.CellToLabelEx(nSheet, nsc, nSelRow1);
                             var positionold = this.axCell2.CellToLabel(nsc, nSelRow1);
                             var positionnew = nSheet + "\x0001" + nsc + "\x0001" + nSelRow1;
                             // A cell's link may be stored under any of three position formats:
