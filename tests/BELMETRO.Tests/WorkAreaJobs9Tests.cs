@@ -571,5 +571,28 @@ namespace BELMETRO.Tests
             foreach (TX_ProjectFile file in new[] { sheetFile, otherFile })
                 Assert.Equal(item.Guid, Assert.Single(details.GetModelList("ProjectFileGuid='" + file.Guid + "'")).BasicInfoGuid);
         }
+    
+        [Fact]
+        public void TwoTemplatesOfOneFolderMakeTheirFilesUnderOneFolderRow()
+        {
+            TX_TemplateFile seeded = new BLL.TX_TemplateFile().GetModelList("Name = '记录表'").Single();
+            new BLL.TX_TemplateFile().AddList(new List<TX_TemplateFile> { new TX_TemplateFile { Guid = "tpl2", ParentId = seeded.ParentId, Name = "检查表", FileTypeId = seeded.FileTypeId, OrderId = 2, CreateDate = DateTime.Now, ModifyDate = DateTime.Now } });
+            onDialog = f =>
+            {
+                if (f is NewSheetFile)
+                    Find<Button>(f, "btnOk").PerformClick();
+            };
+            MainWorkAreaFrom area = Open();
+            TreeView templates = Find<TreeView>(area, "aup");
+            foreach (string guid in new[] { seeded.Guid, "tpl2" })
+            {
+                templates.SelectedNode = templates.Nodes.Find(guid, true).Single();
+                Call(templates, "OnNodeMouseDoubleClick", new TreeNodeMouseClickEventArgs(templates.SelectedNode, MouseButtons.Left, 2, 0, 0));
+            }
+            TX_ProjectFile folderRow = files.GetAllList(project.ProjectGuidId, project.ProjectGuidId).Single(f => f.Name == "常用表格");
+            Assert.Equal(new[] { seeded.Guid + "_00", "tpl2_00" }, files.GetAllList(folderRow.Guid, project.ProjectGuidId).Select(f => f.Guid));
+            Assert.Equal(2, Find<TreeView>(area, "aod").Nodes.Find(folderRow.Guid, true).Single().Nodes.Count);
+            Assert.Empty(messages);
+        }
     }
 }

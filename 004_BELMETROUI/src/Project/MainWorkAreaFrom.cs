@@ -181,8 +181,8 @@ namespace BELMETRO.UI.Project
                     else
                     {
                         // The template has no group record yet, so one is made with Guid template
-                        // Guid + "_00". form_AddNewSheet looks up the same key. Its ParentId is a
-                        // fresh GUID that AddProjectFile reuses or replaces.
+                        // Guid + "_00". form_AddNewSheet looks up the same key. Its ParentId is the
+                        // parent template's Guid (a fresh GUID at the root), the Guid AddProjectFile gives its row.
                         var pNode = new TX_ProjectFile
                         {
                             Guid = file.Guid + "_00",
@@ -193,7 +193,7 @@ namespace BELMETRO.UI.Project
                             FileType = file.FileTypeId,
                             CreateDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")),
                             Comment = file.Comment,
-                            ParentId = CreateGUID.GetGUID(),
+                            ParentId = aup.SelectedNode.Parent == null ? CreateGUID.GetGUID() : aup.SelectedNode.Parent.Name,
                             ProjectId = ProjectUtils.CurrentProject.ProjectGuidId,
                             OrderId = file.OrderId,
                             AppType = (ProjectUtils.IsEnterpriseInformation()) ? 1 : 0,
@@ -317,9 +317,9 @@ namespace BELMETRO.UI.Project
             }
             else if (projectFile == null)
             {
-                // The new ancestor takes linkNode.ParentId as its Guid, so the random ParentId
-                // given to the child earlier becomes a real link. A child created with ParentId X
-                // gets an ancestor whose Guid is X.
+                // The new ancestor takes linkNode.ParentId (its template's Guid, or a fresh GUID at the
+                // root) as its Guid, so the lookup above finds it for the next template of the folder.
+                // A child created with ParentId X gets an ancestor whose Guid is X.
                 projectFile = new TX_ProjectFile
                 {
                     TemplateFileId = templateFile.Guid,
@@ -332,7 +332,7 @@ namespace BELMETRO.UI.Project
                     FileType = (templateFile.FileTypeId & ~(int) FileType.Source) | (int) FileType.App,
                     CreateDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")),
                     Comment = templateFile.Comment,
-                    ParentId = CreateGUID.GetGUID(),
+                    ParentId = nd.Parent.Parent == null ? CreateGUID.GetGUID() : nd.Parent.Parent.Name,
                     ProjectId = ProjectUtils.CurrentProject.ProjectGuidId,
                     OrderId = templateFile.OrderId,
                     Guid = linkNode.ParentId,
