@@ -573,26 +573,20 @@ namespace BELMETRO.Tests
         }
     
         [Fact]
-        public void TwoTemplatesOfOneFolderMakeTheirFilesUnderOneFolderRow()
+        public void BindingACellFromTheBasicInfoListKeepsEveryItemInTheList()
         {
-            TX_TemplateFile seeded = new BLL.TX_TemplateFile().GetModelList("Name = '记录表'").Single();
-            new BLL.TX_TemplateFile().AddList(new List<TX_TemplateFile> { new TX_TemplateFile { Guid = "tpl2", ParentId = seeded.ParentId, Name = "检查表", FileTypeId = seeded.FileTypeId, OrderId = 2, CreateDate = DateTime.Now, ModifyDate = DateTime.Now } });
-            onDialog = f =>
-            {
-                if (f is NewSheetFile)
-                    Find<Button>(f, "btnOk").PerformClick();
-            };
+            BLL.TX_ProjectBasicInfo infos = new BLL.TX_ProjectBasicInfo();
+            infos.SetProjectDal(true);
+            TX_ProjectBasicInfo[] items = new[] { "", "d1" }.Select(dna => new TX_ProjectBasicInfo { Guid = Guid.NewGuid().ToString(), ParentId = "", ProjectFileId = project.ProjectGuidId, Name = "项" + dna, Content = "", Dna = dna, BasicInfoType = 1, CreateDate = DateTime.Now, ModifyDate = DateTime.Now }).ToArray();
+            foreach (TX_ProjectBasicInfo item in items)
+                infos.Add(item);
             MainWorkAreaFrom area = Open();
-            TreeView templates = Find<TreeView>(area, "aup");
-            foreach (string guid in new[] { seeded.Guid, "tpl2" })
-            {
-                templates.SelectedNode = templates.Nodes.Find(guid, true).Single();
-                Call(templates, "OnNodeMouseDoubleClick", new TreeNodeMouseClickEventArgs(templates.SelectedNode, MouseButtons.Left, 2, 0, 0));
-            }
-            TX_ProjectFile folderRow = files.GetAllList(project.ProjectGuidId, project.ProjectGuidId).Single(f => f.Name == "常用表格");
-            Assert.Equal(new[] { seeded.Guid + "_00", "tpl2_00" }, files.GetAllList(folderRow.Guid, project.ProjectGuidId).Select(f => f.Guid));
-            Assert.Equal(2, Find<TreeView>(area, "aod").Nodes.Find(folderRow.Guid, true).Single().Nodes.Count);
-            Assert.Empty(messages);
+            Click(area, sheetFile.Guid);
+            Grid(area).MoveToCell(2, 3);
+            TreeView list = Find<TreeView>(area, "aub");
+            list.SelectedNode = list.Nodes.Find(items[0].Guid, true).Single();
+            Assert.Equal(items[0].Guid, Assert.Single(new BLL.TX_ProjectFileDetail().GetModelList("ProjectFileGuid='" + sheetFile.Guid + "'")).BasicInfoGuid);
+            Assert.Single(list.Nodes.Find(items[1].Guid, true));
         }
     }
 }

@@ -292,9 +292,11 @@ namespace BELMETRO.UI.Project
                 ThirdRecursiveFillData4OtherFiles(child, setSource);
         }
 
-        /// <summary>The basic-info list (aub), as a tree by ParentId; "(无)" first.</summary>
+        /// <summary>The basic-info list (aub), as a tree by ParentId; "(无)" first. The given items are refreshed, the other stored ones stay listed.</summary>
         private void RefreshBasicInfos(List<TX_ProjectBasicInfo> infos, object parent, object selected)
         {
+            HashSet<string> given = new HashSet<string>(infos.Select(i => i.Guid));
+            infos = infos.Concat(bat.GetModelList("").Where(i => !given.Contains(i.Guid))).ToList();
             aub.SelectedIndexChanged -= comboEdit_SelectedIndexChanged;
             ((TreeView)aub).Nodes.Clear();
             aub.Nodes.Add(bau);

@@ -193,7 +193,7 @@ namespace BELMETRO.UI.Project
                             FileType = file.FileTypeId,
                             CreateDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")),
                             Comment = file.Comment,
-                            ParentId = aup.SelectedNode.Parent == null ? CreateGUID.GetGUID() : aup.SelectedNode.Parent.Name,
+                            ParentId = CreateGUID.GetGUID(),
                             ProjectId = ProjectUtils.CurrentProject.ProjectGuidId,
                             OrderId = file.OrderId,
                             AppType = (ProjectUtils.IsEnterpriseInformation()) ? 1 : 0,
@@ -286,8 +286,8 @@ namespace BELMETRO.UI.Project
                 }
                 else
                 {
-                    aod.Focus();
-                    aod.SelectedNode = bbe;
+                    // On the worker thread: through the tree's thread (ProjectSelect below selects bbe).
+                    aod.Invoke(new Action(() => aod.Focus()));
                 }
                 if (baj != null) baj.UpdateProgress(60);
                 ProjectSelect(bbe, true);
@@ -332,7 +332,7 @@ namespace BELMETRO.UI.Project
                     FileType = (templateFile.FileTypeId & ~(int) FileType.Source) | (int) FileType.App,
                     CreateDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")),
                     Comment = templateFile.Comment,
-                    ParentId = nd.Parent.Parent == null ? CreateGUID.GetGUID() : nd.Parent.Parent.Name,
+                    ParentId = CreateGUID.GetGUID(),
                     ProjectId = ProjectUtils.CurrentProject.ProjectGuidId,
                     OrderId = templateFile.OrderId,
                     Guid = linkNode.ParentId,
