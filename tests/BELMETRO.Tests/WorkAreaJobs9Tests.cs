@@ -327,5 +327,163 @@ namespace BELMETRO.Tests
             area.menuItemColWidth_Click(null, EventArgs.Empty);
             Assert.Equal(120, cell.GetColWidth(1, 3, cell.GetCurSheet()));
         }
+
+        [Fact]
+        public void TextTypedIntoANewChildFileIsSavedAndShownAgain()
+        {
+            MainWorkAreaFrom area = Open();
+            Click(area, folder.Guid);
+            AddAndName(area, area.AddSubClassProject_Click, "桩明细");
+            TX_ProjectFile child = files.GetAllList(folder.Guid, project.ProjectGuidId).Single(f => f.Name == "桩明细");
+            Click(area, child.Guid);
+            Grid(area).S(1, 1, 0, "承台");
+            area.toolBarButtonSave_Click(null, EventArgs.Empty);
+            using (AxCell stored = new AxCell())
+            {
+                stored.ReadFromBuffer(new BLL.TX_ProjectFileContent().GetModel(child.Guid, project.ProjectGuidId).Content);
+                Assert.Equal("承台", stored.GetCellString(1, 1, 0));
+            }
+            Click(area, sheetFile.Guid);
+            Click(area, child.Guid);
+            Assert.Equal("承台", Grid(area).GetCellString(1, 1, 0));
+            Assert.Empty(messages);
+        }
+    
+        [Fact]
+        public void TheSeedSheetTemplateMakesAFileUnderItsFolderThatKeepsWhatIsTyped()
+        {
+            MainWorkAreaFrom area = Open();
+            TreeView templates = Find<TreeView>(area, "aup");
+            templates.SelectedNode = templates.Nodes.Cast<TreeNode>().Single(n => n.Text == "常用表格").Nodes.Cast<TreeNode>().Single(n => n.Text == "记录表");
+            onDialog = f =>
+            {
+                if (f is NewSheetFile)
+                {
+                    Find<TextBox>(f, "txtNames").Text = "记录一";
+                    Find<Button>(f, "btnOk").PerformClick();
+                }
+            };
+            Call(templates, "OnNodeMouseDoubleClick", new TreeNodeMouseClickEventArgs(templates.SelectedNode, MouseButtons.Left, 2, 0, 0));
+            TX_ProjectFile group = files.GetModelByGuidAndProject(templates.SelectedNode.Name + "_00", project.ProjectGuidId);
+            TX_ProjectFile made = files.GetAllList(group.Guid, project.ProjectGuidId).Single();
+            TX_ProjectFile folderRow = files.GetModelByGuidAndProject(group.ParentId, project.ProjectGuidId);
+            Assert.Equal("常用表格|" + project.ProjectGuidId, folderRow.Name + "|" + folderRow.ParentId);
+            Assert.Equal(0, folderRow.FileType & (int)(FileType.Collection | FileType.DynamicUnion));
+            Click(area, made.Guid);
+            Grid(area).S(2, 2, 0, "记");
+            area.toolBarButtonSave_Click(null, EventArgs.Empty);
+            area.Close();
+            MainWorkAreaFrom reopened = Open();
+            Assert.Equal("常用表格\\记录表\\记录一", Click(reopened, made.Guid).FullPath.Substring(project.ProjectName.Length + 1));
+            Assert.Equal("记", Grid(reopened).GetCellString(2, 2, 0));
+            Assert.Empty(messages);
+        }
+
+        [Fact]
+        public void DeletingAFolderUnlinksTheFilesLinkedToTheFilesBelowIt()
+        {
+            TX_ProjectFile linked = NewFile(Guid.NewGuid().ToString(), project.ProjectGuidId, project.ProjectGuidId, "汇总", sheetFile.FileType, 5);
+            TX_ProjectFile below = NewFile(Guid.NewGuid().ToString(), sheetFile.Guid, project.ProjectGuidId, "动态表", sheetFile.FileType | (int)FileType.DynamicUnion, 1);
+            linked.LinkGuid = below.Guid;
+            below.LinkGuid = linked.Guid;
+            files.Add(linked);
+            files.Add(below);
+            MainWorkAreaFrom area = Open();
+            Click(area, folder.Guid);
+            area.menuItemDeleteProject_Click(null, EventArgs.Empty);
+            Assert.Equal(new[] { "工程乙", "汇总" }, files.GetModelList("").Select(f => f.Name));
+            Assert.Equal("", files.GetModelByGuidAndProject(linked.Guid, project.ProjectGuidId).LinkGuid);
+        }
+    
+        [Fact]
+        public void DeletingADynamicUnionFileRefillsEveryRowOfTheLinkTable()
+        {
+            int type = sheetFile.FileType;
+            TX_ProjectFile table = NewFile(Guid.NewGuid().ToString(), folder.Guid, project.ProjectGuidId, "目录表", type, 3);
+            TX_ProjectFile a = NewFile(Guid.NewGuid().ToString(), table.Guid, project.ProjectGuidId, "甲栏", type, 1);
+            TX_ProjectFile b = NewFile(Guid.NewGuid().ToString(), table.Guid, project.ProjectGuidId, "乙栏", type, 2);
+            TX_ProjectFile d = NewFile(Guid.NewGuid().ToString(), table.Guid, project.ProjectGuidId, "动态栏", type | (int)FileType.DynamicUnion, 3);
+            a.LinkGuid = d.Guid;
+            a.InsideName = "甲义";
+            d.LinkGuid = a.Guid;
+            foreach (TX_ProjectFile f in new[] { table, a, b, d })
+                files.Add(f);
+            object buffer = null;
+            using (AxCell cell = new AxCell())
+            {
+                cell.SetCellNote(0, 0, 0, "<Table><Att Name=\"StartRow\" Value=\"A2\"/><Att Name=\"EndRow\" Value=\"A4\"/><Att Name=\"ColumnType\" Value=\"B2\"/>"
+                    + "<Att Name=\"Count\" Value=\"C2\"/><Att Name=\"Order\" Value=\"D2\"/><Att Name=\"Name\" Value=\"E2\"/></Table>");
+                for (int r = 2; r <= 4; r++)
+                {
+                    cell.S(3, r, 0, "7");
+                    cell.S(5, r, 0, "旧义");
+                }
+                cell.SaveToBuffer(ref buffer);
+            }
+            new BLL.TX_ProjectFileContent().Add(new TX_ProjectFileContent { Guid = table.Guid, ProjectId = table.ProjectId, Content = (byte[])buffer });
+            MainWorkAreaFrom area = Open();
+            Click(area, d.Guid);
+            area.menuItemDeleteProject_Click(null, EventArgs.Empty);
+            using (AxCell stored = new AxCell())
+            {
+                stored.ReadFromBuffer(new BLL.TX_ProjectFileContent().GetModel(table.Guid, table.ProjectId).Content);
+                Assert.Equal("甲栏|乙栏|", string.Join("|", new[] { 2, 3, 4 }.Select(r => stored.GetCellString(2, r, 0))));
+                Assert.Equal("甲义|甲义|", string.Join("|", new[] { 2, 3, 4 }.Select(r => stored.GetCellString(5, r, 0))));
+                Assert.NotEqual("7", stored.GetCellString(3, 4, 0));
+            }
+        }
+    
+        [Fact]
+        public void LinkingAllCellsOfAColumnNameReplacesTheOldLinkOfEachWorkbooksCell()
+        {
+            object buffer = null;
+            using (AxCell cell = new AxCell())
+            {
+                cell.S(1, 1, 0, "桩基");
+                cell.SetSheetLabel(0, "承台");
+                cell.SaveToBuffer(ref buffer);
+            }
+            BLL.TX_ProjectFileContent contents = new BLL.TX_ProjectFileContent();
+            TX_ProjectFileContent other = contents.GetModel(otherFile.Guid, project.ProjectGuidId);
+            other.Content = (byte[])buffer;
+            contents.Update(other);
+            BLL.TX_ProjectFileDetail details = new BLL.TX_ProjectFileDetail();
+            details.Add(new TX_ProjectFileDetail { ProjectFileGuid = otherFile.Guid, BasicInfoGuid = "old", Position = "承台|B1", Dna = "" });
+            BLL.TX_ProjectBasicInfo infos = new BLL.TX_ProjectBasicInfo();
+            infos.SetProjectDal(true);
+            TX_ProjectBasicInfo item = new TX_ProjectBasicInfo { Guid = Guid.NewGuid().ToString(), ParentId = "", ProjectFileId = project.ProjectGuidId, Name = "桩数", Content = "12", Dna = "", BasicInfoType = 1, CreateDate = DateTime.Now, ModifyDate = DateTime.Now };
+            infos.Add(item);
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile.Guid);
+            Grid(area).MoveToCell(2, 1);
+            onDialog = f =>
+            {
+                TreeView tree = Find<TreeView>(f, "tree");
+                tree.SelectedNode = tree.Nodes.Find(item.Guid, true).Single();
+                Find<Button>(f, "btnLinkAll").PerformClick();
+                f.Close();
+            };
+            ContextMenuStrip menu = (ContextMenuStrip)typeof(MainWorkAreaFrom).GetField("avy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(area);
+            menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "关联基本信息").PerformClick();
+            foreach (TX_ProjectFile file in new[] { sheetFile, otherFile })
+                Assert.Equal(item.Guid, Assert.Single(details.GetModelList("ProjectFileGuid='" + file.Guid + "'")).BasicInfoGuid);
+        }
+    
+        [Fact]
+        public void BindingACellFromTheBasicInfoListKeepsEveryItemInTheList()
+        {
+            BLL.TX_ProjectBasicInfo infos = new BLL.TX_ProjectBasicInfo();
+            infos.SetProjectDal(true);
+            TX_ProjectBasicInfo[] items = new[] { "", "d1" }.Select(dna => new TX_ProjectBasicInfo { Guid = Guid.NewGuid().ToString(), ParentId = "", ProjectFileId = project.ProjectGuidId, Name = "项" + dna, Content = "", Dna = dna, BasicInfoType = 1, CreateDate = DateTime.Now, ModifyDate = DateTime.Now }).ToArray();
+            foreach (TX_ProjectBasicInfo item in items)
+                infos.Add(item);
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile.Guid);
+            Grid(area).MoveToCell(2, 3);
+            TreeView list = Find<TreeView>(area, "aub");
+            list.SelectedNode = list.Nodes.Find(items[0].Guid, true).Single();
+            Assert.Equal(items[0].Guid, Assert.Single(new BLL.TX_ProjectFileDetail().GetModelList("ProjectFileGuid='" + sheetFile.Guid + "'")).BasicInfoGuid);
+            Assert.Single(list.Nodes.Find(items[1].Guid, true));
+        }
     }
 }

@@ -181,8 +181,8 @@ namespace BELMETRO.UI.Project
                     else
                     {
                         // The template has no group record yet, so one is made with Guid template
-                        // Guid + "_00". form_AddNewSheet looks up the same key. Its ParentId is a
-                        // fresh GUID that AddProjectFile reuses or replaces.
+                        // Guid + "_00". form_AddNewSheet looks up the same key. Its ParentId is the
+                        // parent template's Guid (a fresh GUID at the root), the Guid AddProjectFile gives its row.
                         var pNode = new TX_ProjectFile
                         {
                             Guid = file.Guid + "_00",
@@ -314,9 +314,9 @@ namespace BELMETRO.UI.Project
             }
             else if (projectFile == null)
             {
-                // The new ancestor takes linkNode.ParentId as its Guid, so the random ParentId
-                // given to the child earlier becomes a real link. A child created with ParentId X
-                // gets an ancestor whose Guid is X.
+                // The new ancestor takes linkNode.ParentId (its template's Guid, or a fresh GUID at the
+                // root) as its Guid, so the lookup above finds it for the next template of the folder.
+                // A child created with ParentId X gets an ancestor whose Guid is X.
                 projectFile = new TX_ProjectFile
                 {
                     TemplateFileId = templateFile.Guid,
@@ -326,7 +326,7 @@ namespace BELMETRO.UI.Project
                     AppType = (ProjectUtils.IsEnterpriseInformation()) ? 1 : 0,
                     AreaId = ProjectUtils.CurrentProject.AreaId,
                     ModuleId = ProjectUtils.CurrentProject.ModuleId,
-                    FileType = (templateFile.FileTypeId - (int) FileType.Source) | (int) FileType.App,
+                    FileType = (templateFile.FileTypeId & ~(int) FileType.Source) | (int) FileType.App,
                     CreateDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")),
                     Comment = templateFile.Comment,
                     ParentId = CreateGUID.GetGUID(),
@@ -371,9 +371,9 @@ namespace BELMETRO.UI.Project
         }
 
         /// <summary>
-        /// Insert index is the number of records under this node's record that share orderId. Two
-        /// such siblings give index 2. Returns 0 when the tag is not a TX_ProjectFile or nothing
-        /// matches.
+        /// Insert index is the number of records under this node's record that share orderId (two
+        /// such siblings give index 2), at most the node's child count. Returns 0 when the tag is not
+        /// a TX_ProjectFile or nothing matches.
         /// </summary>
         int GetNewSiblingOrder(TreeNode leafNode, int orderId)
         {
@@ -385,7 +385,7 @@ namespace BELMETRO.UI.Project
                       "' AND ProjectId = '" + (nodeTemplate.ProjectId ?? "").Replace("'", "''") +
                       "' AND OrderId = " + orderId + "");
             siblingNewOrder = siblingNodesByOrder.Count > 0 ? siblingNodesByOrder.Count : siblingNewOrder;
-            return siblingNewOrder;
+            return Math.Min(siblingNewOrder, leafNode.Nodes.Count);
         }
 
         void AddProjectNode(TreeNodeCollection nodes, TreeNode upNode)
@@ -713,11 +713,11 @@ namespace BELMETRO.UI.Project
                 baw.LabelToCellEx(attributeColumn, ref sheetNum, ref cellCol, ref cellRow);
                 baw.S(cellCol, endRow + i, sheetNum, ""); //对应栏名
                 baw.LabelToCellEx(attributeCount, ref sheetNum, ref cellCol, ref cellRow);
-                baw.S(cellCol, endRow, sheetNum, "=RowCount*(行数-1)"); //行数公式
+                baw.S(cellCol, endRow + i, sheetNum, "=RowCount*(行数-1)"); //行数公式
                 baw.LabelToCellEx(attributeOrder, ref sheetNum, ref cellCol, ref cellRow);
                 baw.S(cellCol, endRow + i, sheetNum, ""); //栏序编号
                 baw.LabelToCellEx(attributeName, ref sheetNum, ref cellCol, ref cellRow);
-                baw.S(cellCol, endRow, sheetNum, ""); //栏位含义
+                baw.S(cellCol, endRow + i, sheetNum, ""); //栏位含义
             }
             // Refills one row per child node, in tree order, numbered from 1. Children beyond
             // rowCount are not written.
@@ -740,7 +740,7 @@ namespace BELMETRO.UI.Project
                 baw.LabelToCellEx(attributeOrder, ref sheetNum, ref cellCol, ref cellRow);
                 baw.S(cellCol, endRow + i, sheetNum, "=RowCount*(行数-1)");
                 baw.LabelToCellEx(attributeName, ref sheetNum, ref cellCol, ref cellRow);
-                baw.S(cellCol, cellRow, sheetNum, currentProjectFile.InsideName);
+                baw.S(cellCol, endRow + i, sheetNum, currentProjectFile.InsideName);
             }
             // The edited sheet is saved back into the parent's content record.
             object buffer = null;
@@ -755,6 +755,7 @@ namespace BELMETRO.UI.Project
             ProjectBll.SetProjectDal(true);
             // Removes aod.SelectedNode, not the node of proFile. Callers must select the matching
             // node first.
+            var deletedNode = aod.SelectedNode;
             projectnodes.Remove(aod.SelectedNode);
             ProjectBll.Delete(proFile.Guid, proFile.ProjectId);
             foreach (var detail in ProjectDetailBll.GetModelList("ProjectFileGuid='" + proFile.Guid.Replace("'", "''") + "'"))
@@ -768,9 +769,31 @@ namespace BELMETRO.UI.Project
             // Child records are deleted by ParentId after the record itself. The view then reloads
             // through a click made by code on the new selection.
             ProjectBll.DeleteListByParent(proFile.Guid, proFile.ProjectId);
+            if (deletedNode != null)
+                foreach (TreeNode below in deletedNode.Nodes)
+                    UnlinkDeleted(below);
             if (aod.SelectedNode == null) return;
             var nodeProject = new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0);
             ExecuteUpTree_NodeMouseClick(this, nodeProject);
+        }
+
+        /// <summary>
+        /// For each deleted dynamic-union file below a deleted one: its linked file no longer points
+        /// at it and the link table of the linked file's parent is refilled.
+        /// </summary>
+        void UnlinkDeleted(TreeNode node)
+        {
+            var file = node.Tag as TX_ProjectFile;
+            var link = file == null || (file.FileType & (int)FileType.DynamicUnion) == 0 ? null : ProjectBll.GetModelByGuidAndProject(file.LinkGuid, file.ProjectId);
+            if (link != null)
+            {
+                UpdateDynamicLink(link, file);
+                var findNode = aod.Nodes.Find(link.ParentId, true);
+                if (findNode.Length > 0)
+                    UpdateDynamicLinkOrder(findNode[0], link);
+            }
+            foreach (TreeNode child in node.Nodes)
+                UnlinkDeleted(child);
         }
 
         public void menuItemAddProjectFile_Click(object sender, EventArgs e)
