@@ -198,6 +198,23 @@ namespace BELMETRO.Tests
 
         protected static TreeNode Click(MainWorkAreaFrom area, TX_ProjectFile file) => Select(area, file.Guid);
 
+        /// <summary>A server on 127.0.0.1 that answers one request with body; its address in url.</summary>
+        protected static System.Net.HttpListener Serve(byte[] body, out string url)
+        {
+            url = "http://127.0.0.1:" + (20000 + new Random().Next(20000)) + "/";
+            System.Net.HttpListener server = new System.Net.HttpListener();
+            server.Prefixes.Add(url);
+            server.Start();
+            server.BeginGetContext(r =>
+            {
+                System.Net.HttpListenerContext c = server.EndGetContext(r);
+                c.Response.ContentLength64 = body.Length;
+                c.Response.OutputStream.Write(body, 0, body.Length);
+                c.Response.Close();
+            }, null);
+            return server;
+        }
+
         /// <summary>Types the path into a file dialog and accepts it.</summary>
         protected static Action<Form> FileAnswer(string path)
         {

@@ -250,18 +250,8 @@ namespace BELMETRO.Tests
             contents.Add(new TX_ProjectFileContent { Guid = "pkg-a", ProjectId = "pkg", Content = NoteSheet("") });
             byte[] package = System.IO.File.ReadAllBytes(DbHelperSQLite.ProjectDb);
             DbHelperSQLite.ProjectDb = current;
-            int port = 20000 + new Random().Next(20000);
-            using (System.Net.HttpListener server = new System.Net.HttpListener())
+            using (Serve(package, out string url))
             {
-                server.Prefixes.Add("http://127.0.0.1:" + port + "/");
-                server.Start();
-                server.BeginGetContext(r =>
-                {
-                    System.Net.HttpListenerContext c = server.EndGetContext(r);
-                    c.Response.ContentLength64 = package.Length;
-                    c.Response.OutputStream.Write(package, 0, package.Length);
-                    c.Response.Close();
-                }, null);
                 MainWorkAreaFrom area = Open();
                 Click(area, sheetFile);
                 answer = f =>
@@ -270,8 +260,7 @@ namespace BELMETRO.Tests
                         f.DialogResult = DialogResult.OK;
                     return f.GetType().Name == "MessageBoxForm" || f is DownLoadProgress;
                 };
-                typeof(MainWorkAreaFrom).GetMethod("wBrower_Navigating", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(area, new object[] { null, new WebBrowserNavigatingEventArgs(new Uri("http://127.0.0.1:" + port + "/gr20?edit=1"), "") });
+                Call(area, "wBrower_Navigating", null, new WebBrowserNavigatingEventArgs(new Uri(url + "gr20?edit=1"), ""));
                 // The import's worker may still be writing when its progress dialog has gone.
                 for (int i = 0; i < 100 && files.GetModelByGuidAndProject("pkg-a", sheetFile.ProjectId) == null; i++)
                 {
@@ -375,18 +364,8 @@ namespace BELMETRO.Tests
         {
             string current = DbHelperSQLite.ProjectDb;
             byte[] package = System.IO.File.ReadAllBytes(DataDb.NewFile(false));
-            int port = 20000 + new Random().Next(20000);
-            using (System.Net.HttpListener server = new System.Net.HttpListener())
+            using (Serve(package, out string url))
             {
-                server.Prefixes.Add("http://127.0.0.1:" + port + "/");
-                server.Start();
-                server.BeginGetContext(r =>
-                {
-                    System.Net.HttpListenerContext c = server.EndGetContext(r);
-                    c.Response.ContentLength64 = package.Length;
-                    c.Response.OutputStream.Write(package, 0, package.Length);
-                    c.Response.Close();
-                }, null);
                 MainWorkAreaFrom area = Open();
                 Click(area, sheetFile);
                 answer = f =>
@@ -396,8 +375,7 @@ namespace BELMETRO.Tests
                     return f.GetType().Name == "MessageBoxForm" || f is DownLoadProgress;
                 };
                 LateClose();
-                typeof(MainWorkAreaFrom).GetMethod("wBrower_Navigating", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(area, new object[] { null, new WebBrowserNavigatingEventArgs(new Uri("http://127.0.0.1:" + port + "/gr20?edit=1"), "") });
+                Call(area, "wBrower_Navigating", null, new WebBrowserNavigatingEventArgs(new Uri(url + "gr20?edit=1"), ""));
                 Assert.Empty(messages);
                 Assert.Equal(current, DbHelperSQLite.ProjectDb);
                 Assert.Empty(Find<TreeView>(area, "aod").Nodes.Find(sheetFile.Guid, true).Single().Nodes);
@@ -410,18 +388,8 @@ namespace BELMETRO.Tests
             string current = DbHelperSQLite.ProjectDb;
             byte[] package = System.Text.Encoding.ASCII.GetBytes("<html>no package</html>");
             List<string> shown = new List<string>();
-            int port = 20000 + new Random().Next(20000);
-            using (System.Net.HttpListener server = new System.Net.HttpListener())
+            using (Serve(package, out string url))
             {
-                server.Prefixes.Add("http://127.0.0.1:" + port + "/");
-                server.Start();
-                server.BeginGetContext(r =>
-                {
-                    System.Net.HttpListenerContext c = server.EndGetContext(r);
-                    c.Response.ContentLength64 = package.Length;
-                    c.Response.OutputStream.Write(package, 0, package.Length);
-                    c.Response.Close();
-                }, null);
                 MainWorkAreaFrom area = Open();
                 Click(area, sheetFile);
                 answer = f =>
@@ -434,8 +402,7 @@ namespace BELMETRO.Tests
                     return f.GetType().Name == "MessageBoxForm" || f is DownLoadProgress;
                 };
                 LateClose();
-                typeof(MainWorkAreaFrom).GetMethod("wBrower_Navigating", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(area, new object[] { null, new WebBrowserNavigatingEventArgs(new Uri("http://127.0.0.1:" + port + "/gr20?edit=1"), "") });
+                Call(area, "wBrower_Navigating", null, new WebBrowserNavigatingEventArgs(new Uri(url + "gr20?edit=1"), ""));
                 Assert.Empty(messages);
                 Assert.Equal(new[] { "确认", "警告" }, shown);
                 Assert.Equal(current, DbHelperSQLite.ProjectDb);

@@ -246,22 +246,12 @@ namespace BELMETRO.Tests
         public void ADownloadLinkOnTheTemplatePageAddsTheFileToTheSelectedFile()
         {
             byte[] rar = { 82, 97, 114, 33, 26, 7, 0 };
-            int port = 20000 + new Random().Next(20000);
-            using (System.Net.HttpListener server = new System.Net.HttpListener())
+            using (Serve(rar, out string url))
             {
-                server.Prefixes.Add("http://127.0.0.1:" + port + "/");
-                server.Start();
-                server.BeginGetContext(r =>
-                {
-                    System.Net.HttpListenerContext c = server.EndGetContext(r);
-                    c.Response.ContentLength64 = rar.Length;
-                    c.Response.OutputStream.Write(rar, 0, rar.Length);
-                    c.Response.Close();
-                }, null);
                 MainWorkAreaFrom area = Open();
                 Click(area, sheetFile.Guid);
                 onDialog = f => { };
-                Call(area, "wBrower_Navigating", null, new WebBrowserNavigatingEventArgs(new Uri("http://127.0.0.1:" + port + "/tpl/桩基.rar&down=1"), ""));
+                Call(area, "wBrower_Navigating", null, new WebBrowserNavigatingEventArgs(new Uri(url + "tpl/桩基.rar&down=1"), ""));
             }
             TX_ProjectFile got = Assert.Single(files.GetAllList(sheetFile.Guid, project.ProjectGuidId));
             Assert.Equal("桩基.rar|.rar|1", got.Name + "|" + got.Extensions + "|" + got.OrderId);
