@@ -155,7 +155,6 @@ namespace BELMETRO.UI
                 while (currcount > 0)//0则表示下载完了
                 {
                     downLength = currcount + downLength;
-                    Application.DoEvents();
                     m_outputStream.Write(bytes, 0, currcount);
                     if (progBar != null && downLength <= totalLength)
                         Invoke((MethodInvoker)(() => progBar.Value = (int)downLength));
@@ -165,7 +164,6 @@ namespace BELMETRO.UI
                     m_interval = (float)downLength / (float)totalLength * 100;
                     m_interval = Convert.ToDouble(m_interval.ToString("0.00"));
                     Invoke((MethodInvoker)(() => lbl2.Text = "已下载：" + m_interval.ToString() + "%"));
-                    Application.DoEvents();
                 }
             }
             m_outputStream.Close();
