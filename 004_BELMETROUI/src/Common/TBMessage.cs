@@ -11,6 +11,15 @@ namespace BELMETRO.UI
     /// </summary>
     public static class TBMessage
     {
+        /// <summary>A box asked for by a worker thread is shown on the UI thread: Mono draws from one thread only.</summary>
+        static DialogResult Box(string message, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            Form ui = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+            if (ui != null && ui.InvokeRequired)
+                return (DialogResult)ui.Invoke(new Func<DialogResult>(() => MessageBox.Show(message, caption, buttons, icon)));
+            return MessageBox.Show(message, caption, buttons, icon);
+        }
+
         public static void Show(string message)
         {
             Show(message, "提示");
@@ -18,12 +27,12 @@ namespace BELMETRO.UI
 
         public static void Show(string message, string caption)
         {
-            MessageBox.Show(message, caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            Box(message, caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         public static void Waring(string message)
         {
-            MessageBox.Show(message, "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            Box(message, "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
         public static bool Confirmtion()
@@ -33,12 +42,12 @@ namespace BELMETRO.UI
 
         public static bool Confirmtion(string message)
         {
-            return MessageBox.Show(message, "确认", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK;
+            return Box(message, "确认", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK;
         }
 
         public static bool Question(string message)
         {
-            return MessageBox.Show(message, "询问", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+            return Box(message, "询问", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
         }
 
         /// <summary>Opens a file or folder with its program; a bare name is looked up in the program folder.</summary>
