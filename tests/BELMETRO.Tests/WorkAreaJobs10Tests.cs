@@ -192,24 +192,26 @@ namespace BELMETRO.Tests
             Assert.Equal(info, ((TreeView)Get(area, "aub")).SelectedNode?.Name);
         }
 
-        [Fact]
-        public void AnotherProjectChosenInTheComboShowsItsTreeAndSheets()
+        /// <summary>A second project 工程乙 holding the sheet 乙表 ("乙方" in A1) under its root or under the folder named; the first project stays current and both are listed.</summary>
+        void OtherProject(string folderName)
         {
             TX_ProjectDetail first = project;
+            TX_ProjectFile firstRoot = root;
             NewProject("工程乙");
             TX_ProjectDetail second = project;
-            TX_ProjectFile book = Add(root.Guid, "乙表", sheetFile.FileType, 1);
-            using (AxCell cell = new AxCell())
-            {
-                cell.S(1, 1, 0, "乙方");
-                object buffer = null;
-                cell.SaveToBuffer(ref buffer);
-                contents.Add(new TX_ProjectFileContent { Guid = book.Guid, ProjectId = second.ProjectGuidId, Content = (byte[])buffer });
-            }
+            string parent = folderName == null ? root.Guid : Add(root.Guid, folderName, (int)AppFileType.FOLDER, 1).Guid;
+            Store(Add(parent, "乙表", sheetFile.FileType, 1), cell => cell.S(1, 1, 0, "乙方"));
             project = first;
+            root = firstRoot;
             DbHelperSQLite.ProjectDb = first.FilePath;
             UserInfor.CurrentUserInfor.currentProjectInfor = first;
             UserInfor.CurrentUserInfor.currentProjectList = new List<TX_ProjectDetail> { first, second };
+        }
+
+        [Fact]
+        public void AnotherProjectChosenInTheComboShowsItsTreeAndSheets()
+        {
+            OtherProject(null);
             MainWorkAreaFrom area = Open();
             ComboBox combo = (ComboBox)area.Controls.Find("aut", true).Single();
             combo.SelectedIndex = 0;
@@ -287,22 +289,7 @@ namespace BELMETRO.Tests
         [Fact]
         public void DoubleClickInAnotherProjectsTreeCopiesTheSheetIntoThisProject()
         {
-            TX_ProjectDetail first = project;
-            string firstRoot = root.Guid;
-            NewProject("工程乙");
-            TX_ProjectDetail second = project;
-            TX_ProjectFile book = Add(Add(root.Guid, "乙目录", (int)AppFileType.FOLDER, 1).Guid, "乙表", sheetFile.FileType, 1);
-            using (AxCell cell = new AxCell())
-            {
-                cell.S(1, 1, 0, "乙方");
-                object buffer = null;
-                cell.SaveToBuffer(ref buffer);
-                contents.Add(new TX_ProjectFileContent { Guid = book.Guid, ProjectId = second.ProjectGuidId, Content = (byte[])buffer });
-            }
-            project = first;
-            DbHelperSQLite.ProjectDb = first.FilePath;
-            UserInfor.CurrentUserInfor.currentProjectInfor = first;
-            UserInfor.CurrentUserInfor.currentProjectList = new List<TX_ProjectDetail> { first, second };
+            OtherProject("乙目录");
             MainWorkAreaFrom area = Open();
             ((ComboBox)area.Controls.Find("aut", true).Single()).SelectedIndex = 0;
             TreeView other = (TreeView)area.Controls.Find("aus", true).Single();
@@ -323,7 +310,7 @@ namespace BELMETRO.Tests
             typeof(TreeView).GetMethod("OnNodeMouseDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                 .Invoke(other, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0) });
             files.SetProjectDal(true);
-            TX_ProjectFile copy = Children(Children(firstRoot).Single(f => f.Name == "乙目录").Guid).Single();
+            TX_ProjectFile copy = Children(Children(root.Guid).Single(f => f.Name == "乙目录").Guid).Single();
             Assert.Equal("乙表复制", copy.Name);
             Assert.Equal("乙方", Cell11(copy.Guid));
             Assert.Equal(copy.Guid, Tree(area).SelectedNode.Name);

@@ -232,8 +232,7 @@ namespace BELMETRO.Tests
             contents.Update(content);
             MainWorkAreaFrom area = Open();
             Click(area, sheetFile);
-            Find<Control>(area, "arl").Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>()
-                .Single(i => i.Text == "填报表").PerformClick();
+            FillReport(area);
             AxCell grid = Grid(area);
             int sheet = grid.GetSheetIndex("报表");
             Assert.Equal(new[] { "基础表-01", "工程乙", "全称", "模板值" }, new[] { grid.GetCellString(1, 1, sheet), grid.GetCellString(1, 2, sheet), grid.GetCellString(1, 3, sheet), grid.GetCellString(2, 5, sheet) });
@@ -252,15 +251,7 @@ namespace BELMETRO.Tests
             DbHelperSQLite.ProjectDb = current;
             using (Serve(package, out string url))
             {
-                MainWorkAreaFrom area = Open();
-                Click(area, sheetFile);
-                answer = f =>
-                {
-                    if (f.GetType().Name == "MessageBoxForm")
-                        f.DialogResult = DialogResult.OK;
-                    return f.GetType().Name == "MessageBoxForm" || f is DownLoadProgress;
-                };
-                Call(area, "wBrower_Navigating", null, new WebBrowserNavigatingEventArgs(new Uri(url + "gr20?edit=1"), ""));
+                MainWorkAreaFrom area = FollowEditLink(url, new List<string>(), false);
                 // The import's worker may still be writing when its progress dialog has gone.
                 for (int i = 0; i < 100 && files.GetModelByGuidAndProject("pkg-a", sheetFile.ProjectId) == null; i++)
                 {
@@ -337,6 +328,29 @@ namespace BELMETRO.Tests
         }
 
         /// <summary>The progress dialog is left to the job, which closes it; after 10 s the test closes it and fails.</summary>
+        /// <summary>Opens the work area on the sheet and follows the template page's edit link to url; message boxes are answered OK, their captions kept in shown; late: the progress dialog fails the test if left open.</summary>
+        MainWorkAreaFrom FollowEditLink(string url, List<string> shown, bool late)
+        {
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile);
+            answer = f =>
+            {
+                if (f.GetType().Name == "MessageBoxForm" && f.DialogResult == DialogResult.None)
+                {
+                    shown.Add(f.Text);
+                    f.DialogResult = DialogResult.OK;
+                }
+                return f.GetType().Name == "MessageBoxForm" || f is DownLoadProgress;
+            };
+            if (late)
+                LateClose();
+            Call(area, "wBrower_Navigating", null, new WebBrowserNavigatingEventArgs(new Uri(url + "gr20?edit=1"), ""));
+            return area;
+        }
+
+        static void FillReport(MainWorkAreaFrom area) => Find<Control>(area, "arl").Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>()
+            .Single(i => i.Text == "填报表").PerformClick();
+
         void LateClose() => answers.Enqueue(f =>
         {
             Timer late = new Timer { Interval = 10000, Enabled = true };
@@ -354,8 +368,7 @@ namespace BELMETRO.Tests
             MainWorkAreaFrom area = Open();
             Click(area, sheetFile);
             LateClose();
-            Find<Control>(area, "arl").Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>()
-                .Single(i => i.Text == "填报表").PerformClick();
+            FillReport(area);
             Assert.Empty(messages);
         }
 
@@ -366,16 +379,7 @@ namespace BELMETRO.Tests
             byte[] package = System.IO.File.ReadAllBytes(DataDb.NewFile(false));
             using (Serve(package, out string url))
             {
-                MainWorkAreaFrom area = Open();
-                Click(area, sheetFile);
-                answer = f =>
-                {
-                    if (f.GetType().Name == "MessageBoxForm")
-                        f.DialogResult = DialogResult.OK;
-                    return f.GetType().Name == "MessageBoxForm" || f is DownLoadProgress;
-                };
-                LateClose();
-                Call(area, "wBrower_Navigating", null, new WebBrowserNavigatingEventArgs(new Uri(url + "gr20?edit=1"), ""));
+                MainWorkAreaFrom area = FollowEditLink(url, new List<string>(), true);
                 Assert.Empty(messages);
                 Assert.Equal(current, DbHelperSQLite.ProjectDb);
                 Assert.Empty(Find<TreeView>(area, "aod").Nodes.Find(sheetFile.Guid, true).Single().Nodes);
@@ -390,19 +394,7 @@ namespace BELMETRO.Tests
             List<string> shown = new List<string>();
             using (Serve(package, out string url))
             {
-                MainWorkAreaFrom area = Open();
-                Click(area, sheetFile);
-                answer = f =>
-                {
-                    if (f.GetType().Name == "MessageBoxForm" && f.DialogResult == DialogResult.None)
-                    {
-                        shown.Add(f.Text);
-                        f.DialogResult = DialogResult.OK;
-                    }
-                    return f.GetType().Name == "MessageBoxForm" || f is DownLoadProgress;
-                };
-                LateClose();
-                Call(area, "wBrower_Navigating", null, new WebBrowserNavigatingEventArgs(new Uri(url + "gr20?edit=1"), ""));
+                FollowEditLink(url, shown, true);
                 Assert.Empty(messages);
                 Assert.Equal(new[] { "确认", "警告" }, shown);
                 Assert.Equal(current, DbHelperSQLite.ProjectDb);
@@ -415,8 +407,7 @@ namespace BELMETRO.Tests
             MainWorkAreaFrom area = Open();
             Click(area, sheetFile);
             LateClose();
-            Find<Control>(area, "arl").Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>()
-                .Single(i => i.Text == "填报表").PerformClick();
+            FillReport(area);
             Assert.Empty(messages);
         }
 
@@ -439,8 +430,7 @@ namespace BELMETRO.Tests
                 return f.GetType().Name == "MessageBoxForm";
             };
             LateClose();
-            Find<Control>(area, "arl").Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>()
-                .Single(i => i.Text == "填报表").PerformClick();
+            FillReport(area);
             Assert.Empty(messages);
             Assert.Equal(new[] { "警告" }, shown);
         }
