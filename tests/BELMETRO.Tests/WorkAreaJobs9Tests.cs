@@ -25,7 +25,7 @@ namespace BELMETRO.Tests
         }
 
         [Fact]
-        public void AddSiblingAndChildStoreTheRenamedFilesUnderTheRightParents()
+        public void AddSiblingAndChildStoreTheRenamedFilesUnderTheRightParentsAndKeepWhatIsTyped()
         {
             MainWorkAreaFrom area = Open();
             Click(area, sheetFile.Guid);
@@ -35,7 +35,16 @@ namespace BELMETRO.Tests
 
             Click(area, sibling.Guid);
             AddAndName(area, area.AddSubClassProject_Click, "承台明细");
-            Assert.Equal("承台明细", files.GetAllList(sibling.Guid, project.ProjectGuidId).Single().Name);
+            TX_ProjectFile child = files.GetAllList(sibling.Guid, project.ProjectGuidId).Single();
+            Assert.Equal("承台明细", child.Name);
+
+            Click(area, child.Guid);
+            Grid(area).S(1, 1, 0, "承台");
+            area.toolBarButtonSave_Click(null, EventArgs.Empty);
+            Assert.Equal("承台", Cell11(child.Guid));
+            Click(area, sheetFile.Guid);
+            Click(area, child.Guid);
+            Assert.Equal("承台", Grid(area).GetCellString(1, 1, 0));
             Assert.Empty(messages);
         }
 
@@ -319,29 +328,10 @@ namespace BELMETRO.Tests
         }
 
         [Fact]
-        public void TextTypedIntoANewChildFileIsSavedAndShownAgain()
+        public void TheSeedSheetTemplateMakesAFileUnderItsFolderThatKeepsWhatIsTypedAndTheFoldersNextTemplateJoinsThatFolder()
         {
-            MainWorkAreaFrom area = Open();
-            Click(area, folder.Guid);
-            AddAndName(area, area.AddSubClassProject_Click, "桩明细");
-            TX_ProjectFile child = files.GetAllList(folder.Guid, project.ProjectGuidId).Single(f => f.Name == "桩明细");
-            Click(area, child.Guid);
-            Grid(area).S(1, 1, 0, "承台");
-            area.toolBarButtonSave_Click(null, EventArgs.Empty);
-            using (AxCell stored = new AxCell())
-            {
-                stored.ReadFromBuffer(new BLL.TX_ProjectFileContent().GetModel(child.Guid, project.ProjectGuidId).Content);
-                Assert.Equal("承台", stored.GetCellString(1, 1, 0));
-            }
-            Click(area, sheetFile.Guid);
-            Click(area, child.Guid);
-            Assert.Equal("承台", Grid(area).GetCellString(1, 1, 0));
-            Assert.Empty(messages);
-        }
-    
-        [Fact]
-        public void TheSeedSheetTemplateMakesAFileUnderItsFolderThatKeepsWhatIsTyped()
-        {
+            TX_TemplateFile seeded = new BLL.TX_TemplateFile().GetModelList("Name = '记录表'").Single();
+            new BLL.TX_TemplateFile().AddList(new List<TX_TemplateFile> { new TX_TemplateFile { Guid = "tpl2", ParentId = seeded.ParentId, Name = "检查表", FileTypeId = seeded.FileTypeId, OrderId = 2, CreateDate = DateTime.Now, ModifyDate = DateTime.Now } });
             MainWorkAreaFrom area = Open();
             TreeView templates = Find<TreeView>(area, "aup");
             templates.SelectedNode = templates.Nodes.Cast<TreeNode>().Single(n => n.Text == "常用表格").Nodes.Cast<TreeNode>().Single(n => n.Text == "记录表");
@@ -359,6 +349,10 @@ namespace BELMETRO.Tests
             TX_ProjectFile folderRow = files.GetModelByGuidAndProject(group.ParentId, project.ProjectGuidId);
             Assert.Equal("常用表格|" + project.ProjectGuidId, folderRow.Name + "|" + folderRow.ParentId);
             Assert.Equal(0, folderRow.FileType & (int)(FileType.Collection | FileType.DynamicUnion));
+            templates.SelectedNode = templates.Nodes.Find("tpl2", true).Single();
+            Call(templates, "OnNodeMouseDoubleClick", new TreeNodeMouseClickEventArgs(templates.SelectedNode, MouseButtons.Left, 2, 0, 0));
+            Assert.Equal(new[] { group.Guid, "tpl2_00" }, files.GetAllList(folderRow.Guid, project.ProjectGuidId).Select(f => f.Guid));
+            Assert.Equal(2, Tree(area).Nodes.Find(folderRow.Guid, true).Single().Nodes.Count);
             Click(area, made.Guid);
             Grid(area).S(2, 2, 0, "记");
             area.toolBarButtonSave_Click(null, EventArgs.Empty);
