@@ -434,5 +434,19 @@ namespace BELMETRO.Tests
             Assert.Empty(messages);
             Assert.Equal(new[] { "警告" }, shown);
         }
+
+        [Fact]
+        public void AStyleItemRestoresItsLayoutChecksItselfAndSetsItsUiLevel()
+        {
+            MainWorkAreaFrom area = Open();
+            Control projectBar = Find<Control>(area, "aqh");
+            projectBar.Visible = false;
+            Press(area, "awr");
+            Assert.True(projectBar.Visible);
+            Assert.Equal("专业级", SystemFlag.GetUiLevel());
+            Press(area, "aws");
+            Assert.Equal(new[] { false, false, true }, new[] { "awq", "awr", "aws" }.Select(n => Get<DevComponents.DotNetBar.ButtonItem>(area, n).Checked));
+            Assert.Equal("定额管理级", SystemFlag.GetUiLevel());
+        }
     }
 }

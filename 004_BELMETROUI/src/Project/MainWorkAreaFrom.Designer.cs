@@ -419,9 +419,9 @@ namespace BELMETRO.UI.Project
                 Item("btnAddNewSheet", "快速添加", btnAddNewSheet_Click),
                 cellTools);
 
-            awq = Item("awq", "标准风格", null);
-            awr = Item("awr", "整洁风格", null);
-            aws = Item("aws", "新式风格", null);
+            awq = Item("awq", "标准风格", menuItemStandarStyle_Click);
+            awr = Item("awr", "整洁风格", menuItemStrendStyle_Click);
+            aws = Item("aws", "新式风格", menuItemSwicthStyle_Click);
             anf = NewBar("anf", DockStyle.Top, 0, awq, awr, aws,
                 Item("buttonItemSaveLayout", "保存布局", buttonItemSaveLayout_Click), Item("buttonItemExpland", "展开", buttonItemExpland_Click),
                 Item("buttonItemCollopad", "折叠", buttonItemCollopad_Click), Item("btnToggleFillPanel", "填写面板", btnToggleFillPanel_Click),
