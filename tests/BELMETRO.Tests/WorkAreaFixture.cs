@@ -215,6 +215,18 @@ namespace BELMETRO.Tests
             return server;
         }
 
+        /// <summary>For answer: the first time dialog T is seen, types text into box and clicks btnOk once it shows; true for every T.</summary>
+        protected static bool TypeAndOk<T>(Form f, string box, string text) where T : Form
+        {
+            if (f is T && f.Tag == null)
+            {
+                f.Tag = f;
+                Find<TextBox>(f, box).Text = text;
+                f.BeginInvoke(new MethodInvoker(Find<Button>(f, "btnOk").PerformClick));
+            }
+            return f is T;
+        }
+
         /// <summary>Types the path into a file dialog and accepts it.</summary>
         protected static Action<Form> FileAnswer(string path)
         {

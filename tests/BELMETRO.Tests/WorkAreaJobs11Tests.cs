@@ -76,15 +76,9 @@ namespace BELMETRO.Tests
             Click(area, sheetFile);
             answer = f =>
             {
-                if (f is NewSheetFile && f.Tag == null)
-                {
-                    f.Tag = f;
-                    Find<TextBox>(f, "txtNames").Text = "甲表\r\n乙表";
-                    f.BeginInvoke(new MethodInvoker(Find<Button>(f, "btnOk").PerformClick));
-                }
-                else if (f is ProgressDialog p && p.btn_OK.Enabled)
+                if (f is ProgressDialog p && p.btn_OK.Enabled)
                     p.Close();
-                return f is NewSheetFile || f is ProgressDialog;
+                return TypeAndOk<NewSheetFile>(f, "txtNames", "甲表\r\n乙表") || f is ProgressDialog;
             };
             Find<Control>(area, "arl").Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>()
                 .Single(i => i.Text == "快速添加").PerformClick();
@@ -102,16 +96,7 @@ namespace BELMETRO.Tests
             {
                 MainWorkAreaFrom area = Open();
                 Click(area, sheetFile);
-                answer = f =>
-                {
-                    if (f is NewSheetFile && f.Tag == null)
-                    {
-                        f.Tag = f;
-                        Find<TextBox>(f, "txtNames").Text = "丙表\r\n丁表";
-                        f.BeginInvoke(new MethodInvoker(Find<Button>(f, "btnOk").PerformClick));
-                    }
-                    return f is NewSheetFile;
-                };
+                answer = f => TypeAndOk<NewSheetFile>(f, "txtNames", "丙表\r\n丁表");
                 ContextMenuStrip menu = (ContextMenuStrip)typeof(MainWorkAreaFrom).GetField("contextMenuProject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(area);
                 menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "按名称新建表单").PerformClick();
                 List<TX_ProjectFile> added = files.GetModelList("ParentId = '" + sheetFile.ParentId + "'").Where(f => f.Name == "丙表" || f.Name == "丁表").ToList();
@@ -298,15 +283,9 @@ namespace BELMETRO.Tests
             Click(area, sheetFile);
             answer = f =>
             {
-                if (f is RenameForm && f.Tag == null)
-                {
-                    f.Tag = f;
-                    Find<TextBox>(f, "txtName").Text = "工程丙";
-                    f.BeginInvoke(new MethodInvoker(Find<Button>(f, "btnOk").PerformClick));
-                }
-                else if (f.GetType().Name == "MessageBoxForm")
+                if (f.GetType().Name == "MessageBoxForm")
                     f.DialogResult = DialogResult.OK;
-                return f is RenameForm || f.GetType().Name == "MessageBoxForm";
+                return TypeAndOk<RenameForm>(f, "txtName", "工程丙") || f.GetType().Name == "MessageBoxForm";
             };
             area.CopyProject();
             Assert.Equal(project.FilePath, DbHelperSQLite.ProjectDb);
