@@ -99,6 +99,12 @@ namespace BELMETRO.UI.Project
             }
 
         }
+        /// <summary>A worker for a job behind the progress dialog: an exception is shown as a warning and closes the dialog.</summary>
+        private Thread ProgressWorker(Action work)
+        {
+            return new Thread(() => { try { work(); } catch (Exception ex) { TBMessage.Waring(ex.Message); this.baj?.BeginInvoke(new Action(this.baj.Close)); } });
+        }
+
         private void btnAutoCollect_Click(object sender, EventArgs e)
         {
             if (baj == null)
@@ -110,7 +116,7 @@ namespace BELMETRO.UI.Project
             // handler. The worker ends the dialog through BeginInvoke once it is done.
             // CheckForIllegalCrossThreadCalls is static, so it applies to every control in the
             // process.
-            Thread thread = new Thread(() => { try { this.AutoCollect(); } catch (Exception ex) { TBMessage.Waring(ex.Message); this.baj?.BeginInvoke(new Action(this.baj.Close)); } });
+            Thread thread = ProgressWorker(this.AutoCollect);
             Control.CheckForIllegalCrossThreadCalls = false;
             thread.Start();
             this.baj.ShowDialog();
@@ -190,7 +196,7 @@ namespace BELMETRO.UI.Project
                 this.baj = new ProgressDialog();
             }
             this.baj.Text = "口令";
-            Thread thread = new Thread(() => { try { this.FillReport(); } catch (Exception ex) { TBMessage.Waring(ex.Message); this.baj?.BeginInvoke(new Action(this.baj.Close)); } });
+            Thread thread = ProgressWorker(this.FillReport);
             Control.CheckForIllegalCrossThreadCalls = false;
             thread.Start();
             this.baj.ShowDialog();
@@ -641,7 +647,7 @@ namespace BELMETRO.UI.Project
                 TreeNode[] nodeList = aod.Nodes.Find(p.Guid, true);
                 TreeNode node = nodeList[0];
                 this.aod.SelectedNode = node;
-                Thread thread = new Thread(() => { try { this.AutoCollect(); } catch (Exception ex) { TBMessage.Waring(ex.Message); this.baj?.BeginInvoke(new Action(this.baj.Close)); } });
+                Thread thread = ProgressWorker(this.AutoCollect);
                 Control.CheckForIllegalCrossThreadCalls = false;
                 thread.Start();
                 // ShowDialog blocks until AutoCollect closes the dialog, so the files are
