@@ -397,10 +397,6 @@ namespace BELMETRO.UI.Project
             }
             if (node.Parent != null)
             {
-                // A child of a parent not stored yet is not stored either: it would have no
-                // parent row to show under. It is stored on an edit after its parent's.
-                if (node.Parent.Tag == null)
-                    return;
                 if (node.Parent.Tag != null)
                 {
                     TX_ProjectBasicInfo parentInfo = node.Parent.Tag as TX_ProjectBasicInfo;
@@ -418,6 +414,10 @@ namespace BELMETRO.UI.Project
                         info.OrderId = maxOrder + 1;
                     }
                 }
+                // A child of a parent not stored yet is not stored either: it would have no
+                // parent row to show under. It is stored on an edit after its parent's.
+                else
+                    return;
             }
             else
             {

@@ -753,12 +753,8 @@ namespace BELMETRO.UI.Project
                     oldProjectFile.ParentId = CommonMethod.ProjDataRow.ProjectGuidId;
                     ProjectBll.Update(oldProjectFile);
                     AddProjectNode(bbi.Nodes, parentTreeNode);
-                    ProjectSelect(bbc, false);
                 }
-                else
-                {
-                    ProjectSelect(bbc, false);
-                }
+                ProjectSelect(bbc, false);
 
                 if(baj != null)
                     baj.UpdateProgress(20);
