@@ -722,6 +722,8 @@ namespace BELMETRO.UI
             {
                 MainWorkAreaFrom mf = (MainWorkAreaFrom)cForm;
                 mf.Close();
+                // Mono ignores Close() while a modal dialog is up: the window stores its edits as on closing and goes.
+                if (!mf.IsDisposed) { mf.CheckAndSave(); mf.Dispose(); }
 
                 UserInfor.CurrentUserInfor.currentProjectInfor = null;
                 UserInfor.CurrentUserInfor.currentSheetModel = null;
@@ -747,7 +749,7 @@ namespace BELMETRO.UI
         void projinfoTool_CloseApplication(object sender, EventArgs e)
         {
             if (TBMessage.Confirmtion("当前系统正在运行，确定要退出系统？"))
-                Application.Exit();
+                Close();
         }
 
         /// <summary>
@@ -913,6 +915,7 @@ namespace BELMETRO.UI
             {
                 mainarea = (MainWorkAreaFrom)cForm;
                 mainarea.Close();
+                if (!mainarea.IsDisposed) { mainarea.CheckAndSave(); mainarea.Dispose(); }
             }
             #endregion
 

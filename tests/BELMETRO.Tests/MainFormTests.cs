@@ -42,7 +42,7 @@ namespace BELMETRO.Tests
         }
 
         /// <summary>Runs act; each modal window it opens goes once to drive (if given), else is closed; gives the captions of the closed ones.</summary>
-        static List<string> Dialogs(System.Action act, Action<Form> drive = null)
+        static List<string> Dialogs(System.Action act, Action<Form> drive = null, bool ok = false)
         {
             List<string> seen = new List<string>();
             HashSet<Form> driven = new HashSet<Form>();
@@ -59,7 +59,10 @@ namespace BELMETRO.Tests
                             continue;
                         }
                         seen.Add(f.Text);
-                        f.Close();
+                        if (ok)
+                            f.DialogResult = DialogResult.OK;
+                        else
+                            f.Close();
                     }
                 };
                 timer.Start();
@@ -286,6 +289,108 @@ namespace BELMETRO.Tests
                 tree = (TreeView)area.Controls.Find("aod", true).Single();
                 Click(tree, tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "基础表"));
                 Assert.Equal("桩基", ((AxCELL50Lib.AxCell)area.Controls.Find("axCell2", true).Single()).GetCellString(1, 1, 0));
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void NewProjectWhileOneIsOpenLeavesOnlyTheNewWorkAreaAndStoresTheOldEdits()
+        {
+            Model.TX_ProjectFile sheet = AddSheet(NewProject("g1", "工程1", 2020), "g1", (int)AppFileType.WORKBOOK);
+            using (MainForm form = Start())
+            {
+                MainWorkAreaFrom old = OpenSheet(form, sheet);
+                Find<AxCELL50Lib.AxCell>(old, "axCell2").S(1, 1, 0, "承台");
+                Assert.Empty(Dialogs(Item(form, "barMainMenu", "File", "New Project").PerformClick, f =>
+                {
+                    if (f is NewProjectForm)
+                        Get<TextBox>(f, "txtProjectName").Text = "新工程";
+                    Press(f, f is NewProjectForm ? "button1" : "btnExit");
+                }));
+                Assert.Equal("新工程", Assert.Single(form.MdiChildren).Text);
+                Assert.Equal("新工程", UserInfor.CurrentUserInfor.currentProjectInfor.ProjectName);
+                Assert.True(old.IsDisposed);
+
+                MainWorkAreaFrom area = OpenSheet(form, sheet);
+                Assert.Equal("承台", Find<AxCELL50Lib.AxCell>(area, "axCell2").GetCellString(1, 1, 0));
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void OpenProjectFromTheManagerReplacesTheOpenWorkArea()
+        {
+            AddSheet(NewProject("g1", "工程1", 2020), "g1", (int)AppFileType.WORKBOOK);
+            NewProject("g2", "工程2", 2021);
+            using (MainForm form = Start())
+            {
+                Assert.Empty(Dialogs(Item(form, "barMainMenu", "File", "Recent Projects", "工程1.tbproj").PerformClick));
+                Assert.Empty(Dialogs(Item(form, "barToolbar", "Open").PerformClick, f =>
+                {
+                    // The manager lists the program folder's projects (its constructor re-reads that folder).
+                    FileHelper.startupPath = home;
+                    Call(f, "BindListView");
+                    ListView list = Get<ListView>(f, "lv_item");
+                    list.Items.Cast<ListViewItem>().Single(i => i.Text == "工程2").Selected = true;
+                    Call(f, "DolstItemDbClick", list, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
+                }));
+                Assert.Equal("工程2", Assert.Single(form.MdiChildren).Text);
+                Assert.Equal("g2", UserInfor.CurrentUserInfor.currentProjectInfor.ProjectGuidId);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void ExitWritesTheProjectArchiveAsClosingTheWindowDoes()
+        {
+            NewProject("g1", "工程1", 2020);
+            MainForm form = Start();
+            Assert.Equal(new[] { "确认" }, Dialogs(Item(form, "barMainMenu", "File", "Exit").PerformClick, ok: true));
+            Assert.True(form.IsDisposed);
+            Assert.True(File.Exists(Path.Combine(home, "AppData", "Data", "工程1.tz2")));
+        }
+
+        [Fact]
+        public void ACutNodePastedUnderAnotherStandsOnceInTheTree()
+        {
+            string path = NewProject("g1", "工程1", 2020);
+            Model.TX_ProjectFile sheet = AddSheet(path, "g1", (int)AppFileType.WORKBOOK);
+            new BLL.TX_ProjectFile().Add(new Model.TX_ProjectFile { Guid = "f1", ParentId = "g1", ProjectId = "g1", Name = "土建",
+                FileType = (int)AppFileType.FOLDER, OrderId = 2, CreateDate = DateTime.Now, ModifyDate = DateTime.Now });
+            using (MainForm form = Start())
+            {
+                MainWorkAreaFrom area = OpenSheet(form, sheet);
+                TreeView tree = Find<TreeView>(area, "aod");
+                Call(tree, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.X));
+                Click(tree, tree.Nodes.Find("f1", true).Single());
+                Assert.Empty(Dialogs(() => Call(tree, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.V))));
+                Assert.Equal("f1", Assert.Single(tree.Nodes.Find(sheet.Guid, true)).Parent.Name);
+                Assert.Equal("f1", new BLL.TX_ProjectFile().GetModelByGuidAndProject(sheet.Guid, "g1").ParentId);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void AParameterTypedIntoTheParameterEditorIsEvaluatedAndStored()
+        {
+            Model.TX_ProjectFile sheet = AddSheet(NewProject("g1", "工程1", 2020), "g1", (int)AppFileType.WORKBOOK);
+            using (MainForm form = Start())
+            {
+                MainWorkAreaFrom area = OpenSheet(form, sheet);
+                Find<AxCELL50Lib.AxCell>(area, "axCell2").SetCellNote(3, 2, 0, "Nr: 1Min:2Max(a)");
+                List<InputAutoFillParam.AutoFillParams> shown = null;
+                Assert.Empty(Dialogs(Find<Control>(area, "arl").Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>()
+                    .Single(i => i.Text == "填写参数").PerformClick, f =>
+                {
+                    shown = Get<List<InputAutoFillParam.AutoFillParams>>(f, "ParamList");
+                    DataGridView grid = Get<DataGridView>(f, "dataGridViewX1");
+                    grid.CurrentCell = grid.Rows[0].Cells[1];
+                    Assert.True(grid.BeginEdit(false));
+                    grid.EditingControl.Text = "5";
+                    grid.EndEdit();
+                    Press(f, "button2");
+                }));
+                Assert.Equal("a 1 2 5.000", string.Join(";", shown.Select(p => p.Key + " " + p.MinValue + " " + p.MaxValue + " " + p.Value)));
                 form.Close();
             }
         }

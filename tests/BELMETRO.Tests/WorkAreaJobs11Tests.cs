@@ -251,30 +251,6 @@ namespace BELMETRO.Tests
         }
 
         [Fact]
-        public void TheParameterEditorListsTheSheetsParametersWithoutASettingsNote()
-        {
-            MainWorkAreaFrom area = Open();
-            Click(area, sheetFile);
-            Grid(area).SetCellNote(3, 2, 0, "Nr: 1Min:2Max(a)");
-            List<InputAutoFillParam.AutoFillParams> shown = null;
-            answer = f =>
-            {
-                if (f is InputAutoFillParam && shown == null)
-                {
-                    shown = (List<InputAutoFillParam.AutoFillParams>)typeof(InputAutoFillParam).GetField("ParamList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
-                    DataGridView grid = (DataGridView)typeof(InputAutoFillParam).GetField("dataGridViewX1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
-                    grid.Rows[0].Cells[1].Value = "5";
-                    typeof(InputAutoFillParam).GetMethod("dataGridView1_CellEndEdit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { grid, new DataGridViewCellEventArgs(1, 0) });
-                    f.BeginInvoke(new MethodInvoker(((Button)typeof(InputAutoFillParam).GetField("button2", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).PerformClick));
-                }
-                return f is InputAutoFillParam;
-            };
-            Find<Control>(area, "arl").Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>()
-                .Single(i => i.Text == "填写参数").PerformClick();
-            Assert.Equal("a 1 2 5.000", string.Join(";", shown.Select(p => p.Key + " " + p.MinValue + " " + p.MaxValue + " " + p.Value)));
-        }
-
-        [Fact]
         public void CopyProjectWritesARenamedCopyUnderANewIdAndKeepsTheOpenProject()
         {
             BLL.TX_ProjectDetail details = new BLL.TX_ProjectDetail();

@@ -91,7 +91,7 @@ namespace BELMETRO.Common
         }
     }
 
-    /// <summary>拖动图像: the common controls' image-list drag calls; false/no-ops where they are absent.</summary>
+    /// <summary>拖动图像: the common controls' image-list drag calls; where they are absent, no-ops that report success, so the drag goes on without its picture.</summary>
     public static class DragHelper
     {
         [DllImport("comctl32.dll", EntryPoint = "ImageList_BeginDrag")]
@@ -120,7 +120,7 @@ namespace BELMETRO.Common
             }
             catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
             {
-                return false;
+                return true;
             }
         }
 

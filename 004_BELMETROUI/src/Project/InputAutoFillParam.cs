@@ -348,8 +348,9 @@ namespace BELMETRO.UI.Project
             this.dataGridViewX1.DataSource = null;
             this.dataGridViewX1.Columns.Clear();
             // Parameters with an empty Key are neither shown nor edited. The list is new, but its
-            // items are the ParamList objects, so grid edits reach ParamList.
-            List<InputAutoFillParam.AutoFillParams> list = ParamList.FindAll(T => T.Key != "");
+            // items are the ParamList objects, so grid edits reach ParamList. A BindingList, as Mono
+            // makes every column bound to a plain list read-only.
+            BindingList<InputAutoFillParam.AutoFillParams> list = new BindingList<AutoFillParams>(ParamList.FindAll(T => T.Key != ""));
             this.dataGridViewX1.DataSource = list;
             this.dataGridViewX1.Columns[0].HeaderText = "参数名称";
             this.dataGridViewX1.Columns[0].ReadOnly = true;

@@ -706,7 +706,7 @@ namespace BELMETRO.UI.Project
                 {
                     // A cut node is still attached where it was cut, and a TreeNode can belong to
                     // only one collection, so it is detached before being added under the target.
-                    aod.Nodes.Remove(cr.cvn());
+                    cr.cvn().Remove();
                     aod.SelectedNode.Nodes.Add(cr.cvn());
                     bgh(cr.cvn(), aod.SelectedNode);
                 }
