@@ -515,7 +515,7 @@ namespace BELMETRO.UI.Project
                             UpdateBaseCell();
                             if (initialControlStatus != null) initialControlStatus(this, e);
                         }
-                        ShowWorkArea(anu, content?.Content, exampleByFileType.Count > 0);
+                        ShowWorkArea(anu, content?.Content ?? projectContentBll.GetModel(node.Guid, ProjectUtils.CurrentProject.ProjectGuidId)?.Content, exampleByFileType.Count > 0);
                     }
                     else if (node != null && (node.FileType & (int)FileType.Collection) != 0)
                     {
