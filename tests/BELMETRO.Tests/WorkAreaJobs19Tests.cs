@@ -11,6 +11,15 @@ namespace BELMETRO.Tests
         {
         }
 
+        static void ClickBar(MainWorkAreaFrom area, string bar, string text) =>
+            Find<Control>(area, bar).Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
+
+        static void ClickCell(MainWorkAreaFrom area, int col, int row)
+        {
+            Grid(area).MoveToCell(col, row);
+            Call(area, "ChangeCellMouseLClick", Grid(area), null);
+        }
+
         [Fact]
         public void AFileTheSeedTemplateMadeShowsItsSheetOnTheFirstClick()
         {
@@ -23,6 +32,25 @@ namespace BELMETRO.Tests
             Call(templates, "OnNodeMouseDoubleClick", new TreeNodeMouseClickEventArgs(template, MouseButtons.Left, 2, 0, 0));
             Click(area, Children(template.Name + "_00").First());
             Assert.True(Get<DockContainerItem>(area, "anu").Visible);
+        }
+
+        [Fact]
+        public void AFillRangeSavedInTheFillPanelIsDeletedThere()
+        {
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile);
+            ClickBar(area, "anf", "填写面板");
+            ClickCell(area, 2, 3);
+            Press(area, "btnSelectRange");
+            Get<CheckBox>(area, "aza").Checked = true;
+            ClickCell(area, 2, 3);
+            Get<CheckBox>(area, "ayx").Checked = true;
+            ClickCell(area, 4, 3);
+            Press(area, "btnSaveAutoFill");
+            Assert.NotEqual("", Grid(area).GetCellNote(4, 3, 0));
+            ClickCell(area, 2, 3);
+            Press(area, "btnDeleteAutoFill");
+            Assert.Equal(new[] { "", "", "" }, new[] { 2, 3, 4 }.Select(c => Grid(area).GetCellNote(c, 3, 0)));
         }
     }
 }

@@ -868,7 +868,7 @@ namespace BELMETRO.UI.Project
             axCell2.GetSelectRange(ref startRow, ref startCol, ref endRow, ref endCol);
             int sheet = axCell2.GetCurSheet();
             string noteStr = axCell2.GetCellNote(startRow, startCol, sheet);
-            if (noteStr.Contains("CommonG.rangeceil"))
+            if (noteStr.Contains("CommonG.orderidOfrange" + startCol))
             {
                 axCell2.SetCellNote(startRow, startCol, sheet, "");
                 for (int i = startRow; i <= endRow; i++)
@@ -882,7 +882,7 @@ namespace BELMETRO.UI.Project
                     string tempNoteStr = axCell2.GetCellNote(i, startCol, sheet);
                     // Clears column notes carrying the first marker unless they also carry the
                     // second.
-                    if (tempNoteStr.Contains("fHolid.txt-OFxFy-Orange") && (!tempNoteStr.Contains("wHoli.txt-OFx-Orange")))
+                    if (tempNoteStr.Contains("CommonG.orderidOfrange" + startCol) && (!tempNoteStr.Contains("wHoli.txt-OFx-Orange")))
                         axCell2.SetCellNote(i, startCol, sheet, "");
                 }
             }
