@@ -33,7 +33,7 @@ namespace BELMETRO.Tests
             MainWorkAreaFrom area = Open();
             Select(area, sheetFile.Guid);
             area.menuItemDown_Click(area, EventArgs.Empty);
-            Assert.Equal(new[] { "地梁表", "基础表" }, Children(folder.Guid).Select(f => f.Name));
+            Assert.Equal(new[] { "地梁表1", "基础表2" }, Children(folder.Guid).Select(f => f.Name + f.OrderId));
             Assert.Equal(new[] { "地梁表", "基础表" }, Tree(area).Nodes.Find(folder.Guid, true).Single().Nodes.Cast<TreeNode>().Select(n => n.Text));
             area.menuItemUp_Click(area, EventArgs.Empty);
             Assert.Equal(new[] { "基础表", "地梁表" }, Children(folder.Guid).Select(f => f.Name));
@@ -310,6 +310,7 @@ namespace BELMETRO.Tests
             typeof(TreeView).GetMethod("OnNodeMouseDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                 .Invoke(other, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0) });
             files.SetProjectDal(true);
+            Assert.Equal(new[] { "土建1", "乙目录2" }, Children(root.Guid).Select(f => f.Name + f.OrderId));
             TX_ProjectFile copy = Children(Children(root.Guid).Single(f => f.Name == "乙目录").Guid).Single();
             Assert.Equal("乙表复制", copy.Name);
             Assert.Equal("乙方", Cell11(copy.Guid));

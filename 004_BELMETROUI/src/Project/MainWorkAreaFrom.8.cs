@@ -751,6 +751,7 @@ namespace BELMETRO.UI.Project
                 if (!bay)
                 {
                     oldProjectFile.ParentId = CommonMethod.ProjDataRow.ProjectGuidId;
+                    oldProjectFile.OrderId = ProjectBll.GetMaxOrderByProjectFile(oldProjectFile.ParentId, oldProjectFile.ProjectId) + 1;
                     ProjectBll.Update(oldProjectFile);
                     AddProjectNode(bbi.Nodes, parentTreeNode);
                 }
@@ -787,6 +788,7 @@ namespace BELMETRO.UI.Project
                     bay = true;
                     bbc = parentTreeNode;
                     dataTable.ParentId = newTvwFileRow.Guid;
+                    dataTable.OrderId = ProjectBll.GetMaxOrderByProjectFile(dataTable.ParentId, dataTable.ProjectId) + 1;
                     ProjectBll.Update(dataTable);
                     parentTreeNode.Tag = dataTable;
                     AddProjectNode(bax.Nodes, parentTreeNode);

@@ -89,8 +89,8 @@ namespace BELMETRO.UI.Project
             // their stored order.
             var movedFile = bgc(movedNode);
             var neighbourFile = bgc(movedNode.NextNode);
-            movedFile.OrderId = movedNode.Index;
-            neighbourFile.OrderId = movedNode.NextNode.Index;
+            movedFile.OrderId = movedNode.Index + 1;
+            neighbourFile.OrderId = movedNode.NextNode.Index + 1;
             movedNode.Tag = movedFile;
             movedNode.NextNode.Tag = neighbourFile;
             ProjectBll.Update(movedFile);
@@ -131,8 +131,8 @@ namespace BELMETRO.UI.Project
             // indexes and both rows are saved.
             var movedFile = bgc(movedNode);
             var neighbourFile = bgc(movedNode.PrevNode);
-            movedFile.OrderId = movedNode.Index;
-            neighbourFile.OrderId = movedNode.PrevNode.Index;
+            movedFile.OrderId = movedNode.Index + 1;
+            neighbourFile.OrderId = movedNode.PrevNode.Index + 1;
             movedNode.Tag = movedFile;
             movedNode.PrevNode.Tag = neighbourFile;
             ProjectBll.Update(movedFile);
