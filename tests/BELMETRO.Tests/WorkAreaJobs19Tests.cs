@@ -52,5 +52,20 @@ namespace BELMETRO.Tests
             Press(area, "btnDeleteAutoFill");
             Assert.Equal(new[] { "", "", "" }, new[] { 2, 3, 4 }.Select(c => Grid(area).GetCellNote(c, 3, 0)));
         }
+
+        [Fact]
+        public void AutoFillKeepsTheRulesMinimum()
+        {
+            Store(sheetFile, c =>
+            {
+                for (int col = 1; col <= 10; col++)
+                    c.SetCellNote(col, 2, 0, "självdialog sökdialog 长度[M:10][I:20][C:1]");
+            });
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile);
+            onDialog = f => Press(f, "btnOk");
+            ClickBar(area, "arl", "智能填写设置");
+            Assert.All(Enumerable.Range(1, 10), col => Assert.InRange(int.Parse(Grid(area).GetCellString(col, 2, 0)), 10, 25));
+        }
     }
 }

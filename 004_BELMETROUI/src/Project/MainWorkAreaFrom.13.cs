@@ -148,7 +148,7 @@ namespace BELMETRO.UI.Project
                                     // Otherwise Substring gets a negative length and throws.
                                     int ms = pstr.note.IndexOf("][I:", StringComparison.Ordinal);
                                     int os = pstr.note.IndexOf("][C:", StringComparison.Ordinal);
-                                    string s1 = pstr.note.Substring(ra + 4, ms - (ra + 4)).Replace("]", "");
+                                    string s1 = pstr.note.Substring(ra + 3, ms - (ra + 3)).Replace("]", "");
                                     string s2 = pstr.note.Substring(ms + 4, os - (ms + 4)).Replace("]", "");
 
                                     // Without "~" the bounds are used literally. With "~" each
