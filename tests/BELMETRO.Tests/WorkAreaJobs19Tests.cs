@@ -67,5 +67,22 @@ namespace BELMETRO.Tests
             ClickBar(area, "arl", "智能填写设置");
             Assert.All(Enumerable.Range(1, 10), col => Assert.InRange(int.Parse(Grid(area).GetCellString(col, 2, 0)), 10, 25));
         }
+
+        [Fact]
+        public void AFileAddedOnTheProjectRootIsASheetThatKeepsWhatIsTyped()
+        {
+            // File → New Project gives the root the template project 标准工程 of the seed.
+            root.TemplateFileId = "00000000-0000-0000-0000-000000000001";
+            files.Update(root);
+            MainWorkAreaFrom area = Open();
+            Click(area, root);
+            answer = f => TypeAndOk<NewSheetFile>(f, "txtNames", "甲表");
+            area.menuItemAddProjectFile_Click(null, EventArgs.Empty);
+            TX_ProjectFile added = Children(root.Guid).Single(f => f.Name == "甲表");
+            Click(area, added);
+            Grid(area).S(1, 1, 0, "甲");
+            area.toolBarButtonSave_Click(null, EventArgs.Empty);
+            Assert.Equal("甲", Cell11(added.Guid));
+        }
     }
 }
