@@ -334,7 +334,7 @@ namespace BELMETRO.UI
                 #region 在线保存
 
                 //格式化最后一次上传人         
-                model.DKey = PubInfo.IsPassedRegister() ? (PubInfo.GetCurrentVersionNew() == "按固件企业简易" ? KeyHelper.GetUserName() : KeyHelper.GetUserNameV3()) : FileHelper.sysUserName;
+                model.DKey = PubInfo.IsPassedRegister() ? (PubInfo.GetCurrentVersionNew() == "按固件企业简易" ? KeyHelper.GetUserName() : KeyHelper.GetUserNameV3()) : "个人用户";
                 m_detailDal.Update(model);
 
                 // The detail, content and extern tables are read unfiltered. The file, basic-info

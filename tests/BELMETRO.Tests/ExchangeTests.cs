@@ -45,6 +45,9 @@ namespace BELMETRO.Tests
                     Assert.Contains("工程上传成功!", dialogs.Seen.Last());
                     Assert.Equal(current, PubInfo.GetFilePath());
                     export.Close();
+                    // Unregistered, the upload is stamped 个人用户; the import form lists the system user's projects, so that user imports it.
+                    Assert.Contains(new Service1().getProjectDetailList("个人用户"), p => p.ProjectGuidId == guid);
+                    FileHelper.sysUserName = "个人用户";
 
                     StationConfig.onLine = true;
                     ImportProjectForm import = new ImportProjectForm { ShowInTaskbar = false };
@@ -209,7 +212,7 @@ namespace BELMETRO.Tests
             Exception error = null;
             Thread thread = new Thread(() =>
             {
-                string startup = FileHelper.startupPath, db = DbHelperSQLite.ProjectDb;
+                string startup = FileHelper.startupPath, db = DbHelperSQLite.ProjectDb, user = FileHelper.sysUserName;
                 string store = Path.Combine(Path.GetTempPath(), "belmetro-store-" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(store);
                 FileHelper.startupPath = store;
@@ -228,6 +231,7 @@ namespace BELMETRO.Tests
                     foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                         form.Dispose();
                     FileHelper.startupPath = startup;
+                    FileHelper.sysUserName = user;
                     DbHelperSQLite.ProjectDb = db;
                     StationConfig.onLine = false;
                     q.cr.cwe(new List<Model.TX_ProjectDetail>());
@@ -278,7 +282,7 @@ namespace BELMETRO.Tests
             }
         }
 
-        /// <summary>The stand-in server (stubs/ProjectService build output) in a temporary folder, its users the system user; the proxy's Url points at it.</summary>
+        /// <summary>The stand-in server (stubs/ProjectService build output) in a temporary folder, its users the system user and 个人用户; the proxy's Url points at it.</summary>
         public sealed class Server : IDisposable
         {
             readonly Process process;
@@ -296,7 +300,7 @@ namespace BELMETRO.Tests
                 File.Copy(Path.Combine(src, "web.config"), Path.Combine(dir, "web.config"));
                 foreach (string f in Directory.GetFiles(Path.Combine(src, "bin")))
                     File.Copy(f, Path.Combine(dir, "bin", Path.GetFileName(f)));
-                File.WriteAllText(Path.Combine(dir, "App_Data", "users.txt"), User + "\n");
+                File.WriteAllText(Path.Combine(dir, "App_Data", "users.txt"), User + "\n个人用户\n");
                 TcpListener free = new TcpListener(IPAddress.Loopback, 0);
                 free.Start();
                 int port = ((IPEndPoint) free.LocalEndpoint).Port;
