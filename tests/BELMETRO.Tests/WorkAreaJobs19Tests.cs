@@ -1,0 +1,88 @@
+using BELMETRO.Model;
+using DevComponents.DotNetBar;
+
+namespace BELMETRO.Tests
+{
+    /// <summary>A new file's sheet after a template click, fill ranges, the auto-fill minimum and files added on the project root (under xvfb).</summary>
+    [Collection("Data")]
+    public class WorkAreaJobs19Tests : WorkAreaFixture
+    {
+        public WorkAreaJobs19Tests() : base("工程丙", true)
+        {
+        }
+
+        static void ClickBar(MainWorkAreaFrom area, string bar, string text) =>
+            Find<Control>(area, bar).Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
+
+        static void ClickCell(MainWorkAreaFrom area, int col, int row)
+        {
+            Grid(area).MoveToCell(col, row);
+            Call(area, "ChangeCellMouseLClick", Grid(area), null);
+        }
+
+        [Fact]
+        public void AFileTheSeedTemplateMadeShowsItsSheetOnTheFirstClick()
+        {
+            MainWorkAreaFrom area = Open();
+            TreeView templates = Find<TreeView>(area, "aup");
+            // The seed's sheet template 记录表, clicked and then double-clicked as a user does.
+            TreeNode template = templates.SelectedNode = templates.Nodes.Find("00000000-0000-0000-0000-000000000005", true).Single();
+            answer = f => TypeAndOk<NewSheetFile>(f, "txtNames", "记录一\r\n记录二");
+            Call(templates, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(template, MouseButtons.Left, 1, 0, 0));
+            Call(templates, "OnNodeMouseDoubleClick", new TreeNodeMouseClickEventArgs(template, MouseButtons.Left, 2, 0, 0));
+            Click(area, Children(template.Name + "_00").First());
+            Assert.True(Get<DockContainerItem>(area, "anu").Visible);
+        }
+
+        [Fact]
+        public void AFillRangeSavedInTheFillPanelIsDeletedThere()
+        {
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile);
+            ClickBar(area, "anf", "填写面板");
+            ClickCell(area, 2, 3);
+            Press(area, "btnSelectRange");
+            Get<CheckBox>(area, "aza").Checked = true;
+            ClickCell(area, 2, 3);
+            Get<CheckBox>(area, "ayx").Checked = true;
+            ClickCell(area, 4, 3);
+            Press(area, "btnSaveAutoFill");
+            Assert.NotEqual("", Grid(area).GetCellNote(4, 3, 0));
+            ClickCell(area, 2, 3);
+            Press(area, "btnDeleteAutoFill");
+            Assert.Equal(new[] { "", "", "" }, new[] { 2, 3, 4 }.Select(c => Grid(area).GetCellNote(c, 3, 0)));
+        }
+
+        [Fact]
+        public void AutoFillKeepsTheRulesMinimum()
+        {
+            Store(sheetFile, c =>
+            {
+                for (int col = 1; col <= 10; col++)
+                    c.SetCellNote(col, 2, 0, "självdialog sökdialog 长度[M:10][I:20][C:1]");
+            });
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile);
+            onDialog = f => Press(f, "btnOk");
+            ClickBar(area, "arl", "智能填写设置");
+            Assert.All(Enumerable.Range(1, 10), col => Assert.InRange(int.Parse(Grid(area).GetCellString(col, 2, 0)), 10, 25));
+        }
+
+        [Fact]
+        public void AFileAddedOnTheProjectRootIsASheetThatKeepsWhatIsTyped()
+        {
+            // File → New Project gives the root the template project 标准工程 of the seed.
+            root.TemplateFileId = "00000000-0000-0000-0000-000000000001";
+            files.Update(root);
+            MainWorkAreaFrom area = Open();
+            Click(area, root);
+            answer = f => TypeAndOk<NewSheetFile>(f, "txtNames", "甲表");
+            area.menuItemAddProjectFile_Click(null, EventArgs.Empty);
+            TX_ProjectFile added = Children(root.Guid).Single(f => f.Name == "甲表");
+            Click(area, added);
+            Grid(area).S(1, 1, 0, "甲");
+            area.toolBarButtonSave_Click(null, EventArgs.Empty);
+            Assert.Equal("甲", Cell11(added.Guid));
+        }
+    }
+}
