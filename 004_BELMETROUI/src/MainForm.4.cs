@@ -295,7 +295,7 @@ namespace BELMETRO.UI
                 this.menuItemSaveProject.Name = "menuItemSaveProject";
                 this.menuItemSaveProject.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.menuItemSaveProject.Text = "Save Project";
-                this.menuItemSaveProject.Click += new System.EventHandler(this.newMenuSaveSheet_Click);
+                this.menuItemSaveProject.Click += new System.EventHandler(this.newMenuSave_Click);
                 // 
                 // menuItemCheckProject
                 // 
@@ -1262,7 +1262,7 @@ namespace BELMETRO.UI
                 this.toolbarSave.PopupAnimation = DevComponents.DotNetBar.ePopupAnimation.SystemDefault;
                 this.superTooltip.SetSuperTooltip(this.toolbarSave, new DevComponents.DotNetBar.SuperTooltipInfo("Save", "", "Save the current project.", null, null, DevComponents.DotNetBar.eTooltipColor.System));
                 this.toolbarSave.Text = "Save";
-                this.toolbarSave.Click += new System.EventHandler(this.newMenuSaveSheet_Click);
+                this.toolbarSave.Click += new System.EventHandler(this.newMenuSave_Click);
                 // 
                 // toolbarCopyProject
                 // 

@@ -178,6 +178,16 @@ namespace BELMETRO.UI
             }
         }
 
+        /// <summary>Save Project and the Save bar button: the work area's own save (its 保存 bar item).</summary>
+        private void newMenuSave_Click(object sender, EventArgs e)
+        {
+            if (ActiveMdiChild != null)
+            {
+                MainWorkAreaFrom workSpace = (MainWorkAreaFrom)ActiveMdiChild;
+                workSpace.toolBarButtonSave_Click(this, e);
+            }
+        }
+
         private void menuItemRefresh_Click(object sender, EventArgs e)
         {
             if (ActiveMdiChild != null)

@@ -1,0 +1,32 @@
+using BELMETRO.Model;
+using BELMETRO.UI;
+using DataReportBrowse;
+
+namespace BELMETRO.Tests
+{
+    /// <summary>Main window: save, project tree, refresh, print's licence check, find, copy project, help documents.</summary>
+    public partial class MainFormTests
+    {
+        static AxCell Grid(MainWorkAreaFrom area) => Find<AxCell>(area, "axCell2");
+
+        [Fact]
+        public void SaveStoresTheTypedText()
+        {
+            Model.TX_ProjectFile sheet = AddSheet(NewProject("g1", "工程1", 2020), "g1", (int)AppFileType.WORKBOOK);
+            using (MainForm form = Start())
+            {
+                AxCell cell = Grid(OpenSheet(form, sheet));
+                cell.S(1, 1, 0, "承台");
+                Assert.Empty(Dialogs(Item(form, "barToolbar", "Save").PerformClick));
+                Assert.Equal(0, cell.IsModified());
+                using (AxCell stored = new AxCell())
+                {
+                    BLL.TX_ProjectFileContent contents = new BLL.TX_ProjectFileContent();
+                    contents.SetProjectDal(true);
+                    stored.ReadFromBuffer(contents.GetModel(sheet.Guid, "g1").Content);
+                    Assert.Equal("承台", stored.GetCellString(1, 1, 0));
+                }
+            }
+        }
+    }
+}
