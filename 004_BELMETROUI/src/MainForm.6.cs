@@ -221,7 +221,7 @@ namespace BELMETRO.UI
             {
                 MainWorkAreaFrom workSpace = (MainWorkAreaFrom)ActiveMdiChild;
                 menuItemShowTree.Checked = !menuItemShowTree.Checked;
-                workSpace.menuItemFullModel(!menuItemShowTree.Checked);
+                workSpace.ShowProjectTree(menuItemShowTree.Checked);
             }
         }
 

@@ -28,5 +28,22 @@ namespace BELMETRO.Tests
                 }
             }
         }
+
+        [Fact]
+        public void ProjectTreeHidesAndShowsTheTreeBar()
+        {
+            Model.TX_ProjectFile sheet = AddSheet(NewProject("g1", "工程1", 2020), "g1", (int)AppFileType.WORKBOOK);
+            using (MainForm form = Start())
+            {
+                MainWorkAreaFrom area = OpenSheet(form, sheet);
+                Control bar = Find<Control>(area, "aqh");
+                Assert.True(bar.Visible);
+                Item(form, "barMainMenu", "View", "Project Tree").PerformClick();
+                Assert.False(bar.Visible);
+                Assert.True(Find<Control>(area, "aqq").Visible);
+                Item(form, "barMainMenu", "View", "Project Tree").PerformClick();
+                Assert.True(bar.Visible);
+            }
+        }
     }
 }

@@ -501,6 +501,11 @@ namespace BELMETRO.UI.Project
                     aod.CollapseAll();
             }
         }
+        /// <summary>Shows or hides the bar holding the project tree.</summary>
+        public void ShowProjectTree(bool show)
+        {
+            aqh.Visible = show;
+        }
         /// <summary>
         /// 全模式
         /// </summary>
