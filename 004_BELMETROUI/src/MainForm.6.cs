@@ -193,7 +193,7 @@ namespace BELMETRO.UI
             if (ActiveMdiChild != null)
             {
                 MainWorkAreaFrom workSpace = (MainWorkAreaFrom)ActiveMdiChild;
-                workSpace.Refresh();
+                workSpace.LoadProjectTree();
             }
         }
 

@@ -45,5 +45,19 @@ namespace BELMETRO.Tests
                 Assert.True(bar.Visible);
             }
         }
+
+        [Fact]
+        public void RefreshShowsAFileRenamedInTheDatabase()
+        {
+            string path = NewProject("g1", "工程1", 2020);
+            Model.TX_ProjectFile sheet = AddSheet(path, "g1", (int)AppFileType.WORKBOOK);
+            using (MainForm form = Start())
+            {
+                TreeView tree = Find<TreeView>(OpenSheet(form, sheet), "aod");
+                DataDb.Exec(path, "update TX_ProjectFile set Name = @p0 where Guid = @p1", "承台表", sheet.Guid);
+                Assert.Empty(Dialogs(Item(form, "barMainMenu", "Tools", "Refresh").PerformClick));
+                Assert.Equal("承台表", tree.Nodes.Find(sheet.Guid, true).Single().Text);
+            }
+        }
     }
 }

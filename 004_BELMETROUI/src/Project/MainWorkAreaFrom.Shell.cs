@@ -80,17 +80,7 @@ namespace BELMETRO.UI.Project
             TX_ProjectDetail project = ProjectUtils.CurrentProject;
             if (project == null)
                 return;
-            ProjectUtils.ProjectDb(project.FilePath);
-            ProjectBll.SetProjectDal(true);
-            projectContentBll.SetProjectDal(true);
-            aod.Nodes.Clear();
-            LoadTree(ProjectBll.GetModelList("ProjectId = '" + project.ProjectGuidId.Replace("'", "''") + "'"), null, "", true);
-            bbi = aod.Nodes.Count > 0 ? aod.Nodes[0] : null;
-            if (bbi != null)
-            {
-                bbi.Expand();
-                aod.SelectedNode = bbi;
-            }
+            LoadProjectTree();
             try
             {
                 aup.Nodes.Clear();
@@ -115,6 +105,23 @@ namespace BELMETRO.UI.Project
                 aqf.Start();
             }
             bcf();
+        }
+
+        /// <summary>Loads the current project's file tree from its database, the root expanded and selected.</summary>
+        public void LoadProjectTree()
+        {
+            TX_ProjectDetail project = ProjectUtils.CurrentProject;
+            ProjectUtils.ProjectDb(project.FilePath);
+            ProjectBll.SetProjectDal(true);
+            projectContentBll.SetProjectDal(true);
+            aod.Nodes.Clear();
+            LoadTree(ProjectBll.GetModelList("ProjectId = '" + project.ProjectGuidId.Replace("'", "''") + "'"), null, "", true);
+            bbi = aod.Nodes.Count > 0 ? aod.Nodes[0] : null;
+            if (bbi != null)
+            {
+                bbi.Expand();
+                aod.SelectedNode = bbi;
+            }
         }
 
         /// <summary>
