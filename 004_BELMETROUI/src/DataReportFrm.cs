@@ -10,7 +10,7 @@ namespace DataReportBrowse
 {
     /// <summary>
     /// 打印: the sheet files of the current project, ticked ones printed with the number of copies
-    /// through BatchPrintForm.
+    /// through BatchPrintForm (only with the dongle open).
     /// </summary>
     public class DataReportFrm : StandardForm
     {
@@ -45,8 +45,11 @@ namespace DataReportBrowse
             return files;
         }
 
+        /// <summary>As the tree's 批量打印: nothing is printed while the dongle is not open.</summary>
         private void btnPrint_Click(object sender, EventArgs e)
         {
+            if (!q.cr.cuw())
+                return;
             List<TX_ProjectFile> files = CheckedFiles();
             if (files.Count == 0)
             {

@@ -7,6 +7,18 @@ namespace BELMETRO.Tests
     /// <summary>Main window: save, project tree, refresh, print's licence check, find, copy project, help documents.</summary>
     public partial class MainFormTests
     {
+        /// <summary>Notes the forms open while messages are handled, so a dialog that closes itself is seen too.</summary>
+        class FormsSeen : IMessageFilter
+        {
+            public readonly HashSet<string> Names = new HashSet<string>();
+
+            public bool PreFilterMessage(ref Message m)
+            {
+                Names.UnionWith(Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name));
+                return false;
+            }
+        }
+
         static AxCell Grid(MainWorkAreaFrom area) => Find<AxCell>(area, "axCell2");
 
         [Fact]
@@ -58,6 +70,33 @@ namespace BELMETRO.Tests
                 Assert.Empty(Dialogs(Item(form, "barMainMenu", "Tools", "Refresh").PerformClick));
                 Assert.Equal("承台表", tree.Nodes.Find(sheet.Guid, true).Single().Text);
             }
+        }
+
+        [Fact]
+        public void ToolsPrintRefusesWhileUnregistered()
+        {
+            Model.TX_ProjectFile sheet = AddSheet(NewProject("g1", "工程1", 2020), "g1", (int)AppFileType.WORKBOOK);
+            FormsSeen seen = new FormsSeen();
+            using (MainForm form = Start())
+            {
+                OpenSheet(form, sheet);
+                Application.AddMessageFilter(seen);
+                try
+                {
+                    Dialogs(Item(form, "barMainMenu", "Tools", "Print").PerformClick, f => f.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        if (f is DataReportFrm)
+                            Press(f, "btnPrint");
+                        f.Close();
+                    })));
+                }
+                finally
+                {
+                    Application.RemoveMessageFilter(seen);
+                }
+            }
+            Assert.Contains("DataReportFrm", seen.Names);
+            Assert.DoesNotContain("BatchPrintForm", seen.Names);
         }
     }
 }
