@@ -557,6 +557,9 @@ namespace BELMETRO.UI
         /// </summary>
         private void newMenuFind_Click(object sender, EventArgs e)
         {
+            // The file index is rebuilt first (the work area's 刷新数据库列表), so the files are found as they are now.
+            if (ActiveMdiChild != null)
+                ((MainWorkAreaFrom)ActiveMdiChild).RefreshDatabaseList();
             // The result handler is subscribed before the modal dialog opens, so results raised
             // while it is open reach the active workspace.
             FindForm frmFind = new FindForm();

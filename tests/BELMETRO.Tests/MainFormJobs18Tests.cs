@@ -98,5 +98,27 @@ namespace BELMETRO.Tests
             Assert.Contains("DataReportFrm", seen.Names);
             Assert.DoesNotContain("BatchPrintForm", seen.Names);
         }
+
+        [Fact]
+        public void FindFindsTheNewProjectsFilesOnce()
+        {
+            using (MainForm form = Start())
+            {
+                Assert.Empty(Dialogs(Item(form, "barMainMenu", "File", "New Project").PerformClick, f =>
+                {
+                    if (f is NewProjectForm)
+                        Get<TextBox>(f, "txtProjectName").Text = "新工程";
+                    Press(f, f is NewProjectForm ? "button1" : "btnExit");
+                }));
+                Assert.Empty(Dialogs(Item(form, "barMainMenu", "Edit", "Find").PerformClick, f => f.BeginInvoke(new MethodInvoker(() =>
+                {
+                    Get<TextBox>(f, "txtName").Text = "新工程";
+                    Press(f, "btnFind");
+                    f.Close();
+                }))));
+                TreeView hits = Find<TreeView>(form.ActiveMdiChild, "aum");
+                Assert.Equal(new[] { "新工程" }, hits.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            }
+        }
     }
 }

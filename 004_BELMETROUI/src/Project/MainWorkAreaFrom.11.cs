@@ -732,10 +732,11 @@ namespace BELMETRO.UI.Project
         }
         /// <summary>
         /// Rebuilds the bookmark list from the custom template and from the current and new project
-        /// databases. Each is added only when its database checks out and holds at least one file;
-        /// the first file's guid is used. Flag 1 marks a template and 0 a project.
+        /// databases (the new project only when it is not the current one). Each is added only when
+        /// its database checks out and holds at least one file; the first file's guid is used. Flag 1
+        /// marks a template and 0 a project.
         /// </summary>
-        private void RefreshDatabaseList()
+        public void RefreshDatabaseList()
         {
             // ProjectPath is switched for each database and restored at the end, but not when an
             // exception escapes. TemplatePath is left pointing at the custom template.
@@ -760,7 +761,7 @@ namespace BELMETRO.UI.Project
                     bookMarkBll.AddProjectList(PathHelper.CurrentProjectPath.FilePath, projectFileList[0].Guid, 0);
                 }
             }
-            if (PathHelper.NewProjectPath != null && DbHelperSQLite.ProjectDbIsCorrect(PathHelper.NewProjectPath.FilePath))
+            if (PathHelper.NewProjectPath != null && PathHelper.NewProjectPath.ProjectGuidId != PathHelper.CurrentProjectPath?.ProjectGuidId && DbHelperSQLite.ProjectDbIsCorrect(PathHelper.NewProjectPath.FilePath))
             {
                 PathHelper.ProjectPath = PathHelper.NewProjectPath.FilePath;
                 List<TX_ProjectFile> projectFileList = ProjectBll.GetModelList("");
