@@ -120,5 +120,23 @@ namespace BELMETRO.Tests
                 Assert.Equal(new[] { "新工程" }, hits.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
             }
         }
+
+        [Fact]
+        public void CopyProjectIsListedAndOpens()
+        {
+            Model.TX_ProjectFile sheet = AddSheet(NewProject("g1", "工程1", 2020), "g1", (int)AppFileType.WORKBOOK);
+            using (MainForm form = Start())
+            {
+                OpenSheet(form, sheet);
+                Assert.Equal(new[] { "提示" }, Dialogs(Item(form, "barToolbar", "Copy Project").PerformClick, f => f.BeginInvoke(new MethodInvoker(() =>
+                {
+                    Find<TextBox>(f, "txtName").Text = "工程2";
+                    Press(f, "btnOk");
+                }))));
+                Assert.Empty(Dialogs(Item(form, "barMainMenu", "File", "Recent Projects", "工程2.tbproj").PerformClick));
+                Assert.Equal("工程2", form.ActiveMdiChild.Text);
+                Assert.Equal("工程2", Find<TreeView>(form.ActiveMdiChild, "aod").Nodes[0].Text);
+            }
+        }
     }
 }

@@ -289,7 +289,7 @@ namespace BELMETRO.Tests
             };
             area.CopyProject();
             Assert.Equal(project.FilePath, DbHelperSQLite.ProjectDb);
-            string copy = FileHelper.startupPath + @"\Project\工程丙.prj";
+            string copy = FileHelper.startupPath + @"\myProjectFile\工程丙.tbproj";
             DbHelperSQLite.ProjectDb = copy;
             try
             {

@@ -992,15 +992,22 @@ namespace BELMETRO.UI.Project
             {
                 
                 string filepath = MainModel.ProjectDetailSelect.FilePath;
-               
+                // The copy goes where the program lists its projects (myProjectFile\*.tbproj).
+                // GetFileNameWithoutExtension drops only the last extension, so a name "ABC.tbproj"
+                // gives "ABC"; a name without an extension is used whole. A project of that name
+                // (the source itself by default) is kept: as on New Project, another name is asked for.
+                string target = FileHelper.startupPath + @"\myProjectFile\" + Path.GetFileNameWithoutExtension(e.SheetsName[0]) + ".tbproj";
+                if (File.Exists(target))
+                {
+                    TBMessage.Waring("已存在该工程文件,请重新命名！");
+                    return;
+                }
+
                 WaitingForm.Show(this);
-                if (!Directory.Exists(FileHelper.startupPath + @"\Project"))
-                    Directory.CreateDirectory(FileHelper.startupPath + @"\Project\");
-                // GetFileNameWithoutExtension drops only the last extension, so a name "ABC.prj"
-                // gives "ABC"; a name without an extension is used whole. An existing file of that
-                // name is overwritten.
-                System.IO.File.Copy(filepath, FileHelper.startupPath + @"\Project\" + Path.GetFileNameWithoutExtension(e.SheetsName[0]) + ".prj", true);
-                MainModel.ProjectFilePath = FileHelper.startupPath + @"\Project\" + Path.GetFileNameWithoutExtension(e.SheetsName[0]) + ".prj";
+                if (!Directory.Exists(FileHelper.startupPath + @"\myProjectFile"))
+                    Directory.CreateDirectory(FileHelper.startupPath + @"\myProjectFile\");
+                System.IO.File.Copy(filepath, target, true);
+                MainModel.ProjectFilePath = target;
 
                 #region 复制项目
                 List<BELMETRO.Model.TX_ProjectDetail> modelList = DetailBll.GetModelList("") as List<BELMETRO.Model.TX_ProjectDetail>;
