@@ -19,6 +19,27 @@ namespace BELMETRO.Tests
             }
         }
 
+        /// <summary>Runs act; gives the text of each message box it shows (each closed).</summary>
+        static List<string> Texts(System.Action act)
+        {
+            List<string> texts = new List<string>();
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        texts.Add(Get<string>(f, "msgbox_text"));
+                        f.Close();
+                    }
+                };
+                timer.Start();
+                act();
+                Application.DoEvents();
+            }
+            return texts;
+        }
+
         static AxCell Grid(MainWorkAreaFrom area) => Find<AxCell>(area, "axCell2");
 
         [Fact]
@@ -136,6 +157,23 @@ namespace BELMETRO.Tests
                 Assert.Empty(Dialogs(Item(form, "barMainMenu", "File", "Recent Projects", "工程2.tbproj").PerformClick));
                 Assert.Equal("工程2", form.ActiveMdiChild.Text);
                 Assert.Equal("工程2", Find<TreeView>(form.ActiveMdiChild, "aod").Nodes[0].Text);
+            }
+        }
+
+        [Fact]
+        public void HelpItemsOpenTheDocumentsThatShip()
+        {
+            // The program folder as the build lays it out (here beside the tests).
+            FileHelper.startupPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\');
+            using (MainForm form = Start())
+            {
+                List<string> shown = new List<string>();
+                foreach (string[] item in new[] { new[] { "Help", "Contents" }, new[] { "Help", "Tips" }, new[] { "Help", "FAQ" }, new[] { "Help", "Check for Updates" },
+                    new[] { "Help", "Remote Assistance" }, new[] { "Help", "Website" }, new[] { "Help", "Forum" }, new[] { "Help", "Feedback" },
+                    new[] { "Help", "Register" }, new[] { "Help", "Contact Us" }, new[] { "Help", "User Manual" } })
+                    shown.AddRange(Texts(Item(form, "barMainMenu", item).PerformClick));
+                shown.AddRange(Texts(Item(form, "barToolbar", "Drawing").PerformClick));
+                Assert.DoesNotContain(shown, t => t.Contains("文件不存在"));
             }
         }
     }
