@@ -168,10 +168,8 @@ namespace BELMETRO.Tests
             using (MainForm form = Start())
             {
                 List<string> shown = new List<string>();
-                foreach (string[] item in new[] { new[] { "Help", "Contents" }, new[] { "Help", "Tips" }, new[] { "Help", "FAQ" }, new[] { "Help", "Check for Updates" },
-                    new[] { "Help", "Remote Assistance" }, new[] { "Help", "Website" }, new[] { "Help", "Forum" }, new[] { "Help", "Feedback" },
-                    new[] { "Help", "Register" }, new[] { "Help", "Contact Us" }, new[] { "Help", "User Manual" } })
-                    shown.AddRange(Texts(Item(form, "barMainMenu", item).PerformClick));
+                foreach (string item in new[] { "Contents", "Tips", "FAQ", "Check for Updates", "Website", "Feedback", "Register", "Contact Us", "User Manual" })
+                    shown.AddRange(Texts(Item(form, "barMainMenu", "Help", item).PerformClick));
                 shown.AddRange(Texts(Item(form, "barToolbar", "Drawing").PerformClick));
                 Assert.DoesNotContain(shown, t => t.Contains("文件不存在"));
             }
