@@ -76,7 +76,7 @@ namespace BELMETRO.UI
             frmAppConfig.FrmTop = FrmHeight;
 
             // Modal: the main window stays blocked until the dialog closes.
-            frmAppConfig.ShowDialog();
+            using (frmAppConfig) frmAppConfig.ShowDialog();
         }
 
         private void newMenuUploadAll_Click(object sender, EventArgs e)
@@ -212,7 +212,7 @@ namespace BELMETRO.UI
             }
             frmAbout.FrmLeft = FrmWidth;
             frmAbout.FrmTop = FrmHeight;
-            frmAbout.ShowDialog();
+            using (frmAbout) frmAbout.ShowDialog();
         }
 
         /// <summary>
@@ -561,7 +561,7 @@ namespace BELMETRO.UI
             // while it is open reach the active workspace.
             FindForm frmFind = new FindForm();
             frmFind.findResult += new FindResultHandler(FindForm_findResult);
-            frmFind.ShowDialog();
+            using (frmFind) frmFind.ShowDialog();
         }
 
         private void FindForm_findResult(FindResultEvenArgs e)
@@ -599,7 +599,7 @@ namespace BELMETRO.UI
             }
             frmAppConfig.FrmLeft = FrmWidth;
             frmAppConfig.FrmTop = FrmHeight;
-            frmAppConfig.ShowDialog();
+            using (frmAppConfig) frmAppConfig.ShowDialog();
         }
 
         #region 文件.发送、撤销发送 菜单--SendProjectFile_Cancel
@@ -1035,7 +1035,7 @@ namespace BELMETRO.UI
                 MainWorkAreaFrom workSpace = (MainWorkAreaFrom)ActiveMdiChild;
                 AutoFillForm fill = new AutoFillForm(workSpace.GetSelectCell());
                 fill.AutoFillCell += new RandomCellEventHandler(autoFillForm_AutoFillCell);
-                fill.ShowDialog();
+                using (fill) fill.ShowDialog();
             }
         }
 
@@ -1099,7 +1099,7 @@ namespace BELMETRO.UI
             frmClond.openProject += new ProjectEventHandler(mpf_openProject);
             frmClond.closeProject += new ProjectEventHandler(projinfoTool_CloseChildForm);
             frmClond.resetDropItem += new ProjectEventHandler(projinfoTool_recentProjEvent);
-            frmClond.ShowDialog();
+            using (frmClond) frmClond.ShowDialog();
         }
 
         /// <summary>

@@ -139,7 +139,7 @@ namespace BELMETRO.UI
                 // Printing requires an open project. The dialog is modal, so the main window is
                 // blocked until it closes.
                 DataReportFrm printFrm = new DataReportFrm();
-                printFrm.ShowDialog();
+                using (printFrm) printFrm.ShowDialog();
             }
         }
         #endregion
@@ -153,7 +153,7 @@ namespace BELMETRO.UI
                 // while a project is open.
                 PrintSetFrm printFrm = new PrintSetFrm();
                 printFrm.WindowState = FormWindowState.Maximized;
-                printFrm.ShowDialog();
+                using (printFrm) printFrm.ShowDialog();
             }
         }
         #endregion
@@ -164,7 +164,7 @@ namespace BELMETRO.UI
             {
                 PrintSetFrm printFrm = new PrintSetFrm();
                 printFrm.WindowState = FormWindowState.Maximized;
-                printFrm.ShowDialog();
+                using (printFrm) printFrm.ShowDialog();
             }
         }
         #endregion

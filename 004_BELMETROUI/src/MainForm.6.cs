@@ -220,7 +220,7 @@ namespace BELMETRO.UI
             RecoverProjectForm recoverProjectForm = new RecoverProjectForm();
             recoverProjectForm.closeProject += new ProjectEventHandler(projinfoTool_CloseChildForm);
             recoverProjectForm.resetDropItem += new ProjectEventHandler(projinfoTool_recentProjEvent);
-            recoverProjectForm.ShowDialog();
+            using (recoverProjectForm) recoverProjectForm.ShowDialog();
         }
 
         /// <summary>

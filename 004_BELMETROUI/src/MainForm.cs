@@ -631,8 +631,9 @@ namespace BELMETRO.UI
                     l = this.Left;
                 ipf.FrmLeft = l;
                 ipf.FrmTop = t;
-                if (ipf.ShowDialog() != DialogResult.OK)
-                    return false;
+                using (ipf)
+                    if (ipf.ShowDialog() != DialogResult.OK)
+                        return false;
             }
             return true;
         }
@@ -806,12 +807,14 @@ namespace BELMETRO.UI
                     mainobj.Show();
                     #endregion
                 }
+                psf.Dispose();
             }
             else
             {
                 UserInfor.CurrentUserInfor.currentProjectPath = orgup;
                 UserInfor.CurrentUserInfor.currentSheetName = oldm1;
             }
+            np.Dispose();
             // Menus are refreshed whether or not a project was created.
             restoreControlStatus(null, null);
             RestoreProjectStatus();
@@ -834,14 +837,16 @@ namespace BELMETRO.UI
             if (ActiveMdiChild == null)
                 return;
             MainWorkAreaFrom mf = (MainWorkAreaFrom)(ActiveMdiChild as System.Windows.Forms.Form);
-            InsertSpecialCharForm isc = new InsertSpecialCharForm();
-            // A cancelled dialog inserts nothing.
-            if (isc.ShowDialog() != DialogResult.OK)
-                return;
-            // InsertString takes the column first, then the row.
-            int curcol = mf.axCell2.GetCurrentCol();
-            int currow = mf.axCell2.GetCurrentRow();
-            mf.axCell2.InsertString(curcol, currow, isc.SpecialChar);
+            using (InsertSpecialCharForm isc = new InsertSpecialCharForm())
+            {
+                // A cancelled dialog inserts nothing.
+                if (isc.ShowDialog() != DialogResult.OK)
+                    return;
+                // InsertString takes the column first, then the row.
+                int curcol = mf.axCell2.GetCurrentCol();
+                int currow = mf.axCell2.GetCurrentRow();
+                mf.axCell2.InsertString(curcol, currow, isc.SpecialChar);
+            }
         }
 
         /// <summary>
@@ -892,7 +897,7 @@ namespace BELMETRO.UI
             mpf.openProject += new ProjectEventHandler(mpf_openProject);
             mpf.closeProject += new ProjectEventHandler(projinfoTool_CloseChildForm);
             mpf.resetDropItem += new ProjectEventHandler(projinfoTool_recentProjEvent);
-            mpf.ShowDialog();
+            using (mpf) mpf.ShowDialog();
             // The cursor is restored only after the modal dialog returns.
             this.Cursor = Cursors.Default;
         }
@@ -940,7 +945,7 @@ namespace BELMETRO.UI
         void projectPassORtim_Click(object sender, EventArgs e)
         {
             SetPasswordForm passw = new SetPasswordForm();
-            passw.ShowDialog();
+            using (passw) passw.ShowDialog();
         }
 
         private void CloseProj_Click(Object sender, EventArgs e)

@@ -554,7 +554,7 @@ namespace BELMETRO.UI
             RecoverProjectForm recoverProjectForm = new RecoverProjectForm();
             recoverProjectForm.closeProject += this._closeProjectEvent;
             recoverProjectForm.resetDropItem += ResetDropItem;
-            recoverProjectForm.ShowDialog();
+            using (recoverProjectForm) recoverProjectForm.ShowDialog();
         }
 
         /// <summary>
@@ -582,7 +582,7 @@ namespace BELMETRO.UI
             exportProjectForm.FrmLeft = left;
             exportProjectForm.FrmTop = top;
 
-            exportProjectForm.ShowDialog();
+            using (exportProjectForm) exportProjectForm.ShowDialog();
         }
 
         /// <summary>
@@ -720,7 +720,7 @@ namespace BELMETRO.UI
 
             // While this modal dialog is open, it can close the current project and rebuild this
             // list through the handlers wired above.
-            importProjectForm.ShowDialog();
+            using (importProjectForm) importProjectForm.ShowDialog();
             if (this._isOpenProject)
             {
                 DialogResult = System.Windows.Forms.DialogResult.OK;

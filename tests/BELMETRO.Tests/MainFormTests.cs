@@ -5,7 +5,7 @@ namespace BELMETRO.Tests
 {
     /// <summary>The main window as Program starts it, in a program folder of its own.</summary>
     [Collection("Data")]
-    public class MainFormTests : HomeFixture
+    public partial class MainFormTests : HomeFixture
     {
         string NewProject(string guid, string name, int year)
         {

@@ -218,13 +218,13 @@ namespace BELMETRO.UI.Project
                 {
                     ContentSetFrm cgf = new ContentSetFrm(basicInfo, returnModel);
                     cgf.LocateBasicInfo += new BasicInfoEventHandler(ContentSetFrm_LocateBasicInfo);
-                    cgf.ShowDialog();
+                    using (cgf) cgf.ShowDialog();
                 }
                 else
                 {
                     MultiContentSetFrm cgfs = new MultiContentSetFrm(basicInfo, returnModel);
                     cgfs.LocateBasicInfo += new BasicInfoEventHandler(ContentSetFrm_LocateBasicInfo);
-                    cgfs.ShowDialog();
+                    using (cgfs) cgfs.ShowDialog();
                 }
             }
             // The date picker is checked independently of the block above, so one double-click can
@@ -236,7 +236,7 @@ namespace BELMETRO.UI.Project
                 DateTimePickFrm datetimepickfrm = new DateTimePickFrm(position);
                 datetimepickfrm.LocateBasicInfo += new BasicInfoEventHandler(
                     LocateBasicInfo_LocateBasicInfo);
-                datetimepickfrm.ShowDialog();
+                using (datetimepickfrm) datetimepickfrm.ShowDialog();
             }
         }
 
@@ -705,7 +705,7 @@ namespace BELMETRO.UI.Project
                     return;
                 PathHelper.CurrentTemplateFile = templateFile;
                 TemplateFilePropertyFrm filePropertyFrm = new TemplateFilePropertyFrm();
-                filePropertyFrm.ShowDialog();
+                using (filePropertyFrm) filePropertyFrm.ShowDialog();
             }
             catch (Exception ex)
             {

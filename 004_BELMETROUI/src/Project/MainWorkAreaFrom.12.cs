@@ -70,7 +70,7 @@ namespace BELMETRO.UI.Project
             CADControlFrm frm = new CADControlFrm();
             frm.SelectRectanle = rectSelect;
             frm.InsertImageProcess += new InsertImageHandler(form_InsertImageProcess);
-            frm.ShowDialog();
+            using (frm) frm.ShowDialog();
         }
         /// <summary>
         /// 截图专用，默认启动专用截图
@@ -374,7 +374,7 @@ namespace BELMETRO.UI.Project
             CADControlFrm frm = new CADControlFrm();
             frm.SelectRectanle = rectSelect;
             frm.InsertImageProcess += new InsertImageHandler(form_InsertImageProcess);
-            frm.ShowDialog();
+            using (frm) frm.ShowDialog();
         }
         private void buttonItemShotPicture_Click(object sender, EventArgs e)
         {
@@ -627,7 +627,7 @@ namespace BELMETRO.UI.Project
             AutoFillConfigFrm frm = new AutoFillConfigFrm();
             // The dialog calls back through this handler, which passes e.AFC to AutoFillContent.
             frm.LoadAutoFillConfig += new AutoFillEventHandler(frm_LoadAutoFillConfig);
-            frm.ShowDialog();
+            using (frm) frm.ShowDialog();
         }
         void frm_LoadAutoFillConfig(object sender, AutoFillEventArgs e)
         {

@@ -519,35 +519,35 @@ namespace BELMETRO.UI.Project
         {
             CommonInfoFrm com = new CommonInfoFrm();
             com.WindowState = FormWindowState.Maximized;
-            com.ShowDialog();
+            using (com) com.ShowDialog();
         }
 
         public void buttonItemSysInfo_Click(object sender, EventArgs e)
         {
             SysInfoForm com = new SysInfoForm();
             com.WindowState = FormWindowState.Maximized;
-            com.ShowDialog();
+            using (com) com.ShowDialog();
         }
 
         public void buttonItemArticleInfo_Click(object sender, EventArgs e)
         {
             ArticleInfoFrm com = new ArticleInfoFrm();
             com.WindowState = FormWindowState.Maximized;
-            com.ShowDialog();
+            using (com) com.ShowDialog();
         }
 
         public void buttonItemCommentInfo_Click(object sender, EventArgs e)
         {
             CommentInfoFrm com = new CommentInfoFrm();
             com.WindowState = FormWindowState.Maximized;
-            com.ShowDialog();
+            using (com) com.ShowDialog();
         }
 
         public void buttonItemReviewsInfo_Click(object sender, EventArgs e)
         {
             ReviewsInfoFrm com = new ReviewsInfoFrm();
             com.WindowState = FormWindowState.Maximized;
-            com.ShowDialog();
+            using (com) com.ShowDialog();
         }
 
         private void ShowSysInfo_Click(object sender, EventArgs e)
@@ -559,7 +559,7 @@ namespace BELMETRO.UI.Project
             string pos = axCell2.CellToLabelEx(sheet, col, row);
             SysInfoForm com = new SysInfoForm(t, pos);
             com.UpdateSysInfo += Com_UpdateSysInfo;
-            com.ShowDialog();
+            using (com) com.ShowDialog();
         }
 
         private void Com_UpdateSysInfo(object sender, UpdateBasicInfoEventArgs e)
@@ -657,7 +657,7 @@ namespace BELMETRO.UI.Project
             // Comment and common info also report changes through UpdateAllBasicInfo, which is
             // handled by UpdateBasicInfoToAllFile.
             com.UpdateAllBasicInfo += new ProjectEventHandler(UpdateBasicInfoToAllFile);
-            com.ShowDialog();
+            using (com) com.ShowDialog();
         }
 
         private void ShowReviewsInfo_Click(object sender, EventArgs e)
@@ -669,7 +669,7 @@ namespace BELMETRO.UI.Project
             string pos = axCell2.CellToLabelEx(sheet, col, row);
             ReviewsInfoFrm com = new ReviewsInfoFrm(t, pos);
             com.UpdateSysInfo += Com_UpdateSysInfo;
-            com.ShowDialog();
+            using (com) com.ShowDialog();
         }
 
         private void ShowCommonInfo_Click(object sender, EventArgs e)
@@ -682,14 +682,14 @@ namespace BELMETRO.UI.Project
             CommonInfoFrm com = new CommonInfoFrm(t, pos);
             com.UpdateSysInfo += Com_UpdateSysInfo;
             com.UpdateAllBasicInfo += new ProjectEventHandler(UpdateBasicInfoToAllFile);
-            com.ShowDialog();
+            using (com) com.ShowDialog();
         }
 
         private void ShowAutoFillConfig_Click(object sender, EventArgs e)
         {
             var afc = new AutoFillConfigFrm();
             afc.LoadAutoFillConfig += new AutoFillEventHandler(this.frm_LoadAutoFillConfig);
-            afc.ShowDialog();
+            using (afc) afc.ShowDialog();
         }
 
         private void EditAutoFillParams_Click(object sender, EventArgs e)
@@ -763,7 +763,7 @@ namespace BELMETRO.UI.Project
             paramFrm.UpdateParams += paramFrm_UpdateParams;
             // Saving goes through paramFrm_UpdateParams, which also replaces the list used by
             // AutoFillContent.
-            paramFrm.ShowDialog();
+            using (paramFrm) paramFrm.ShowDialog();
 
         }
     }

@@ -549,7 +549,7 @@ namespace BELMETRO.UI.Project
                     if (!TBMessage.Confirmtion("发现 " + fileList.Count + " 个表格，确认要批量打印?"))
                         return;
                     BatchPrintForm form = new BatchPrintForm(fileList);
-                    form.ShowDialog();
+                    using (form) form.ShowDialog();
                 }
                 else if (fileList.Count == 1)
                 {
@@ -656,7 +656,7 @@ namespace BELMETRO.UI.Project
             if (MainModel.ProjectFileSelect == null) return;
             NewSheetFile form = new NewSheetFile(MainModel.ProjectFileSelect as BELMETRO.Model.TX_ProjectFile);
             form.AddNewSheet += new NewSheetHandler(form_QuickAddNewSheet);
-            form.ShowDialog();
+            using (form) form.ShowDialog();
         }
 
         public void form_QuickAddNewSheet(NewSheetEvenArgs e)
@@ -1087,7 +1087,7 @@ namespace BELMETRO.UI.Project
                     if (!TBMessage.Confirmtion("发现 " + fileList.Count + " 个表格，确认要批量打印?"))
                         return;
                     BatchPrintForm form = new BatchPrintForm(fileList);
-                    form.ShowDialog();
+                    using (form) form.ShowDialog();
                 }
                 else if (fileList.Count == 1)
                 {

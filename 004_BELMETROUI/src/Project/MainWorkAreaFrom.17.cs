@@ -125,7 +125,7 @@ namespace BELMETRO.UI.Project
                 return;
             NewSheetFile form = new NewSheetFile { sheetName = "" };
             form.appendSheets += args => Create_SheetNameFrom(this, new NewSheetEvenArgs(args.SheetsName, file, false, args.IsAutoFill));
-            form.ShowDialog();
+            using (form) form.ShowDialog();
         }
         private delegate void TreeViewCancelHandler(object p0, TreeViewCancelEventArgs p1);
         private delegate void AddTreeNodeHandler(TreeNodeCollection p0, TreeNode p1);

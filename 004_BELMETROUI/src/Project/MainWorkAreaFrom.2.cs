@@ -1159,7 +1159,7 @@ namespace BELMETRO.UI.Project
         {
             InsertImageForm form = new InsertImageForm();
             form.InsertImageProcess += new InsertImageHandler(form_InsertImageProcess);
-            form.ShowDialog();
+            using (form) form.ShowDialog();
         }
         #endregion
         #region 插入图片事件处理函数

@@ -597,7 +597,7 @@ namespace BELMETRO.UI.Project
                 frmProjectLink.LocateBasicInfo += new BasicInfoEventHandler(OnPositionindexClick);
                 frmProjectLink.UpdateBasicInfo += new UpdateBasicInfoEventHandler(UpdatePosit);
                 frmProjectLink.UpdateAllBasicInfo += new UpdateBasicInfoEventHandler(this.form_UpdateAllBasicInfo);
-                frmProjectLink.ShowDialog();
+                using (frmProjectLink) frmProjectLink.ShowDialog();
                 WaitingForm.Hide(this);
             }
             else
@@ -606,7 +606,7 @@ namespace BELMETRO.UI.Project
                 frmProjectLink.LocateBasicInfo += new BasicInfoEventHandler(OnPositionindexClick);
                 frmProjectLink.UpdateBasicInfo += new UpdateBasicInfoEventHandler(UpdatePosit);
                 frmProjectLink.UpdateAllBasicInfo += new UpdateBasicInfoEventHandler(this.form_UpdateAllBasicInfo);
-                frmProjectLink.ShowDialog();
+                using (frmProjectLink) frmProjectLink.ShowDialog();
             }
         }
 
@@ -819,7 +819,7 @@ namespace BELMETRO.UI.Project
                 ProjectInfoSetForm frmProjectInfo = new ProjectInfoSetForm(fileBasic, fileDetail.Position);
                 frmProjectInfo.LocateBasicInfo += new BasicInfoEventHandler(OnPositionindexClick);
                 frmProjectInfo.UpdateAllBasicInfo += new ProjectEventHandler(UpdateBasicInfoToAllFile);
-                frmProjectInfo.ShowDialog();
+                using (frmProjectInfo) frmProjectInfo.ShowDialog();
                 // An existing link reloads the list of items whose Type is not 7. A new entry
                 // reloads only Type 7 items.
                 RefreshBasicInfos(bat.GetModelList("BasicInfoType NOT IN (7)"), null, null);
@@ -828,7 +828,7 @@ namespace BELMETRO.UI.Project
             {
                 ProjectInfoSetForm frmProjectInfo = new ProjectInfoSetForm();
                 frmProjectInfo.UpdateAllBasicInfo += new ProjectEventHandler(UpdateBasicInfoToAllFile);
-                frmProjectInfo.ShowDialog();
+                using (frmProjectInfo) frmProjectInfo.ShowDialog();
                 RefreshBasicInfos(bat.GetModelList("BasicInfoType IN (7)"), null, null);
             }
             // The date picker is opened for date style 12 whether or not a link was found above.
@@ -838,7 +838,7 @@ namespace BELMETRO.UI.Project
                 var position = this.axCell2.CellToLabelEx(CurSheet, nSelCol1, nSelRow2);
                 var frmdate = new DateTimePickFrm(position);
                 frmdate.LocateBasicInfo += new BasicInfoEventHandler(LocateBasicInfo_LocateBasicInfo);
-                frmdate.ShowDialog();
+                using (frmdate) frmdate.ShowDialog();
             }
         }
         #endregion

@@ -858,7 +858,7 @@ namespace BELMETRO.UI.Project
             {
                 FilePropertyForm frm = new FilePropertyForm();
                 frm.UpdateSheet += new NewSheetHandler(SetPropery);
-                frm.ShowDialog();
+                using (frm) frm.ShowDialog();
             }
             catch (Exception ex)
             {
@@ -904,7 +904,7 @@ namespace BELMETRO.UI.Project
                 BELMETRO.Model.TX_ProjectFile tx_ProjectSheet = (BELMETRO.Model.TX_ProjectFile)tx_ProjectFile.Clone();
                 NewSheetFile form = new NewSheetFile(tx_ProjectSheet);
                 form.AddNewSheet += new NewSheetHandler(form_AddNewBlankSheet);
-                form.ShowDialog();
+                using (form) form.ShowDialog();
             }
         }
 
@@ -921,7 +921,7 @@ namespace BELMETRO.UI.Project
                 BELMETRO.Model.TX_ProjectFile tx_ProjectFile = q.cr.cvl() as BELMETRO.Model.TX_ProjectFile;
                 RenameForm form = new RenameForm(tx_ProjectFile);
                 form.RenameSheet += new NewSheetHandler(form_RenameSheet);
-                form.ShowDialog();
+                using (form) form.ShowDialog();
             }
         }
 

@@ -131,7 +131,7 @@ namespace BELMETRO.UI.Project
         {
             ProjectInfoSetForm projectInfoSetForm = new ProjectInfoSetForm();
             projectInfoSetForm.UpdateAllBasicInfo += UpdateBasicInfoToAllFile;
-            projectInfoSetForm.ShowDialog();
+            using (projectInfoSetForm) projectInfoSetForm.ShowDialog();
             // ShowDialog blocks until the form closes, so the combo box is refilled with the
             // settings just saved.
             RefreshBasicInfos(bat.GetModelList(""), null, null);
@@ -553,8 +553,9 @@ namespace BELMETRO.UI.Project
                 CommonMethod.ProjDataRow.ProjectGuidId);
             NewSheetFile newSheetFile = new NewSheetFile {sheetName = curProFile.Name + (nGreatestCount + 1)};
             newSheetFile.appendSheets += form_sheetFile_appendSheets;
-            if(newSheetFile.ShowDialog() != DialogResult.OK)
-                return;
+            using (newSheetFile)
+                if(newSheetFile.ShowDialog() != DialogResult.OK)
+                    return;
             if (baj == null)
             {
                 baj = new ProgressDialog();

@@ -493,7 +493,7 @@ namespace BELMETRO.UI.Project
                     }
 
                     var printForm = new BatchPrintForm(files);
-                    printForm.ShowDialog();
+                    using (printForm) printForm.ShowDialog();
                 }
                 else if (files.Count == 1)
                 {

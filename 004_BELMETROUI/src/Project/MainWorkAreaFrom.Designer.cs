@@ -99,6 +99,7 @@ namespace BELMETRO.UI.Project
             if (disposing)
             {
                 components?.Dispose();
+                baj?.Dispose();
                 foreach (AxCell cell in new[] { baw, auy, cell_selected, axCellExample, axCell1, axCell2 })
                     cell?.Dispose();
             }

@@ -564,7 +564,7 @@ namespace BELMETRO.UI.Project
                     TBMessage.Waring(ex.Message);
                 }
             };
-            form.ShowDialog();
+            using (form) form.ShowDialog();
         }
 
         /// <summary>图签: the text InsertSheetFootForm gives, in a new row at the foot of the current sheet.</summary>
@@ -577,7 +577,7 @@ namespace BELMETRO.UI.Project
                 axCell2.InsertRow(rows, 1, sheet);
                 axCell2.S(1, rows, sheet, args.SheetsName[0]);
             };
-            form.ShowDialog();
+            using (form) form.ShowDialog();
         }
     }
 }

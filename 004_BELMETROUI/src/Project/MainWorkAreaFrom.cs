@@ -34,7 +34,8 @@ namespace BELMETRO.UI.Project
             // The dialog passes the chosen names and the auto-fill flag into bbf and bbg before
             // AddFileSheet reads them.
             sheet.appendSheets += form_sheetFile_appendSheets;
-            if (sheet.ShowDialog() != DialogResult.OK) return;
+            using (sheet)
+                if (sheet.ShowDialog() != DialogResult.OK) return;
             // Collapsing siblings on expand is on only for this batch. AddFileSheet and
             // ExecuteUpTree_NodeMouseClick detach it again.
             aod.AfterExpand += executeUpTree_AfterExpand;
@@ -809,7 +810,7 @@ namespace BELMETRO.UI.Project
             if (ProjectUtils.PreSelectNodeFile == null) return;
             var sheet = new NewSheetFile((ProjectUtils.PreSelectNodeFile as TX_ProjectFile));
             sheet.AddNewSheet += form_AddNewSheet;
-            sheet.ShowDialog();
+            using (sheet) sheet.ShowDialog();
         }
 
         /// <summary>
