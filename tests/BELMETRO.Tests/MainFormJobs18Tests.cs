@@ -125,12 +125,7 @@ namespace BELMETRO.Tests
         {
             using (MainForm form = Start())
             {
-                Assert.Empty(Dialogs(Item(form, "barMainMenu", "File", "New Project").PerformClick, f =>
-                {
-                    if (f is NewProjectForm)
-                        Get<TextBox>(f, "txtProjectName").Text = "新工程";
-                    Press(f, f is NewProjectForm ? "button1" : "btnExit");
-                }));
+                CreateProject(form, "新工程");
                 Assert.Empty(Dialogs(Item(form, "barMainMenu", "Edit", "Find").PerformClick, f => f.BeginInvoke(new MethodInvoker(() =>
                 {
                     Get<TextBox>(f, "txtName").Text = "新工程";

@@ -36,6 +36,17 @@ namespace BELMETRO.Tests
             return item;
         }
 
+        /// <summary>File → New Project named name; the basic-info window that follows is left with 退出.</summary>
+        static void CreateProject(MainForm form, string name)
+        {
+            Assert.Empty(Dialogs(Item(form, "barMainMenu", "File", "New Project").PerformClick, f =>
+            {
+                if (f is NewProjectForm)
+                    Get<TextBox>(f, "txtProjectName").Text = name;
+                Press(f, f is NewProjectForm ? "button1" : "btnExit");
+            }));
+        }
+
         static ToolStrip Strip(Form form, string bar)
         {
             return form.Controls[bar].Controls.OfType<ToolStrip>().Single();
@@ -226,12 +237,7 @@ namespace BELMETRO.Tests
         {
             using (MainForm form = Start())
             {
-                Assert.Empty(Dialogs(Item(form, "barMainMenu", "File", "New Project").PerformClick, f =>
-                {
-                    if (f is NewProjectForm)
-                        Get<TextBox>(f, "txtProjectName").Text = "新工程";
-                    Press(f, f is NewProjectForm ? "button1" : "btnExit");
-                }));
+                CreateProject(form, "新工程");
                 MainWorkAreaFrom area = Assert.IsType<MainWorkAreaFrom>(Assert.Single(form.MdiChildren));
                 Assert.Equal("新工程", area.Text);
                 Assert.True(File.Exists(Path.Combine(home, "myProjectFile", "新工程.tbproj")));
@@ -261,12 +267,7 @@ namespace BELMETRO.Tests
         {
             using (MainForm form = Start())
             {
-                Assert.Empty(Dialogs(Item(form, "barMainMenu", "File", "New Project").PerformClick, f =>
-                {
-                    if (f is NewProjectForm)
-                        Get<TextBox>(f, "txtProjectName").Text = "新工程";
-                    Press(f, f is NewProjectForm ? "button1" : "btnExit");
-                }));
+                CreateProject(form, "新工程");
                 MainWorkAreaFrom area = (MainWorkAreaFrom)form.ActiveMdiChild;
                 TreeView tree = (TreeView)area.Controls.Find("aod", true).Single();
                 Click(tree, tree.Nodes[0]);
@@ -301,12 +302,7 @@ namespace BELMETRO.Tests
             {
                 MainWorkAreaFrom old = OpenSheet(form, sheet);
                 Find<AxCELL50Lib.AxCell>(old, "axCell2").S(1, 1, 0, "承台");
-                Assert.Empty(Dialogs(Item(form, "barMainMenu", "File", "New Project").PerformClick, f =>
-                {
-                    if (f is NewProjectForm)
-                        Get<TextBox>(f, "txtProjectName").Text = "新工程";
-                    Press(f, f is NewProjectForm ? "button1" : "btnExit");
-                }));
+                CreateProject(form, "新工程");
                 Assert.Equal("新工程", Assert.Single(form.MdiChildren).Text);
                 Assert.Equal("新工程", UserInfor.CurrentUserInfor.currentProjectInfor.ProjectName);
                 Assert.True(old.IsDisposed);
