@@ -515,8 +515,10 @@ namespace BELMETRO.UI.Project
                             ProjectUtils.PreSelectTreeNodeFile(node);
                             UpdateBaseCell();
                             if (initialControlStatus != null) initialControlStatus(this, e);
+                            // The sheet just stored is what is shown.
+                            content = projectContentBll.GetModel(node.Guid, ProjectUtils.CurrentProject.ProjectGuidId);
                         }
-                        ShowWorkArea(anu, content?.Content ?? projectContentBll.GetModel(node.Guid, ProjectUtils.CurrentProject.ProjectGuidId)?.Content, exampleByFileType.Count > 0);
+                        ShowWorkArea(anu, content?.Content, exampleByFileType.Count > 0);
                     }
                     else if (node != null && (node.FileType & (int)FileType.Collection) != 0)
                     {
