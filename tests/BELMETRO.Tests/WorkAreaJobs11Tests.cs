@@ -313,6 +313,16 @@ namespace BELMETRO.Tests
             f.FormClosed += (s, e) => late.Dispose();
         });
 
+        /// <summary>填报表 on the sheet file: its progress dialog closes (else the late close marks it hung) and nothing is shown.</summary>
+        void FillReportLeavesNoMessage()
+        {
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile);
+            LateClose();
+            FillReport(area);
+            Assert.Empty(messages);
+        }
+
         [Fact]
         public void FillReportClosesItsProgressDialogWhenTheListedTemplateIsMissing()
         {
@@ -320,11 +330,7 @@ namespace BELMETRO.Tests
             string attrs = string.Concat(new[] { "ResourceClassificationshow", "HProject", "TemplateFileGuid2", "StartNode", "FinalRoutine", "Vent", "Bulb", "Ph", "Binding" }.Select(a => a + "='' "));
             content.Content = NoteSheet("<R><Common.CostingSummary.NodeList/><Common.CostingSummary.NodeList " + attrs + "CountTemplateFileGuids='tpl-none'/></R>");
             contents.Update(content);
-            MainWorkAreaFrom area = Open();
-            Click(area, sheetFile);
-            LateClose();
-            FillReport(area);
-            Assert.Empty(messages);
+            FillReportLeavesNoMessage();
         }
 
         [Fact]
@@ -359,11 +365,7 @@ namespace BELMETRO.Tests
         [Fact]
         public void FillReportOnASheetWithoutSettingsClosesItsProgressDialog()
         {
-            MainWorkAreaFrom area = Open();
-            Click(area, sheetFile);
-            LateClose();
-            FillReport(area);
-            Assert.Empty(messages);
+            FillReportLeavesNoMessage();
         }
 
         [Fact]
