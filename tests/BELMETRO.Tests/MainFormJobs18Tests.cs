@@ -42,6 +42,18 @@ namespace BELMETRO.Tests
 
         static AxCell Grid(MainWorkAreaFrom area) => Find<AxCell>(area, "axCell2");
 
+        /// <summary>The text of cell A1 of the sheet as stored in the current project's database.</summary>
+        static string StoredA1(Model.TX_ProjectFile sheet)
+        {
+            using (AxCell stored = new AxCell())
+            {
+                BLL.TX_ProjectFileContent contents = new BLL.TX_ProjectFileContent();
+                contents.SetProjectDal(true);
+                stored.ReadFromBuffer(contents.GetModel(sheet.Guid, sheet.ProjectId).Content);
+                return stored.GetCellString(1, 1, 0);
+            }
+        }
+
         [Fact]
         public void SaveStoresTheTypedText()
         {
@@ -52,13 +64,7 @@ namespace BELMETRO.Tests
                 cell.S(1, 1, 0, "承台");
                 Assert.Empty(Dialogs(Item(form, "barToolbar", "Save").PerformClick));
                 Assert.Equal(0, cell.IsModified());
-                using (AxCell stored = new AxCell())
-                {
-                    BLL.TX_ProjectFileContent contents = new BLL.TX_ProjectFileContent();
-                    contents.SetProjectDal(true);
-                    stored.ReadFromBuffer(contents.GetModel(sheet.Guid, "g1").Content);
-                    Assert.Equal("承台", stored.GetCellString(1, 1, 0));
-                }
+                Assert.Equal("承台", StoredA1(sheet));
             }
         }
 
@@ -80,16 +86,20 @@ namespace BELMETRO.Tests
         }
 
         [Fact]
-        public void RefreshShowsAFileRenamedInTheDatabase()
+        public void RefreshShowsAFileRenamedInTheDatabaseAndSaveStillStoresTheShownSheet()
         {
             string path = NewProject("g1", "工程1", 2020);
             Model.TX_ProjectFile sheet = AddSheet(path, "g1", (int)AppFileType.WORKBOOK);
             using (MainForm form = Start())
             {
-                TreeView tree = Find<TreeView>(OpenSheet(form, sheet), "aod");
+                MainWorkAreaFrom area = OpenSheet(form, sheet);
+                TreeView tree = Find<TreeView>(area, "aod");
                 DataDb.Exec(path, "update TX_ProjectFile set Name = @p0 where Guid = @p1", "承台表", sheet.Guid);
                 Assert.Empty(Dialogs(Item(form, "barMainMenu", "Tools", "Refresh").PerformClick));
                 Assert.Equal("承台表", tree.Nodes.Find(sheet.Guid, true).Single().Text);
+                Grid(area).S(1, 1, 0, "承台");
+                Assert.Empty(Dialogs(Item(form, "barToolbar", "Save").PerformClick));
+                Assert.Equal("承台", StoredA1(sheet));
             }
         }
 

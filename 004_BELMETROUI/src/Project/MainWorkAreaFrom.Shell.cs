@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
@@ -107,20 +107,25 @@ namespace BELMETRO.UI.Project
             bcf();
         }
 
-        /// <summary>Loads the current project's file tree from its database, the root expanded and selected.</summary>
+        /// <summary>
+        /// Loads the current project's file tree from its database, the root expanded; the file selected before
+        /// (found by its Guid) is selected again, else the root.
+        /// </summary>
         public void LoadProjectTree()
         {
             TX_ProjectDetail project = ProjectUtils.CurrentProject;
             ProjectUtils.ProjectDb(project.FilePath);
             ProjectBll.SetProjectDal(true);
             projectContentBll.SetProjectDal(true);
+            string selected = aod.SelectedNode?.Name;
             aod.Nodes.Clear();
             LoadTree(ProjectBll.GetModelList("ProjectId = '" + project.ProjectGuidId.Replace("'", "''") + "'"), null, "", true);
             bbi = aod.Nodes.Count > 0 ? aod.Nodes[0] : null;
             if (bbi != null)
             {
                 bbi.Expand();
-                aod.SelectedNode = bbi;
+                TreeNode[] kept = string.IsNullOrEmpty(selected) ? new TreeNode[0] : aod.Nodes.Find(selected, true);
+                aod.SelectedNode = kept.Length > 0 ? kept[0] : bbi;
             }
         }
 
