@@ -1959,6 +1959,9 @@ namespace BELMETRO.UI
       BELMETRO.Model.TX_ProjectDetail pd = localProjectListView.SelectedItems[0].Tag as BELMETRO.Model.TX_ProjectDetail;
       if (pd != null)
       {
+        // The open project is closed while its database is still the current one.
+        if (closeProject != null)
+          closeProject(this, null);
         q.cr.cvf(pd);
         q.cr.cvz(pd.FilePath);
       }

@@ -337,6 +337,32 @@ namespace BELMETRO.Tests
         }
 
         [Fact]
+        public void OpeningARecentProjectFromTheImportFormStoresTheOldEditsInTheOldProject()
+        {
+            Model.TX_ProjectFile sheet = AddSheet(NewProject("g1", "工程1", 2020), "g1", (int)AppFileType.WORKBOOK);
+            NewProject("g2", "工程2", 2021);
+            using (MainForm form = Start())
+            {
+                Grid(OpenSheet(form, sheet)).S(1, 1, 0, "承台");
+                Assert.Empty(Dialogs(Item(form, "barToolbar", "Open").PerformClick, f => f.BeginInvoke(new MethodInvoker(() =>
+                {
+                    FileHelper.startupPath = home;
+                    if (f is ManagerProjectForm)
+                        Press(f, "renameProjectBT");
+                    else
+                    {
+                        Get<DevComponents.DotNetBar.TabControl>(f, "tabControl").SelectedTabIndex = 1;
+                        Get<ListView>(f, "localProjectListView").Items.Cast<ListViewItem>().Single(i => i.Text == "工程2").Selected = true;
+                        Press(f, "openLocalButton");
+                    }
+                }))));
+                Assert.Equal("工程2", Assert.Single(form.MdiChildren).Text);
+                Assert.Equal("承台", Grid(OpenSheet(form, sheet)).GetCellString(1, 1, 0));
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void ExitWritesTheProjectArchiveAsClosingTheWindowDoes()
         {
             NewProject("g1", "工程1", 2020);
