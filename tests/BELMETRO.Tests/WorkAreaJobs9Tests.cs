@@ -364,6 +364,30 @@ namespace BELMETRO.Tests
         }
 
         [Fact]
+        public void AFolderATemplateMadeBesideTheRootsFilesStaysAfterARootFileMovesPastIt()
+        {
+            MainWorkAreaFrom area = Open();
+            TreeView templates = Find<TreeView>(area, "aup");
+            templates.SelectedNode = templates.Nodes.Cast<TreeNode>().Single(n => n.Text == "常用表格").Nodes.Cast<TreeNode>().Single(n => n.Text == "记录表");
+            onDialog = f =>
+            {
+                if (f is NewSheetFile)
+                {
+                    Find<TextBox>(f, "txtNames").Text = "记录一";
+                    Find<Button>(f, "btnOk").PerformClick();
+                }
+            };
+            Call(templates, "OnNodeMouseDoubleClick", new TreeNodeMouseClickEventArgs(templates.SelectedNode, MouseButtons.Left, 2, 0, 0));
+            Select(area, folder.Guid);
+            area.menuItemDown_Click(area, EventArgs.Empty);
+            area.menuItemUp_Click(area, EventArgs.Empty);
+            area.Close();
+            TreeNode made = Tree(Open()).Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "常用表格");
+            Assert.Equal("记录表\\记录一", made.Nodes[0].Nodes[0].FullPath.Substring(made.FullPath.Length + 1));
+            Assert.Empty(messages);
+        }
+
+        [Fact]
         public void DeletingAFolderUnlinksTheFilesLinkedToTheFilesBelowIt()
         {
             TX_ProjectFile linked = NewFile(Guid.NewGuid().ToString(), project.ProjectGuidId, project.ProjectGuidId, "汇总", sheetFile.FileType, 5);

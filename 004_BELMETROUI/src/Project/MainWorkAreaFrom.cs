@@ -283,6 +283,7 @@ namespace BELMETRO.UI.Project
                 {
                     link.ParentId = ProjectUtils.CurrentProject.ProjectGuidId;
                     ProjectBll.Update(link);
+                    leafNode.Tag = link;
                     // Root reached: the top record is moved under the project and its node is
                     // inserted among the siblings with the same order.
                     AddLeafNode(bbi.Nodes, leafNode, GetNewSiblingOrder(bbi, linkNode.OrderId));
