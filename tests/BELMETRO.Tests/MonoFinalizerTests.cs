@@ -20,8 +20,9 @@ namespace BELMETRO.Tests
                 Dialogs(Item(form, "barToolbar", "Open").PerformClick, f => { shown.Add(f); f.Close(); });
                 Dialogs(Item(form, "barToolbar", "About").PerformClick, f => { shown.Add(f); f.Close(); });
                 Dialogs(() => Call(form.ActiveMdiChild, "ShowAutoFillConfig_Click", null, EventArgs.Empty), f => { shown.Add(f); f.Close(); });
+                Dialogs(Item(form, "barToolbar", "Copy Project").PerformClick, f => { shown.Add(f); f.Close(); });
             }
-            Assert.Equal(new[] { "NewProjectForm", "ProjectInfoSetForm", "ManagerProjectForm", "AboutForm", "AutoFillConfigFrm" }, shown.Select(f => f.GetType().Name));
+            Assert.Equal(new[] { "NewProjectForm", "ProjectInfoSetForm", "ManagerProjectForm", "AboutForm", "AutoFillConfigFrm", "RenameForm" }, shown.Select(f => f.GetType().Name));
             Assert.All(shown, f => Assert.True(f.IsDisposed, f.GetType().Name));
         }
     }

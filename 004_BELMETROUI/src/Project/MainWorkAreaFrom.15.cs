@@ -982,6 +982,7 @@ namespace BELMETRO.UI.Project
             RenameForm copyProjectfrom = new RenameForm(ModelFile);//名称请传项目而不是表格
             copyProjectfrom.CopyProjectSheet += copyfrom_CopyProjectSheet;
             DialogResult DR = copyProjectfrom.ShowDialog();
+            copyProjectfrom.Dispose();
 
             MainModel.ProjectFilePath = oldPath;
         }
