@@ -327,12 +327,9 @@ namespace BELMETRO.Tests
             Assert.Equal(120, cell.GetColWidth(1, 3, cell.GetCurSheet()));
         }
 
-        [Fact]
-        public void TheSeedSheetTemplateMakesAFileUnderItsFolderThatKeepsWhatIsTypedAndTheFoldersNextTemplateJoinsThatFolder()
+        /// <summary>Double-clicks the seed template 记录表 (under 常用表格) in the template tree and names its file 记录一; gives the template tree.</summary>
+        TreeView MakeFromTheSeedTemplate(MainWorkAreaFrom area)
         {
-            TX_TemplateFile seeded = new BLL.TX_TemplateFile().GetModelList("Name = '记录表'").Single();
-            new BLL.TX_TemplateFile().AddList(new List<TX_TemplateFile> { new TX_TemplateFile { Guid = "tpl2", ParentId = seeded.ParentId, Name = "检查表", FileTypeId = seeded.FileTypeId, OrderId = 2, CreateDate = DateTime.Now, ModifyDate = DateTime.Now } });
-            MainWorkAreaFrom area = Open();
             TreeView templates = Find<TreeView>(area, "aup");
             templates.SelectedNode = templates.Nodes.Cast<TreeNode>().Single(n => n.Text == "常用表格").Nodes.Cast<TreeNode>().Single(n => n.Text == "记录表");
             onDialog = f =>
@@ -344,6 +341,16 @@ namespace BELMETRO.Tests
                 }
             };
             Call(templates, "OnNodeMouseDoubleClick", new TreeNodeMouseClickEventArgs(templates.SelectedNode, MouseButtons.Left, 2, 0, 0));
+            return templates;
+        }
+
+        [Fact]
+        public void TheSeedSheetTemplateMakesAFileUnderItsFolderThatKeepsWhatIsTypedAndTheFoldersNextTemplateJoinsThatFolder()
+        {
+            TX_TemplateFile seeded = new BLL.TX_TemplateFile().GetModelList("Name = '记录表'").Single();
+            new BLL.TX_TemplateFile().AddList(new List<TX_TemplateFile> { new TX_TemplateFile { Guid = "tpl2", ParentId = seeded.ParentId, Name = "检查表", FileTypeId = seeded.FileTypeId, OrderId = 2, CreateDate = DateTime.Now, ModifyDate = DateTime.Now } });
+            MainWorkAreaFrom area = Open();
+            TreeView templates = MakeFromTheSeedTemplate(area);
             TX_ProjectFile group = files.GetModelByGuidAndProject(templates.SelectedNode.Name + "_00", project.ProjectGuidId);
             TX_ProjectFile made = files.GetAllList(group.Guid, project.ProjectGuidId).Single();
             TX_ProjectFile folderRow = files.GetModelByGuidAndProject(group.ParentId, project.ProjectGuidId);
@@ -367,17 +374,7 @@ namespace BELMETRO.Tests
         public void AFolderATemplateMadeBesideTheRootsFilesStaysAfterARootFileMovesPastIt()
         {
             MainWorkAreaFrom area = Open();
-            TreeView templates = Find<TreeView>(area, "aup");
-            templates.SelectedNode = templates.Nodes.Cast<TreeNode>().Single(n => n.Text == "常用表格").Nodes.Cast<TreeNode>().Single(n => n.Text == "记录表");
-            onDialog = f =>
-            {
-                if (f is NewSheetFile)
-                {
-                    Find<TextBox>(f, "txtNames").Text = "记录一";
-                    Find<Button>(f, "btnOk").PerformClick();
-                }
-            };
-            Call(templates, "OnNodeMouseDoubleClick", new TreeNodeMouseClickEventArgs(templates.SelectedNode, MouseButtons.Left, 2, 0, 0));
+            MakeFromTheSeedTemplate(area);
             Select(area, folder.Guid);
             area.menuItemDown_Click(area, EventArgs.Empty);
             area.menuItemUp_Click(area, EventArgs.Empty);
