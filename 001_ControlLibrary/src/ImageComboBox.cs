@@ -95,7 +95,7 @@ namespace ControlLibrary
             ImageComboBoxItem item = obj as ImageComboBoxItem;
             // Entries that are not ImageComboBoxItem fall back to ToString and get no image (index
             // -1).
-            string itemName = item != null ? item.ItemData.ToString() : obj.ToString();
+            string itemName = item != null ? Convert.ToString(item.ItemData) : obj.ToString();
             int imageIndex = item != null ? item.ImageIndex : -1;
 
             // Set up brushes
