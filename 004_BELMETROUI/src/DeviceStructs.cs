@@ -41,7 +41,7 @@ namespace BELMETRO.UI
         public short OutputReportByteLength;
         public short FeatureReportByteLength;
 
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 17)]
         public short[] Reserved;
 
         public short NumberLinkCollectionNodes;
