@@ -578,7 +578,15 @@ namespace BELMETRO.UI
                 restoreControlStatus(null, null);
                 mainobj.Activate();
             }
-            catch (Exception){ WaitingForm.Hide(this); }
+            catch (Exception ex)
+            {
+                WaitingForm.Hide(this);
+                UserInfor.CurrentUserInfor.currentProjectInfor = null;
+                UserInfor.CurrentUserInfor.currentProjectPath = "";
+                RestoreProjectStatus();
+                restoreControlStatus(null, null);
+                TBMessage.Waring(ex.Message);
+            }
         }
         
         void mainobj_ChangeLayout(string obj1)
