@@ -666,6 +666,7 @@ namespace BELMETRO.UI
             catch (Exception ex)
             {
                 // Every failure ends here as a warning. Nothing is rethrown.
+                WaitingForm.Hide(this);
                 TBMessage.Waring(ex.Message);
             }
         }
