@@ -47,7 +47,11 @@ namespace BELMETRO.UI
             int i;
             for (i = 0; i < this.cellCount; i++)
             {
-                MyThread.readParamHandler(i);
+                ReadParamEventHandler handler = MyThread.readParamHandler;
+                if (handler != null)
+                {
+                    handler(i);
+                }
             }
         }
 
