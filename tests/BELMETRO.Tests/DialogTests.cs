@@ -401,6 +401,7 @@ namespace BELMETRO.Tests
                 form.Show();
                 DevComponents.AdvTree.AdvTree tree = (DevComponents.AdvTree.AdvTree)Get(form, "Menu");
                 tree.SelectedNode = (DevComponents.AdvTree.Node)((TreeView)tree).Nodes[0];
+                ((Control)Get(form, "rtb_Content")).Text = "甲";
                 Click(form, "DbItemAddChild");
                 DevComponents.AdvTree.Node parent = tree.SelectedNode;
                 parent.EndEdit(true);
@@ -418,7 +419,9 @@ namespace BELMETRO.Tests
                 Call(form, "Menu_AfterCellEditComplete", tree, null);
             }
             TX_ProjectBasicInfo stored = bll.GetModelList("Name='子项'").Single();
-            Assert.Equal(bll.GetModelList("Name='父项'").Single().Guid, stored.ParentId);
+            TX_ProjectBasicInfo parentRow = bll.GetModelList("Name='父项'").Single();
+            Assert.Equal(parentRow.Guid, stored.ParentId);
+            Assert.Equal("", parentRow.Content);
             Assert.Equal(project.ProjectGuidId, stored.ProjectFileId);
         }
     }

@@ -372,6 +372,7 @@ namespace BELMETRO.UI.Project
             };
             nodes.Add(node);
             this.Menu.SelectedNode = node;
+            this.rtb_Content.Clear();
             this.Menu.SelectedNode.BeginEdit();
         }
 
