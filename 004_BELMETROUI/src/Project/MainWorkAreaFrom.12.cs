@@ -24,15 +24,15 @@ namespace BELMETRO.UI.Project
     {
          #region[图像插入成功退出程序]
         /// <summary>
-        /// Runs when the drawing process exits. The blank canvas is removed first, and the separate
-        /// screenshot file is inserted only if it exists.
+        /// Runs when the drawing process exits. The edited canvas is inserted only if it exists,
+        /// and is removed afterwards.
         /// </summary>
         private void form_InsertImageSuccess(object sender, EventArgs e)
         {
-            FileHelper.DeleteFile(FileHelper.startupPath + "\\template\\1.bmp");
             InsertImageEventArgs args;
-            args = new InsertImageEventArgs(2, 2, 1, FileHelper.startupPath + "\\template\\截图专用.bmp");
-            if (File.Exists(FileHelper.startupPath + "\\template\\截图专用.bmp")) form_InsertImageProcess(args);
+            args = new InsertImageEventArgs(2, 2, 1, FileHelper.startupPath + "\\template\\1.bmp");
+            if (File.Exists(FileHelper.startupPath + "\\template\\1.bmp")) form_InsertImageProcess(args);
+            FileHelper.DeleteFile(FileHelper.startupPath + "\\template\\1.bmp");
         }
         #endregion
         #region[截图专用事件]
@@ -100,6 +100,8 @@ namespace BELMETRO.UI.Project
             // The existing capture form is reused while it is alive. A new CaptureImageFrm is
             // created only after the old one has been disposed.
             if (bar == null || bar.IsDisposed) bar = new CaptureImageFrm();
+            bar.InsertImageProcess -= new InsertImageHandler(form_InsertImageProcess);
+            bar.GetSelectRectangle -= new ProjectEventHandler(frm18_GetSelectRectangle);
             bar.InsertImageProcess += new InsertImageHandler(form_InsertImageProcess);
             bar.GetSelectRectangle +=new ProjectEventHandler(frm18_GetSelectRectangle);
             bar.SelectRectanle = rectSelect;
@@ -182,6 +184,7 @@ namespace BELMETRO.UI.Project
                     {
                         // Exited is raised only when EnableRaisingEvents is true, so this must be
                         // set for the image to be inserted after the editor closes.
+                        process_win.SynchronizingObject = this;
                         process_win.EnableRaisingEvents = true;
                         // The lambda only forwards to form_InsertImageSuccess. The outer sender
                         // and e are shadowed by sender1 and e1.
@@ -396,6 +399,8 @@ namespace BELMETRO.UI.Project
             }
             Rectangle rectSelect = new Rectangle(Width / 2, Height / 2, width, height);
             if (bar == null || bar.IsDisposed) bar = new CaptureImageFrm();
+            bar.InsertImageProcess -= new InsertImageHandler(form_InsertImageProcess);
+            bar.GetSelectRectangle -= new ProjectEventHandler(frm18_GetSelectRectangle);
             bar.InsertImageProcess += new InsertImageHandler(form_InsertImageProcess);
             bar.GetSelectRectangle += new ProjectEventHandler(frm18_GetSelectRectangle);
             bar.SelectRectanle = rectSelect;
@@ -446,6 +451,7 @@ namespace BELMETRO.UI.Project
                     if (process_win != null)
                     {
                         // Exited is raised only when EnableRaisingEvents is true.
+                        process_win.SynchronizingObject = this;
                         process_win.EnableRaisingEvents = true;
                         process_win.Exited += new EventHandler(form_InsertImageSuccess);
                     }
