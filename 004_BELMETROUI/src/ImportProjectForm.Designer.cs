@@ -1825,6 +1825,7 @@ namespace BELMETRO.UI
       }
       catch (Exception ex)
       {
+        WaitingForm.Hide(this);
         TBMessage.Waring(ex.Message);
       }
     }

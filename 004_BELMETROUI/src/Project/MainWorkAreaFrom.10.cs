@@ -867,6 +867,7 @@ namespace BELMETRO.UI.Project
             }
             catch (Exception exp)
             {
+                WaitingForm.Hide(this);
                 TBMessage.Waring(exp.Message);
             }
 

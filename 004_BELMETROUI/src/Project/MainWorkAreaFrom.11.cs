@@ -659,6 +659,7 @@ namespace BELMETRO.UI.Project
             }
             catch (Exception ex)
             {
+                WaitingForm.Hide(this);
                 TBMessage.Waring(ex.Message);
             }
         }
@@ -722,6 +723,7 @@ namespace BELMETRO.UI.Project
             }
             catch (Exception ex)
             {
+                WaitingForm.Hide(this);
                 TBMessage.Waring(ex.Message);
             }
 

@@ -1050,6 +1050,7 @@ namespace BELMETRO.UI.Project
             }
             catch (Exception err)
             {
+                WaitingForm.Hide(this);
                 TBMessage.Waring(err.Message);
             }
         }
