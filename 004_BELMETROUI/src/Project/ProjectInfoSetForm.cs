@@ -269,6 +269,7 @@ namespace BELMETRO.UI.Project
             // The parent gets the icon for a node with children.
             if (node.Parent != null) node.Parent.Image = treeIcons.Images[0];
             tree.SelectedNode = node;
+            richContent.Clear();
             tree.SelectedNode.BeginEdit();
         }
 
