@@ -2061,7 +2061,7 @@ namespace BELMETRO.UI
         DirectoryInfo di = new DirectoryInfo(BELMETRO.Common.FileHelper.startupPath + "\\myProjectFile\\");
         foreach (FileInfo tmpF in di.GetFiles("*.tbproj"))
         {
-          var tempDbPath = tmpF.FullName.Clone().ToString();
+          var tempDbPath = tmpF.FullName;
           if (BELMETRO.DBUtility.DbHelperSQLite.ProjectDbIsCorrect(tempDbPath))
           {
             q.cr.cvz(tmpF.FullName);

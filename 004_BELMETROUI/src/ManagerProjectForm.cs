@@ -971,7 +971,7 @@ namespace BELMETRO.UI
             string currentDb = "";
             // Holds the current database path so it can be restored after the loop.
             if (Program.currentProjectDB != null)
-                currentDb = Program.currentProjectDB.Clone().ToString();
+                currentDb = Program.currentProjectDB;
             foreach (BELMETRO.Model.TX_ProjectDetail detail in Program.nowDataList)
             {
                 this._projectDAL.SetProjectDal(true);

@@ -177,7 +177,7 @@ namespace BELMETRO.UI.Project
                         // main window handle is read.
                         process_win.WaitForInputIdle(1000);
                         biw(process_win.MainWindowHandle, this.Handle);
-                        ShowWindow(process_win.MainWindowHandle, Convert.ToInt32(3));
+                        ShowWindow(process_win.MainWindowHandle, 3);
                     }
                     //=====第三段
                     if (process_win != null)
