@@ -9,7 +9,7 @@ namespace BELMETRO.UI
 {
     /// <summary>
     /// Settings dialog: it edits the mainInfo record and, on OK, saves it through the BLL and
-    /// passes it to q.cr.cvi.
+    /// passes it to CurrentState.SetProjectSetting.
     /// </summary>
     public class AppConfigForm : StandardForm
     {
@@ -69,9 +69,9 @@ namespace BELMETRO.UI
             this.mainInfoBll = new BELMETRO.BLL.TX_MainInfo();
             this.mainInfo = new BELMETRO.Model.TX_MainInfo();
             this.InitializeComponent();
-            // Replaces the blank record created above with the one from q.cr.cvh, so the dialog
+            // Replaces the blank record created above with the one from CurrentState.GetProjectSetting, so the dialog
             // shows and edits that one.
-            this.mainInfo = q.cr.cvh();
+            this.mainInfo = CurrentState.GetProjectSetting();
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
@@ -91,7 +91,7 @@ namespace BELMETRO.UI
             // The record is saved first and then passed on. The dialog reports OK only if both
             // calls return without throwing.
             this.mainInfoBll.Update(this.mainInfo);
-            q.cr.cvi(this.mainInfo);
+            CurrentState.SetProjectSetting(this.mainInfo);
             base.DialogResult = System.Windows.Forms.DialogResult.OK;
         }
 

@@ -48,7 +48,7 @@ namespace DataReportBrowse
         /// <summary>As the tree's 批量打印: nothing is printed while the dongle is not open.</summary>
         private void btnPrint_Click(object sender, EventArgs e)
         {
-            if (!q.cr.cuw())
+            if (!CurrentState.cuw())
                 return;
             List<TX_ProjectFile> files = CheckedFiles();
             if (files.Count == 0)

@@ -1712,16 +1712,16 @@ namespace BELMETRO.UI
 
     private void ImportProjectFile(string path)
     {
-      string current = q.cr.cvy();
+      string current = CurrentState.GetProjectDb();
       try
       {
         BELMETRO.Model.TX_ProjectDetail existing;
-        q.cr.cvz(path);
+        CurrentState.SetProjectDb(path);
         List<BELMETRO.Model.TX_ProjectDetail> importProject = projectDetailBll.GetModelList("");
-        q.cr.cvz(current);
+        CurrentState.SetProjectDb(current);
         if (importProject.Count == 0)
           return;
-        existing = q.cr.cwf().Find(p => p.ProjectGuidId == importProject[0].ProjectGuidId);
+        existing = CurrentState.GetProjectList().Find(p => p.ProjectGuidId == importProject[0].ProjectGuidId);
         if (existing != null)
         {
           if (TBMessage.Confirmtion("項目“" + importProject[0].ProjectName + "”已存在，是否覆蓋？"))
@@ -1753,7 +1753,7 @@ namespace BELMETRO.UI
       }
       catch (Exception ex)
       {
-        q.cr.cvz(current);
+        CurrentState.SetProjectDb(current);
         WaitingForm.Hide(this);
         TBMessage.Waring(ex.Message);
       }
@@ -1769,9 +1769,9 @@ namespace BELMETRO.UI
       WaitingForm.Show(this);
       lv.Items.Clear();
       string ud = "";
-      if (q.cr.cuw())
+      if (CurrentState.cuw())
       {
-        if (q.cr.cun() == "ChangeUser")
+        if (CurrentState.GetUserRole() == "ChangeUser")
         {
           ud = KeyHelper.GetUserName();
         }
@@ -1790,7 +1790,7 @@ namespace BELMETRO.UI
         var lvi = new System.Windows.Forms.ListViewItem();
         lvi.Name = item.ProjectName;
         lvi.Text = item.ProjectName;
-        lvi.ImageIndex = q.cr.cvc() != null && item.ProjectGuidId == q.cr.cvc().ProjectGuidId ? 1 : 0;
+        lvi.ImageIndex = CurrentState.GetCurrentProject() != null && item.ProjectGuidId == CurrentState.GetCurrentProject().ProjectGuidId ? 1 : 0;
         lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, item.CreateDate.ToString()));
         lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, item.FileCount.ToString() + "個"));
         lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, item.IsEncrypt == 1 ? "是" : "否"));
@@ -1810,7 +1810,7 @@ namespace BELMETRO.UI
         var item2 = ExpTreeLib.CShItem.GetDeskTop();
         ShowFolder("已打開項目", item2);
         LoadLocalProjects(localProjectListView);
-        if (q.cr.cvw())
+        if (CurrentState.IsOnline())
         {
           this.downloadButton.Enabled = true;
           this.manageCancelButton.Enabled = true;
@@ -1832,14 +1832,14 @@ namespace BELMETRO.UI
 
     private void LoadLocalProjects(System.Windows.Forms.ListView lv)
     {
-      string current = q.cr.cvy();
+      string current = CurrentState.GetProjectDb();
       try
       {
         localProjects = GetLocalProjects();
         lv.Items.Clear();
         foreach (BELMETRO.Model.TX_ProjectDetail item2 in localProjects)
         {
-          q.cr.cvz(item2.FilePath);
+          CurrentState.SetProjectDb(item2.FilePath);
           projectDetailBll.UpdateProjectCount();
           var pd = projectDetailBll.GetModelByProject(item2.ProjectGuidId);
           if (pd == null)
@@ -1848,7 +1848,7 @@ namespace BELMETRO.UI
           var lvi = new System.Windows.Forms.ListViewItem();
           lvi.Name = pd.ProjectName;
           lvi.Text = pd.ProjectName;
-          lvi.ImageIndex = q.cr.cvc() != null && pd.ProjectGuidId == q.cr.cvc().ProjectGuidId ? 1 : 0;
+          lvi.ImageIndex = CurrentState.GetCurrentProject() != null && pd.ProjectGuidId == CurrentState.GetCurrentProject().ProjectGuidId ? 1 : 0;
           lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, pd.CreateDate.ToString()));
           lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, pd.FileCount.ToString() + "個"));
           lvi.SubItems.Add(new ListViewItem.ListViewSubItem(lvi, pd.IsEncrypt ? "是" : "否"));
@@ -1863,7 +1863,7 @@ namespace BELMETRO.UI
       {
         TBMessage.Waring(ex.Message);
       }
-      q.cr.cvz(current);
+      CurrentState.SetProjectDb(current);
     }
 
     private void manageCancelButton_Click(object sender, System.EventArgs e)
@@ -1877,7 +1877,7 @@ namespace BELMETRO.UI
       BELMETRO.UI.WebReference.TX_ProjectDetail selectProject = serverProjectListView.SelectedItems[0].Tag as BELMETRO.UI.WebReference.TX_ProjectDetail;
       if (selectProject != null)
       {
-        BELMETRO.Model.TX_ProjectDetail existing = q.cr.cwf().Find(p => p.ProjectGuidId == selectProject.ProjectGuidId);
+        BELMETRO.Model.TX_ProjectDetail existing = CurrentState.GetProjectList().Find(p => p.ProjectGuidId == selectProject.ProjectGuidId);
         if (existing != null && !TBMessage.Confirmtion("本地已存在該項目，是否覆蓋？"))
           return;
         downloadProject = ToModel(selectProject);
@@ -1889,7 +1889,7 @@ namespace BELMETRO.UI
 
     private void SaveDownloadedProject(DataSet data, BELMETRO.Model.TX_ProjectDetail project, BELMETRO.Model.TX_ProjectDetail existing)
     {
-      string current = q.cr.cvy();
+      string current = CurrentState.GetProjectDb();
       try
       {
         if (existing != null)
@@ -1916,7 +1916,7 @@ namespace BELMETRO.UI
         DataTable fileContentTable = data.Tables["TX_ProjectFileContent"];
         DataTable basicInfoExternTable = data.Tables["TX_ProjectBasicInfoExtern"];
         project.FilePath = dbPath;
-        q.cr.cvz(dbPath);
+        CurrentState.SetProjectDb(dbPath);
         projectDetailBll.Add(project);
         projectFileBll.AddList(fileTable);
         projectBasicInfoBll.AddList(basicInfoTable);
@@ -1928,7 +1928,7 @@ namespace BELMETRO.UI
       {
         TBMessage.Waring(ex.Message);
       }
-      q.cr.cvz(current);
+      CurrentState.SetProjectDb(current);
     }
 
     private BELMETRO.Model.TX_ProjectDetail ToModel(BELMETRO.UI.WebReference.TX_ProjectDetail source)
@@ -1963,8 +1963,8 @@ namespace BELMETRO.UI
         // The open project is closed while its database is still the current one.
         if (closeProject != null)
           closeProject(this, null);
-        q.cr.cvf(pd);
-        q.cr.cvz(pd.FilePath);
+        CurrentState.SetCurrentProject(pd);
+        CurrentState.SetProjectDb(pd.FilePath);
       }
       if (openProject != null)
       {
@@ -1982,7 +1982,7 @@ namespace BELMETRO.UI
     {
       try
       {
-        long length = service.GetDataLength(projectGuidId, q.cr.cuw() ? (q.cr.cun() == "ChangeUser" ? KeyHelper.GetUserName() : KeyHelper.GetUserNameV3()) : BELMETRO.Common.FileHelper.sysUserName);
+        long length = service.GetDataLength(projectGuidId, CurrentState.cuw() ? (CurrentState.GetUserRole() == "ChangeUser" ? KeyHelper.GetUserName() : KeyHelper.GetUserNameV3()) : BELMETRO.Common.FileHelper.sysUserName);
         if (length == 0L)
           return;
         cacheProgress.Maximum = (int) Math.Min(length, int.MaxValue);
@@ -2049,7 +2049,7 @@ namespace BELMETRO.UI
 
     private List<BELMETRO.Model.TX_ProjectDetail> GetLocalProjects()
     {
-      string tempProjectGuidId = q.cr.cvy();
+      string tempProjectGuidId = CurrentState.GetProjectDb();
 
       List<BELMETRO.Model.TX_ProjectDetail> list = new List<BELMETRO.Model.TX_ProjectDetail>();
       try
@@ -2064,16 +2064,16 @@ namespace BELMETRO.UI
           var tempDbPath = tmpF.FullName;
           if (BELMETRO.DBUtility.DbHelperSQLite.ProjectDbIsCorrect(tempDbPath))
           {
-            q.cr.cvz(tmpF.FullName);
+            CurrentState.SetProjectDb(tmpF.FullName);
             var tempProject = projectDetailBll.GetModelList("");
             if (tempProject.Count > 0)
             {
-              if (q.cr.cuw())
+              if (CurrentState.cuw())
               {
-                if (q.cr.cun() == "Admin" || q.cr.cun() == "SuperAdmin")
+                if (CurrentState.GetUserRole() == "Admin" || CurrentState.GetUserRole() == "SuperAdmin")
                 {
-                  if ((q.cr.cum().Contains(tempProject[0].AreaId.ToString())
-                    && q.cr.cup().Contains(tempProject[0].ModuleId.ToString()))
+                  if ((CurrentState.cum().Contains(tempProject[0].AreaId.ToString())
+                    && CurrentState.cup().Contains(tempProject[0].ModuleId.ToString()))
                     || tempProject[0].AreaId == 0 && tempProject[0].ModuleId == 0)
                   {
                     list.Add(tempProject[0]);
@@ -2089,7 +2089,7 @@ namespace BELMETRO.UI
                   }
                 }
               }
-              else if (!(q.cr.cuw()))
+              else if (!(CurrentState.cuw()))
               {
                 list.Add(tempProject[0]);
                 tempProject[0].FilePath = tmpF.FullName;
@@ -2103,8 +2103,8 @@ namespace BELMETRO.UI
         TBMessage.Waring(ex.Message);
       }
 
-      q.cr.cwe(list);
-      q.cr.cvz(tempProjectGuidId);
+      CurrentState.SetProjectList(list);
+      CurrentState.SetProjectDb(tempProjectGuidId);
       return list;
     }
 

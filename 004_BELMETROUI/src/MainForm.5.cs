@@ -75,7 +75,7 @@ namespace BELMETRO.UI
 					form.BuildOpenRecentProj(form, e);
 					((Control)form.barMainMenu).Refresh();
 					form.progressForm.UpdateProgress(90);
-					q.cr.cvz(b);
+					CurrentState.SetProjectDb(b);
 					// These upgrade steps run only when the version check fails.
 					if (!form.basicInfoBll.ExistsTableVER(k.dl.esp(27012)))
 					{

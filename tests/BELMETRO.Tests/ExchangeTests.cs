@@ -27,7 +27,7 @@ namespace BELMETRO.Tests
                 Snapshot before = new Snapshot(path);
                 string current = DataDb.NewFile(false);
                 PubInfo.LoadProject(current);
-                q.cr.cwe(new List<Model.TX_ProjectDetail> { new Model.TX_ProjectDetail { ProjectGuidId = guid, FilePath = path } });
+                CurrentState.SetProjectList(new List<Model.TX_ProjectDetail> { new Model.TX_ProjectDetail { ProjectGuidId = guid, FilePath = path } });
 
                 using (Dialogs dialogs = new Dialogs())
                 {
@@ -68,9 +68,9 @@ namespace BELMETRO.Tests
                     ((ListViewItem) Assert.Single(Get<ListView>(import, "localProjectListView").Items)).Selected = true;
                     Get<Button>(import, "openLocalButton").PerformClick();
                     Assert.True(opened);
-                    Assert.Equal(guid, q.cr.cvc().ProjectGuidId);
-                    Assert.Equal(path, Path.GetFullPath(q.cr.cvy().Replace('\\', '/')));
-                    Assert.Equal(before.Text, new Snapshot(q.cr.cvy()).Text);
+                    Assert.Equal(guid, CurrentState.GetCurrentProject().ProjectGuidId);
+                    Assert.Equal(path, Path.GetFullPath(CurrentState.GetProjectDb().Replace('\\', '/')));
+                    Assert.Equal(before.Text, new Snapshot(CurrentState.GetProjectDb()).Text);
                 }
 
                 Service1 ws = new Service1();
@@ -216,8 +216,8 @@ namespace BELMETRO.Tests
                 string store = Path.Combine(Path.GetTempPath(), "belmetro-store-" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(store);
                 FileHelper.startupPath = store;
-                q.cr.cwe(new List<Model.TX_ProjectDetail>());
-                q.cr.cvf(null);
+                CurrentState.SetProjectList(new List<Model.TX_ProjectDetail>());
+                CurrentState.SetCurrentProject(null);
                 try
                 {
                     body(store);
@@ -234,8 +234,8 @@ namespace BELMETRO.Tests
                     FileHelper.sysUserName = user;
                     DbHelperSQLite.ProjectDb = db;
                     StationConfig.onLine = false;
-                    q.cr.cwe(new List<Model.TX_ProjectDetail>());
-                    q.cr.cvf(null);
+                    CurrentState.SetProjectList(new List<Model.TX_ProjectDetail>());
+                    CurrentState.SetCurrentProject(null);
                     Directory.Delete(store, true);
                 }
             });

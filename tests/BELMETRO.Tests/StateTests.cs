@@ -20,7 +20,7 @@ namespace BELMETRO.Tests
             Model.TX_ProjectDetail project = new Model.TX_ProjectDetail { ProjectGuidId = "p-1", ProjectName = "工程1", AreaId = 3 };
             TBGlobal.projectHelper.ProjectItem = project;
             Assert.Same(project, UserInfor.CurrentUserInfor.currentProjectInfor);
-            Assert.Same(project, q.cr.cvc());
+            Assert.Same(project, CurrentState.GetCurrentProject());
             Assert.Same(project, MainModel.ProjectDetailSelect);
             Assert.Same(project, RunEnvironment.userProject);
             Assert.Same(project, Session.Context.CurrentUser.CurrentAppProject);
@@ -31,7 +31,7 @@ namespace BELMETRO.Tests
             Assert.Equal("p-1", PubConstant.ProjectGuidId);
             Assert.Equal("3", PageManager.CurrentAreaId());
 
-            q.cr.cvf(null);
+            CurrentState.SetCurrentProject(null);
             Assert.False(PubConstant.HasProject);
             Assert.Null(StationConfig.GetCurrentProject());
         }
@@ -41,13 +41,13 @@ namespace BELMETRO.Tests
         {
             string a = DataDb.NewFile(false), b = DataDb.NewFile(false);
             BLL.TX_ProjectDetail details = new BLL.TX_ProjectDetail();
-            q.cr.cvz(a);
+            CurrentState.SetProjectDb(a);
             details.Add(new Model.TX_ProjectDetail { ProjectGuidId = "pa", ProjectName = "A", CreateDate = DateTime.Now, ModifyDate = DateTime.Now });
 
             UserInfor.CurrentUserInfor.currentProjectPath = b;
             Assert.Empty(details.GetModelList(""));
             Assert.Equal(b, TBGlobal.Repdb);
-            Assert.Equal(b, q.cr.cvy());
+            Assert.Equal(b, CurrentState.GetProjectDb());
             Assert.Equal(b, MainModel.ProjectFilePath);
 
             PubInfo.LoadProject(a);
@@ -69,7 +69,7 @@ namespace BELMETRO.Tests
                 Assert.False(GloableVariable.isUnLockWork());
                 Assert.False(UserInfor.CurrentUserInfor.IsOffcial);
                 Assert.False(ProjectPermissionProperty.PrintTableEnable);
-                Assert.False(q.cr.cuw());
+                Assert.False(CurrentState.cuw());
                 Assert.Empty(TBGlobal.areaidlist);
             }
             finally

@@ -34,9 +34,9 @@ namespace BELMETRO.UI.Project
             }
 
 
-            if (q.cr.GetTag() == null) return;
+            if (CurrentState.GetTag() == null) return;
 
-            TX_ProjectFile pf = q.cr.GetTag() as TX_ProjectFile;
+            TX_ProjectFile pf = CurrentState.GetTag() as TX_ProjectFile;
              if (pf == null) return;
 
             TX_ProjectFile newModel = new TX_ProjectFile()                                                //新建结构表对象
@@ -47,9 +47,9 @@ namespace BELMETRO.UI.Project
                 ParentId = pf.Guid,                   //将父级id变为原节点的id
                 ProjectId = pf.ProjectId,                           //项目ID与原节点一致
                 IsDeleted = false,
-                AppType = (q.cr.cuw()) ? 1 : 0, //清单报标
-                AreaId = q.cr.cvc().AreaId,
-                ModuleId = q.cr.cvc().ModuleId
+                AppType = (CurrentState.cuw()) ? 1 : 0, //清单报标
+                AreaId = CurrentState.GetCurrentProject().AreaId,
+                ModuleId = CurrentState.GetCurrentProject().ModuleId
 
             };
 
@@ -319,7 +319,7 @@ namespace BELMETRO.UI.Project
                     
                     List<TX_ProjectFileDetail> fileDetails=new List<TX_ProjectFileDetail>();
                     List<TX_ProjectBasicInfo>  proBasicList=new List<TX_ProjectBasicInfo>();
-                    List<TX_ProjectBasicInfo> pbListData = bat.GetModelList("ProjectFileId='" + q.cr.cvc().ProjectGuidId + "'");           //查此项目下用户项目基本信息
+                    List<TX_ProjectBasicInfo> pbListData = bat.GetModelList("ProjectFileId='" + CurrentState.GetCurrentProject().ProjectGuidId + "'");           //查此项目下用户项目基本信息
                     //开始导入子目录
                     ImportProjectDir(newGuid, paretFile, projectFileCollection, ref fileList, ref contentList,ref fileDetails);
 
@@ -328,7 +328,7 @@ namespace BELMETRO.UI.Project
                         parentContent!=null&&parentContent.Content.Length>0)
                     {
                         parentContent.Guid = newGuid;
-                        parentContent.ProjectId = q.cr.cvc().ProjectGuidId;
+                        parentContent.ProjectId = CurrentState.GetCurrentProject().ProjectGuidId;
                         contentList.Add(parentContent);
                         if (projectFileCollection.ParentFileDetails != null &&
                             projectFileCollection.ParentFileDetails.Count > 0)
@@ -341,7 +341,7 @@ namespace BELMETRO.UI.Project
                     newTreeNode.Name = newGuid;
                     newTreeNode.Text = paretFile.Name;
                     newTreeNode.Tag = paretFile;
-                    paretFile.ProjectId = q.cr.cvc().ProjectGuidId;                 //将此树的项目GUid设为选择的项目GUID
+                    paretFile.ProjectId = CurrentState.GetCurrentProject().ProjectGuidId;                 //将此树的项目GUid设为选择的项目GUID
                     paretFile.ParentId = projectFile.Guid;
                     int max = ProjectBll.GetMaxOrderByProjectFile(projectFile.Guid,
                                                                  projectFile.ProjectId);
@@ -359,12 +359,12 @@ namespace BELMETRO.UI.Project
                         //判断是否可选信息古再此节点目中存在，如果不存在则导入此可选信息
                          if (!pbListData.Contains(proBasic))
                              {
-                                 proBasic.ProjectFileId = q.cr.cvc().ProjectGuidId;
+                                 proBasic.ProjectFileId = CurrentState.GetCurrentProject().ProjectGuidId;
                                  proBasicList.Add(proBasic);
                              }
                     }
                     bat.AddList(proBasicList);
-                    RefreshBasicInfos(bat.GetModelList("ProjectFileId='" + q.cr.cvc().ProjectGuidId + "'"), null, null);
+                    RefreshBasicInfos(bat.GetModelList("ProjectFileId='" + CurrentState.GetCurrentProject().ProjectGuidId + "'"), null, null);
                     ImageSelected(paretFile, newTreeNode);
 
                     aod.SelectedNode.Nodes.Add(newTreeNode);
@@ -373,7 +373,7 @@ namespace BELMETRO.UI.Project
 
            
                     ProjectBll.SetProjectDal(true);
-                    q.cr.cvz(q.cr.cvc().FilePath);
+                    CurrentState.SetProjectDb(CurrentState.GetCurrentProject().FilePath);
                    List<TX_ProjectFile> listData = ProjectBll.GetModelList("");           //查询出当前此工程下所有的子结点(也就是工程树种所有节点)
 
                     LoadTree(listData, newTreeNode, paretFile.Guid, true);
@@ -424,7 +424,7 @@ namespace BELMETRO.UI.Project
                         newProFile.Guid = CreateGUID.GetGUID();            //为新结构节点产生一个唯一随机id
                        
                         newProFile.ParentId = newGuid;   //将父级id变为原节点的id
-                        newProFile.ProjectId = q.cr.cvc().ProjectGuidId;            //项目ID设为当前项目
+                        newProFile.ProjectId = CurrentState.GetCurrentProject().ProjectGuidId;            //项目ID设为当前项目
                         if ((item.FileType & 2048) != 0 && newProContent!=null && newProContent.Content!=null)
                         {
                             List<TX_ProjectFileDetail> fileDetailList =
@@ -578,7 +578,7 @@ namespace BELMETRO.UI.Project
             if (dragModel == null || dropModel == null) return;
 
             int maxOrderID = ProjectBll.GetMaxOrderByProjectFile(dropModel.Guid,
-                                                          q.cr.cvc().ProjectGuidId); //查出最大排序号
+                                                          CurrentState.GetCurrentProject().ProjectGuidId); //查出最大排序号
 
             dragModel.OrderId = maxOrderID + 1; //设为排序号
             dragModel.ParentId = dropModel.Guid;

@@ -46,7 +46,7 @@ namespace BELMETRO.UI.Project
 
                 int count = 0;
                 //更新填值区域的值
-                if (!string.IsNullOrEmpty(note)) count = this.UpdateAllFillValue(note, this.axCell2, q.cr.cvh().IsCollect, afc, selectIndexs);
+                if (!string.IsNullOrEmpty(note)) count = this.UpdateAllFillValue(note, this.axCell2, CurrentState.GetProjectSetting().IsCollect, afc, selectIndexs);
 
                 this.bbe = null;
                 this.bbc = null;
@@ -552,7 +552,7 @@ namespace BELMETRO.UI.Project
 
         private void ShowSysInfo_Click(object sender, EventArgs e)
         {
-            var t = q.cr.cvl() as BELMETRO.Model.TX_ProjectFile;
+            var t = CurrentState.GetCurrentSheetModel() as BELMETRO.Model.TX_ProjectFile;
             int col = axCell2.GetCurrentCol();
             int row = axCell2.GetCurrentRow();
             int sheet = axCell2.GetCurSheet();
@@ -574,7 +574,7 @@ namespace BELMETRO.UI.Project
                     int col = axCell2.GetCurrentCol();
                     int row = axCell2.GetCurrentRow();
                     int sheet = axCell2.GetCurSheet();
-                    var project = q.cr.cvl() as BELMETRO.Model.TX_ProjectFile;
+                    var project = CurrentState.GetCurrentSheetModel() as BELMETRO.Model.TX_ProjectFile;
                     var pd = new BELMETRO.Model.TX_ProjectFileDetail()
                     {
                         Position = (sheet + "\u0001" + col + "\u0001" + row)
@@ -647,7 +647,7 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         private void ShowCommentInfo_Click(object sender, EventArgs e)
         {
-            var t = q.cr.cvl() as BELMETRO.Model.TX_ProjectFile;
+            var t = CurrentState.GetCurrentSheetModel() as BELMETRO.Model.TX_ProjectFile;
             int col = axCell2.GetCurrentCol();
             int row = axCell2.GetCurrentRow();
             int sheet = axCell2.GetCurSheet();
@@ -662,7 +662,7 @@ namespace BELMETRO.UI.Project
 
         private void ShowReviewsInfo_Click(object sender, EventArgs e)
         {
-            var t = q.cr.cvl() as BELMETRO.Model.TX_ProjectFile;
+            var t = CurrentState.GetCurrentSheetModel() as BELMETRO.Model.TX_ProjectFile;
             int col = axCell2.GetCurrentCol();
             int row = axCell2.GetCurrentRow();
             int sheet = axCell2.GetCurSheet();
@@ -674,7 +674,7 @@ namespace BELMETRO.UI.Project
 
         private void ShowCommonInfo_Click(object sender, EventArgs e)
         {
-            var t = q.cr.cvl() as BELMETRO.Model.TX_ProjectFile;
+            var t = CurrentState.GetCurrentSheetModel() as BELMETRO.Model.TX_ProjectFile;
             int col = axCell2.GetCurrentCol();
             int row = axCell2.GetCurrentRow();
             int sheet = axCell2.GetCurSheet();

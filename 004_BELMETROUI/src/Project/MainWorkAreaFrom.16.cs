@@ -38,9 +38,9 @@ namespace BELMETRO.UI.Project
             public void ImportFromFile()
             {
                 if (k.dl.esn(2108)) return;
-                // Path_Old is taken before cvz switches to the moved file, and it is handed back
-                // to cvz after the reads from that file, or on a failure.
-                string Path_Old = q.cr.cvy();
+                // Path_Old is taken before SetProjectDb switches to the moved file, and it is handed back
+                // to SetProjectDb after the reads from that file, or on a failure.
+                string Path_Old = CurrentState.GetProjectDb();
                 try
                 {
                     bnn.baj.Invoke(new Action(() => bnn.baj.Text = k.dl.esp(27052)));
@@ -91,7 +91,7 @@ namespace BELMETRO.UI.Project
 
                         File.Move(G1, Path_New_Dir + New_G1G2_File + k.dl.esp(27100));
 
-                        q.cr.cvz(Path_New_Dir + New_G1G2_File + k.dl.esp(27104));
+                        CurrentState.SetProjectDb(Path_New_Dir + New_G1G2_File + k.dl.esp(27104));
                         #endregion
 
                         var projectFileList = bnn.ProjectBll.GetModelList(k.dl.esp(27108));
@@ -101,7 +101,7 @@ namespace BELMETRO.UI.Project
                         //是否有另存后数据,无数据则返回，有数据替换项目ID
                         if (projectFileList2.Count == 0)
                         {
-                            q.cr.cvz(Path_Old);
+                            CurrentState.SetProjectDb(Path_Old);
                             bnn.baj.BeginInvoke(new Action(CloseProgress));
                             return;
                         }
@@ -130,7 +130,7 @@ namespace BELMETRO.UI.Project
                         }
 
                         bnn.ProjectBll.ClearupPool();
-                        q.cr.cvz(Path_Old);
+                        CurrentState.SetProjectDb(Path_Old);
 
                         // The lists read from the moved file are added only after 114 has switched
                         // back to Path_Old.
@@ -153,7 +153,7 @@ namespace BELMETRO.UI.Project
                 }
                 catch (Exception ex)
                 {
-                    q.cr.cvz(Path_Old);
+                    CurrentState.SetProjectDb(Path_Old);
                     TBMessage.Waring(ex.Message);
                 }
 
@@ -460,11 +460,11 @@ namespace BELMETRO.UI.Project
 
             public void UpdateDockItem4()
             {
-                // anw stays visible whenever cwg returns true, whichever item was chosen.
-                owner.anw.Visible = owner.anw == selectItem || q.cr.cwg();
+                // anw stays visible whenever ShowMessagePanel returns true, whichever item was chosen.
+                owner.anw.Visible = owner.anw == selectItem || CurrentState.ShowMessagePanel();
                 // This branch runs only when the expression at 412 was false, so anw.Selected is
                 // always set to false here.
-                if (!owner.anw.Visible) owner.anw.Selected = owner.anw == selectItem || q.cr.cwg();
+                if (!owner.anw.Visible) owner.anw.Selected = owner.anw == selectItem || CurrentState.ShowMessagePanel();
             }
         }
 
@@ -530,8 +530,8 @@ namespace BELMETRO.UI.Project
                 }
 
                 File.Copy(FileHelper.startupPath + k.dl.esp(27156), templatePath);
-                q.cr.cvz(q.cr.cvc().FilePath);
-                q.cr.cwb(templatePath);
+                CurrentState.SetProjectDb(CurrentState.GetCurrentProject().FilePath);
+                CurrentState.SetTemplateDb(templatePath);
 
                 List<TX_ProjectBasicInfo> projectBasicInfos = owner.bat.GetModelList(k.dl.esp(27160));
                 List<TX_ProjectFile> projectFiles = owner.ProjectBll.GetModelList("");
@@ -567,8 +567,8 @@ namespace BELMETRO.UI.Project
                     // The project root gets a fresh rootGuid, and 506 points its direct children
                     // at the same value, so the template tree keeps one root. Every other Guid and
                     // ParentId is copied unchanged.
-                    templateFile.Guid = projectFile.Guid == q.cr.cvc().ProjectGuidId ? rootGuid : projectFile.Guid;
-                    templateFile.ParentId = projectFile.ParentId == q.cr.cvc().ProjectGuidId &&
+                    templateFile.Guid = projectFile.Guid == CurrentState.GetCurrentProject().ProjectGuidId ? rootGuid : projectFile.Guid;
+                    templateFile.ParentId = projectFile.ParentId == CurrentState.GetCurrentProject().ProjectGuidId &&
                                             (projectFile.ParentId != k.dl.esp(27164) || projectFile.ParentId != "")
                         ? rootGuid
                         : projectFile.ParentId;

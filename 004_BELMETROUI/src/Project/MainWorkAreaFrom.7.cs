@@ -526,7 +526,7 @@ namespace BELMETRO.UI.Project
                     name = name.Replace("(保护)","");
                     axCell2.SetSheetLabel(sheet,name);
                 }
-                BELMETRO.Model.TX_ProjectFile m=q.cr.cvl() as BELMETRO.Model.TX_ProjectFile;
+                BELMETRO.Model.TX_ProjectFile m=CurrentState.GetCurrentSheetModel() as BELMETRO.Model.TX_ProjectFile;
                 // The address box follows the click unless both pick modes are on or an edit is in
                 // progress.
                 if(!aza.Checked||!ayx.Checked)
@@ -764,7 +764,7 @@ namespace BELMETRO.UI.Project
         {
             if (true)
             {
-                BELMETRO.Model.TX_ProjectFile model = (q.cr.cvl() as BELMETRO.Model.TX_ProjectFile);
+                BELMETRO.Model.TX_ProjectFile model = (CurrentState.GetCurrentSheetModel() as BELMETRO.Model.TX_ProjectFile);
                 int col = axCell2.GetCurrentCol();
                 int row = axCell2.GetCurrentRow();
                 int sheet = axCell2.GetCurSheet();
@@ -897,9 +897,9 @@ namespace BELMETRO.UI.Project
                 return;
             }
             if (aod.SelectedNode != null) getAllData(aod.SelectedNode);
-            if (q.cr.cvl() != null)
+            if (CurrentState.GetCurrentSheetModel() != null)
             {
-                BELMETRO.Model.TX_ProjectFile tx_ProjectFile = q.cr.cvl() as BELMETRO.Model.TX_ProjectFile;
+                BELMETRO.Model.TX_ProjectFile tx_ProjectFile = CurrentState.GetCurrentSheetModel() as BELMETRO.Model.TX_ProjectFile;
                 if(tx_ProjectFile==null) return;
                 BELMETRO.Model.TX_ProjectFile tx_ProjectSheet = (BELMETRO.Model.TX_ProjectFile)tx_ProjectFile.Clone();
                 NewSheetFile form = new NewSheetFile(tx_ProjectSheet);
@@ -916,9 +916,9 @@ namespace BELMETRO.UI.Project
         public void menuItemRename_Click(object sender, EventArgs e)
         {
             if (aod.SelectedNode != null) getAllData(aod.SelectedNode);
-            if (q.cr.cvl() != null)
+            if (CurrentState.GetCurrentSheetModel() != null)
             {
-                BELMETRO.Model.TX_ProjectFile tx_ProjectFile = q.cr.cvl() as BELMETRO.Model.TX_ProjectFile;
+                BELMETRO.Model.TX_ProjectFile tx_ProjectFile = CurrentState.GetCurrentSheetModel() as BELMETRO.Model.TX_ProjectFile;
                 RenameForm form = new RenameForm(tx_ProjectFile);
                 form.RenameSheet += new NewSheetHandler(form_RenameSheet);
                 using (form) form.ShowDialog();
@@ -979,7 +979,7 @@ namespace BELMETRO.UI.Project
             string sheetnameNow = aod.SelectedNode.Parent.Text;
             BELMETRO.Model.TX_ProjectFileContent model =
                 projectContentBll.GetModel(tx_ProjectFile_Atch.Guid, tx_ProjectFile_Atch.ProjectId);
-            BELMETRO.Model.TX_ProjectFile tx_ProjectFile_BaseInfo = ProjectBll.GetModelByGuidAndProject(tx_ProjectFile_Atch.Guid, q.cr.cvc().ProjectGuidId);
+            BELMETRO.Model.TX_ProjectFile tx_ProjectFile_BaseInfo = ProjectBll.GetModelByGuidAndProject(tx_ProjectFile_Atch.Guid, CurrentState.GetCurrentProject().ProjectGuidId);
             int _maxorder = 0;
             if (tx_ProjectFile_BaseInfo != null)
                 _maxorder = ProjectBll.GetMaxOrderByProjectFile(tx_ProjectFile_BaseInfo.Guid, tx_ProjectFile_BaseInfo.ProjectId);
@@ -1027,7 +1027,7 @@ namespace BELMETRO.UI.Project
             // gives 007, and no base info gives 001.
             baw.S(col, row, sheet, (_maxorder + 1).ToString("000"));
             List<BELMETRO.Model.TX_CellPosition> listing = ProjectDetailBll.GetCellPositionList(tx_ProjectFile_Atch.Guid,
-                                                                                            q.cr.cvc().ProjectGuidId);
+                                                                                            CurrentState.GetCurrentProject().ProjectGuidId);
             // Stored cell positions are written after the header cells, so they win wherever they
             // share a cell.
             if (listing.Count > 0)

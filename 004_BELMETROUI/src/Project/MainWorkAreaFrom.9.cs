@@ -11,7 +11,6 @@ using DevComponents.DotNetBar;
 using BELMETRO.Common;
 using BELMETRO.Model;
 using k;
-using q;
 
 namespace BELMETRO.UI.Project
 {
@@ -184,11 +183,11 @@ namespace BELMETRO.UI.Project
             if (!Directory.Exists(backupPath))
             {
                 Directory.CreateDirectory(backupPath);
-                var project = cr.cvc();
+                var project = CurrentState.GetCurrentProject();
                 // processed is always 1 here, so the progress reported is 100 divided by the file
                 // count. For example, 4 files give 25.
                 processed++;
-                cr.cvz(project.FilePath);
+                CurrentState.SetProjectDb(project.FilePath);
                 projectContentBll.SetProjectDal(true);
                 ProjectBll.SetProjectDal(true);
                 var modelList =
@@ -212,9 +211,9 @@ namespace BELMETRO.UI.Project
             }
             else
             {
-                var project = cr.cvc();
+                var project = CurrentState.GetCurrentProject();
                 processed++;
-                cr.cvz(project.FilePath);
+                CurrentState.SetProjectDb(project.FilePath);
                 projectContentBll.SetProjectDal(true);
                 ProjectBll.SetProjectDal(true);
                 var modelList =
@@ -344,8 +343,8 @@ namespace BELMETRO.UI.Project
             arl.Style = style;
             anf.Style = style;
             auw.Style = style;
-            // cr.cwi() picks both the back color and the image set, so the two stay matched.
-            avr.BackColor = cr.cwi()
+            // CurrentState.IsOffice2010Look() picks both the back color and the image set, so the two stay matched.
+            avr.BackColor = CurrentState.IsOffice2010Look()
                 ? Color.FromArgb(byte.MaxValue, 239, 237, 222)
                 : Color.FromArgb(byte.MaxValue, 191, 219, byte.MaxValue);
             // A currIndex outside 0 to 4 leaves the background image as it was.
@@ -353,31 +352,31 @@ namespace BELMETRO.UI.Project
             {
                 case 0:
                     avr.BackgroundImage =
-                        (Image)(cr.cwi()
+                        (Image)(CurrentState.IsOffice2010Look()
                             ? global::BELMETRO.UI.Properties.Resources._1a
                             : global::BELMETRO.UI.Properties.Resources._1);
                     break;
                 case 1:
                     avr.BackgroundImage =
-                        (Image)(cr.cwi()
+                        (Image)(CurrentState.IsOffice2010Look()
                             ? global::BELMETRO.UI.Properties.Resources._2a
                             : global::BELMETRO.UI.Properties.Resources._2);
                     break;
                 case 2:
                     avr.BackgroundImage =
-                        (Image)(cr.cwi()
+                        (Image)(CurrentState.IsOffice2010Look()
                             ? global::BELMETRO.UI.Properties.Resources._3a
                             : global::BELMETRO.UI.Properties.Resources._3);
                     break;
                 case 3:
                     avr.BackgroundImage =
-                        (Image)(cr.cwi()
+                        (Image)(CurrentState.IsOffice2010Look()
                             ? global::BELMETRO.UI.Properties.Resources._4a
                             : global::BELMETRO.UI.Properties.Resources._4);
                     break;
                 case 4:
                     avr.BackgroundImage =
-                        (Image)(cr.cwi()
+                        (Image)(CurrentState.IsOffice2010Look()
                             ? global::BELMETRO.UI.Properties.Resources._5a
                             : global::BELMETRO.UI.Properties.Resources._5);
                     break;
@@ -475,7 +474,7 @@ namespace BELMETRO.UI.Project
 
         public void menuItemBatchprint_Click(object sender, EventArgs e)
         {
-            if (cr.cuw())
+            if (CurrentState.cuw())
             {
                 var files = new List<TX_ProjectFile>();
                 if (bge(aod.SelectedNode))
@@ -633,7 +632,7 @@ namespace BELMETRO.UI.Project
             // The clone is taken at copy time, so later edits to the tree do not change what is
             // pasted. The true flag marks it as a copy.
             var copiedNode = aod.SelectedNode.Clone() as TreeNode;
-            cr.cvo(copiedNode, true);
+            CurrentState.SetClipboardNode(copiedNode, true);
             bcf();
         }
 
@@ -697,26 +696,26 @@ namespace BELMETRO.UI.Project
             {
                 WaitingForm.Show(this, dl.esp(10996));
                 // A true flag marks a node cloned by Copy, which is not in the tree yet.
-                if (cr.cvp())
+                if (CurrentState.ClipboardNodeIsCopy())
                 {
-                    aod.SelectedNode.Nodes.Add(cr.cvn());
-                    bgh(cr.cvn(), aod.SelectedNode);
+                    aod.SelectedNode.Nodes.Add(CurrentState.GetClipboardNode());
+                    bgh(CurrentState.GetClipboardNode(), aod.SelectedNode);
                 }
                 else
                 {
                     // A cut node is still attached where it was cut, and a TreeNode can belong to
                     // only one collection, so it is detached before being added under the target.
-                    cr.cvn().Remove();
-                    aod.SelectedNode.Nodes.Add(cr.cvn());
-                    bgh(cr.cvn(), aod.SelectedNode);
+                    CurrentState.GetClipboardNode().Remove();
+                    aod.SelectedNode.Nodes.Add(CurrentState.GetClipboardNode());
+                    bgh(CurrentState.GetClipboardNode(), aod.SelectedNode);
                 }
 
                 aod.SelectedNode.Expand();
-                aod.SelectedNode = cr.cvn();
+                aod.SelectedNode = CurrentState.GetClipboardNode();
                 ExecuteUpTree_NodeMouseClick(this,
                     new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0));
                 // Clearing the clipboard means a cut node cannot be pasted a second time.
-                cr.cvo(null, false);
+                CurrentState.SetClipboardNode(null, false);
                 bcf();
                 WaitingForm.Hide(this);
             }
@@ -739,7 +738,7 @@ namespace BELMETRO.UI.Project
             // Cut only re-parents the existing record and puts it last under the target, so a
             // largest OrderId of 5 gives 6. Its descendants still point to its unchanged Guid, so
             // they need no update.
-            if (!cr.cvp())
+            if (!CurrentState.ClipboardNodeIsCopy())
             {
                 sourceFile.ParentId = targetFile.Guid;
                 sourceFile.OrderId = maxOrderByProjectFile + 1;
@@ -786,7 +785,7 @@ namespace BELMETRO.UI.Project
         {
             var selectedNode = aod.SelectedNode;
             // The live node is stored rather than a clone, so paste moves this very node.
-            cr.cvo(selectedNode, false);
+            CurrentState.SetClipboardNode(selectedNode, false);
             bcf();
         }
 
@@ -876,7 +875,7 @@ namespace BELMETRO.UI.Project
             var fileInfo = new FileInfo(fileName);
             // Only files strictly larger than the limit are refused; a file exactly at the limit
             // passes. FileInfo.Length throws if the file no longer exists.
-            if (fileInfo.Length > cr.cvd())
+            if (fileInfo.Length > CurrentState.GetMaxImportLength())
             {
                 TBMessage.Waring(dl.esp(11052));
                 return false;
@@ -925,14 +924,14 @@ namespace BELMETRO.UI.Project
         {
             try
             {
-                if (cr.cvl() == null)
+                if (CurrentState.GetCurrentSheetModel() == null)
                 {
                     return;
                 }
 
                 // A value that is not a TX_ProjectFile also ends the export. The save dialog's
                 // file name defaults to the file's Name.
-                var file = cr.cvl() as TX_ProjectFile;
+                var file = CurrentState.GetCurrentSheetModel() as TX_ProjectFile;
                 if (file == null)
                 {
                     return;

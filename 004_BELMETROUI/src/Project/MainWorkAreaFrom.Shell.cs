@@ -355,7 +355,7 @@ namespace BELMETRO.UI.Project
             menuItemMoveUp.Enabled = CanUpProjectNode();
             menuItemMoveDown.Enabled = CanDownProjectNode();
             menuItemCopyFile.Enabled = menuItemCut.Enabled = menuItemDeleteProject.Enabled = menuItemBatchprint.Enabled = file;
-            menuItemPaste.Enabled = !bcz() && q.cr.cvn() != null;
+            menuItemPaste.Enabled = !bcz() && CurrentState.GetClipboardNode() != null;
         }
 
         /// <summary>Double click: a stored document (not a sheet) opens in its own program.</summary>
