@@ -189,7 +189,7 @@ namespace BELMETRO.Tests
             AxCell grid = (AxCell)area.Controls.Find("axCell2", true).Single();
             grid.MoveToCell(2, 2);
             typeof(MainWorkAreaFrom).GetMethod("ChangeCellMouseLClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(area, new object[] { grid, null });
-            Assert.Equal(info, ((TreeView)Get(area, "aub")).SelectedNode?.Name);
+            Assert.Equal(info, ((TreeView)Get(area, "treeBasicInfo")).SelectedNode?.Name);
         }
 
         /// <summary>A second project 工程乙 holding the sheet 乙表 ("乙方" in A1) under its root or under the folder named; the first project stays current and both are listed.</summary>

@@ -117,7 +117,7 @@ namespace BELMETRO.Tests
             Click(area, sheetFile);
             AxCell grid = Grid(area);
             details.Add(new TX_ProjectFileDetail { ProjectFileGuid = sheetFile.Guid, BasicInfoGuid = "b1", Position = grid.CellToLabelEx(0, grid.GetCurrentCol(), grid.GetCurrentRow()) });
-            ContextMenuStrip menu = (ContextMenuStrip)typeof(MainWorkAreaFrom).GetField("avy", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(area);
+            ContextMenuStrip menu = (ContextMenuStrip)typeof(MainWorkAreaFrom).GetField("contextMenuCell", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(area);
             menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "解除绑定").PerformClick();
             Assert.Single(details.GetModelList("ProjectFileGuid = '" + sheetFile.Guid + "'"));
         }
@@ -173,7 +173,7 @@ namespace BELMETRO.Tests
             files.Add(book);
             MainWorkAreaFrom area = Open();
             TreeView tree = Find<TreeView>(area, "aod");
-            typeof(MainWorkAreaFrom).GetField("bbe", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(area, tree.Nodes.Find(book.Guid, true).Single());
+            typeof(MainWorkAreaFrom).GetField("workingFileNode", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(area, tree.Nodes.Find(book.Guid, true).Single());
             string note = "<R><CollectExports name='DistributeFile' note='B3'/><CollectExports name='StartPoint' note='B12'/><CollectExports name='Number' note='A3'/><CollectExports name='RoomName' note='B3'/><CollectExports name='UnitName' note='C3'/><CollectExports name='SpecialityName' note='D1'/><CollectExports name='DistributeNoteString' note='E1'/></R>";
             Dictionary<string, TX_TemplateFile> templates = new[] { "CollectReport1", "CollectReport2", "CollectReport3", "CollectDetail1", "CollectDetail2", "CollectDetail3", "CollectDetailppp" }
                 .ToDictionary(n => n, n => new TX_TemplateFile { Guid = n, Name = n, FileTypeId = sheetFile.FileType, Content = NoteSheet(note) });
@@ -398,11 +398,11 @@ namespace BELMETRO.Tests
             MainWorkAreaFrom area = Open();
             Control projectBar = Find<Control>(area, "aqh");
             projectBar.Visible = false;
-            Press(area, "awr");
+            Press(area, "buttonItemTidyStyle");
             Assert.True(projectBar.Visible);
             Assert.Equal("专业级", SystemFlag.GetUiLevel());
-            Press(area, "aws");
-            Assert.Equal(new[] { false, false, true }, new[] { "awq", "awr", "aws" }.Select(n => Get<DevComponents.DotNetBar.ButtonItem>(area, n).Checked));
+            Press(area, "buttonItemNewStyle");
+            Assert.Equal(new[] { false, false, true }, new[] { "buttonItemStandardStyle", "buttonItemTidyStyle", "buttonItemNewStyle" }.Select(n => Get<DevComponents.DotNetBar.ButtonItem>(area, n).Checked));
             Assert.Equal("定额管理级", SystemFlag.GetUiLevel());
         }
     }

@@ -31,7 +31,7 @@ namespace BELMETRO.Tests
             Call(templates, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(template, MouseButtons.Left, 1, 0, 0));
             Call(templates, "OnNodeMouseDoubleClick", new TreeNodeMouseClickEventArgs(template, MouseButtons.Left, 2, 0, 0));
             Click(area, Children(template.Name + "_00").First());
-            Assert.True(Get<DockContainerItem>(area, "anu").Visible);
+            Assert.True(Get<DockContainerItem>(area, "dockItemProjectSheet").Visible);
         }
 
         [Fact]
@@ -42,9 +42,9 @@ namespace BELMETRO.Tests
             ClickBar(area, "anf", "填写面板");
             ClickCell(area, 2, 3);
             Press(area, "btnSelectRange");
-            Get<CheckBox>(area, "aza").Checked = true;
+            Get<CheckBox>(area, "checkBoxPickStart").Checked = true;
             ClickCell(area, 2, 3);
-            Get<CheckBox>(area, "ayx").Checked = true;
+            Get<CheckBox>(area, "checkBoxPickEnd").Checked = true;
             ClickCell(area, 4, 3);
             Press(area, "btnSaveAutoFill");
             Assert.NotEqual("", Grid(area).GetCellNote(4, 3, 0));

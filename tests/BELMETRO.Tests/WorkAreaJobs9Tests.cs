@@ -167,7 +167,7 @@ namespace BELMETRO.Tests
             MainWorkAreaFrom area = Open();
             Click(area, sheetFile.Guid);
             Grid(area).MoveToCell(2, 3);
-            ContextMenuStrip menu = (ContextMenuStrip)typeof(MainWorkAreaFrom).GetField("avy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(area);
+            ContextMenuStrip menu = (ContextMenuStrip)typeof(MainWorkAreaFrom).GetField("contextMenuCell", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(area);
             BLL.TX_ProjectFileDetail details = new BLL.TX_ProjectFileDetail();
             // Linked, then linked again to another item: the cell's one link now names the second.
             foreach (TX_ProjectBasicInfo item in items)
@@ -468,7 +468,7 @@ namespace BELMETRO.Tests
                 Find<Button>(f, "btnLinkAll").PerformClick();
                 f.Close();
             };
-            ContextMenuStrip menu = (ContextMenuStrip)typeof(MainWorkAreaFrom).GetField("avy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(area);
+            ContextMenuStrip menu = (ContextMenuStrip)typeof(MainWorkAreaFrom).GetField("contextMenuCell", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(area);
             menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "关联基本信息").PerformClick();
             foreach (TX_ProjectFile file in new[] { sheetFile, otherFile })
                 Assert.Equal(item.Guid, Assert.Single(details.GetModelList("ProjectFileGuid='" + file.Guid + "'")).BasicInfoGuid);

@@ -28,9 +28,9 @@ namespace BELMETRO.UI.Project
             #region 解决切换文件保存问题
             ProjectBll.SetProjectDal(true);             //解决添加或修改 时无效的问题
              
-            if (aod.SelectedNode != null)
+            if (treeProjectFiles.SelectedNode != null)
             {
-                UpdateBaseCell(aod.SelectedNode);
+                UpdateBaseCell(treeProjectFiles.SelectedNode);
             }
 
 
@@ -76,7 +76,7 @@ namespace BELMETRO.UI.Project
                     _tn.Name = newModel.Guid;                 //节点名为结构表id
                     _tn.Tag = newModel;         //将结构存到节点的Tag中  以便日后调用
 
-                    auy.SaveToBuffer(ref _obj);//保存文件
+                    axCellOffscreen.SaveToBuffer(ref _obj);//保存文件
 
 
                     newModel.Name = name;                                     //新节点名称
@@ -101,9 +101,9 @@ namespace BELMETRO.UI.Project
                         Icon iconBig;
                         string desc;
                         ImageHelper.GetExtsIconAndDescription(extName, out icon, out iconBig, out desc);
-                        if (!bad.Images.ContainsKey(extName))
+                        if (!imageListFileIcons.Images.ContainsKey(extName))
                         {
-                            bad.Images.Add(extName, iconBig);
+                            imageListFileIcons.Images.Add(extName, iconBig);
                         }
                     }
 
@@ -146,17 +146,17 @@ namespace BELMETRO.UI.Project
 
                 #region 将树添加到父节点的下面
 
-                if (aod.SelectedNode != null) aod.SelectedNode.Nodes.Add(_tn);
+                if (treeProjectFiles.SelectedNode != null) treeProjectFiles.SelectedNode.Nodes.Add(_tn);
 
-                aod.SelectedNode = _tn;
+                treeProjectFiles.SelectedNode = _tn;
                 ExecuteUpTree_NodeMouseClick(this, new TreeNodeMouseClickEventArgs(_tn, MouseButtons.Left, 0, 0, 0));
 
 
                 #endregion
                 
                 #endregion
-                aod.SelectedNode = _tn;
-                auy.ResetContent();
+                treeProjectFiles.SelectedNode = _tn;
+                axCellOffscreen.ResetContent();
             }
             catch (Exception ex)
             {
@@ -192,7 +192,7 @@ namespace BELMETRO.UI.Project
                 ProjectFileCollection projectFileCollection = new ProjectFileCollection();
 
                 List<TX_ProjectFile> fileList = ProjectBll.GetModelList("");
-                List<TX_ProjectBasicInfo> listData = bat.GetModelList("ProjectFileId='" + projectFile.ProjectId+"'");
+                List<TX_ProjectBasicInfo> listData = projectBasicInfoBll.GetModelList("ProjectFileId='" + projectFile.ProjectId+"'");
 
 
                 if (listData.Count > 0)                 //如果有用户项目可选信息则添加
@@ -286,7 +286,7 @@ namespace BELMETRO.UI.Project
         {
           
 
-            if (bcz())
+            if (NoProjectFileSelected())
             {
                 TBMessage.Waring("工程已经订购,不能从光盘导入！");
                 return;
@@ -319,7 +319,7 @@ namespace BELMETRO.UI.Project
                     
                     List<TX_ProjectFileDetail> fileDetails=new List<TX_ProjectFileDetail>();
                     List<TX_ProjectBasicInfo>  proBasicList=new List<TX_ProjectBasicInfo>();
-                    List<TX_ProjectBasicInfo> pbListData = bat.GetModelList("ProjectFileId='" + CurrentState.GetCurrentProject().ProjectGuidId + "'");           //查此项目下用户项目基本信息
+                    List<TX_ProjectBasicInfo> pbListData = projectBasicInfoBll.GetModelList("ProjectFileId='" + CurrentState.GetCurrentProject().ProjectGuidId + "'");           //查此项目下用户项目基本信息
                     //开始导入子目录
                     ImportProjectDir(newGuid, paretFile, projectFileCollection, ref fileList, ref contentList,ref fileDetails);
 
@@ -363,13 +363,13 @@ namespace BELMETRO.UI.Project
                                  proBasicList.Add(proBasic);
                              }
                     }
-                    bat.AddList(proBasicList);
-                    RefreshBasicInfos(bat.GetModelList("ProjectFileId='" + CurrentState.GetCurrentProject().ProjectGuidId + "'"), null, null);
+                    projectBasicInfoBll.AddList(proBasicList);
+                    RefreshBasicInfos(projectBasicInfoBll.GetModelList("ProjectFileId='" + CurrentState.GetCurrentProject().ProjectGuidId + "'"), null, null);
                     ImageSelected(paretFile, newTreeNode);
 
-                    aod.SelectedNode.Nodes.Add(newTreeNode);
+                    treeProjectFiles.SelectedNode.Nodes.Add(newTreeNode);
 
-                    aod.SelectedNode = newTreeNode;
+                    treeProjectFiles.SelectedNode = newTreeNode;
 
            
                     ProjectBll.SetProjectDal(true);
@@ -469,52 +469,52 @@ namespace BELMETRO.UI.Project
         private void TreeNodedragged(object sender, ItemDragEventArgs e)
         {
             #region 模块本身解决拖动操作
-            bbj = ((TreeNode)e.Item);
-            aod.SelectedNode = bbj;
-            int imgIndex = aod.SelectedNode.ImageIndex;
-            aqg.Images.Clear();
+            draggedProjectNode = ((TreeNode)e.Item);
+            treeProjectFiles.SelectedNode = draggedProjectNode;
+            int imgIndex = treeProjectFiles.SelectedNode.ImageIndex;
+            imageListDragNode.Images.Clear();
             int imgWidth = 0;
 
-            if (bbj.Bounds.Size.Width + aod.Indent > 255)
+            if (draggedProjectNode.Bounds.Size.Width + treeProjectFiles.Indent > 255)
             {
                 imgWidth = 255;
             }
             else
             {
-                imgWidth = bbj.Bounds.Size.Width + aod.Indent;
+                imgWidth = draggedProjectNode.Bounds.Size.Width + treeProjectFiles.Indent;
             }
 
           
 
-            aqg.ImageSize = new Size(imgWidth, bbj.Bounds.Height);
-            System.Drawing.Bitmap bmp = new Bitmap(bbj.Bounds.Width + aod.Indent, bbj.Bounds.Height);
+            imageListDragNode.ImageSize = new Size(imgWidth, draggedProjectNode.Bounds.Height);
+            System.Drawing.Bitmap bmp = new Bitmap(draggedProjectNode.Bounds.Width + treeProjectFiles.Indent, draggedProjectNode.Bounds.Height);
             using (System.Drawing.Graphics gfx = System.Drawing.Graphics.FromImage(bmp))
             {
                 if (imgIndex == -1)
                 {
-                    if (!string.IsNullOrEmpty(bbj.ImageKey))
+                    if (!string.IsNullOrEmpty(draggedProjectNode.ImageKey))
                     {
-                        gfx.DrawImage(bad.Images[bbj.ImageKey], 0, 0);
+                        gfx.DrawImage(imageListFileIcons.Images[draggedProjectNode.ImageKey], 0, 0);
                     }
                     else
                     {
-                        gfx.DrawImage(bad.Images[0], 0, 0);
+                        gfx.DrawImage(imageListFileIcons.Images[0], 0, 0);
                     }
 
                 }
                 else
-                    gfx.DrawImage(bad.Images[imgIndex], 0, 0);
-                gfx.DrawString(bbj.Text, aod.Font, new SolidBrush(aod.ForeColor), aod.Indent, 1);
+                    gfx.DrawImage(imageListFileIcons.Images[imgIndex], 0, 0);
+                gfx.DrawString(draggedProjectNode.Text, treeProjectFiles.Font, new SolidBrush(treeProjectFiles.ForeColor), treeProjectFiles.Indent, 1);
             }
-            aqg.Images.Add(bmp);
+            imageListDragNode.Images.Add(bmp);
 
-            Point p = aod.PointToClient(Control.MousePosition);
-            int dx = p.X + aod.Indent - bbj.Bounds.Left;
-            int dy = p.Y - bbj.Bounds.Top;
+            Point p = treeProjectFiles.PointToClient(Control.MousePosition);
+            int dx = p.X + treeProjectFiles.Indent - draggedProjectNode.Bounds.Left;
+            int dy = p.Y - draggedProjectNode.Bounds.Top;
 
-            if (DragHelper.ImageList_BeginDrag(aqg.Handle, 0, dx, dy))
+            if (DragHelper.ImageList_BeginDrag(imageListDragNode.Handle, 0, dx, dy))
             {
-                aod.DoDragDrop(bmp, DragDropEffects.Move);
+                treeProjectFiles.DoDragDrop(bmp, DragDropEffects.Move);
                 //停止拖动
                 DragHelper.ImageList_EndDrag(); 
             }   
@@ -534,32 +534,32 @@ namespace BELMETRO.UI.Project
          {   // 解锁窗口更新,隐藏拖运图片
 
             #region 模块本身解决拖动操作
-            DragHelper.ImageList_DragLeave(aod.Handle);
+            DragHelper.ImageList_DragLeave(treeProjectFiles.Handle);
 
-            TreeNode dropedNode = this.aod.GetNodeAt(this.aod.PointToClient(new Point(e.X, e.Y))); //鼠标释放处的树节点
+            TreeNode dropedNode = this.treeProjectFiles.GetNodeAt(this.treeProjectFiles.PointToClient(new Point(e.X, e.Y))); //鼠标释放处的树节点
 
             //如果被拖动节点与鼠标移动到的节点不一样 并且符合规则的话
-            if (bbj != dropedNode && dropedNode != null && isMove(bbj, dropedNode))
+            if (draggedProjectNode != dropedNode && dropedNode != null && isMove(draggedProjectNode, dropedNode))
             {
 
                 //如果被拖动节点的父节点为空
-                if (bbj.Parent == null)
+                if (draggedProjectNode.Parent == null)
                 {
-                    aod.Nodes.Remove(bbj); //那么就将被拖动树节点移除
+                    treeProjectFiles.Nodes.Remove(draggedProjectNode); //那么就将被拖动树节点移除
                 }
                 else                                      //否则从其父节点中移除
                 {
-                    bbj.Parent.Nodes.Remove(bbj);
+                    draggedProjectNode.Parent.Nodes.Remove(draggedProjectNode);
                 }
-                dropedNode.Nodes.Add(bbj);  //将被拖动的子节点加入到父节点中去
-                aod.SelectedNode = this.bbj;
+                dropedNode.Nodes.Add(draggedProjectNode);  //将被拖动的子节点加入到父节点中去
+                treeProjectFiles.SelectedNode = this.draggedProjectNode;
                 dropedNode.ExpandAll();            //父节点展开
 
-                ModifyOrderIDByParentId(dropedNode, bbj);  //修改相关联的排序号
+                ModifyOrderIDByParentId(dropedNode, draggedProjectNode);  //修改相关联的排序号
 
-                this.bbj = null;         //将被拖动的节点设置为空
+                this.draggedProjectNode = null;         //将被拖动的节点设置为空
 
-                bbn.Enabled = false;           //是否启用该定时器 设置为假 
+                timerDragScroll.Enabled = false;           //是否启用该定时器 设置为假 
             } 
             #endregion
 
@@ -598,9 +598,9 @@ namespace BELMETRO.UI.Project
         private void TreeNode_DragEnter(object sender, DragEventArgs e)
         {
             //显示拖动的图片
-            DragHelper.ImageList_DragEnter(aod.Handle, e.X - aod.Left, e.Y - aod.Top);
+            DragHelper.ImageList_DragEnter(treeProjectFiles.Handle, e.X - treeProjectFiles.Left, e.Y - treeProjectFiles.Top);
             //启用定时器
-            bbn.Enabled = true;
+            timerDragScroll.Enabled = true;
          
 
         }
@@ -613,9 +613,9 @@ namespace BELMETRO.UI.Project
         private void TreeNode_DragLeave(object sender, EventArgs e)
         {
             //停止显示拖动的图片
-            DragHelper.ImageList_DragLeave(aod.Handle);
+            DragHelper.ImageList_DragLeave(treeProjectFiles.Handle);
             //禁用定时器
-            bbn.Enabled = false;
+            timerDragScroll.Enabled = false;
 
            
         }
@@ -630,10 +630,10 @@ namespace BELMETRO.UI.Project
             Point p = this.PointToClient(new Point(e.X, e.Y));
 
             //拖动显示的图片随着鼠标移动而移动
-            DragHelper.ImageList_DragMove(p.X - aod.Left, p.Y - aod.Top);
+            DragHelper.ImageList_DragMove(p.X - treeProjectFiles.Left, p.Y - treeProjectFiles.Top);
 
             //返回鼠标此时所在的树节点
-            TreeNode node = this.aod.GetNodeAt(this.aod.PointToClient(new Point(e.X, e.Y)));
+            TreeNode node = this.treeProjectFiles.GetNodeAt(this.treeProjectFiles.PointToClient(new Point(e.X, e.Y)));
 
             //如果树节点为空，禁止放置
             if (node == null)
@@ -645,24 +645,24 @@ namespace BELMETRO.UI.Project
             e.Effect = DragDropEffects.Move;  //子节点的形状
 
             //判断此时经过的树节点是否先前经过的树节点如果不是
-            if (bbk != node)
+            if (lastDragOverNode != node)
             {
                 //那么将停止显示拖动的图片
                 DragHelper.ImageList_DragShowNolock(false);
                 //将树控件的被选中的节点设置为 当前鼠标经过的节点 
-                aod.SelectedNode = node;
+                treeProjectFiles.SelectedNode = node;
 
                 //恢复显示拖动的图片
                 DragHelper.ImageList_DragShowNolock(true);
                 //将记录鼠标经过的节点记录为当前鼠标经过的节点
-                bbk = node;
+                lastDragOverNode = node;
             }
 
             //获取此节点的父节点  直到项目根节点
             for (TreeNode tempNode = node; tempNode.Parent != null; tempNode = tempNode.Parent)
             {
                 //如果鼠标经过的节点父节点为 之前被拖动的子节点
-                if (tempNode.Parent == bbj)
+                if (tempNode.Parent == draggedProjectNode)
                 {
                     //子节点的形状为 禁止状态
                     e.Effect = DragDropEffects.None;
@@ -686,7 +686,7 @@ namespace BELMETRO.UI.Project
 
                 //设置当前树控件为
                 //系统默认鼠标 
-                aod.Cursor = Cursors.Default;
+                treeProjectFiles.Cursor = Cursors.Default;
             }
             else
             {   //否则使用默认效果
@@ -701,8 +701,8 @@ namespace BELMETRO.UI.Project
         /// <param name="e">Tick事件</param>
         private void timer1_Tick(object sender, EventArgs e)
         {
-            Point formP = aod.PointToClient(Control.MousePosition);
-            TreeNode node = aod.GetNodeAt(formP);
+            Point formP = treeProjectFiles.PointToClient(Control.MousePosition);
+            TreeNode node = treeProjectFiles.GetNodeAt(formP);
 
             if (node == null)
                 return;
@@ -721,7 +721,7 @@ namespace BELMETRO.UI.Project
                 //确保将选定的节点显示在可见的区域内
                 node.EnsureVisible();
 
-                aod.Refresh();
+                treeProjectFiles.Refresh();
 
                 //显示拖动图片
                 DragHelper.ImageList_DragShowNolock(true);
@@ -729,7 +729,7 @@ namespace BELMETRO.UI.Project
             }
 
             //如果鼠标位置的高度大于树控件的高度 并且节点下方中存在子节点
-            if (formP.Y > aod.Size.Height - 30 && node.NextVisibleNode != null)
+            if (formP.Y > treeProjectFiles.Size.Height - 30 && node.NextVisibleNode != null)
             {   //选择节点下方的子节点
                 node = node.NextVisibleNode;
 
@@ -739,7 +739,7 @@ namespace BELMETRO.UI.Project
                 //确保将选定的节点显示在可见的区域内
                 node.EnsureVisible();
 
-                aod.Refresh();
+                treeProjectFiles.Refresh();
                 //显示拖动图片
                 DragHelper.ImageList_DragShowNolock(true);
             }
@@ -768,8 +768,8 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         private void btnOpenFindFile_Click(object sender, EventArgs e)
         {
-            if (aum.SelectedNode == null) return;
-            TreeNodeMouseClickEventArgs args = new TreeNodeMouseClickEventArgs(aum.SelectedNode, MouseButtons.Left, 0, 0, 0);
+            if (treeFindResults.SelectedNode == null) return;
+            TreeNodeMouseClickEventArgs args = new TreeNodeMouseClickEventArgs(treeFindResults.SelectedNode, MouseButtons.Left, 0, 0, 0);
             rebuiltSearch_NodeMouseClick(this, args);
         }
 
@@ -838,7 +838,7 @@ namespace BELMETRO.UI.Project
             try
             {
 
-                string findName = aun.Text.Trim();
+                string findName = textFindName.Text.Trim();
                 if (findName == "")
                 {
                     TBMessage.Waring("请输入要查找的文件名！");
@@ -851,14 +851,14 @@ namespace BELMETRO.UI.Project
                 string safeName = findName.Replace("'", "''");
                 List<TX_FileIndex> listModelOther=new List<TX_FileIndex>();
                 List<TX_FileIndex> listModel=new List<TX_FileIndex>();
-                if (avj.Checked)
+                if (checkIncludeTemplate.Checked)
                 {
                     if (CurrentTemplate!=null)
                     {
-                       listModelOther = bal.GetModelList("FileName like '%" + safeName +"%' AND BCType='" + CurrentTemplate.Guid + "'");
+                       listModelOther = fileIndexSearchBll.GetModelList("FileName like '%" + safeName +"%' AND BCType='" + CurrentTemplate.Guid + "'");
                     }
                 }
-                listModel = bal.GetModelList("FileName like '%" + safeName + "%' AND BCType=''");
+                listModel = fileIndexSearchBll.GetModelList("FileName like '%" + safeName + "%' AND BCType=''");
               
 
                 InitialFindList(listModel, listModelOther);
@@ -889,10 +889,10 @@ namespace BELMETRO.UI.Project
 
             int index = axCell2.GetCurSheet();
 
-            ars.Checked = true;
-            aru.Checked = false;
-            art.Checked = false;
-            alh = ars.Checked ? 1 : 0;
+            buttonItemAlignLeft.Checked = true;
+            buttonItemAlignRight.Checked = false;
+            buttonItemAlignCenter.Checked = false;
+            alh = buttonItemAlignLeft.Checked ? 1 : 0;
 
 
             axCell2.GetFirstSelectedCell(ref y, ref x);
@@ -922,11 +922,11 @@ namespace BELMETRO.UI.Project
             int alh = 0;
             int align = 0;
 
-            ars.Checked = false;
-            aru.Checked = false;
-            art.Checked = true;
+            buttonItemAlignLeft.Checked = false;
+            buttonItemAlignRight.Checked = false;
+            buttonItemAlignCenter.Checked = true;
             int index = axCell2.GetCurSheet();
-            alh = art.Checked ? 4 : 0;
+            alh = buttonItemAlignCenter.Checked ? 4 : 0;
 
             axCell2.GetFirstSelectedCell(ref y, ref x);
             align = axCell2.GetCellAlign(y, x, index) & 56;
@@ -952,13 +952,13 @@ namespace BELMETRO.UI.Project
             int alh = 0;
             int align = 0;
 
-            ars.Checked = false;
-            aru.Checked = true;
-            art.Checked = false;
+            buttonItemAlignLeft.Checked = false;
+            buttonItemAlignRight.Checked = true;
+            buttonItemAlignCenter.Checked = false;
 
             int index = axCell2.GetCurSheet();
 
-            alh = aru.Checked ? 2 : 0;
+            alh = buttonItemAlignRight.Checked ? 2 : 0;
             axCell2.GetFirstSelectedCell(ref y, ref x);
             align = axCell2.GetCellAlign(y, x, index) & 56;
             align |= alh;
@@ -983,11 +983,11 @@ namespace BELMETRO.UI.Project
             int y = 0;
             int alh = 0;
             int align = 0;
-            arv.Checked = true;
-            arw.Checked = false;
-            arx.Checked = false;
+            buttonItemAlignTop.Checked = true;
+            buttonItemAlignBottom.Checked = false;
+            buttonItemAlignMiddle.Checked = false;
             int index = axCell2.GetCurSheet();
-            alh = arv.Checked ? 8 : 0;
+            alh = buttonItemAlignTop.Checked ? 8 : 0;
 
             axCell2.GetFirstSelectedCell(ref y, ref x);
             align = axCell2.GetCellAlign(y, x, index) & 7;
@@ -1013,11 +1013,11 @@ namespace BELMETRO.UI.Project
             int y = 0;
             int alh = 0;
             int align = 0;
-            arv.Checked = false;
-            arw.Checked = true;
-            arx.Checked = false;
+            buttonItemAlignTop.Checked = false;
+            buttonItemAlignBottom.Checked = true;
+            buttonItemAlignMiddle.Checked = false;
             int index = axCell2.GetCurSheet();
-            alh = arw.Checked ? 32 : 0;
+            alh = buttonItemAlignBottom.Checked ? 32 : 0;
 
             axCell2.GetFirstSelectedCell(ref y, ref x);
             align = axCell2.GetCellAlign(y, x, index) & 7;
@@ -1043,11 +1043,11 @@ namespace BELMETRO.UI.Project
             int y = 0;
             int alh = 0;
             int align = 0;
-            arv.Checked = false;
-            arw.Checked = false;
-            arx.Checked = true;
+            buttonItemAlignTop.Checked = false;
+            buttonItemAlignBottom.Checked = false;
+            buttonItemAlignMiddle.Checked = true;
             int index = axCell2.GetCurSheet();
-            alh = arx.Checked ? 16 : 0;
+            alh = buttonItemAlignMiddle.Checked ? 16 : 0;
 
             axCell2.GetFirstSelectedCell(ref y, ref x);
             align = axCell2.GetCellAlign(y, x, index) & 7;

@@ -33,9 +33,9 @@ namespace BELMETRO.UI.Project
             try
             {
                 panelMainEmpty.Visible = false;
-                if (selectItem == anv && axCell1 != null)
+                if (selectItem == dockItemTemplateSheet && axCell1 != null)
                     axCell1.ReadFromBuffer(buffer);
-                if (selectItem == anu)
+                if (selectItem == dockItemProjectSheet)
                 {
                     // A project buffer that is not a byte array returns before any panel is
                     // updated. panelMainEmpty is already hidden at this point.
@@ -51,48 +51,48 @@ namespace BELMETRO.UI.Project
                 // control is checked separately.
                 Action showTemplate = () =>
                 {
-                    anv.Visible = anv == selectItem && !anw.Selected;
-                    anv.Selected = anv == selectItem && !anw.Selected;
+                    dockItemTemplateSheet.Visible = dockItemTemplateSheet == selectItem && !dockItemDownload.Selected;
+                    dockItemTemplateSheet.Selected = dockItemTemplateSheet == selectItem && !dockItemDownload.Selected;
                     // The project block below sets this from the same expression, so the final
                     // value does not depend on which block runs last.
-                    axw.Visible = !anw.Selected && isUserTemplate;
+                    btnCustomTemplate.Visible = !dockItemDownload.Selected && isUserTemplate;
                 };
-                if (anv.InvokeRequired)
-                    anv.Invoke(showTemplate);
+                if (dockItemTemplateSheet.InvokeRequired)
+                    dockItemTemplateSheet.Invoke(showTemplate);
                 else
                     showTemplate();
 
                 Action showProject = () =>
                 {
-                    anu.Visible = anu == selectItem && !anw.Selected;
-                    anu.Selected = anu == selectItem && !anw.Selected;
-                    axw.Visible = !anw.Selected && isUserTemplate;
+                    dockItemProjectSheet.Visible = dockItemProjectSheet == selectItem && !dockItemDownload.Selected;
+                    dockItemProjectSheet.Selected = dockItemProjectSheet == selectItem && !dockItemDownload.Selected;
+                    btnCustomTemplate.Visible = !dockItemDownload.Selected && isUserTemplate;
                 };
-                if (anu.InvokeRequired)
-                    anu.Invoke(showProject);
+                if (dockItemProjectSheet.InvokeRequired)
+                    dockItemProjectSheet.Invoke(showProject);
                 else
                     showProject();
 
                 Action showExplorer = () =>
                 {
-                    anx.Visible = anx == selectItem;
-                    anx.Selected = anx == selectItem;
+                    dockItemCollection.Visible = dockItemCollection == selectItem;
+                    dockItemCollection.Selected = dockItemCollection == selectItem;
                 };
-                if (anx.InvokeRequired)
-                    anx.Invoke(showExplorer);
+                if (dockItemCollection.InvokeRequired)
+                    dockItemCollection.Invoke(showExplorer);
                 else
                     showExplorer();
 
                 Action showMessage = () =>
                 {
-                    anw.Visible = anw == selectItem || PathHelper.ShowMessagePanel;
+                    dockItemDownload.Visible = dockItemDownload == selectItem || PathHelper.ShowMessagePanel;
                     // When Visible is false the same expression is false, so this branch can only
                     // clear Selected.
-                    if (!anw.Visible)
-                        anw.Selected = anw == selectItem || PathHelper.ShowMessagePanel;
+                    if (!dockItemDownload.Visible)
+                        dockItemDownload.Selected = dockItemDownload == selectItem || PathHelper.ShowMessagePanel;
                 };
-                if (anw.InvokeRequired)
-                    anw.Invoke(showMessage);
+                if (dockItemDownload.InvokeRequired)
+                    dockItemDownload.Invoke(showMessage);
                 else
                     showMessage();
             }
@@ -201,12 +201,12 @@ namespace BELMETRO.UI.Project
             }
             if (returnModel != null)
             {
-                TX_ProjectBasicInfo basicInfo = bat.GetModel(returnModel.BasicInfoGuid);
+                TX_ProjectBasicInfo basicInfo = projectBasicInfoBll.GetModel(returnModel.BasicInfoGuid);
                 // When no record matches by guid, a record whose HardCoding equals the cell's Dna
                 // is tried. An empty Dna skips this step.
                 if (basicInfo == null && returnModel.Dna != "")
                 {
-                    List<TX_ProjectBasicInfo> basicInfoList = bat.GetModelList("HardCoding is not null");
+                    List<TX_ProjectBasicInfo> basicInfoList = projectBasicInfoBll.GetModelList("HardCoding is not null");
                     basicInfo = basicInfoList.Find(m => m.HardCoding == returnModel.Dna);
                 }
                 // Returning here also skips the date picker below. A cell with a detail record but
@@ -466,11 +466,11 @@ namespace BELMETRO.UI.Project
         private void myTreeViewKeyDown(object sender, KeyEventArgs e)
         {
             #region 快捷菜单触发
-            bcf();
+            UpdateProjectMenuItems();
             // F2 renames only when bit 256 of FileType is clear.
-            if (e.KeyCode == Keys.F2 && aod.SelectedNode != null)
+            if (e.KeyCode == Keys.F2 && treeProjectFiles.SelectedNode != null)
             {
-                var tag = aod.SelectedNode.Tag as TX_ProjectFile;
+                var tag = treeProjectFiles.SelectedNode.Tag as TX_ProjectFile;
                 if (tag != null && (tag.FileType & 256) == 0)
                     menuItemRename_Click(this, e);
             }
@@ -484,8 +484,8 @@ namespace BELMETRO.UI.Project
             }
             if (e.KeyCode == Keys.Down || e.KeyCode == Keys.Up)
             {
-                aod.AfterSelect -= new TreeViewEventHandler(tvBasicInfo_NodeMouseClick);
-                aod.AfterSelect += new TreeViewEventHandler(tvBasicInfo_NodeMouseClick);
+                treeProjectFiles.AfterSelect -= new TreeViewEventHandler(tvBasicInfo_NodeMouseClick);
+                treeProjectFiles.AfterSelect += new TreeViewEventHandler(tvBasicInfo_NodeMouseClick);
             }
             // Comparing with CompareTo(Keys.Control) == 0 requires Ctrl alone; adding Shift or Alt
             // does not match.
@@ -568,20 +568,20 @@ namespace BELMETRO.UI.Project
                     WaitingForm.Show(this, "正在定位... ");
                     TreeNode[] nodes = new TreeNode[] { };
                     // The project is already open, so only the database path changes before the
-                    // search in aod.
+                    // search in treeProjectFiles.
                     if (index.TemplateRootId == PathHelper.CurrentProjectPath.ProjectGuidId)//如果跳转工程是打开的
                     {
                         PathHelper.ProjectDbPath = index.DBPath;
-                        nodes = aod.Nodes.Find(index.FileGuid, true);
+                        nodes = treeProjectFiles.Nodes.Find(index.FileGuid, true);
                         if (nodes.Length > 0)
                         {
                             TreeNodeMouseClickEventArgs node = new TreeNodeMouseClickEventArgs(nodes[0],
                                          System.Windows.Forms.MouseButtons.Left, 0, 0, 0);
                             ExecuteUpTree_NodeMouseClick(this, node);
                             tabMessage.Select();
-                            aod.Select();
-                            aod.Focus();
-                            aod.SelectedNode = nodes[0];
+                            treeProjectFiles.Select();
+                            treeProjectFiles.Focus();
+                            treeProjectFiles.SelectedNode = nodes[0];
                             WaitingForm.Hide(this);
                         }
                         else
@@ -593,28 +593,28 @@ namespace BELMETRO.UI.Project
                     else//工程是未打开的
                     {
                         // The project is not open. Its combo item is selected and the database
-                        // path switched before aus is searched. Only the first matching
+                        // path switched before treeOtherProjectFiles is searched. Only the first matching
                         // item is used.
-                        foreach (ComboItem item in aut.Items)
+                        foreach (ComboItem item in comboOtherProject.Items)
                         {
                             TX_ProjectDetail tpfile = item.Tag as TX_ProjectDetail;
                             if (tpfile == null)
                                 continue;
                             if (tpfile.ProjectGuidId != index.TemplateRootId)
                                 continue;
-                            aut.SelectedItem = item;
+                            comboOtherProject.SelectedItem = item;
                             ProjectBll.SetProjectDal(false);
                             PathHelper.ProjectDbPath = tpfile.FilePath;
                             panelLocProject.Selected = true;
-                            nodes = aus.Nodes.Find(index.FileGuid, true);
+                            nodes = treeOtherProjectFiles.Nodes.Find(index.FileGuid, true);
                             if (nodes.Length > 0)
                             {
                                 TreeNodeMouseClickEventArgs node =
                                         new TreeNodeMouseClickEventArgs(nodes[0], System.Windows.Forms.MouseButtons.Left, 0, 0, 0);
                                 tvw_flDir_NodeMouseClick(this, node);
-                                aus.Select();
-                                aus.Focus();
-                                aus.SelectedNode = nodes[0];
+                                treeOtherProjectFiles.Select();
+                                treeOtherProjectFiles.Focus();
+                                treeOtherProjectFiles.SelectedNode = nodes[0];
                                 WaitingForm.Hide(this);
                             }
                             else
@@ -637,16 +637,16 @@ namespace BELMETRO.UI.Project
                         WaitingForm.Show(this, "正在定位... ");
                         PathHelper.TemplatePath = templatefile.FilePath;
                         panelLocTemplate.Selected = true;
-                        TreeNode[] nodes = aup.Nodes.Find(index.FileGuid, true);
+                        TreeNode[] nodes = treeTemplateFiles.Nodes.Find(index.FileGuid, true);
                         if (nodes.Length > 0 && nodes[0] != null)
                         {
                             TreeNodeMouseClickEventArgs node =
                                    new TreeNodeMouseClickEventArgs(nodes[0], System.Windows.Forms.MouseButtons.Left, 0, 0, 0);
                             DesignTree_NodeMouseClick(this, node);
                             panelLocTemplate.Selected = true;
-                            aup.Select();
-                            aup.Focus();
-                            aup.SelectedNode = nodes[0];
+                            treeTemplateFiles.Select();
+                            treeTemplateFiles.Focus();
+                            treeTemplateFiles.SelectedNode = nodes[0];
                             WaitingForm.Hide(this);
                         }
                         else
@@ -668,7 +668,7 @@ namespace BELMETRO.UI.Project
         /// </summary>
         private void buttonTemplateOk_Click(object sender, EventArgs e)
         {
-            TreeNode node = aum.SelectedNode;
+            TreeNode node = treeFindResults.SelectedNode;
             TreeNodeMouseClickEventArgs node1 = new TreeNodeMouseClickEventArgs(node,
                            System.Windows.Forms.MouseButtons.Left, 0, 0, 0);
             this.rebuiltSearch_NodeMouseClick(this, node1);
@@ -697,9 +697,9 @@ namespace BELMETRO.UI.Project
         {
             try
             {
-                if (aup.SelectedNode == null)
+                if (treeTemplateFiles.SelectedNode == null)
                     return;
-                TreeNode selectedNode = aup.SelectedNode;
+                TreeNode selectedNode = treeTemplateFiles.SelectedNode;
                 // The node's Tag text is used as the template file guid.
                 TX_TemplateFile templateFile = FileBll.GetModel(selectedNode.Tag.ToString());
                 if (templateFile == null)
@@ -730,7 +730,7 @@ namespace BELMETRO.UI.Project
         }
         private void contextMenuSearch_Opening(object sender, CancelEventArgs e)
         {
-            menuItemLocate.Enabled = aum.SelectedNode != null;
+            menuItemLocate.Enabled = treeFindResults.SelectedNode != null;
         }
         /// <summary>
         /// Rebuilds the bookmark list from the custom template and from the current and new project
@@ -776,7 +776,7 @@ namespace BELMETRO.UI.Project
         }
         private void contextMenuTemplateTree_Opening(object sender, CancelEventArgs e)
         {
-            menuItemOpenFile.Enabled = aus.SelectedNode != null;
+            menuItemOpenFile.Enabled = treeOtherProjectFiles.SelectedNode != null;
         }
 
         /// <summary>
@@ -792,31 +792,31 @@ namespace BELMETRO.UI.Project
             {
                 case 0:
                     {
-                        avr.BackgroundImage = AppHelper.Is2010AndUp() ?
+                        panelAdBanner.BackgroundImage = AppHelper.Is2010AndUp() ?
                             Properties.Resources._1a : Properties.Resources._1;
                         break;
                     }
                 case 1:
                     {
-                        avr.BackgroundImage = AppHelper.Is2010AndUp() ?
+                        panelAdBanner.BackgroundImage = AppHelper.Is2010AndUp() ?
                             Properties.Resources._2a : Properties.Resources._2;
                         break;
                     }
                 case 2:
                     {
-                        avr.BackgroundImage = AppHelper.Is2010AndUp() ?
+                        panelAdBanner.BackgroundImage = AppHelper.Is2010AndUp() ?
                             Properties.Resources._3a : Properties.Resources._3;
                         break;
                     }
                 case 3:
                     {
-                        avr.BackgroundImage = AppHelper.Is2010AndUp() ?
+                        panelAdBanner.BackgroundImage = AppHelper.Is2010AndUp() ?
                             Properties.Resources._4a : Properties.Resources._4;
                         break;
                     }
                 case 4:
                     {
-                        avr.BackgroundImage = AppHelper.Is2010AndUp() ?
+                        panelAdBanner.BackgroundImage = AppHelper.Is2010AndUp() ?
                             Properties.Resources._5a : Properties.Resources._5;
                         break;
                     }
@@ -836,8 +836,8 @@ namespace BELMETRO.UI.Project
                 }
                 try
                 {
-                    if (baj == null)
-                        baj = new ProgressDialog();
+                    if (progressDialog == null)
+                        progressDialog = new ProgressDialog();
                     // AddSelfTemplateFile runs on a worker thread while ShowDialog blocks the UI
                     // thread. Exceptions on that thread are not caught by the catch below.
                     var ts = new System.Threading.ThreadStart(() =>
@@ -847,7 +847,7 @@ namespace BELMETRO.UI.Project
                         });
                     var mythread = new System.Threading.Thread(ts);
                     mythread.Start();
-                    baj.ShowDialog();
+                    progressDialog.ShowDialog();
                 }
                 catch (Exception exp)
                 {

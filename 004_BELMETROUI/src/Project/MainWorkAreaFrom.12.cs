@@ -99,18 +99,18 @@ namespace BELMETRO.UI.Project
             Rectangle rectSelect = new Rectangle(Width / 2, Height / 2, width, height);
             // The existing capture form is reused while it is alive. A new CaptureImageFrm is
             // created only after the old one has been disposed.
-            if (bar == null || bar.IsDisposed) bar = new CaptureImageFrm();
-            bar.InsertImageProcess -= new InsertImageHandler(form_InsertImageProcess);
-            bar.GetSelectRectangle -= new ProjectEventHandler(frm18_GetSelectRectangle);
-            bar.InsertImageProcess += new InsertImageHandler(form_InsertImageProcess);
-            bar.GetSelectRectangle +=new ProjectEventHandler(frm18_GetSelectRectangle);
-            bar.SelectRectanle = rectSelect;
-            bar.Show();
-            bar.Owner = this;
+            if (captureImageForm == null || captureImageForm.IsDisposed) captureImageForm = new CaptureImageFrm();
+            captureImageForm.InsertImageProcess -= new InsertImageHandler(form_InsertImageProcess);
+            captureImageForm.GetSelectRectangle -= new ProjectEventHandler(frm18_GetSelectRectangle);
+            captureImageForm.InsertImageProcess += new InsertImageHandler(form_InsertImageProcess);
+            captureImageForm.GetSelectRectangle +=new ProjectEventHandler(frm18_GetSelectRectangle);
+            captureImageForm.SelectRectanle = rectSelect;
+            captureImageForm.Show();
+            captureImageForm.Owner = this;
         }
         /// <summary>
         /// Recomputes the target rectangle from the current cell whenever the capture form asks for
-        /// it. It only updates bar when bar exists.
+        /// it. It only updates captureImageForm when captureImageForm exists.
         /// </summary>
         void frm18_GetSelectRectangle(object sender, EventArgs e)
         {
@@ -131,7 +131,7 @@ namespace BELMETRO.UI.Project
                 for (int j = 0; j < nMerCol2 - nMerCol1 + 1; j++) width += axCell2.GetColWidth(1, nMerCol1 + j, nCurSheet);
             }
             Rectangle rectSelect = new Rectangle(Width / 2, Height / 2, width, height);
-            if (bar != null) bar.SelectRectanle = rectSelect;
+            if (captureImageForm != null) captureImageForm.SelectRectanle = rectSelect;
         }
         void toolStripMenuItemShotPicture_Click1(object sender, EventArgs e)
         {
@@ -176,7 +176,7 @@ namespace BELMETRO.UI.Project
                         // Waits at most one second for the new process to become idle before its
                         // main window handle is read.
                         process_win.WaitForInputIdle(1000);
-                        biw(process_win.MainWindowHandle, this.Handle);
+                        SetParent(process_win.MainWindowHandle, this.Handle);
                         ShowWindow(process_win.MainWindowHandle, 3);
                     }
                     //=====第三段
@@ -210,11 +210,11 @@ namespace BELMETRO.UI.Project
             // ini entry.
             if (File.Exists(FileHelper.startupPath + "\\template\\初始风格.xml") == true)
             {
-                anb.LoadLayout(FileHelper.startupPath + "\\template\\初始风格.xml");
+                dotNetBarManager.LoadLayout(FileHelper.startupPath + "\\template\\初始风格.xml");
                 // Exactly one of the three style items is left checked.
-                awq.Checked = true;
-                awr.Checked = false;
-                aws.Checked = false;
+                buttonItemStandardStyle.Checked = true;
+                buttonItemTidyStyle.Checked = false;
+                buttonItemNewStyle.Checked = false;
 
                 // The level is set before ChangeLayout is called, because ChangeLayout receives the value read back
                 // through GetUiLevel.
@@ -235,12 +235,12 @@ namespace BELMETRO.UI.Project
         {
             if (File.Exists(FileHelper.startupPath + "\\template\\整洁风格.xml") == true)
             {
-                anb.LoadLayout(FileHelper.startupPath + "\\template\\整洁风格.xml");
-                awr.Checked = true;
-                aws.Checked = false;
+                dotNetBarManager.LoadLayout(FileHelper.startupPath + "\\template\\整洁风格.xml");
+                buttonItemTidyStyle.Checked = true;
+                buttonItemNewStyle.Checked = false;
                 SystemFlag.SetUiLevel("专业级");
                 SaveStartupPathFile("专业级");
-                awq.Checked = false;
+                buttonItemStandardStyle.Checked = false;
                 if (ChangeLayout != null) ChangeLayout((SystemFlag.GetUiLevel()));
             }
         }
@@ -253,10 +253,10 @@ namespace BELMETRO.UI.Project
         {                                                            
             if (File.Exists(FileHelper.startupPath+ "\\template\\新式风格.xml") == true)
             {
-                anb.LoadLayout(FileHelper.startupPath + "\\template\\新式风格.xml");
-                aws.Checked = true;
-                awr.Checked = false;
-                awq.Checked = false;
+                dotNetBarManager.LoadLayout(FileHelper.startupPath + "\\template\\新式风格.xml");
+                buttonItemNewStyle.Checked = true;
+                buttonItemTidyStyle.Checked = false;
+                buttonItemStandardStyle.Checked = false;
                 SystemFlag.SetUiLevel("定额管理级");
                 SaveStartupPathFile("定额管理级");
                 if (ChangeLayout != null) ChangeLayout((SystemFlag.GetUiLevel()));
@@ -312,7 +312,7 @@ namespace BELMETRO.UI.Project
         private void buttonItemSaveLayout_Click(object sender, EventArgs e)
         {
             // Saved under its own file name, so the three style layout files are not overwritten.
-            anb.SaveLayout(FileHelper.startupPath + "\\template\\Office.xml");
+            dotNetBarManager.SaveLayout(FileHelper.startupPath + "\\template\\Office.xml");
         }
         /// <summary>
         /// 
@@ -336,16 +336,16 @@ namespace BELMETRO.UI.Project
             axCell2.SaveFile(FileHelper.startupPath + "\\template\\" + "密码文件.cel", 1);
             axCell2.OpenFile(FileHelper.startupPath + "\\template\\" + "密码文件.cel", "");
 
-            // In both branches Frm1_Layout runs while axx is still visible.
-            if (axx.Visible == false)
+            // In both branches Frm1_Layout runs while splitterAutoFill is still visible.
+            if (splitterAutoFill.Visible == false)
             {
-                axx.Visible = true;
+                splitterAutoFill.Visible = true;
                 Frm1_Layout(this, e);
             }
             else
             {
                 Frm1_Layout(this, e);
-                axx.Visible = false;
+                splitterAutoFill.Visible = false;
             }
         }  
         #endregion
@@ -398,14 +398,14 @@ namespace BELMETRO.UI.Project
                 for (int j = 0; j < nMerCol2 - nMerCol1 + 1; j++) width += axCell2.GetColWidth(1, nMerCol1 + j, nCurSheet);
             }
             Rectangle rectSelect = new Rectangle(Width / 2, Height / 2, width, height);
-            if (bar == null || bar.IsDisposed) bar = new CaptureImageFrm();
-            bar.InsertImageProcess -= new InsertImageHandler(form_InsertImageProcess);
-            bar.GetSelectRectangle -= new ProjectEventHandler(frm18_GetSelectRectangle);
-            bar.InsertImageProcess += new InsertImageHandler(form_InsertImageProcess);
-            bar.GetSelectRectangle += new ProjectEventHandler(frm18_GetSelectRectangle);
-            bar.SelectRectanle = rectSelect;
-            bar.Show();
-            bar.Owner = this;
+            if (captureImageForm == null || captureImageForm.IsDisposed) captureImageForm = new CaptureImageFrm();
+            captureImageForm.InsertImageProcess -= new InsertImageHandler(form_InsertImageProcess);
+            captureImageForm.GetSelectRectangle -= new ProjectEventHandler(frm18_GetSelectRectangle);
+            captureImageForm.InsertImageProcess += new InsertImageHandler(form_InsertImageProcess);
+            captureImageForm.GetSelectRectangle += new ProjectEventHandler(frm18_GetSelectRectangle);
+            captureImageForm.SelectRectanle = rectSelect;
+            captureImageForm.Show();
+            captureImageForm.Owner = this;
         }
         private void buttonItemPaintPicture_Click(object sender, EventArgs e)
         {
@@ -444,7 +444,7 @@ namespace BELMETRO.UI.Project
                     {
                         process_win.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
                         process_win.WaitForInputIdle(1000);
-                        biw(process_win.MainWindowHandle, this.Handle);
+                        SetParent(process_win.MainWindowHandle, this.Handle);
                         ShowWindow(process_win.MainWindowHandle, 3);
                     }
                     //画图程序退出后插入图片
@@ -471,19 +471,19 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         public void buttonItemExpland_Click(object sender, EventArgs e)
         {
-            // Does nothing without a selected file. Template files use aup and all other files use
-            // aod. With no selected node, the whole tree is expanded.
+            // Does nothing without a selected file. Template files use treeTemplateFiles and all other files use
+            // treeProjectFiles. With no selected node, the whole tree is expanded.
             if (MainModel.ProjectFileSelect != null)
             { 
                 if (MainModel.ProjectFileSelect is BELMETRO.Model.TX_TemplateFile)
                 {
-                    if (aup.SelectedNode == null) aup.ExpandAll();
-                    else aup.SelectedNode.ExpandAll();
+                    if (treeTemplateFiles.SelectedNode == null) treeTemplateFiles.ExpandAll();
+                    else treeTemplateFiles.SelectedNode.ExpandAll();
                 }
                 else
                 {
-                    if (aod.SelectedNode == null) aod.ExpandAll();
-                    else aod.SelectedNode.ExpandAll();
+                    if (treeProjectFiles.SelectedNode == null) treeProjectFiles.ExpandAll();
+                    else treeProjectFiles.SelectedNode.ExpandAll();
                 }
 
             }
@@ -502,13 +502,13 @@ namespace BELMETRO.UI.Project
                     // Collapse closes only the selected node, while expanding opens every
                     // descendant. Reopening the node therefore restores its children's previous
                     // state.
-                    if (aup.SelectedNode == null) aup.CollapseAll();
-                    else aup.SelectedNode.Collapse();
+                    if (treeTemplateFiles.SelectedNode == null) treeTemplateFiles.CollapseAll();
+                    else treeTemplateFiles.SelectedNode.Collapse();
                 }
                 else
                 {
-                    if (aod.SelectedNode == null) aod.CollapseAll();
-                    else aod.SelectedNode.Collapse();
+                    if (treeProjectFiles.SelectedNode == null) treeProjectFiles.CollapseAll();
+                    else treeProjectFiles.SelectedNode.Collapse();
                 }
 
             }
@@ -574,10 +574,10 @@ namespace BELMETRO.UI.Project
                     }
                 }
                 //改变树状视图
-                aub.SelectedIndexChanged -= new EventHandler(comboEdit_SelectedIndexChanged);
-                aub.SelectedNode = bau;
-                aub.SelectedIndexChanged += new EventHandler(comboEdit_SelectedIndexChanged);
-                RefreshBasicInfos(bat.GetModelList(""), null, null);
+                treeBasicInfo.SelectedIndexChanged -= new EventHandler(comboEdit_SelectedIndexChanged);
+                treeBasicInfo.SelectedNode = nodeBasicInfoNone;
+                treeBasicInfo.SelectedIndexChanged += new EventHandler(comboEdit_SelectedIndexChanged);
+                RefreshBasicInfos(projectBasicInfoBll.GetModelList(""), null, null);
             }
         }
         #endregion

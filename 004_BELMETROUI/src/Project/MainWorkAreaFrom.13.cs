@@ -24,7 +24,7 @@ namespace BELMETRO.UI.Project
             try
             {
 
-                if (this.aod.SelectedNode == null) return;
+                if (this.treeProjectFiles.SelectedNode == null) return;
                 // The note of cell (0,0) on sheet 0 holds the sheet's XML, including the saved
                 // formula parameters under "ParamName".
                 string note = axCell2.GetCellNote(0, 0, 0);
@@ -48,10 +48,10 @@ namespace BELMETRO.UI.Project
                 //更新填值区域的值
                 if (!string.IsNullOrEmpty(note)) count = this.UpdateAllFillValue(note, this.axCell2, CurrentState.GetProjectSetting().IsCollect, afc, selectIndexs);
 
-                this.bbe = null;
-                this.bbc = null;
-                this.bbd = null;
-                this.bak.Clear();
+                this.workingFileNode = null;
+                this.newNodeToSelect = null;
+                this.foundProjectFileNode = null;
+                this.randomFillParams.Clear();
                 if (count > 0)
                 {
                     return;
@@ -59,7 +59,7 @@ namespace BELMETRO.UI.Project
 
                 // The parameter list is rebuilt on every run, so entries from an earlier run never
                 // add cells to this one.
-                this.bbh.Clear();
+                this.autoFillParamList.Clear();
                 var curSheet = axCell2.GetCurSheet();
                 var sheetCount = axCell2.GetTotalSheets();
                 col = axCell2.GetCols(curSheet);
@@ -124,7 +124,7 @@ namespace BELMETRO.UI.Project
                             // filled.
                             if (mainKey.Contains("Nr")) continue; //去除样本数量指标
                             var cases = new List<string>();
-                            if (!bbh.Exists(delegate(InputAutoFillParam.AutoFillParams p) { return p.MainKey == mainKey; })) //如果当前自动填值中包含填值方格
+                            if (!autoFillParamList.Exists(delegate(InputAutoFillParam.AutoFillParams p) { return p.MainKey == mainKey; })) //如果当前自动填值中包含填值方格
                             {
                                 var pl = new List<string>();
                                 // A cell marked "·D·" joins the fill area only when it is also
@@ -192,14 +192,14 @@ namespace BELMETRO.UI.Project
                                                 // again.
                                                 if (!eParams.ContainsKey(ch.ToString()))
                                                 {
-                                                    if (!bbh.Exists(ff1 ?? (ff1 = delegate(InputAutoFillParam.AutoFillParams p) { return p.Key == ch.ToString(); })))
+                                                    if (!autoFillParamList.Exists(ff1 ?? (ff1 = delegate(InputAutoFillParam.AutoFillParams p) { return p.Key == ch.ToString(); })))
                                                     {
-                                                        if (!bbh.Exists(ff2 ?? (ff2 = delegate(InputAutoFillParam.AutoFillParams p) { return p.MaxValue == GetValue(af.MaxValue, s); })))
+                                                        if (!autoFillParamList.Exists(ff2 ?? (ff2 = delegate(InputAutoFillParam.AutoFillParams p) { return p.MaxValue == GetValue(af.MaxValue, s); })))
                                                         {
                                                             af.Key = ch.ToString();
-                                                            bbh.Add(af);
+                                                            autoFillParamList.Add(af);
 
-                                                            var paramFrm = new InputAutoFillParam(bbh);
+                                                            var paramFrm = new InputAutoFillParam(autoFillParamList);
                                                             paramFrm.UpdateParams += paramFrm_UpdateParams;
                                                             // On OK the dialog has already saved the parameters
                                                             // through paramFrm_UpdateParams, so they are re-read
@@ -234,9 +234,9 @@ namespace BELMETRO.UI.Project
                                                     }
                                                     // A letter that already has a list entry is skipped
                                                     // for this cell.
-                                                    if (bbh.Exists(ff3 ?? (ff3 = delegate(InputAutoFillParam.AutoFillParams p) { return p.Key == ch.ToString(); }))) continue;
-                                                    if (!bbh.Exists(ff4 ?? (ff4 = delegate(InputAutoFillParam.AutoFillParams p) { return p.Key == ch.ToString(); }))) continue;
-                                                    var ap = bbh.Find(ff5 ?? (ff5 = delegate(InputAutoFillParam.AutoFillParams p) { return p.Key == ch.ToString(); }));
+                                                    if (autoFillParamList.Exists(ff3 ?? (ff3 = delegate(InputAutoFillParam.AutoFillParams p) { return p.Key == ch.ToString(); }))) continue;
+                                                    if (!autoFillParamList.Exists(ff4 ?? (ff4 = delegate(InputAutoFillParam.AutoFillParams p) { return p.Key == ch.ToString(); }))) continue;
+                                                    var ap = autoFillParamList.Find(ff5 ?? (ff5 = delegate(InputAutoFillParam.AutoFillParams p) { return p.Key == ch.ToString(); }));
                                                     s2 = s2.Replace(ap.Key , ap.Value);
                                                     s1 = s1.Replace(ap.Key ,ap.Value);
                                                     s1 = ExectueString(s1).ToString();
@@ -244,7 +244,7 @@ namespace BELMETRO.UI.Project
                                                     af.Key = ch.ToString();
                                                     af.MaxValue = s2;
                                                     af.MinValue = s1;
-                                                    bbh.Add(af);
+                                                    autoFillParamList.Add(af);
                                                     continue;
                                                 }
                                             }
@@ -266,32 +266,32 @@ namespace BELMETRO.UI.Project
                                                     af.Key = ch.ToString();
                                                     af.MaxValue = s2;
                                                     af.MinValue = s1;
-                                                    bbh.Add(af);
+                                                    autoFillParamList.Add(af);
                                                 }
                                             }
                                         }
                                     }
                                     else
-                                        bbh.Add(af);  
+                                        autoFillParamList.Add(af);  
                                     
                                 }
                                 else
-                                    bbh.Add(af);
+                                    autoFillParamList.Add(af);
                             }
                             else
                             {
                                 // The group already exists, so this cell is appended to the fill
                                 // area of every entry with the same group key.
-                                bbh.ForEach(listAction ?? (listAction = delegate(InputAutoFillParam.AutoFillParams p) { if (p.MainKey == mainKey) p.CellArea.Add(cell); }));
+                                autoFillParamList.ForEach(listAction ?? (listAction = delegate(InputAutoFillParam.AutoFillParams p) { if (p.MainKey == mainKey) p.CellArea.Add(cell); }));
                             }
                         }
                     }
                 }
                 int id = 0;
                 // An image is added only when there is something to fill. Without a config, the
-                // path in bam is used.
-                if (bbh.Count > 0) id = axCell2.AddImage(afc == null ? this.bam : afc.ImagePath);
-                foreach (var af in bbh)
+                // path in defaultFillImagePath is used.
+                if (autoFillParamList.Count > 0) id = axCell2.AddImage(afc == null ? this.defaultFillImagePath : afc.ImagePath);
+                foreach (var af in autoFillParamList)
                 {
                     if (!string.IsNullOrEmpty(af.MinValue) && !string.IsNullOrEmpty(af.MaxValue))
                     {
@@ -445,7 +445,7 @@ namespace BELMETRO.UI.Project
             // distinct cells may change.
             for (var i = 0; i < digit; i++)
             {
-                var sydecimal = bao.Next(0, cells.Length);
+                var sydecimal = randomCellPicker.Next(0, cells.Length);
                 var ss = RandomNumFrom1(maxValue, sValue, dec, isRdmMax, digitWeight);
                 string sdd =  dec ? ss.ToString() : Convert.ToInt32(ss.ToString()).ToString();
                 string[] vs = cells[sydecimal].Split(new char[] { '\x0001' });
@@ -471,7 +471,7 @@ namespace BELMETRO.UI.Project
         {
             // The dialog's list replaces the field list, so AutoFillContent continues with the
             // edited entries.
-            bbh = e.AFPS;
+            autoFillParamList = e.AFPS;
             XmlDocument xmlDoc = new XmlDocument();
             string xmlString = axCell2.GetCellNote(0, 0, 0);
             if (xmlString != "") xmlDoc.LoadXml(xmlString);
@@ -479,7 +479,7 @@ namespace BELMETRO.UI.Project
             if (xmlString != "" && !string.IsNullOrEmpty(BELMETRO.Common.XmlHelper.ReadXML(xmlString, "ParamName", "démab")))
             {
                 var someXy = "";
-                foreach (var afg in bbh)
+                foreach (var afg in autoFillParamList)
                 {
                     // Pairs are prepended and entries with an empty key or value are dropped. For
                     // example, a=1 then b=2 gives "b=2;a=1;".
@@ -492,7 +492,7 @@ namespace BELMETRO.UI.Project
             {
 
                 var someXy = "";
-                foreach (var afg in bbh)
+                foreach (var afg in autoFillParamList)
                 {
                     if (afg.Key != "" && afg.Value != "") someXy = afg.Key + "=" + afg.Value + ";" + someXy; 
                 }
@@ -510,9 +510,9 @@ namespace BELMETRO.UI.Project
             // Only the second node is used, so fewer than two nodes means nothing is collected.
             if (subNodeList.Count < 2) return;
             var subxmlnode = subNodeList[1];
-            // AutoFillContent clears bbe, so after a fill nothing is collected until it is set
+            // AutoFillContent clears workingFileNode, so after a fill nothing is collected until it is set
             // again.
-            if (this.bbe != null) AddCollectFiles(subxmlnode, this.bbe);
+            if (this.workingFileNode != null) AddCollectFiles(subxmlnode, this.workingFileNode);
         }
 
         public void buttonItemCommonInfo_Click(object sender, EventArgs e)

@@ -26,30 +26,30 @@ namespace BELMETRO.UI.Project
         {
             TreeNodeMouseClickEventArgs me = new TreeNodeMouseClickEventArgs(e.Node, MouseButtons.Left, 0, 0, 0);
             this.ExecuteUpTree_NodeMouseClick(this, me);
-            this.aod.Focus();
+            this.treeProjectFiles.Focus();
         }
         private void tvFile_NodeMouseClick(object sender, TreeViewEventArgs e)
         {
             TreeNodeMouseClickEventArgs me = new TreeNodeMouseClickEventArgs(e.Node, MouseButtons.Left, 0, 0, 0);
             this.DesignTree_NodeMouseClick(this, me);
-            this.aup.Focus();
+            this.treeTemplateFiles.Focus();
         }
         private void tvMainProject_NodeMouseClick(object sender, TreeViewEventArgs e)
         {
             TreeNodeMouseClickEventArgs me = new TreeNodeMouseClickEventArgs(e.Node, MouseButtons.Left, 0, 0, 0);
             this.tvw_flDir_NodeMouseClick(this, me);
-            this.aus.Focus();
+            this.treeOtherProjectFiles.Focus();
         }
         private void TreeView_KeyDown(object sender, KeyEventArgs e)
         {
             // Arrow-key moves in the file tree reach the click handler through AfterSelect.
             if ((e.KeyCode == Keys.Down) || (e.KeyCode == Keys.Up))
-                aup.AfterSelect += new TreeViewEventHandler(this.tvFile_NodeMouseClick);
+                treeTemplateFiles.AfterSelect += new TreeViewEventHandler(this.tvFile_NodeMouseClick);
         }
         private void TreeView_KeyDown1(object sender, KeyEventArgs e)
         {
             if ((e.KeyCode == Keys.Down) || (e.KeyCode == Keys.Up))
-                aus.AfterSelect += new TreeViewEventHandler(this.tvMainProject_NodeMouseClick);
+                treeOtherProjectFiles.AfterSelect += new TreeViewEventHandler(this.tvMainProject_NodeMouseClick);
         }
 
         /// <summary>
@@ -102,16 +102,16 @@ namespace BELMETRO.UI.Project
         /// <summary>A worker for a job behind the progress dialog: an exception is shown as a warning and closes the dialog.</summary>
         private Thread ProgressWorker(Action work)
         {
-            return new Thread(() => { try { work(); } catch (Exception ex) { TBMessage.Waring(ex.Message); this.baj?.BeginInvoke(new Action(this.baj.Close)); } });
+            return new Thread(() => { try { work(); } catch (Exception ex) { TBMessage.Waring(ex.Message); this.progressDialog?.BeginInvoke(new Action(this.progressDialog.Close)); } });
         }
 
         private void btnAutoCollect_Click(object sender, EventArgs e)
         {
-            if (baj == null)
+            if (progressDialog == null)
             {
-                baj = new ProgressDialog();
+                progressDialog = new ProgressDialog();
             }
-            baj.Text = "9527_NEW.tbfl_tbfl.AutoActive";
+            progressDialog.Text = "9527_NEW.tbfl_tbfl.AutoActive";
             // The worker thread is started before ShowDialog because ShowDialog blocks this
             // handler. The worker ends the dialog through BeginInvoke once it is done.
             // CheckForIllegalCrossThreadCalls is static, so it applies to every control in the
@@ -119,7 +119,7 @@ namespace BELMETRO.UI.Project
             Thread thread = ProgressWorker(this.AutoCollect);
             Control.CheckForIllegalCrossThreadCalls = false;
             thread.Start();
-            this.baj.ShowDialog();
+            this.progressDialog.ShowDialog();
         }
         /// <summary>
         /// Runs on a worker thread. The selected node's tag must be a TX_ProjectFile, otherwise
@@ -127,17 +127,17 @@ namespace BELMETRO.UI.Project
         /// </summary>
         public void AutoCollect()
         {
-            TX_ProjectFile projectFile = this.aod.SelectedNode.Tag as TX_ProjectFile;
+            TX_ProjectFile projectFile = this.treeProjectFiles.SelectedNode.Tag as TX_ProjectFile;
 
             if (null == projectFile)
             {
-                this.baj?.BeginInvoke(new Action(this.baj.Close));
+                this.progressDialog?.BeginInvoke(new Action(this.progressDialog.Close));
                 return;
             }
-            this.bbe = aod.SelectedNode;
+            this.workingFileNode = treeProjectFiles.SelectedNode;
             TX_ProjectFileContent m = projectContentBll.GetModel(projectFile.Guid, projectFile.ProjectId);
-            auy.ReadFromBuffer(m.Content);
-            string xml = auy.GetCellNote(0, 0, 0);
+            axCellOffscreen.ReadFromBuffer(m.Content);
+            string xml = axCellOffscreen.GetCellNote(0, 0, 0);
 
             if (!string.IsNullOrEmpty(xml))
             {
@@ -151,7 +151,7 @@ namespace BELMETRO.UI.Project
                     if (CurrentProjectManager.GetModel() != null)
                     {
                         //获取当前节点
-                        TreeNode[] curNode = aod.Nodes.Find(projectFile.Guid, true);
+                        TreeNode[] curNode = treeProjectFiles.Nodes.Find(projectFile.Guid, true);
                         if (curNode.Length > 0)
                         {
                             AddCollectFiles(node, curNode[0]);
@@ -159,17 +159,17 @@ namespace BELMETRO.UI.Project
                     }
                 }
             }
-            if (this.baj != null)
+            if (this.progressDialog != null)
             {
-                this.baj.UpdateProgress(100);
+                this.progressDialog.UpdateProgress(100);
             }
             // BeginInvoke posts Close to the dialog's thread without waiting, so the worker can
             // return while the dialog closes.
-            if ((this.baj != null) && this.baj.InvokeRequired)
+            if ((this.progressDialog != null) && this.progressDialog.InvokeRequired)
             {
-                this.baj.BeginInvoke(new Action(delegate
+                this.progressDialog.BeginInvoke(new Action(delegate
                 {
-                    this.baj.Close();
+                    this.progressDialog.Close();
                 }));
             }
         }
@@ -181,25 +181,25 @@ namespace BELMETRO.UI.Project
             // After Dispose, IsDisposed is true, so a fresh AxCell is created for every fill.
             // Login and LocalizeControl run between BeginInit and EndInit, after the control has
             // been added to the form.
-            this.baw?.Dispose();
-            if (this.baw == null || this.baw.IsDisposed)
+            this.axCellBuffer?.Dispose();
+            if (this.axCellBuffer == null || this.axCellBuffer.IsDisposed)
             {
-                this.baw = new AxCell();
-                this.baw.BeginInit();
-                this.Controls.Add(this.baw);
-                this.baw.Login("CAPTION_COMMON_110", "CAPTION_COMMON_109", "CAPTION_COMMON_103");
-                this.baw.LocalizeControl(2052);
-                this.baw.EndInit();
+                this.axCellBuffer = new AxCell();
+                this.axCellBuffer.BeginInit();
+                this.Controls.Add(this.axCellBuffer);
+                this.axCellBuffer.Login("CAPTION_COMMON_110", "CAPTION_COMMON_109", "CAPTION_COMMON_103");
+                this.axCellBuffer.LocalizeControl(2052);
+                this.axCellBuffer.EndInit();
             }
-            if (this.baj == null)
+            if (this.progressDialog == null)
             {
-                this.baj = new ProgressDialog();
+                this.progressDialog = new ProgressDialog();
             }
-            this.baj.Text = "口令";
+            this.progressDialog.Text = "口令";
             Thread thread = ProgressWorker(this.FillReport);
             Control.CheckForIllegalCrossThreadCalls = false;
             thread.Start();
-            this.baj.ShowDialog();
+            this.progressDialog.ShowDialog();
         }
         private void FillReport()
         {
@@ -228,20 +228,20 @@ namespace BELMETRO.UI.Project
             int cur;
             string[] fileNames;
             Action cc, dd, ff, gg, hh;
-            // bas is cleared so that a selection from an earlier run does not carry over.
-            this.bas.Clear();
-            m = this.aod.SelectedNode.Tag as TX_ProjectFile;
+            // fillReportTemplates is cleared so that a selection from an earlier run does not carry over.
+            this.fillReportTemplates.Clear();
+            m = this.treeProjectFiles.SelectedNode.Tag as TX_ProjectFile;
 
             if (null == m)
             {
-                this.baj?.BeginInvoke(new Action(this.baj.Close));
+                this.progressDialog?.BeginInvoke(new Action(this.progressDialog.Close));
                 return;
             }
             // The selected node must have a parent, because its text goes into the peoject cell.
-            this.bbe = aod.SelectedNode;
+            this.workingFileNode = treeProjectFiles.SelectedNode;
             main = projectContentBll.GetModel(m.Guid, m.ProjectId);
-            auy.ReadFromBuffer(main.Content);
-            xml = auy.GetCellNote(0, 0, 0);
+            axCellOffscreen.ReadFromBuffer(main.Content);
+            xml = axCellOffscreen.GetCellNote(0, 0, 0);
 
             if (!string.IsNullOrEmpty(xml))
             {
@@ -274,7 +274,7 @@ namespace BELMETRO.UI.Project
                         if (templateFileGuids.Length == 0)
                             return;
                         // More than one template GUID opens a choice dialog whose ReportFileSelect
-                        // event replaces bas. Cancelling that dialog closes the progress dialog
+                        // event replaces fillReportTemplates. Cancelling that dialog closes the progress dialog
                         // and stops the fill. A single GUID is added only if its template is
                         // found.
                         if (templateFileGuids.Length > 1)
@@ -292,15 +292,15 @@ namespace BELMETRO.UI.Project
                                 frm.ReportFileSelect += new ReportFileHandler(this.frm_ReportListEvent);
                                 if ((DialogResult)this.Invoke(new Func<DialogResult>(frm.ShowDialog)) != DialogResult.OK)
                                 {
-                                    if (this.baj != null)
+                                    if (this.progressDialog != null)
                                     {
-                                        this.baj.UpdateProgress(100);
+                                        this.progressDialog.UpdateProgress(100);
                                     }
-                                    if ((this.baj != null) && this.baj.InvokeRequired)
+                                    if ((this.progressDialog != null) && this.progressDialog.InvokeRequired)
                                     {
-                                        this.baj.BeginInvoke(new Action(delegate
+                                        this.progressDialog.BeginInvoke(new Action(delegate
                                         {
-                                            this.baj.Close();
+                                            this.progressDialog.Close();
                                         }));
                                     }
                                     return;
@@ -312,14 +312,14 @@ namespace BELMETRO.UI.Project
                             model = this.FileBll.GetModel(templateFileGuids[0]);
 
                             if (null != model)
-                                this.bas.Add(model);
+                                this.fillReportTemplates.Add(model);
                         }
 
-                        // An empty bas means no template was chosen or found, and nothing is
+                        // An empty fillReportTemplates means no template was chosen or found, and nothing is
                         // filled.
-                        if (this.bas.Count == 0)
+                        if (this.fillReportTemplates.Count == 0)
                         {
-                            this.baj?.BeginInvoke(new Action(this.baj.Close));
+                            this.progressDialog?.BeginInvoke(new Action(this.progressDialog.Close));
                             return;
                         }
                         var orderid = m.OrderId;
@@ -327,10 +327,10 @@ namespace BELMETRO.UI.Project
                         peoject = "";
                         summary = "";
 
-                        foreach (TX_TemplateFile mm in this.bas)//写回数据
+                        foreach (TX_TemplateFile mm in this.fillReportTemplates)//写回数据
                         {
-                            this.baw.Invoke(new Action(() => baw.ReadFromBuffer(mm.Content)));
-                            calcSettings = baw.GetCellNote(0, 0, 0);
+                            this.axCellBuffer.Invoke(new Action(() => axCellBuffer.ReadFromBuffer(mm.Content)));
+                            calcSettings = axCellBuffer.GetCellNote(0, 0, 0);
                             // A template without a settings note is skipped, but a note lacking
                             // the LoadSetting node list ends the whole fill.
                             if (calcSettings == "")
@@ -339,7 +339,7 @@ namespace BELMETRO.UI.Project
 
                             if (templateNodeList == null)
                             {
-                                this.baj?.BeginInvoke(new Action(this.baj.Close));
+                                this.progressDialog?.BeginInvoke(new Action(this.progressDialog.Close));
                                 return;
                             }
                             projectNodeList = XmlHelper.GetNodeList(calcSettings, "Node.ProjecLimit");
@@ -406,35 +406,35 @@ namespace BELMETRO.UI.Project
                                 // Both branches write the same four cells: the node text plus the
                                 // file code, the parent node text, the project full name with
                                 // alignment 36, and the formatted order id.
-                                if (!this.baw.InvokeRequired)
+                                if (!this.axCellBuffer.InvokeRequired)
                                 {
-                                    baw.LabelToCellEx(main1, ref sheet, ref cols, ref rows);
-                                    baw.S(cols, rows, sheet,
-                                        this.bbe.Text + nodeAttributes["CodingOfFile"]);
+                                    axCellBuffer.LabelToCellEx(main1, ref sheet, ref cols, ref rows);
+                                    axCellBuffer.S(cols, rows, sheet,
+                                        this.workingFileNode.Text + nodeAttributes["CodingOfFile"]);
 
-                                    baw.LabelToCellEx(peoject, ref sheet, ref cols, ref rows);
-                                    baw.S(cols, rows, sheet,
-                                         this.bbe.Parent.Text);
+                                    axCellBuffer.LabelToCellEx(peoject, ref sheet, ref cols, ref rows);
+                                    axCellBuffer.S(cols, rows, sheet,
+                                         this.workingFileNode.Parent.Text);
 
 
 
-                                    baw.LabelToCellEx(fullNameCell, ref sheet, ref cols, ref rows);
-                                    baw.S(cols, rows, sheet,
+                                    axCellBuffer.LabelToCellEx(fullNameCell, ref sheet, ref cols, ref rows);
+                                    axCellBuffer.S(cols, rows, sheet,
                                         nodeAttributes["HProjectFullName"]);
-                                    baw.SetCellAlign(cols, rows, sheet, 36);
+                                    axCellBuffer.SetCellAlign(cols, rows, sheet, 36);
 
-                                    baw.LabelToCellEx(orderIdCell, ref sheet, ref cols, ref rows);
-                                    baw.S(cols, rows, sheet,
+                                    axCellBuffer.LabelToCellEx(orderIdCell, ref sheet, ref cols, ref rows);
+                                    axCellBuffer.S(cols, rows, sheet,
                                         orderid.ToString("Common.fillorderid.cmbFormat"));
                                 }
 
                                 else
                                 {
-                                    baw.LabelToCellEx(main1, ref sheet, ref cols, ref rows);
+                                    axCellBuffer.LabelToCellEx(main1, ref sheet, ref cols, ref rows);
                                     cc = () =>
                                     {
-                                        baw.S(cols, rows, sheet,
-                                            this.bbe.Text + nodeAttributes["CodingOfFile"]);
+                                        axCellBuffer.S(cols, rows, sheet,
+                                            this.workingFileNode.Text + nodeAttributes["CodingOfFile"]);
                                         ;
                                     };
                                     // Control.Invoke runs the delegate and waits for it. The
@@ -442,35 +442,35 @@ namespace BELMETRO.UI.Project
                                     // their values, so it writes to the cell LabelToCellEx just
                                     // found. The next LabelToCellEx changes them only after that
                                     // write is done.
-                                    this.baw.Invoke(cc);
-                                    baw.LabelToCellEx(peoject, ref sheet, ref cols, ref rows);
+                                    this.axCellBuffer.Invoke(cc);
+                                    axCellBuffer.LabelToCellEx(peoject, ref sheet, ref cols, ref rows);
                                     dd = () =>
                                     {
-                                        baw.S(cols, rows, sheet,
-                                             this.bbe.Parent.Text);
+                                        axCellBuffer.S(cols, rows, sheet,
+                                             this.workingFileNode.Parent.Text);
                                         ;
                                     };
-                                    this.baw.Invoke(dd);
+                                    this.axCellBuffer.Invoke(dd);
 
-                                    baw.LabelToCellEx(fullNameCell, ref sheet, ref cols, ref rows);
+                                    axCellBuffer.LabelToCellEx(fullNameCell, ref sheet, ref cols, ref rows);
                                     ff = () =>
                                     {
-                                        baw.S(cols, rows, sheet,
+                                        axCellBuffer.S(cols, rows, sheet,
                                             nodeAttributes["HProjectFullName"]);
                                         ;
                                     };
-                                    this.baw.Invoke(ff);
-                                    this.baw.Invoke(new Action(() => baw.SetCellAlign(cols, rows, sheet, 36)));
+                                    this.axCellBuffer.Invoke(ff);
+                                    this.axCellBuffer.Invoke(new Action(() => axCellBuffer.SetCellAlign(cols, rows, sheet, 36)));
 
 
-                                    baw.LabelToCellEx(orderIdCell, ref sheet, ref cols, ref rows);
+                                    axCellBuffer.LabelToCellEx(orderIdCell, ref sheet, ref cols, ref rows);
                                     gg = () =>
                                     {
-                                        baw.S(cols, rows, sheet,
+                                        axCellBuffer.S(cols, rows, sheet,
                                             orderid.ToString("Common.fillorderid.cmbFormat"));
                                         ;
                                     };
-                                    this.baw.Invoke(gg);
+                                    this.axCellBuffer.Invoke(gg);
 
                                 }
                                 m.InsideName = nodeAttributes["Binding"];
@@ -481,7 +481,7 @@ namespace BELMETRO.UI.Project
                                 if (projectSettingDictionary["xmlChecking"].Contains("Apparatus"))
                                     fullNameValue += "Common.FullName.Apparatus";
                                 else if (mm.Name.Contains("Choose"))
-                                    fullNameValue += this.bbe.Parent.Text;
+                                    fullNameValue += this.workingFileNode.Parent.Text;
                                 else
                                     fullNameValue = fullNameValue + " " + projectSettingDictionary["cprT4.PTR"];
 
@@ -491,7 +491,7 @@ namespace BELMETRO.UI.Project
                                 serialNumber = this.axCell2.GetSheetIndex(projectSettingDictionary["SettingBost"]);
                                 if (serialNumber != -1)
                                     this.axCell2.Invoke(new Action(() => this.axCell2.DeleteSheet(serialNumber, 1)));
-                                sheetName = this.baw.GetSheetLabel(0);
+                                sheetName = this.axCellBuffer.GetSheetLabel(0);
 
                                 // Quotes in both GUIDs are doubled for the same reason.
                                 templateFileDetailList = this.fileDetail.GetModelList("TemplateId = '" + mm.Guid.Replace("'", "''") + "'");
@@ -524,10 +524,10 @@ namespace BELMETRO.UI.Project
                                     this.ProjectDetailBll.AddList(fileDetailList);
                                 }
                                 buffer = null;
-                                this.baw.SaveToBuffer(ref buffer);
-                                this.baw.SetFilePassword("");
-                                this.baw.SaveFile(FileHelper.startupPath + "Filenamehhreshis.tem", 1);//file名称
-                                this.baw.closefile();
+                                this.axCellBuffer.SaveToBuffer(ref buffer);
+                                this.axCellBuffer.SetFilePassword("");
+                                this.axCellBuffer.SaveFile(FileHelper.startupPath + "Filenamehhreshis.tem", 1);//file名称
+                                this.axCellBuffer.closefile();
 
                                 cur = this.axCell2.GetTotalSheets();
                                 // The template saved above is appended as a new sheet. cur is the
@@ -595,32 +595,32 @@ namespace BELMETRO.UI.Project
                         }
                     }
                 }
-                if (this.baj != null)
+                if (this.progressDialog != null)
                 {
-                    this.baj.UpdateProgress(100);
+                    this.progressDialog.UpdateProgress(100);
                 }
-                if ((this.baj != null) && this.baj.InvokeRequired)
+                if ((this.progressDialog != null) && this.progressDialog.InvokeRequired)
                 {
-                    this.baj.BeginInvoke(new Action(delegate
+                    this.progressDialog.BeginInvoke(new Action(delegate
                     {
-                        this.baj.Close();
+                        this.progressDialog.Close();
                     }));
                 }
             }
             else
-                this.baj?.BeginInvoke(new Action(this.baj.Close));
+                this.progressDialog?.BeginInvoke(new Action(this.progressDialog.Close));
         }
         /// <summary>
-        /// Replaces bas with the dialog's selection rather than adding to it. FillReport reads bas
+        /// Replaces fillReportTemplates with the dialog's selection rather than adding to it. FillReport reads fillReportTemplates
         /// only after the dialog returns OK.
         /// </summary>
         private void frm_ReportListEvent(object sender, ReportFileEvenArgs e)
         {
-            this.bas = e.TFS;
+            this.fillReportTemplates = e.TFS;
         }
         private void btnCollectAll_Click(object sender, EventArgs e)
         {
-            TX_ProjectFile m = this.aod.SelectedNode.Tag as TX_ProjectFile;
+            TX_ProjectFile m = this.treeProjectFiles.SelectedNode.Tag as TX_ProjectFile;
 
             if (null == m)
                 return;
@@ -639,21 +639,21 @@ namespace BELMETRO.UI.Project
 
             foreach (TX_ProjectFile p in fileList)
             {
-                if (this.baj == null)
+                if (this.progressDialog == null)
                 {
-                    this.baj = new ProgressDialog();
+                    this.progressDialog = new ProgressDialog();
                 }
-                this.baj.Text = "累计汇总";
-                TreeNode[] nodeList = aod.Nodes.Find(p.Guid, true);
+                this.progressDialog.Text = "累计汇总";
+                TreeNode[] nodeList = treeProjectFiles.Nodes.Find(p.Guid, true);
                 TreeNode node = nodeList[0];
-                this.aod.SelectedNode = node;
+                this.treeProjectFiles.SelectedNode = node;
                 Thread thread = ProgressWorker(this.AutoCollect);
                 Control.CheckForIllegalCrossThreadCalls = false;
                 thread.Start();
                 // ShowDialog blocks until AutoCollect closes the dialog, so the files are
                 // collected one after another. SelectedNode is set before the thread starts
                 // because AutoCollect reads it to know which file to collect.
-                this.baj.ShowDialog();
+                this.progressDialog.ShowDialog();
             }
         }
         /// <summary>
@@ -681,9 +681,9 @@ namespace BELMETRO.UI.Project
 
         public void PrintCurrentSheet()
         {
-            // baw prints, on a separate thread, the sheet index that is current in axCell2.
-            this.baw.PrintSheet(1, axCell2.GetCurSheet());
-            this.baw.Focus();
+            // axCellBuffer prints, on a separate thread, the sheet index that is current in axCell2.
+            this.axCellBuffer.PrintSheet(1, axCell2.GetCurSheet());
+            this.axCellBuffer.Focus();
         }
 
         public void ThreadPrint1()
@@ -702,21 +702,21 @@ namespace BELMETRO.UI.Project
 
         private void btnToggleFillPanel_Click(object sender, EventArgs e)
         {
-            if (this.axy.Visible)
+            if (this.panelAutoFill.Visible)
             {
-                this.axy.Visible = false;
-                this.axx.Dock = DockStyle.Bottom;
-                this.asv.Dock = DockStyle.Fill;
+                this.panelAutoFill.Visible = false;
+                this.splitterAutoFill.Dock = DockStyle.Bottom;
+                this.panelEditArea.Dock = DockStyle.Fill;
             }
             else
             {
-                // With Dock Top, only the height from SetBounds is kept, 429 for asv. axy is not
+                // With Dock Top, only the height from SetBounds is kept, 429 for panelEditArea. panelAutoFill is not
                 // docked, so its bounds stand as given.
-                this.axy.SetBounds(0, 536, 979, 170);
-                this.asv.SetBounds(0, 94, 979, 429);
-                this.asv.Dock = DockStyle.Top;
-                this.axx.Dock = DockStyle.Top;
-                this.axy.Visible = true;
+                this.panelAutoFill.SetBounds(0, 536, 979, 170);
+                this.panelEditArea.SetBounds(0, 94, 979, 429);
+                this.panelEditArea.Dock = DockStyle.Top;
+                this.splitterAutoFill.Dock = DockStyle.Top;
+                this.panelAutoFill.Visible = true;
             }
         }
         public bool IsDigit(string str)
@@ -752,17 +752,17 @@ namespace BELMETRO.UI.Project
         {
             // f1 and f2 end up true exactly when their box holds no letter. The four combinations
             // below pick one of four note layouts, each holding both texts twice.
-            bool f1 = IsDigit(ayu.Text);
-            if (IsChar(ayu.Text))
+            bool f1 = IsDigit(txtStartIdentifier.Text);
+            if (IsChar(txtStartIdentifier.Text))
                 f1 = false;
             else f1 = true;
-            bool f2 = IsDigit(ayt.Text);
-            if (IsChar(ayt.Text))
+            bool f2 = IsDigit(txtEndIdentifier.Text);
+            if (IsChar(txtEndIdentifier.Text))
                 f2 = false;
             else
                 f2 = true;
-            string startCellStr = ayu.Text.Trim();
-            string endCellStr = ayt.Text.Trim();
+            string startCellStr = txtStartIdentifier.Text.Trim();
+            string endCellStr = txtEndIdentifier.Text.Trim();
             // autoFillCell, startCell and endCell must all be set, otherwise nothing is saved.
             if (!string.IsNullOrEmpty(autoFillCell) && !string.IsNullOrEmpty(startCell) && !string.IsNullOrEmpty(endCell))
             {
@@ -848,12 +848,12 @@ namespace BELMETRO.UI.Project
             startCell = "";
             endCell = "";
             autoFillCell = "";
-            ayz.Text = "";
-            ayy.Text = "";
-            ayu.Text = "";
-            ayt.Text = "";
-            aza.Checked = false;
-            ayx.Checked = false;
+            txtStartCell.Text = "";
+            txtEndCell.Text = "";
+            txtStartIdentifier.Text = "";
+            txtEndIdentifier.Text = "";
+            checkBoxPickStart.Checked = false;
+            checkBoxPickEnd.Checked = false;
             isEdit = false;
             SetButtonDataWhenUpdateData();
         }
@@ -889,18 +889,18 @@ namespace BELMETRO.UI.Project
             startCell = "";
             endCell = "";
             autoFillCell = "";
-            ayz.Text = "";
-            ayy.Text = "";
-            ayu.Text = "";
-            ayt.Text = "";
-            aza.Checked = false;
-            ayx.Checked = false;
+            txtStartCell.Text = "";
+            txtEndCell.Text = "";
+            txtStartIdentifier.Text = "";
+            txtEndIdentifier.Text = "";
+            checkBoxPickStart.Checked = false;
+            checkBoxPickEnd.Checked = false;
             isEdit = false;
             SetButtonDataWhenUpdateData();
         }
         private void btnSelectRange_Click(object sender, EventArgs e)
         {
-            aza.Checked = true;
+            checkBoxPickStart.Checked = true;
             isEdit = true;
             // A range already held is kept; a new selection is marked only when none is pending.
             // If the palette has no index for that colour, the cells stay uncoloured but the range
@@ -928,12 +928,12 @@ namespace BELMETRO.UI.Project
         }
 
         /// <summary>
-        /// Same as range selection, but ticks ayx. Both share autoFillCell, so only one range can
+        /// Same as range selection, but ticks checkBoxPickEnd. Both share autoFillCell, so only one range can
         /// be pending at a time.
         /// </summary>
         private void btnSelectQueryRange_Click(object sender, EventArgs e)
         {
-            ayx.Checked = true;
+            checkBoxPickEnd.Checked = true;
             isEdit = true;
             if (string.IsNullOrEmpty(autoFillCell))
             {

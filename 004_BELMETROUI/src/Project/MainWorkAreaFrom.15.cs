@@ -106,7 +106,7 @@ namespace BELMETRO.UI.Project
                 // The root's name is replaced with a plain Replace whatever IsCellMatch says; its
                 // renamed node is updated here and ReplaceProjectDir handles descendants.
                 model.Name = model.Name.Replace(e.FindContent, e.ReplaceContent);
-                TreeNode[] nodes = aod.Nodes.Find(model.Guid, true);//根据GUID查找节点
+                TreeNode[] nodes = treeProjectFiles.Nodes.Find(model.Guid, true);//根据GUID查找节点
                 if (nodes.Length > 0)
                 {
                     TreeNode tn = nodes[0];
@@ -122,9 +122,9 @@ namespace BELMETRO.UI.Project
             if (string.IsNullOrEmpty(e.FindContent))
                 return;
             // A selected node without children ends the call, even when it is a table itself.
-            if (aod.SelectedNode.Nodes.Count == 0)
+            if (treeProjectFiles.SelectedNode.Nodes.Count == 0)
                 return;
-            BELMETRO.Model.TX_ProjectFile tag = aod.SelectedNode.Tag as BELMETRO.Model.TX_ProjectFile;
+            BELMETRO.Model.TX_ProjectFile tag = treeProjectFiles.SelectedNode.Tag as BELMETRO.Model.TX_ProjectFile;
             List<BELMETRO.Model.TX_ProjectFile> modelList = ProjectBll.GetModelList("IsDeleted = 0 ") as List<BELMETRO.Model.TX_ProjectFile>;//获取当前节点下的所有表格
             if (e.FindType == 0)
             {
@@ -133,41 +133,41 @@ namespace BELMETRO.UI.Project
                 if (tag != null && (tag.FileType & 0x800) != 0)
                 {
                     BELMETRO.Model.TX_ProjectFileContent projectFileContent = projectContentBll.GetModel(tag.Guid, tag.ProjectId);
-                    baw = new AxCELL50Lib.AxCell();
-                    ((System.ComponentModel.ISupportInitialize)(baw)).BeginInit();
+                    axCellBuffer = new AxCELL50Lib.AxCell();
+                    ((System.ComponentModel.ISupportInitialize)(axCellBuffer)).BeginInit();
                     // The ActiveX host is added to the form so its control gets created; AxHost
                     // methods such as Login and ReadFromBuffer throw while the control is not
                     // created.
-                    this.Controls.Add(baw);
-                    baw.Login("filesoft", "filesoft", "filesoft");
-                    baw.LocalizeControl(2052);
-                    ((System.ComponentModel.ISupportInitialize)(baw)).EndInit();
+                    this.Controls.Add(axCellBuffer);
+                    axCellBuffer.Login("filesoft", "filesoft", "filesoft");
+                    axCellBuffer.LocalizeControl(2052);
+                    ((System.ComponentModel.ISupportInitialize)(axCellBuffer)).EndInit();
                     // Only the selected file itself is handled on this temporary control; its
                     // descendants go through ReplaceProjectDirContent, which uses axCell2.
-                    baw.ReadFromBuffer(projectFileContent.Content);
+                    axCellBuffer.ReadFromBuffer(projectFileContent.Content);
 
                     // Indices run from 1 up to but not including GetCols(k) and GetRows(k); with
                     // 10 columns, columns 1 to 9 are visited.
-                    for (int k = 0; k < baw.GetTotalSheets(); k++)
+                    for (int k = 0; k < axCellBuffer.GetTotalSheets(); k++)
                     {
-                        for (int i = 1; i < baw.GetCols(k); i++)
+                        for (int i = 1; i < axCellBuffer.GetCols(k); i++)
                         {
-                            for (int j = 1; j < baw.GetRows(k); j++)
+                            for (int j = 1; j < axCellBuffer.GetRows(k); j++)
                             {
-                                string db = baw.GetCellString(i, j, k);
-                                if (e.IsReadonlyMatch == false || baw.GetCellInput(i, j, k) == (int)CellInputType.Input)
+                                string db = axCellBuffer.GetCellString(i, j, k);
+                                if (e.IsReadonlyMatch == false || axCellBuffer.GetCellInput(i, j, k) == (int)CellInputType.Input)
                                     if (db.Contains(e.FindContent))
-                                        baw.SetCellString(i, j, k, e.IsCellMatch == false ? db.Replace(e.FindContent, e.ReplaceContent) : db == e.FindContent ? e.ReplaceContent : db);
+                                        axCellBuffer.SetCellString(i, j, k, e.IsCellMatch == false ? db.Replace(e.FindContent, e.ReplaceContent) : db == e.FindContent ? e.ReplaceContent : db);
                             }
                         }
                     }
 
                     object tr = null;
-                    baw.SaveToBuffer(ref tr);
+                    axCellBuffer.SaveToBuffer(ref tr);
                     projectFileContent.Content = tr as byte[];
                     projectContentBll.Update(projectFileContent);
                     // Disposing a child control also removes it from this.Controls.
-                    baw.Dispose();
+                    axCellBuffer.Dispose();
                 }
                 ReplaceProjectDirContent(modelList, tag, e.FindContent, e.ReplaceContent, e);
 
@@ -175,7 +175,7 @@ namespace BELMETRO.UI.Project
             else
             {
                 tag.Name = tag.Name.Replace(e.FindContent, e.ReplaceContent);
-                TreeNode[] nodes = aod.Nodes.Find(tag.Guid, true);//根据GUID查找节点
+                TreeNode[] nodes = treeProjectFiles.Nodes.Find(tag.Guid, true);//根据GUID查找节点
                 if (nodes.Length > 0)
                 {
                     TreeNode tn = nodes[0];
@@ -202,15 +202,15 @@ namespace BELMETRO.UI.Project
             {
                 if ((item.FileType & 0x800) != 0)
                 {
-                    TreeNode[] nodes = aod.Nodes.Find(item.Guid, true);
+                    TreeNode[] nodes = treeProjectFiles.Nodes.Find(item.Guid, true);
                     if (nodes.Length == 0)
                     {
                         // Skipping here also skips the recursive call at the end of the loop, so
                         // descendants of a file missing from the tree are never visited.
                         continue;
                     }
-                    aod.SelectedNode = nodes[0];
-                    TreeNodeMouseClickEventArgs args = new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0);
+                    treeProjectFiles.SelectedNode = nodes[0];
+                    TreeNodeMouseClickEventArgs args = new TreeNodeMouseClickEventArgs(treeProjectFiles.SelectedNode, MouseButtons.Left, 0, 0, 0);
                     // The loops below read axCell2, not projectFileContent, so they depend on this
                     // simulated left click having loaded item into the editor.
                     ExecuteUpTree_NodeMouseClick(this, args);
@@ -272,7 +272,7 @@ namespace BELMETRO.UI.Project
                     if (item.Name == oldContent)
                         item.Name = newContent;
                 }
-                TreeNode[] nodes = aod.Nodes.Find(item.Guid, true);//根据GUID查找节点
+                TreeNode[] nodes = treeProjectFiles.Nodes.Find(item.Guid, true);//根据GUID查找节点
                 if (nodes.Length > 0)
                 {
                     TreeNode tn = nodes[0];
@@ -355,28 +355,28 @@ namespace BELMETRO.UI.Project
                     return;
                 // In name mode only the first search result is renamed, then reloaded by the click
                 // below.
-                TreeNode[] nodes = aod.Nodes.Find(searchFiles[0].Guid, true);
+                TreeNode[] nodes = treeProjectFiles.Nodes.Find(searchFiles[0].Guid, true);
                 if (nodes.Length == 0)
                     return;
-                aod.SelectedNode = nodes[0];
-                BELMETRO.Model.TX_ProjectFile tag = aod.SelectedNode.Tag as BELMETRO.Model.TX_ProjectFile;
+                treeProjectFiles.SelectedNode = nodes[0];
+                BELMETRO.Model.TX_ProjectFile tag = treeProjectFiles.SelectedNode.Tag as BELMETRO.Model.TX_ProjectFile;
                 if (e.IsCellMatch == false)
                 {
-                    aod.SelectedNode.Text = aod.SelectedNode.Text.Replace(e.FindContent, e.ReplaceContent);
+                    treeProjectFiles.SelectedNode.Text = treeProjectFiles.SelectedNode.Text.Replace(e.FindContent, e.ReplaceContent);
                     if (tag == null) return;
                     tag.Name = tag.Name.Replace(e.FindContent, e.ReplaceContent);
                 }
                 else
                     if (tag.Name == e.FindContent)
                     {
-                        aod.SelectedNode.Text = aod.SelectedNode.Text.Replace(e.FindContent, e.ReplaceContent);
+                        treeProjectFiles.SelectedNode.Text = treeProjectFiles.SelectedNode.Text.Replace(e.FindContent, e.ReplaceContent);
                         if (tag == null) return;
                         tag.Name = tag.Name.Replace(e.FindContent, e.ReplaceContent);
                     }
 
                 ProjectBll.Update(tag);
-                aod.SelectedNode.Tag = tag;
-                TreeNodeMouseClickEventArgs args = new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0);
+                treeProjectFiles.SelectedNode.Tag = tag;
+                TreeNodeMouseClickEventArgs args = new TreeNodeMouseClickEventArgs(treeProjectFiles.SelectedNode, MouseButtons.Left, 0, 0, 0);
                 ExecuteUpTree_NodeMouseClick(this, args);
             }
         }
@@ -413,19 +413,19 @@ namespace BELMETRO.UI.Project
                 searchFiles = e.SearchFiles;
                 if (searchFiles.Count == 0)
                     return;
-                TreeNode[] nodes = aod.Nodes.Find(searchFiles[0].Guid, true);
+                TreeNode[] nodes = treeProjectFiles.Nodes.Find(searchFiles[0].Guid, true);
                 if (nodes.Length == 0)
                     return;
-                aod.SelectedNode = nodes[0];
+                treeProjectFiles.SelectedNode = nodes[0];
                 // Only the first search result is renamed, and the tree node text is changed
                 // before the null check on its tag.
-                aod.SelectedNode.Text = aod.SelectedNode.Text.Replace(e.FindContent, e.ReplaceContent);
-                BELMETRO.Model.TX_ProjectFile tag = aod.SelectedNode.Tag as BELMETRO.Model.TX_ProjectFile;
+                treeProjectFiles.SelectedNode.Text = treeProjectFiles.SelectedNode.Text.Replace(e.FindContent, e.ReplaceContent);
+                BELMETRO.Model.TX_ProjectFile tag = treeProjectFiles.SelectedNode.Tag as BELMETRO.Model.TX_ProjectFile;
                 if (tag == null) return;
                 tag.Name = tag.Name.Replace(e.FindContent, e.ReplaceContent);
                 ProjectBll.Update(tag);
-                aod.SelectedNode.Tag = tag;
-                TreeNodeMouseClickEventArgs args = new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0);
+                treeProjectFiles.SelectedNode.Tag = tag;
+                TreeNodeMouseClickEventArgs args = new TreeNodeMouseClickEventArgs(treeProjectFiles.SelectedNode, MouseButtons.Left, 0, 0, 0);
                 // Re-clicking the node reloads the renamed file into the editor.
                 ExecuteUpTree_NodeMouseClick(this, args);
             }
@@ -454,23 +454,23 @@ namespace BELMETRO.UI.Project
                 searchFiles = e.SearchFiles;
                 if (searchFiles.Count == 0)
                     return;
-                TreeNode[] nodes = aod.Nodes.Find(searchFiles[e.OrderIndex].Guid, true);
+                TreeNode[] nodes = treeProjectFiles.Nodes.Find(searchFiles[e.OrderIndex].Guid, true);
                 if (nodes.Length == 0)
                     return;
-                aod.SelectedNode = nodes[0];
-                TreeNodeMouseClickEventArgs args = new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0);
+                treeProjectFiles.SelectedNode = nodes[0];
+                TreeNodeMouseClickEventArgs args = new TreeNodeMouseClickEventArgs(treeProjectFiles.SelectedNode, MouseButtons.Left, 0, 0, 0);
                 ExecuteUpTree_NodeMouseClick(this, args);
             }
         }
 
 
         /// <summary>
-        /// Backed by bbx.
+        /// Backed by totalFindFiles.
         /// </summary>
         public int TotalFindFiles
         {
-            get { return bbx; }
-            set { bbx = value; }
+            get { return totalFindFiles; }
+            set { totalFindFiles = value; }
         }
         /// <summary>
         /// 展开整个表示图的所有节点
@@ -479,12 +479,12 @@ namespace BELMETRO.UI.Project
         {
             if (MainModel.ProjectFileSelect != null)
             {
-                // Template files live in aup and project files in aod; nothing happens when no
+                // Template files live in treeTemplateFiles and project files in treeProjectFiles; nothing happens when no
                 // file is selected.
                 if ((MainModel.ProjectFileSelect as BELMETRO.Model.TX_TemplateFile) != null)
-                    aup.ExpandAll();
+                    treeTemplateFiles.ExpandAll();
                 else
-                    aod.ExpandAll();
+                    treeProjectFiles.ExpandAll();
             }
         }
 
@@ -496,15 +496,15 @@ namespace BELMETRO.UI.Project
             if (MainModel.ProjectFileSelect != null)
             {
                 if ((MainModel.ProjectFileSelect as BELMETRO.Model.TX_TemplateFile) != null)
-                    aup.CollapseAll();
+                    treeTemplateFiles.CollapseAll();
                 else
-                    aod.CollapseAll();
+                    treeProjectFiles.CollapseAll();
             }
         }
         /// <summary>Shows or hides the bar holding the project tree.</summary>
         public void ShowProjectTree(bool show)
         {
-            aqh.Visible = show;
+            barProjectTrees.Visible = show;
         }
         /// <summary>
         /// 全模式
@@ -515,18 +515,18 @@ namespace BELMETRO.UI.Project
             // Full mode hides the three panels; leaving it shows them again docked to the top.
             if (isFull == true)
             {
-                aqq.Visible = false;
-                ase.Visible = false;
-                arl.Visible = false;
+                barStandard.Visible = false;
+                barFormat.Visible = false;
+                barSheetTools.Visible = false;
             }
             else
             {
-                aqq.Visible = true;
-                ase.Dock = DockStyle.Top;
-                ase.Visible = true;
-                ase.Dock = DockStyle.Top;
-                arl.Visible = true;
-                arl.Dock = DockStyle.Top;
+                barStandard.Visible = true;
+                barFormat.Dock = DockStyle.Top;
+                barFormat.Visible = true;
+                barFormat.Dock = DockStyle.Top;
+                barSheetTools.Visible = true;
+                barSheetTools.Dock = DockStyle.Top;
             }
         }
         /// <summary>
@@ -540,7 +540,7 @@ namespace BELMETRO.UI.Project
             if (MainModel.IsRegistered)
             {
                 List<BELMETRO.Model.TX_ProjectFile> fileList = new List<BELMETRO.Model.TX_ProjectFile>();
-                BELMETRO.Model.TX_ProjectFile pfModel = aod.SelectedNode.Tag as BELMETRO.Model.TX_ProjectFile;
+                BELMETRO.Model.TX_ProjectFile pfModel = treeProjectFiles.SelectedNode.Tag as BELMETRO.Model.TX_ProjectFile;
                 // The selected file is added when it is a table, before the tables found under the
                 // parent project.
                 if ((pfModel.FileType & 0x800) != 0)  //表格
@@ -559,37 +559,37 @@ namespace BELMETRO.UI.Project
                 else if (fileList.Count == 1)
                 {
                     BELMETRO.Model.TX_ProjectFileContent projectFile = projectContentBll.GetModel(fileList[0].Guid, fileList[0].ProjectId);
-                    baw = new AxCELL50Lib.AxCell();
-                    ((System.ComponentModel.ISupportInitialize)(baw)).BeginInit();
-                    this.Controls.Add(baw);
-                    baw.Login("filesoft", "filesoft", "filesoft");
-                    baw.LocalizeControl(2052);
-                    ((System.ComponentModel.ISupportInitialize)(baw)).EndInit();
-                    baw.ReadFromBuffer(projectFile.Content);
+                    axCellBuffer = new AxCELL50Lib.AxCell();
+                    ((System.ComponentModel.ISupportInitialize)(axCellBuffer)).BeginInit();
+                    this.Controls.Add(axCellBuffer);
+                    axCellBuffer.Login("filesoft", "filesoft", "filesoft");
+                    axCellBuffer.LocalizeControl(2052);
+                    ((System.ComponentModel.ISupportInitialize)(axCellBuffer)).EndInit();
+                    axCellBuffer.ReadFromBuffer(projectFile.Content);
 
-                    for (int k = 0; k < baw.GetTotalSheets(); k++)
+                    for (int k = 0; k < axCellBuffer.GetTotalSheets(); k++)
                     {
-                        for (int i = 1; i < baw.GetCols(k); i++)
+                        for (int i = 1; i < axCellBuffer.GetCols(k); i++)
                         {
-                            for (int j = 1; j < baw.GetRows(k); j++)
+                            for (int j = 1; j < axCellBuffer.GetRows(k); j++)
                             {
                                 // Every visited cell is made read-only and given background index
                                 // 255 before printing; the changed buffer is never saved back.
-                                baw.SetCellInput(i, j, k, (int)CellInputType.Readonly);
-                                baw.SetCellBackColor(i, j, k, 255);
+                                axCellBuffer.SetCellInput(i, j, k, (int)CellInputType.Readonly);
+                                axCellBuffer.SetCellBackColor(i, j, k, 255);
                             }
                         }
                     }
                     // Only the current sheet of the loaded file is printed.
-                    baw.PrintSheet(1, baw.GetCurSheet());
-                    baw.Dispose();
+                    axCellBuffer.PrintSheet(1, axCellBuffer.GetCurSheet());
+                    axCellBuffer.Dispose();
                 }
                 else
                     TBMessage.Waring("请选择文件");
                 fileList = null;
             }
 
-            aod.Focus();
+            treeProjectFiles.Focus();
 
         }
 
@@ -656,8 +656,8 @@ namespace BELMETRO.UI.Project
                 TBMessage.Waring("请先保存当前文件");
                 return;
             }
-            if (aod.SelectedNode != null)
-                ExecuteUpTree_NodeMouseClick(this, new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0));
+            if (treeProjectFiles.SelectedNode != null)
+                ExecuteUpTree_NodeMouseClick(this, new TreeNodeMouseClickEventArgs(treeProjectFiles.SelectedNode, MouseButtons.Left, 0, 0, 0));
             if (MainModel.ProjectFileSelect == null) return;
             NewSheetFile form = new NewSheetFile(MainModel.ProjectFileSelect as BELMETRO.Model.TX_ProjectFile);
             form.AddNewSheet += new NewSheetHandler(form_QuickAddNewSheet);
@@ -667,30 +667,30 @@ namespace BELMETRO.UI.Project
         public void form_QuickAddNewSheet(NewSheetEvenArgs e)
         {
             // One ProgressDialog is kept and reused for later quick adds.
-            if (baj == null)
-                baj = new ProgressDialog();
+            if (progressDialog == null)
+                progressDialog = new ProgressDialog();
             Thread th = new Thread(() =>
             {
                 // AddProjectFile runs on the worker thread; the callback gets 0 for status text, 1
                 // for a progress value and 2 for warning text to append.
-                var ret = ProjectBll.AddProjectFile(e, (int msgType, int pos, string msg, string postext) => baj.Invoke((Action)delegate
+                var ret = ProjectBll.AddProjectFile(e, (int msgType, int pos, string msg, string postext) => progressDialog.Invoke((Action)delegate
                 {
                     switch (msgType)
                     {
                         case 0:
                             {
-                                baj.l1.Text = postext;
+                                progressDialog.l1.Text = postext;
                             }
                             break;
                         case 1:
                             {
-                                baj.progressTest.Value = pos;
+                                progressDialog.progressTest.Value = pos;
                             }
 
                             break;
                         case 2:
                             {
-                                baj.WarningTitle1.AppendText(msg);
+                                progressDialog.WarningTitle1.AppendText(msg);
 
                             }
                             break;
@@ -703,13 +703,13 @@ namespace BELMETRO.UI.Project
                     {
                         Action action = () =>
                         {
-                            QucikAddAfter(e.treenode ?? aod.SelectedNode);
-                            baj.btn_OK.Enabled = true;
-                            baj.btn_Cancel.Enabled = true;
+                            QucikAddAfter(e.treenode ?? treeProjectFiles.SelectedNode);
+                            progressDialog.btn_OK.Enabled = true;
+                            progressDialog.btn_Cancel.Enabled = true;
                         };
                         // Invoke blocks this worker thread until the UI thread has run the action,
                         // and the UI thread is free to do so because it is pumping messages inside
-                        // baj.ShowDialog.
+                        // progressDialog.ShowDialog.
                         this.Invoke(action);
 
                     }
@@ -717,13 +717,13 @@ namespace BELMETRO.UI.Project
                     IsModified = true;
                 }
                 else
-                    baj.Invoke(new Action(() => baj.btn_OK.Enabled = baj.btn_Cancel.Enabled = true));
+                    progressDialog.Invoke(new Action(() => progressDialog.btn_OK.Enabled = progressDialog.btn_Cancel.Enabled = true));
 
             });
             // The thread starts before ShowDialog, since ShowDialog does not return until the
             // dialog is closed.
             th.Start();
-            baj.ShowDialog();
+            progressDialog.ShowDialog();
         }
 
         /// <summary>
@@ -805,9 +805,9 @@ namespace BELMETRO.UI.Project
         {
             int rno = 0, cno = 0, rno1 = 0, cno1 = 0;
             axCell2.GetSelectRange(ref rno, ref cno, ref cno1, ref rno1);
-            // With nothing selected in aud, IndexOf(null) is -1, so the style passed is 1; the
+            // With nothing selected in comboLineStyle, IndexOf(null) is -1, so the style passed is 1; the
             // first item gives 2.
-            axCell2.DrawGridLine(rno, cno, cno1, rno1, 7, aud.Items.IndexOf(aud.SelectedItem) + 2, -1);
+            axCell2.DrawGridLine(rno, cno, cno1, rno1, 7, comboLineStyle.Items.IndexOf(comboLineStyle.SelectedItem) + 2, -1);
         }
         /// <summary>
         /// 画线设置
@@ -819,7 +819,7 @@ namespace BELMETRO.UI.Project
             int rno = 0, cno = 0, rno1 = 0, cno1 = 0;
             axCell2.GetSelectRange(ref rno, ref cno, ref cno1, ref rno1);
             // Same as the other grid line button except for the mode argument, 6 here and 7 there.
-            axCell2.DrawGridLine(rno, cno, cno1, rno1, 6, aud.Items.IndexOf(aud.SelectedItem) + 2, -1);
+            axCell2.DrawGridLine(rno, cno, cno1, rno1, 6, comboLineStyle.Items.IndexOf(comboLineStyle.SelectedItem) + 2, -1);
         }
 
         /// <summary>
@@ -967,8 +967,8 @@ namespace BELMETRO.UI.Project
         /// </summary>
         public void CopyProject()
         {
-            if (aod.SelectedNode != null)
-                ExecuteUpTree_NodeMouseClick(this, new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0));
+            if (treeProjectFiles.SelectedNode != null)
+                ExecuteUpTree_NodeMouseClick(this, new TreeNodeMouseClickEventArgs(treeProjectFiles.SelectedNode, MouseButtons.Left, 0, 0, 0));
             if (MainModel.ProjectFileSelect == null) return;
             //项目实体
             BELMETRO.Model.TX_ProjectDetail model = MainModel.ProjectDetailSelect as BELMETRO.Model.TX_ProjectDetail;
@@ -1106,37 +1106,37 @@ namespace BELMETRO.UI.Project
                 else if (fileList.Count == 1)
                 {
                     BELMETRO.Model.TX_ProjectFileContent projectFile = projectContentBll.GetModel(fileList[0].Guid, fileList[0].ProjectId);
-                    baw = new AxCELL50Lib.AxCell();
-                    ((System.ComponentModel.ISupportInitialize)(baw)).BeginInit();
-                    this.Controls.Add(baw);
-                    baw.Login("filesoft", "filesoft", "filesoft");
-                    baw.LocalizeControl(2052);
-                    ((System.ComponentModel.ISupportInitialize)(baw)).EndInit();
-                    baw.ReadFromBuffer(projectFile.Content);
+                    axCellBuffer = new AxCELL50Lib.AxCell();
+                    ((System.ComponentModel.ISupportInitialize)(axCellBuffer)).BeginInit();
+                    this.Controls.Add(axCellBuffer);
+                    axCellBuffer.Login("filesoft", "filesoft", "filesoft");
+                    axCellBuffer.LocalizeControl(2052);
+                    ((System.ComponentModel.ISupportInitialize)(axCellBuffer)).EndInit();
+                    axCellBuffer.ReadFromBuffer(projectFile.Content);
 
-                    for (int k = 0; k < baw.GetTotalSheets(); k++)
+                    for (int k = 0; k < axCellBuffer.GetTotalSheets(); k++)
                     {
-                        for (int i = 1; i < baw.GetCols(k); i++)
+                        for (int i = 1; i < axCellBuffer.GetCols(k); i++)
                         {
-                            for (int j = 1; j < baw.GetRows(k); j++)
+                            for (int j = 1; j < axCellBuffer.GetRows(k); j++)
                             {
                                 // Every visited cell is made read-only with background index 255;
                                 // the changes stay in the temporary control only.
-                                baw.SetCellInput(i, j, k, (int)CellInputType.Readonly);
-                                baw.SetCellBackColor(i, j, k, 255);
+                                axCellBuffer.SetCellInput(i, j, k, (int)CellInputType.Readonly);
+                                axCellBuffer.SetCellBackColor(i, j, k, 255);
                             }
                         }
                     }
 
-                    baw.PrintSheet(1, baw.GetCurSheet());
-                    baw.Dispose();
+                    axCellBuffer.PrintSheet(1, axCellBuffer.GetCurSheet());
+                    axCellBuffer.Dispose();
                 }
                 else
                     TBMessage.Waring("请选择文件");
                 fileList = null;
             }
 
-            aod.Focus();
+            treeProjectFiles.Focus();
         }
     }
  

@@ -33,7 +33,7 @@ namespace BELMETRO.UI.Project
     public partial class MainWorkAreaFrom : Form
     {
         #region 另存为模板
-        private sealed partial class an
+        private sealed partial class ImportPackageScope
         {
             public void ImportFromFile()
             {
@@ -43,11 +43,11 @@ namespace BELMETRO.UI.Project
                 string Path_Old = CurrentState.GetProjectDb();
                 try
                 {
-                    bnn.baj.Invoke(new Action(() => bnn.baj.Text = k.dl.esp(27052)));
-                    bnn.baj.UpdateProgress(10);
+                    ownerForm.progressDialog.Invoke(new Action(() => ownerForm.progressDialog.Text = k.dl.esp(27052)));
+                    ownerForm.progressDialog.UpdateProgress(10);
                     string G1 = MainWorkAreaFrom.G1G2(path, FileHelper.startupPath + k.dl.esp(27056));
 
-                    bnn.baj.UpdateProgress(30);
+                    ownerForm.progressDialog.UpdateProgress(30);
                     // A null result or any of these four values means the import failed, and each gets
                     // its own warning. Any other value is taken as a file path and moved at 78.
                     if (G1 == null)
@@ -75,8 +75,8 @@ namespace BELMETRO.UI.Project
                         #region 从gr20中取出文件替换旧数据
                         // The maximum order is read before anything is added, so the re-parented items
                         // at 99 sort after the node's existing children.
-                        int orderid = bnn.ProjectBll.GetMaxOrderByProjectFile(currentFile.Guid, currentFile.ProjectId);
-                        bnn.baj.UpdateProgress(70);
+                        int orderid = ownerForm.ProjectBll.GetMaxOrderByProjectFile(currentFile.Guid, currentFile.ProjectId);
+                        ownerForm.progressDialog.UpdateProgress(70);
 
                         #region 模拟用户选择打开GR20报表，复制到用户目录执行打开+原操作
                         string Path_New_Dir = FileHelper.startupPath + k.dl.esp(27096);
@@ -94,15 +94,15 @@ namespace BELMETRO.UI.Project
                         CurrentState.SetProjectDb(Path_New_Dir + New_G1G2_File + k.dl.esp(27104));
                         #endregion
 
-                        var projectFileList = bnn.ProjectBll.GetModelList(k.dl.esp(27108));
-                        var projectFileList2 = bnn.ProjectBll.GetModelList(k.dl.esp(27112));
-                        var projectFileListContent = bnn.projectContentBll.GetModelList(k.dl.esp(27116));
+                        var projectFileList = ownerForm.ProjectBll.GetModelList(k.dl.esp(27108));
+                        var projectFileList2 = ownerForm.ProjectBll.GetModelList(k.dl.esp(27112));
+                        var projectFileListContent = ownerForm.projectContentBll.GetModelList(k.dl.esp(27116));
 
                         //是否有另存后数据,无数据则返回，有数据替换项目ID
                         if (projectFileList2.Count == 0)
                         {
                             CurrentState.SetProjectDb(Path_Old);
-                            bnn.baj.BeginInvoke(new Action(CloseProgress));
+                            ownerForm.progressDialog.BeginInvoke(new Action(CloseProgress));
                             return;
                         }
                         foreach (TX_ProjectFile item in projectFileList)
@@ -129,17 +129,17 @@ namespace BELMETRO.UI.Project
                             item.ProjectId = currentFile.ProjectId;
                         }
 
-                        bnn.ProjectBll.ClearupPool();
+                        ownerForm.ProjectBll.ClearupPool();
                         CurrentState.SetProjectDb(Path_Old);
 
                         // The lists read from the moved file are added only after 114 has switched
                         // back to Path_Old.
-                        bnn.ProjectBll.AddList(projectFileList);
-                        bnn.projectContentBll.AddList(projectFileListContent);
+                        ownerForm.ProjectBll.AddList(projectFileList);
+                        ownerForm.projectContentBll.AddList(projectFileListContent);
 
-                        bnn.Invoke(new Action(() => bnn.LoadTree(projectFileList, bnn.aod.SelectedNode, currentFile.Guid, true)));
+                        ownerForm.Invoke(new Action(() => ownerForm.LoadTree(projectFileList, ownerForm.treeProjectFiles.SelectedNode, currentFile.Guid, true)));
 
-                        bnn.ProjectBll.ClearupPool();
+                        ownerForm.ProjectBll.ClearupPool();
                         #endregion
 
                         #region 删除已经过度完成的临时文件
@@ -148,7 +148,7 @@ namespace BELMETRO.UI.Project
                         if (File.Exists(path)) File.Delete(path);
                         #endregion
 
-                        bnn.baj.UpdateProgress(100);
+                        ownerForm.progressDialog.UpdateProgress(100);
                     }
                 }
                 catch (Exception ex)
@@ -157,12 +157,12 @@ namespace BELMETRO.UI.Project
                     TBMessage.Waring(ex.Message);
                 }
 
-                bnn.baj?.BeginInvoke(new Action(CloseProgress));
+                ownerForm.progressDialog?.BeginInvoke(new Action(CloseProgress));
             }
 
             private void CloseProgress()
             {
-                bnn.baj.Close();
+                ownerForm.progressDialog.Close();
             }
         }
         #endregion
@@ -197,23 +197,23 @@ namespace BELMETRO.UI.Project
             public void WriteNodeTextWithAttribute()
             {
                 // S takes the column before the row.
-                attributeScope.owner.baw.S(cols, rows, sheet, attributeScope.owner.bbe.Text + attributeScope.nodeAttributes[k.dl.esp(27120)]);
+                attributeScope.owner.axCellBuffer.S(cols, rows, sheet, attributeScope.owner.workingFileNode.Text + attributeScope.nodeAttributes[k.dl.esp(27120)]);
             }
 
             public void WriteParentNodeText()
             {
-                attributeScope.owner.baw.S(cols, rows, sheet, attributeScope.owner.bbe.Parent.Text);
+                attributeScope.owner.axCellBuffer.S(cols, rows, sheet, attributeScope.owner.workingFileNode.Parent.Text);
             }
 
             public void WriteAttribute()
             {
-                attributeScope.owner.baw.S(cols, rows, sheet, attributeScope.nodeAttributes[k.dl.esp(27124)]);
+                attributeScope.owner.axCellBuffer.S(cols, rows, sheet, attributeScope.nodeAttributes[k.dl.esp(27124)]);
             }
 
             public void WriteNextOrder()
             {
                 // The next order number is written as text using the given format.
-                attributeScope.owner.baw.S(cols, rows, sheet, (orderid + 1).ToString(k.dl.esp(27128)));
+                attributeScope.owner.axCellBuffer.S(cols, rows, sheet, (orderid + 1).ToString(k.dl.esp(27128)));
             }
         }
 
@@ -225,7 +225,7 @@ namespace BELMETRO.UI.Project
 
             public void WriteContent()
             {
-                attributeScope.owner.baw.S(positionScope.cols, positionScope.rows, positionScope.sheet, positionScope.posList[index].Content);
+                attributeScope.owner.axCellBuffer.S(positionScope.cols, positionScope.rows, positionScope.sheet, positionScope.posList[index].Content);
             }
         }
 
@@ -249,7 +249,7 @@ namespace BELMETRO.UI.Project
 
             public void WriteContent()
             {
-                owner.baw.S(listScope.cols, listScope.rows, listScope.sheet, listScope.posList[index].Content);
+                owner.axCellBuffer.S(listScope.cols, listScope.rows, listScope.sheet, listScope.posList[index].Content);
             }
         }
 
@@ -269,7 +269,7 @@ namespace BELMETRO.UI.Project
 
             public void WriteContent()
             {
-                owner.baw.S(listScope.cols, listScope.rows, listScope.sheet, listScope.posList[index].Content);
+                owner.axCellBuffer.S(listScope.cols, listScope.rows, listScope.sheet, listScope.posList[index].Content);
             }
         }
 
@@ -289,7 +289,7 @@ namespace BELMETRO.UI.Project
 
             public void WriteContent()
             {
-                owner.baw.S(listScope.cols, listScope.rows, listScope.sheet, listScope.posList[index].Content);
+                owner.axCellBuffer.S(listScope.cols, listScope.rows, listScope.sheet, listScope.posList[index].Content);
             }
         }
 
@@ -309,7 +309,7 @@ namespace BELMETRO.UI.Project
 
             public void WriteContent()
             {
-                owner.baw.S(listScope.cols, listScope.rows, listScope.sheet, listScope.posList[index].Content);
+                owner.axCellBuffer.S(listScope.cols, listScope.rows, listScope.sheet, listScope.posList[index].Content);
             }
         }
 
@@ -329,7 +329,7 @@ namespace BELMETRO.UI.Project
 
             public void WriteContent()
             {
-                owner.baw.S(listScope.cols, listScope.rows, listScope.sheet, listScope.posList[index].Content);
+                owner.axCellBuffer.S(listScope.cols, listScope.rows, listScope.sheet, listScope.posList[index].Content);
             }
         }
 
@@ -438,33 +438,33 @@ namespace BELMETRO.UI.Project
 
             public void UpdateDockItem1()
             {
-                // An item is shown and selected only if it was the one chosen and anw is not
-                // selected. axw shows only for user templates while anw is unselected.
-                owner.anv.Visible = owner.anv == selectItem && !owner.anw.Selected;
-                owner.anv.Selected = owner.anv == selectItem && !owner.anw.Selected;
-                owner.axw.Visible = !owner.anw.Selected && isUserTemplate;
+                // An item is shown and selected only if it was the one chosen and dockItemDownload is not
+                // selected. btnCustomTemplate shows only for user templates while dockItemDownload is unselected.
+                owner.dockItemTemplateSheet.Visible = owner.dockItemTemplateSheet == selectItem && !owner.dockItemDownload.Selected;
+                owner.dockItemTemplateSheet.Selected = owner.dockItemTemplateSheet == selectItem && !owner.dockItemDownload.Selected;
+                owner.btnCustomTemplate.Visible = !owner.dockItemDownload.Selected && isUserTemplate;
             }
 
             public void UpdateDockItem2()
             {
-                owner.anu.Visible = owner.anu == selectItem && !owner.anw.Selected;
-                owner.anu.Selected = owner.anu == selectItem && !owner.anw.Selected;
-                owner.axw.Visible = !owner.anw.Selected && isUserTemplate;
+                owner.dockItemProjectSheet.Visible = owner.dockItemProjectSheet == selectItem && !owner.dockItemDownload.Selected;
+                owner.dockItemProjectSheet.Selected = owner.dockItemProjectSheet == selectItem && !owner.dockItemDownload.Selected;
+                owner.btnCustomTemplate.Visible = !owner.dockItemDownload.Selected && isUserTemplate;
             }
 
             public void UpdateDockItem3()
             {
-                owner.anx.Visible = owner.anx == selectItem;
-                owner.anx.Selected = owner.anx == selectItem;
+                owner.dockItemCollection.Visible = owner.dockItemCollection == selectItem;
+                owner.dockItemCollection.Selected = owner.dockItemCollection == selectItem;
             }
 
             public void UpdateDockItem4()
             {
-                // anw stays visible whenever ShowMessagePanel returns true, whichever item was chosen.
-                owner.anw.Visible = owner.anw == selectItem || CurrentState.ShowMessagePanel();
-                // This branch runs only when the expression at 412 was false, so anw.Selected is
+                // dockItemDownload stays visible whenever ShowMessagePanel returns true, whichever item was chosen.
+                owner.dockItemDownload.Visible = owner.dockItemDownload == selectItem || CurrentState.ShowMessagePanel();
+                // This branch runs only when the expression at 412 was false, so dockItemDownload.Selected is
                 // always set to false here.
-                if (!owner.anw.Visible) owner.anw.Selected = owner.anw == selectItem || CurrentState.ShowMessagePanel();
+                if (!owner.dockItemDownload.Visible) owner.dockItemDownload.Selected = owner.dockItemDownload == selectItem || CurrentState.ShowMessagePanel();
             }
         }
 
@@ -525,7 +525,7 @@ namespace BELMETRO.UI.Project
                 if (!File.Exists(FileHelper.startupPath + k.dl.esp(27148)))
                 {
                     TBMessage.Waring(k.dl.esp(27152));
-                    owner.baj.BeginInvoke(new Action(CloseProgress));
+                    owner.progressDialog.BeginInvoke(new Action(CloseProgress));
                     return;
                 }
 
@@ -533,7 +533,7 @@ namespace BELMETRO.UI.Project
                 CurrentState.SetProjectDb(CurrentState.GetCurrentProject().FilePath);
                 CurrentState.SetTemplateDb(templatePath);
 
-                List<TX_ProjectBasicInfo> projectBasicInfos = owner.bat.GetModelList(k.dl.esp(27160));
+                List<TX_ProjectBasicInfo> projectBasicInfos = owner.projectBasicInfoBll.GetModelList(k.dl.esp(27160));
                 List<TX_ProjectFile> projectFiles = owner.ProjectBll.GetModelList("");
                 List<TX_ProjectFileContent> projectFileContents = owner.projectContentBll.GetModelList("");
                 List<TX_ProjectFileDetail> projectFileDetails = owner.ProjectDetailBll.GetModelList("");
@@ -557,8 +557,8 @@ namespace BELMETRO.UI.Project
                     basicInfo.ParentId = projectBasicInfo.ParentId;
                     basicInfos.Add(basicInfo);
                 }
-                owner.bba.AddList(basicInfos);
-                owner.baj.UpdateProgress(40);
+                owner.basicInfoBll.AddList(basicInfos);
+                owner.progressDialog.UpdateProgress(40);
 
                 string rootGuid = CreateGUID.GetGUID();
                 foreach (TX_ProjectFile projectFile in projectFiles)
@@ -608,7 +608,7 @@ namespace BELMETRO.UI.Project
                     templateFiles.Add(templateFile);
                 }
                 owner.FileBll.AddList(templateFiles);
-                owner.baj.UpdateProgress(80);
+                owner.progressDialog.UpdateProgress(80);
 
                 foreach (TX_ProjectFileDetail projectFileDetail in projectFileDetails)
                 {
@@ -620,22 +620,22 @@ namespace BELMETRO.UI.Project
                     templateFileDetails.Add(templateFileDetail);
                 }
                 owner.fileDetail.AddList(templateFileDetails);
-                owner.bcl();
-                owner.baj.UpdateProgress(100);
+                owner.ReloadTemplateTree();
+                owner.progressDialog.UpdateProgress(100);
 
                 // Closing the progress form and the completion message both happen only when this
-                // runs on a thread other than the one that owns baj. BeginInvoke posts the close
+                // runs on a thread other than the one that owns progressDialog. BeginInvoke posts the close
                 // to that thread.
-                if (owner.baj != null && owner.baj.InvokeRequired)
+                if (owner.progressDialog != null && owner.progressDialog.InvokeRequired)
                 {
-                    owner.baj.BeginInvoke(new Action(CloseProgress));
+                    owner.progressDialog.BeginInvoke(new Action(CloseProgress));
                     TBMessage.Show(k.dl.esp(27176));
                 }
             }
 
             private void CloseProgress()
             {
-                owner.baj.Close();
+                owner.progressDialog.Close();
             }
         }
 
@@ -675,10 +675,10 @@ namespace BELMETRO.UI.Project
             public string note;
         }
 
-        private sealed partial class bv
+        private sealed partial class AutoFillCellScope
         {
             /// <summary>
-            /// These scope objects are shared with bw, so changes to paramScope.eParams made here
+            /// These scope objects are shared with ExpressionLetterScope, so changes to paramScope.eParams made here
             /// are seen by its predicates.
             /// </summary>
             public NoteScope noteScope;
@@ -754,7 +754,7 @@ namespace BELMETRO.UI.Project
                 // leading '(' does no harm. If ')' comes before '(', the length is negative and
                 // Substring throws.
                 string expression = note.Substring(open, close - open);
-                bw letterScope = new bw();
+                ExpressionLetterScope letterScope = new ExpressionLetterScope();
                 letterScope.fillScope = this;
                 letterScope.noteScope = noteScope;
                 letterScope.sheetScope = sheetScope;
@@ -767,11 +767,11 @@ namespace BELMETRO.UI.Project
 
                     if (char.IsLetter(letterScope.letter) && !paramScope.eParams.ContainsKey(letter))
                     {
-                        if (!owner.bbh.Exists(letterScope.MatchesLetter))
+                        if (!owner.autoFillParamList.Exists(letterScope.MatchesLetter))
                         {
                             para.Key = letter;
-                            owner.bbh.Add(para);
-                            InputAutoFillParam paramFrm = new InputAutoFillParam(owner.bbh);
+                            owner.autoFillParamList.Add(para);
+                            InputAutoFillParam paramFrm = new InputAutoFillParam(owner.autoFillParamList);
                             paramFrm.UpdateParams += new UpdateAutoParamsEventHandler(owner.paramFrm_UpdateParams);
                             // Cancelling the dialog stops scanning the remaining letters; bounds
                             // already stored on para stay as they are.
@@ -801,13 +801,13 @@ namespace BELMETRO.UI.Project
                             continue;
                         }
 
-                        if (owner.bbh.Exists(letterScope.bqj))
+                        if (owner.autoFillParamList.Exists(letterScope.KeyIsLetter1))
                             continue;
 
-                        if (!owner.bbh.Exists(letterScope.bqk))
+                        if (!owner.autoFillParamList.Exists(letterScope.KeyIsLetter2))
                             continue;
 
-                        InputAutoFillParam.AutoFillParams found = owner.bbh.Find(letterScope.bql);
+                        InputAutoFillParam.AutoFillParams found = owner.autoFillParamList.Find(letterScope.KeyIsLetter3);
                         // Every occurrence of found.Key is replaced in both bounds before
                         // ExectueString is called. For example, key "a" with value "3" turns "a*2"
                         // into "3*2".
@@ -818,7 +818,7 @@ namespace BELMETRO.UI.Project
                         para.Key = letter;
                         para.MaxValue = maxValue;
                         para.MinValue = minValue;
-                        owner.bbh.Add(para);
+                        owner.autoFillParamList.Add(para);
                         continue;
                     }
 
@@ -836,14 +836,14 @@ namespace BELMETRO.UI.Project
                         para.Key = letter;
                         para.MaxValue = maxValue;
                         para.MinValue = minValue;
-                        owner.bbh.Add(para);
+                        owner.autoFillParamList.Add(para);
                     }
                 }
             }
 
-            internal sealed partial class bw
+            internal sealed partial class ExpressionLetterScope
             {
-                public bv fillScope;
+                public AutoFillCellScope fillScope;
                 public NoteScope noteScope;
                 public SheetIndexScope sheetScope;
                 public ParamScope paramScope;

@@ -21,22 +21,22 @@ namespace BELMETRO.UI.Project
             {
                 // Taken once before the loop because the selection moves to each new sheet; all
                 // sheets go under this same folder.
-                TreeNode parentTN = aod.SelectedNode.Parent;
+                TreeNode parentTN = treeProjectFiles.SelectedNode.Parent;
 
                 //遍历新建所有表单
                 foreach (string sheetname in e.SheetsName)
                 {
                     // Progress restarts at 10 for each sheet and reaches 100 once that sheet is
                     // opened.
-                    if (baj != null)
-                        baj.UpdateProgress(10);
+                    if (progressDialog != null)
+                        progressDialog.UpdateProgress(10);
 
                     //为表结合输入校验特殊处理
                     ProjectBll.SetProjectDal(true);
 
                     //再次判断指定节点是否为空 
-                    if (aod.SelectedNode == null) return;
-                    if (aod.SelectedNode.Parent == null) return; //控制是否允许添加根表单
+                    if (treeProjectFiles.SelectedNode == null) return;
+                    if (treeProjectFiles.SelectedNode.Parent == null) return; //控制是否允许添加根表单
 
                     // Read again for every sheet so each new sheet is ordered after the one saved
                     // in the previous pass; e.g. max 5 gives 6, then 7.
@@ -75,13 +75,13 @@ namespace BELMETRO.UI.Project
                         ProjectId = proFile.ProjectId
                     };
 
-                    if (baj != null)
-                        baj.UpdateProgress(20);
+                    if (progressDialog != null)
+                        progressDialog.UpdateProgress(20);
 
                     ProjectBll.AddWithTran(proFile, proFileContEx, e.ProjectFile.Guid);
 
-                    if (baj != null)
-                        baj.UpdateProgress(70);
+                    if (progressDialog != null)
+                        progressDialog.UpdateProgress(70);
 
                     TreeNode newNode = new TreeNode(proFile.Name);
                     newNode.ImageIndex = (int)(TreeImageNodeIndex.Vol_Book_Closed);
@@ -91,7 +91,7 @@ namespace BELMETRO.UI.Project
                     TreeNode treeNode = newNode;
                     //项目管理中添加表单
                     AddProjectNode(parentTN.Nodes, treeNode);
-                    aod.SelectedNode = treeNode;
+                    treeProjectFiles.SelectedNode = treeNode;
 
                     //记录此次操作 
                     axCell2.SetModified(0);
@@ -99,16 +99,16 @@ namespace BELMETRO.UI.Project
                     currTreeNode = treeNode;
                     OpenProjectFile(proFile, true);
 
-                    if (baj != null)
-                        baj.UpdateProgress(100);
+                    if (progressDialog != null)
+                        progressDialog.UpdateProgress(100);
 
                     // Runs the same handling as a user's left click on the new node.
                     TreeNodeMouseClickEventArgs e_ex = new TreeNodeMouseClickEventArgs(treeNode, MouseButtons.Left, 0, 0, 0);
                     ExecuteUpTree_NodeMouseClick(this, e_ex);
                 }
 
-                if ((this.baj != null) && this.baj.InvokeRequired)
-                    this.baj.BeginInvoke(((System.Action)(() => this.baj.Close())));
+                if ((this.progressDialog != null) && this.progressDialog.InvokeRequired)
+                    this.progressDialog.BeginInvoke(((System.Action)(() => this.progressDialog.Close())));
 
                 // Posted to the message queue, so auto-fill runs only after this handler returns
                 // and every sheet has been added.
@@ -121,7 +121,7 @@ namespace BELMETRO.UI.Project
         /// <summary>按名称新建表单: siblings of the selected file, one per name, with its content.</summary>
         private void menuItemCreateSheetsByName_Click(object sender, EventArgs e)
         {
-            if (!(aod.SelectedNode?.Tag is TX_ProjectFile file))
+            if (!(treeProjectFiles.SelectedNode?.Tag is TX_ProjectFile file))
                 return;
             NewSheetFile form = new NewSheetFile { sheetName = "" };
             form.appendSheets += args => Create_SheetNameFrom(this, new NewSheetEvenArgs(args.SheetsName, file, false, args.IsAutoFill));

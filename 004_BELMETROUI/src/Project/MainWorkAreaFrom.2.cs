@@ -53,15 +53,15 @@ namespace BELMETRO.UI.Project
 
             // Label editing is switched off after every edit, saved or not. It must be enabled
             // again before the next rename.
-            aod.LabelEdit = false;
+            treeProjectFiles.LabelEdit = false;
         }
         /// <summary>
         /// 缩放比例字体及大小初始化
         /// </summary>
         private void InitZoomFont()
         {
-            aui.SelectedIndex = 3;
-            aug.SelectedIndex = 5;
+            comboZoom.SelectedIndex = 3;
+            comboFontSize.SelectedIndex = 5;
             // A font-list failure is shown in a message box instead of ending form start-up.
             try
             {
@@ -79,11 +79,11 @@ namespace BELMETRO.UI.Project
         private void FontInit()
         {
             //缩放比例
-            aud.ImageList = this.aoe;
+            comboLineStyle.ImageList = this.imageListBorderLines;
             // One text-less item per image in the list, so the combo shows only the images.
-            for (int i = 0; i < aoe.Images.Count; i++)
-                aud.Items.Add(new ImageComboBoxItem("", i));
-            aud.SelectedIndex = 0;
+            for (int i = 0; i < imageListBorderLines.Images.Count; i++)
+                comboLineStyle.Items.Add(new ImageComboBoxItem("", i));
+            comboLineStyle.SelectedIndex = 0;
 
             //获取字体
             FontFamily fnt = new FontFamily("宋体");
@@ -92,11 +92,11 @@ namespace BELMETRO.UI.Project
             int count = fa.Length;
             for (int i = 0; i < count; i++)
             {
-                asd.Items.Add(fa[i].Name);
+                comboFontName.Items.Add(fa[i].Name);
             }
 
             //选择当前字体
-            asd.SelectedIndex = asd.Items.IndexOf(fnt.Name);
+            comboFontName.SelectedIndex = comboFontName.Items.IndexOf(fnt.Name);
             fa = null;
         }
         #endregion
@@ -113,7 +113,7 @@ namespace BELMETRO.UI.Project
             object buffer = null;
 
             // A tree node must be selected. Its Tag decides whether anything is saved.
-            Model.TX_ProjectFile projectFile = aod.SelectedNode.Tag as Model.TX_ProjectFile;
+            Model.TX_ProjectFile projectFile = treeProjectFiles.SelectedNode.Tag as Model.TX_ProjectFile;
             // Only files whose FileType has bit 2048 are written to the database. Other nodes go
             // straight to the Excel export.
             if (projectFile != null && (projectFile.FileType & 2048) != 0)
@@ -145,7 +145,7 @@ namespace BELMETRO.UI.Project
         /// <returns></returns>
         public string GetFormTitle()
         {
-            string filetitle = aod.SelectedNode.Text;
+            string filetitle = treeProjectFiles.SelectedNode.Text;
             return filetitle;
         }
         #endregion
@@ -174,23 +174,23 @@ namespace BELMETRO.UI.Project
                     // The ActiveX host is initialised and added to the form's Controls before any
                     // method is called. An AxHost that has not been created throws when its
                     // methods are used.
-                    baw = new AxCell();
-                    baw.BeginInit();
-                    this.Controls.Add(baw);
-                    baw.Login("CELL5.5", "YOUR_CELL_SERIAL", "YOUR_CELL_LICENSE_KEY");
-                    baw.LocalizeControl(2052);
-                    baw.EndInit();
-                    baw.ReadFromBuffer(buff);
-                    for (int i1 = 0; i1 < baw.GetTotalSheets(); i1++)
+                    axCellBuffer = new AxCell();
+                    axCellBuffer.BeginInit();
+                    this.Controls.Add(axCellBuffer);
+                    axCellBuffer.Login("CELL5.5", "YOUR_CELL_SERIAL", "YOUR_CELL_LICENSE_KEY");
+                    axCellBuffer.LocalizeControl(2052);
+                    axCellBuffer.EndInit();
+                    axCellBuffer.ReadFromBuffer(buff);
+                    for (int i1 = 0; i1 < axCellBuffer.GetTotalSheets(); i1++)
                     {
                         // Indexes run from 1 to count − 1, skipping index 0 and the last index.
                         // This matches the one-off count used by the sheet size dialog.
-                        for (int i = 1; i < baw.GetCols(i1); i++)
+                        for (int i = 1; i < axCellBuffer.GetCols(i1); i++)
                         {
-                            for (int j = 1; j < baw.GetRows(i1); j++)
+                            for (int j = 1; j < axCellBuffer.GetRows(i1); j++)
                             {
-                                baw.SetCellInput(i, j, i1, 0);
-                                baw.SetCellBackColor(i, j, i1, 255);//--白色
+                                axCellBuffer.SetCellInput(i, j, i1, 0);
+                                axCellBuffer.SetCellBackColor(i, j, i1, 255);//--白色
                             }
                         }
                     }
@@ -225,29 +225,29 @@ namespace BELMETRO.UI.Project
                 object buff = null;
                 axCell2.SaveToBuffer(ref buff);
 
-                baw = new AxCell();
+                axCellBuffer = new AxCell();
                 // Same copy-and-reset sequence as printing. The preview then shows the copy, not
                 // the editing grid.
-                baw.BeginInit();
-                this.Controls.Add(baw);
-                baw.Login("CELL5.5", "YOUR_CELL_SERIAL", "YOUR_CELL_LICENSE_KEY");
-                baw.LocalizeControl(2052);
-                baw.EndInit();
-                baw.ReadFromBuffer(buff);
-                for (int i1 = 0; i1 < baw.GetTotalSheets(); i1++)
+                axCellBuffer.BeginInit();
+                this.Controls.Add(axCellBuffer);
+                axCellBuffer.Login("CELL5.5", "YOUR_CELL_SERIAL", "YOUR_CELL_LICENSE_KEY");
+                axCellBuffer.LocalizeControl(2052);
+                axCellBuffer.EndInit();
+                axCellBuffer.ReadFromBuffer(buff);
+                for (int i1 = 0; i1 < axCellBuffer.GetTotalSheets(); i1++)
                 {
-                    for (int i = 1; i < baw.GetCols(i1); i++)
+                    for (int i = 1; i < axCellBuffer.GetCols(i1); i++)
                     {
-                        for (int j = 1; j < baw.GetRows(i1); j++)
+                        for (int j = 1; j < axCellBuffer.GetRows(i1); j++)
                         {
-                            baw.SetCellInput(i, j, i1, 0);
-                            baw.SetCellBackColor(i, j, i1, 255);//--白色
+                            axCellBuffer.SetCellInput(i, j, i1, 0);
+                            axCellBuffer.SetCellBackColor(i, j, i1, 255);//--白色
                         }
                     }
                 }
                 // The copy holds the same sheets as axCell2, so the editor's current sheet index
                 // selects the matching sheet in it.
-                baw.PrintPreview(1, axCell2.GetCurSheet());
+                axCellBuffer.PrintPreview(1, axCell2.GetCurSheet());
             }
             else if (IsReadonlyCellActive())
             {//ReadCell
@@ -349,11 +349,11 @@ namespace BELMETRO.UI.Project
         public void toolBarButtonFreeze_Click(object sender, EventArgs e)
         {
             // Checked means the panes are frozen. Clicking again unfreezes with (0, −1).
-            if (aqz.Checked)
+            if (buttonItemFreeze.Checked)
             {
                 axCell2.SetFixedCol(0, -1);
                 axCell2.SetFixedRow(0, -1);
-                aqz.Checked = false;
+                buttonItemFreeze.Checked = false;
             }
             else
             {
@@ -361,7 +361,7 @@ namespace BELMETRO.UI.Project
                 // cell at column 3, row 5, columns through 2 and rows through 4 stay fixed.
                 axCell2.SetFixedCol(1, axCell2.GetCurrentCol() - 1);
                 axCell2.SetFixedRow(1, axCell2.GetCurrentRow() - 1);
-                aqz.Checked = true;
+                buttonItemFreeze.Checked = true;
             }
         }
         #endregion
@@ -525,7 +525,7 @@ namespace BELMETRO.UI.Project
         private void BindingData(object sender, EventArgs e)
         {
             int idx = axCell2.GetCurSheet();
-            string zoomsize = aui.SelectedItem.ToString();
+            string zoomsize = comboZoom.SelectedItem.ToString();
             // Items are expected as "<number>%": "75%" splits to "75" and gives a scale of 0.75.
             // Text that is not a number throws FormatException.
             string[] zoom = zoomsize.Split('%');
@@ -542,19 +542,19 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         public void toolBarButtonGridLine_Click(object sender, EventArgs e)
         {
-            if (arh.Checked)
+            if (buttonItemGridLine.Checked)
             {
                 int idx = axCell2.GetCurSheet();
                 // Grid lines are switched only on the current sheet. Other sheets keep their own
                 // setting.
                 axCell2.ShowGridLine(0, idx);
-                arh.Checked = false;
+                buttonItemGridLine.Checked = false;
             }
             else
             {
                 int idx = axCell2.GetCurSheet();
                 axCell2.ShowGridLine(1, idx);
-                arh.Checked = true;
+                buttonItemGridLine.Checked = true;
             }
         }
         #endregion
@@ -571,12 +571,12 @@ namespace BELMETRO.UI.Project
             if (axCell2.IsColPageBreak(col) == 1)
             {
                 axCell2.SetColPageBreak(col, 0);
-                ari.Checked = false;
+                buttonItemHorizontalPageBreak.Checked = false;
             }
             else
             {
                 axCell2.SetColPageBreak(col, 1);
-                ari.Checked = true;
+                buttonItemHorizontalPageBreak.Checked = true;
             }
         }
         #endregion
@@ -601,18 +601,18 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         public void toolBarButtonShowPageBreak_Click(object sender, EventArgs e)
         {
-            if (ark.Checked)
+            if (buttonItemShowPageBreak.Checked)
             {
                 axCell2.ShowPageBreak(0);
                 // Redraws so the change in break display shows at once.
                 axCell2.ReDraw();
-                ark.Checked = false;
+                buttonItemShowPageBreak.Checked = false;
             }
             else
             {
                 axCell2.ShowPageBreak(1);
                 axCell2.ReDraw();
-                ark.Checked = true;
+                buttonItemShowPageBreak.Checked = true;
             }
         }
         #endregion
@@ -1055,7 +1055,7 @@ namespace BELMETRO.UI.Project
             axCell2.GetSelectRange(ref oldcol, ref oldrow, ref newcol, ref newrow);
             // The button's state, not the cells', chooses the mode. Unchecked sets input mode 5 on
             // every selected cell, and checked sets mode 1.
-            if (!ast.Checked)
+            if (!buttonItemReadOnly.Checked)
             {
                 for (int i = oldcol; i <= newcol; i++)
                 {
@@ -1064,7 +1064,7 @@ namespace BELMETRO.UI.Project
                         axCell2.SetCellInput(i, j, currsheet, 5);
                     }
                 }
-                ast.Checked = true;
+                buttonItemReadOnly.Checked = true;
             }
             else
             {
@@ -1075,7 +1075,7 @@ namespace BELMETRO.UI.Project
                         axCell2.SetCellInput(i, j, currsheet, 1);
                     }
                 }
-                ast.Checked = false;
+                buttonItemReadOnly.Checked = false;
             }
             // Repaints once after all cells are changed.
             axCell2.ReDraw();
@@ -1235,7 +1235,7 @@ namespace BELMETRO.UI.Project
             axCell2.GetSelectRange(ref oldcol, ref oldrow, ref newcol, ref newrow);
             int currsheet = axCell2.GetCurSheet();
             // The font index is looked up once by name and applied to every cell in the selection.
-            int fontindex = axCell2.FindFontIndex(asd.SelectedItem.ToString(), 1);
+            int fontindex = axCell2.FindFontIndex(comboFontName.SelectedItem.ToString(), 1);
 
             for (int i = oldcol; i <= newcol; i++)
             {
@@ -1262,7 +1262,7 @@ namespace BELMETRO.UI.Project
             int currsheet = axCell2.GetCurSheet();
             // The size combo's text must parse as an integer. Free text like "10.5" throws
             // FormatException.
-            int fontsize = System.Convert.ToInt32(aug.Text);
+            int fontsize = System.Convert.ToInt32(comboFontSize.Text);
             for (int i = oldcol; i <= newcol; i++)
             {
                 for (int j = oldrow; j <= newrow; j++)
@@ -1291,7 +1291,7 @@ namespace BELMETRO.UI.Project
             // The toolbar check state decides the direction for the whole selection, not each
             // cell's own state. Unchecked means set the bit on every selected cell; checked means
             // clear it on every one.
-            if (!arm.Checked)
+            if (!buttonItemBold.Checked)
             {
                 for (int i = oldcol; i <= newcol; i++)
                 {
@@ -1307,7 +1307,7 @@ namespace BELMETRO.UI.Project
                         }
                     }
                 }
-                arm.Checked = true;
+                buttonItemBold.Checked = true;
             }
             else
             {
@@ -1324,7 +1324,7 @@ namespace BELMETRO.UI.Project
                         }
                     }
                 }
-                arm.Checked = false;
+                buttonItemBold.Checked = false;
             }
         }
         #endregion
@@ -1342,7 +1342,7 @@ namespace BELMETRO.UI.Project
             int newrow = 0;
             int newcol = 0;
             axCell2.GetSelectRange(ref oldcol, ref oldrow, ref newcol, ref newrow);
-            if (!arn.Checked)
+            if (!buttonItemItalic.Checked)
             {
                 for (int i = oldcol; i <= newcol; i++)
                 {
@@ -1357,7 +1357,7 @@ namespace BELMETRO.UI.Project
                         }
                     }
                 }
-                arn.Checked = true;
+                buttonItemItalic.Checked = true;
             }
             else
             {
@@ -1372,7 +1372,7 @@ namespace BELMETRO.UI.Project
                         }
                     }
                 }
-                arn.Checked = false;
+                buttonItemItalic.Checked = false;
             }
 
         }
@@ -1392,7 +1392,7 @@ namespace BELMETRO.UI.Project
             int newrow = 0;
             int newcol = 0;
             axCell2.GetSelectRange(ref oldcol, ref oldrow, ref newcol, ref newrow);
-            if (!aro.Checked)
+            if (!buttonItemUnderline.Checked)
             {
                 for (int i = oldcol; i <= newcol; i++)
                 {
@@ -1406,7 +1406,7 @@ namespace BELMETRO.UI.Project
                         }
                     }
                 }
-                aro.Checked = true;
+                buttonItemUnderline.Checked = true;
             }
             else
             {
@@ -1421,7 +1421,7 @@ namespace BELMETRO.UI.Project
                         }
                     }
                 }
-                aro.Checked = false;
+                buttonItemUnderline.Checked = false;
             }
 
         }
@@ -1534,7 +1534,7 @@ namespace BELMETRO.UI.Project
             axCell2.GetSelectRange(ref oldcol, ref oldrow, ref newcol, ref newrow);
             // Same toolbar-driven toggle: unchecked sets text style 2 on every selected cell, and
             // checked sets 1.
-            if (!arr.Checked)
+            if (!buttonItemWordWrap.Checked)
             {
                 for (int i = oldcol; i <= newcol; i++)
                 {
@@ -1543,7 +1543,7 @@ namespace BELMETRO.UI.Project
                         axCell2.SetCellTextStyle(i, j, currsheet, 2);
                     }
                 }
-                arr.Checked = true;
+                buttonItemWordWrap.Checked = true;
             }
             else
             {
@@ -1554,7 +1554,7 @@ namespace BELMETRO.UI.Project
                         axCell2.SetCellTextStyle(i, j, currsheet, 1);
                     }
                 }
-                arr.Checked = false;
+                buttonItemWordWrap.Checked = false;
             }
         }
         #endregion

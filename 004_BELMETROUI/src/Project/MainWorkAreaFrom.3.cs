@@ -15,10 +15,10 @@ namespace BELMETRO.UI.Project
             int nsc = 0, nSelCol1 = 0, nSelRow2 = 0, nSelCol2 = 0;
             axCell2.GetSelectRange(ref nsc, ref nSelCol1, ref nSelRow2, ref nSelCol2);
             // The fifth argument chooses which edges are drawn, 0 to 7 across these handlers. The
-            // line style is the selected index in aud plus 2, so the first item gives style 2.
+            // line style is the selected index in comboLineStyle plus 2, so the first item gives style 2.
             axCell2.DrawGridLine(nsc, nSelCol1,
             nSelRow2, nSelCol2, 0,
-            aud.Items.IndexOf(aud.SelectedItem) + 2, -1);
+            comboLineStyle.Items.IndexOf(comboLineStyle.SelectedItem) + 2, -1);
         }
 
         public void menuItem2_Click(object sender, EventArgs e)
@@ -27,7 +27,7 @@ namespace BELMETRO.UI.Project
             axCell2.GetSelectRange(ref nsc, ref nSelCol1, ref nSelRow2, ref nSelCol2);
             axCell2.DrawGridLine(nsc, nSelCol1,
             nSelRow2, nSelCol2, 1,
-            aud.Items.IndexOf(aud.SelectedItem) + 2, -1);
+            comboLineStyle.Items.IndexOf(comboLineStyle.SelectedItem) + 2, -1);
         }
 
         public void menuItem3_Click(object sender, EventArgs e)
@@ -37,7 +37,7 @@ namespace BELMETRO.UI.Project
             int nSheet = axCell2.GetCurSheet();
             axCell2.DrawGridLine(nsc, nSelCol1,
             nSelRow2, nSelCol2, 2,
-            aud.Items.IndexOf(aud.SelectedItem) + 2, -1);
+            comboLineStyle.Items.IndexOf(comboLineStyle.SelectedItem) + 2, -1);
         }
 
         public void menuItem4_Click(object sender, EventArgs e)
@@ -46,7 +46,7 @@ namespace BELMETRO.UI.Project
             axCell2.GetSelectRange(ref nsc, ref nSelCol1, ref nSelRow2, ref nSelCol2);
             axCell2.DrawGridLine(nsc, nSelCol1,
             nSelRow2, nSelCol2, 3,
-            aud.Items.IndexOf(aud.SelectedItem) + 2, -1);
+            comboLineStyle.Items.IndexOf(comboLineStyle.SelectedItem) + 2, -1);
         }
 
         public void menuItem5_Click(object sender, EventArgs e)
@@ -55,7 +55,7 @@ namespace BELMETRO.UI.Project
             axCell2.GetSelectRange(ref nsc, ref nSelCol1, ref nSelRow2, ref nSelCol2);
             axCell2.DrawGridLine(nsc, nSelCol1,
             nSelRow2, nSelCol2, 4,
-            aud.Items.IndexOf(aud.SelectedItem) + 2, -1);
+            comboLineStyle.Items.IndexOf(comboLineStyle.SelectedItem) + 2, -1);
         }
 
         public void menuItem6_Click(object sender, EventArgs e)
@@ -64,7 +64,7 @@ namespace BELMETRO.UI.Project
             axCell2.GetSelectRange(ref nsc, ref nSelCol1, ref nSelRow2, ref nSelCol2);
             axCell2.DrawGridLine(nsc, nSelCol1,
             nSelRow2, nSelCol2, 5,
-            aud.Items.IndexOf(aud.SelectedItem) + 2, -1);
+            comboLineStyle.Items.IndexOf(comboLineStyle.SelectedItem) + 2, -1);
         }
 
         public void menuItem7_Click(object sender, EventArgs e)
@@ -73,7 +73,7 @@ namespace BELMETRO.UI.Project
             axCell2.GetSelectRange(ref nsc, ref nSelCol1, ref nSelRow2, ref nSelCol2);
             axCell2.DrawGridLine(nsc, nSelCol1,
             nSelRow2, nSelCol2, 6,
-            aud.Items.IndexOf(aud.SelectedItem) + 2, -1);
+            comboLineStyle.Items.IndexOf(comboLineStyle.SelectedItem) + 2, -1);
         }
 
         public void menuItem8_Click(object sender, EventArgs e)
@@ -82,7 +82,7 @@ namespace BELMETRO.UI.Project
             axCell2.GetSelectRange(ref nsc, ref nSelCol1, ref nSelRow2, ref nSelCol2);
             axCell2.DrawGridLine(nsc, nSelCol1,
             nSelRow2, nSelCol2, 7,
-            aud.Items.IndexOf(aud.SelectedItem) + 2, -1);
+            comboLineStyle.Items.IndexOf(comboLineStyle.SelectedItem) + 2, -1);
         }
 
         public void toolBarButtonFill_ButtonClick(object sender, EventArgs e)
@@ -212,14 +212,14 @@ namespace BELMETRO.UI.Project
             // The button's checked state records which format the last click applied. The first
             // click sets number type 5 on the selection and checks the button. The next click sets
             // type 0 on the whole selection and unchecks it.
-            if ((!this.asb.Checked))
+            if ((!this.buttonItemPercent.Checked))
             {
                 for (int i = nsc; i <= nSelRow2; i++)
                 {
                     for (int j = nSelCol1; j <= nSelCol2; j++)
                     axCell2.SetCellNumType(i, j, nSheet, 5);
                 }
-                this.asb.Checked = true;
+                this.buttonItemPercent.Checked = true;
                 return;
             }
             for (int k = nsc; k <= nSelRow2; k++)
@@ -227,7 +227,7 @@ namespace BELMETRO.UI.Project
                 for (int j = nSelCol1; j <= nSelCol2; j++)
                 axCell2.SetCellNumType(k, j, nSheet, 0);
             }
-            this.asb.Checked = false;
+            this.buttonItemPercent.Checked = false;
         }
 
         public void toolBarButtonComma_Click(object sender, EventArgs e)
@@ -237,7 +237,7 @@ namespace BELMETRO.UI.Project
             int nSheet = axCell2.GetCurSheet();
             // As with the percent button, the checked state toggles the format. On, it sets
             // separator 2 with number type 1. Off, it sets separator 1 with type 0.
-            if ((!this.asc.Checked))
+            if ((!this.buttonItemComma.Checked))
             {
                 for (int i = nsc; i <= nSelRow2; i++)
                 {
@@ -247,7 +247,7 @@ namespace BELMETRO.UI.Project
                         axCell2.SetCellNumType(i, j, nSheet, 1);
                     }
                 }
-                asc.Checked = true;
+                buttonItemComma.Checked = true;
                 return;
             }
             for (int k = nsc; k <= nSelRow2; k++)
@@ -258,7 +258,7 @@ namespace BELMETRO.UI.Project
                     axCell2.SetCellNumType(k, j, nSheet, 0);
                 }
             }
-            asc.Checked = false;
+            buttonItemComma.Checked = false;
         }
 
         public void toolBarButtonEraseBorder_ButtonClick(object sender, EventArgs e)
@@ -271,7 +271,7 @@ namespace BELMETRO.UI.Project
         {
             if (e.section == 1)
             {
-                axCell2.ContextMenuStrip = avy;
+                axCell2.ContextMenuStrip = contextMenuCell;
                 Point MousePosition = Control.MousePosition;
                 Point screenPoint = new Point(MousePosition.X, MousePosition.Y);
                 //计算axCell2屏幕位置
@@ -280,10 +280,10 @@ namespace BELMETRO.UI.Project
                 // example, with the control's top at screen y 100 and height 400, a mouse at y 450
                 // and a menu 80 high: 450 + 80 - 100 = 430, which is more than 400, so the menu
                 // opens above.
-                if (screenPoint.Y + avy.Height - axpoint.Y > axCell2.Height)//超过底部显示在上面
-                    avy.Show(screenPoint, ToolStripDropDownDirection.AboveRight);
+                if (screenPoint.Y + contextMenuCell.Height - axpoint.Y > axCell2.Height)//超过底部显示在上面
+                    contextMenuCell.Show(screenPoint, ToolStripDropDownDirection.AboveRight);
                 else//不是修改顶部为底部线
-                    avy.Show(screenPoint, ToolStripDropDownDirection.BelowRight);
+                    contextMenuCell.Show(screenPoint, ToolStripDropDownDirection.BelowRight);
             }
             else if (e.section == 2)
             {
@@ -347,7 +347,7 @@ namespace BELMETRO.UI.Project
                 }
                 // One past the last sheet item id is kept for MenuCommand. For example, 3 sheets
                 // give items 1051 to 1053 and a value of 1054.
-                baz = 1051 + totalSheet;
+                sheetMenuItemIdEnd = 1051 + totalSheet;
             }
         }
 
@@ -542,8 +542,8 @@ namespace BELMETRO.UI.Project
                     break;
             }
             // A sheet item's id minus 1051 is its sheet index. Choosing item 1052 switches to
-            // sheet 1. Only the sheet items (1051 to baz - 1) match.
-            for (int k = 0; k < this.baz - 1051; k++)
+            // sheet 1. Only the sheet items (1051 to sheetMenuItemIdEnd - 1) match.
+            for (int k = 0; k < this.sheetMenuItemIdEnd - 1051; k++)
             {
                 if (e.itemid == 1051 + k)
                 {
@@ -583,12 +583,12 @@ namespace BELMETRO.UI.Project
             if (model != null)
             {
                 WaitingForm.Show(this);
-                TX_ProjectBasicInfo fileBasic = bat.GetModel(model.BasicInfoGuid);
+                TX_ProjectBasicInfo fileBasic = projectBasicInfoBll.GetModel(model.BasicInfoGuid);
                 // If the linked info cannot be found by guid but the link has a Dna, the info is
                 // looked up by Dna among all items whose Type is not 7.
                 if (fileBasic == null && model.Dna != "")
                 {
-                    var fileBasics = bat.GetModelList("BasicInfoType NOT IN (7)");
+                    var fileBasics = projectBasicInfoBll.GetModelList("BasicInfoType NOT IN (7)");
                     fileBasic = fileBasics.Find(t => t.Dna == model.Dna);
                 }
                 // The wait form is shown only on this path, while the linked info loads and the
@@ -666,12 +666,12 @@ namespace BELMETRO.UI.Project
             // A second spreadsheet control opens each stored workbook, so the sheet the user is
             // looking at is not changed. It is added to Controls and logged in between BeginInit
             // and EndInit, because the ActiveX control needs a parent before it can be used.
-            this.baw = new AxCELL50Lib.AxCell();
-            this.baw.BeginInit();
-            this.Controls.Add(this.baw);
-            this.baw.Login("CELL_LICENSE_USER", "CELL_LICENSE_SERIAL", "CELL_LICENSE_PASSWORD");
-            this.baw.LocalizeControl(2052);
-            this.baw.EndInit();
+            this.axCellBuffer = new AxCELL50Lib.AxCell();
+            this.axCellBuffer.BeginInit();
+            this.Controls.Add(this.axCellBuffer);
+            this.axCellBuffer.Login("CELL_LICENSE_USER", "CELL_LICENSE_SERIAL", "CELL_LICENSE_PASSWORD");
+            this.axCellBuffer.LocalizeControl(2052);
+            this.axCellBuffer.EndInit();
             foreach (var fileContent in fileContents)
             {
                 if (fileContent.Content == null)
@@ -683,41 +683,41 @@ namespace BELMETRO.UI.Project
                 {
                     // ResetContent comes before ReadFromBuffer so nothing from the previous
                     // workbook remains in the shared control.
-                    this.baw.ResetContent();
-                    this.baw.ReadFromBuffer(fileContent.Content);
+                    this.axCellBuffer.ResetContent();
+                    this.axCellBuffer.ReadFromBuffer(fileContent.Content);
                     int nSheet = 0;
                     int nsc = 0, nSelRow1 = 0, nSelRow2 = 0, nSelCol2 = 0;
                     List<FileCell> cells = new List<FileCell>();
                     //查找sheet
-                    for (int n = 0; n < this.baw.GetTotalSheets(); n++)
+                    for (int n = 0; n < this.axCellBuffer.GetTotalSheets(); n++)
                     {
                         nSheet = n;
-                        this.baw.SetCurSheet(n);
-                        this.baw.MoveToCell(0, 0);
+                        this.axCellBuffer.SetCurSheet(n);
+                        this.axCellBuffer.MoveToCell(0, 0);
                         // MoveToCell(0, 0) above makes the search start at the sheet's first cell.
                         // If the bare key is not found, the key followed by "(ignore)" is tried. A
                         // sheet with neither is skipped.
-                        var foundCol = this.baw.Find(dna, 1, 0, 0, 2);//查找dna
+                        var foundCol = this.axCellBuffer.Find(dna, 1, 0, 0, 2);//查找dna
                         if (foundCol < 0)
                         {
-                            foundCol = this.baw.Find(dna + "(ignore" + ")", 1, 0, 0, 2);
+                            foundCol = this.axCellBuffer.Find(dna + "(ignore" + ")", 1, 0, 0, 2);
                             if (foundCol < 0)
                                 continue;
                         }
-                        this.baw.GetSelectRange(ref nsc, ref nSelRow1, ref nSelRow2, ref nSelCol2);
+                        this.axCellBuffer.GetSelectRange(ref nsc, ref nSelRow1, ref nSelRow2, ref nSelCol2);
                         // The block that is used is the merged range starting one step past the
                         // found cell in the third selection value. Its bounds overwrite all four
                         // selection values, so the loops and positions below describe that block,
                         // not the found cell.
-                        this.baw.GetMergeRange(nSelRow2 + 1, nSelCol2, ref nsc, ref nSelRow1, ref nSelRow2, ref nSelCol2);
+                        this.axCellBuffer.GetMergeRange(nSelRow2 + 1, nSelCol2, ref nsc, ref nSelRow1, ref nSelRow2, ref nSelCol2);
 
                         for (int i = nsc; i <= nSelRow2; i++)
                         {
                             for (int j = nSelRow1; j <= nSelCol2; j++)
                             {
-                                int rcolor = this.baw.FindColorIndex(GetRGBFromIndex(255, 255, 168), 1);
+                                int rcolor = this.axCellBuffer.FindColorIndex(GetRGBFromIndex(255, 255, 168), 1);
                                 if (rcolor != -1)
-                                    this.baw.SetCellBackColor(i, j, nSheet, rcolor);
+                                    this.axCellBuffer.SetCellBackColor(i, j, nSheet, rcolor);
                             }
                         }
                         var fileBasic = e.Pbi;
@@ -725,7 +725,7 @@ namespace BELMETRO.UI.Project
                         // The workbook is written back and saved for every sheet where the key is
                         // found. A workbook with matches on three sheets is saved three times,
                         // each time including the earlier highlights.
-                        this.baw.SaveToBuffer(ref buffer);
+                        this.axCellBuffer.SaveToBuffer(ref buffer);
                         fileContent.Content = buffer as byte[];
                         projectContentBll.Update(fileContent);
                         var detailTemp = new TX_ProjectFileDetail();
@@ -745,7 +745,7 @@ namespace BELMETRO.UI.Project
                             if (fileContent != null)
                                 fileDetail.ProjectFileGuid = fileContent.Guid;
                             var existDetails = ProjectDetailBll.GetModelList("ProjectFileGuid='" + ("" + fileDetail.ProjectFileGuid).Replace("'", "''") + "'");
-                            var position = this.baw.CellToLabelEx(nSheet, nsc, nSelRow1);
+                            var position = this.axCellBuffer.CellToLabelEx(nSheet, nsc, nSelRow1);
                             var positionold = this.axCell2.CellToLabel(nsc, nSelRow1);
                             var positionnew = nSheet + "\x0001" + nsc + "\x0001" + nSelRow1;
                             // A cell's link may be stored under any of three position formats:
@@ -781,7 +781,7 @@ namespace BELMETRO.UI.Project
                 }
 
             }
-            this.baw.Dispose();
+            this.axCellBuffer.Dispose();
         }
 
         /// <summary>
@@ -815,21 +815,21 @@ namespace BELMETRO.UI.Project
             }
             if (foundDetail != null)
             {
-                var fileBasic = bat.GetModel(foundDetail.BasicInfoGuid);
+                var fileBasic = projectBasicInfoBll.GetModel(foundDetail.BasicInfoGuid);
                 ProjectInfoSetForm frmProjectInfo = new ProjectInfoSetForm(fileBasic, fileDetail.Position);
                 frmProjectInfo.LocateBasicInfo += new BasicInfoEventHandler(OnPositionindexClick);
                 frmProjectInfo.UpdateAllBasicInfo += new ProjectEventHandler(UpdateBasicInfoToAllFile);
                 using (frmProjectInfo) frmProjectInfo.ShowDialog();
                 // An existing link reloads the list of items whose Type is not 7. A new entry
                 // reloads only Type 7 items.
-                RefreshBasicInfos(bat.GetModelList("BasicInfoType NOT IN (7)"), null, null);
+                RefreshBasicInfos(projectBasicInfoBll.GetModelList("BasicInfoType NOT IN (7)"), null, null);
             }
             else
             {
                 ProjectInfoSetForm frmProjectInfo = new ProjectInfoSetForm();
                 frmProjectInfo.UpdateAllBasicInfo += new ProjectEventHandler(UpdateBasicInfoToAllFile);
                 using (frmProjectInfo) frmProjectInfo.ShowDialog();
-                RefreshBasicInfos(bat.GetModelList("BasicInfoType IN (7)"), null, null);
+                RefreshBasicInfos(projectBasicInfoBll.GetModelList("BasicInfoType IN (7)"), null, null);
             }
             // The date picker is opened for date style 12 whether or not a link was found above.
             int format = this.axCell2.GetCellDateStyle(nSelCol1, nSelRow2, CurSheet);

@@ -67,7 +67,7 @@ namespace BELMETRO.UI.Project
                             }
                         }
                     }
-                    RefreshBasicInfos(bat.GetModelList("Dna=''"), null, null);
+                    RefreshBasicInfos(projectBasicInfoBll.GetModelList("Dna=''"), null, null);
                 }
                 else if(e.FullName=="")
                 {//取消位置
@@ -98,7 +98,7 @@ namespace BELMETRO.UI.Project
                         }
                     }
 
-                    RefreshBasicInfos(bat.GetModelList("Dna=''"), null, null);
+                    RefreshBasicInfos(projectBasicInfoBll.GetModelList("Dna=''"), null, null);
                 }
             }
             catch (Exception exception)
@@ -811,8 +811,8 @@ namespace BELMETRO.UI.Project
                                 //下载成功之后判断文件是否被打开
                                 if (!CheckFileSize(FileHelper.startupPath + "/Temp/" + currentFile.ProjectId + "/" + tempFolderName + "/" + extersionName + fileName))
                                     return;
-                                if (baj == null)
-                                    baj = new ProgressDialog();
+                                if (progressDialog == null)
+                                    progressDialog = new ProgressDialog();
                                 OpenFile(currentFile, FileHelper.startupPath + "/Temp/" + currentFile.ProjectId + "/" + tempFolderName + "/" + extersionName + fileName);
                             }
                         }
@@ -841,7 +841,7 @@ namespace BELMETRO.UI.Project
                 };
                 thread = new Thread(threadStart);
                 thread.Start();
-                baj.ShowDialog();
+                progressDialog.ShowDialog();
             }
             catch (Exception ex)
             {
@@ -868,12 +868,12 @@ namespace BELMETRO.UI.Project
                 if (!string.IsNullOrEmpty(extersionName))
                 {
                     ImageHelper.GetExtsIconAndDescription(extersionName, out currentIcon, out icon, out iconDescription);
-                    if (!this.bad.Images.ContainsKey(extersionName))
-                        this.bad.Images.Add(extersionName, icon);
+                    if (!this.imageListFileIcons.Images.ContainsKey(extersionName))
+                        this.imageListFileIcons.Images.Add(extersionName, icon);
                 }
 
 
-                TreeNodeCollection parentNodeCol = this.aod.SelectedNode.Nodes;
+                TreeNodeCollection parentNodeCol = this.treeProjectFiles.SelectedNode.Nodes;
                 AppendNode = new TreeNode();
                 AppendNode.Text = serverFileName;
                 AppendNode.ImageKey = extersionName;
@@ -881,7 +881,7 @@ namespace BELMETRO.UI.Project
                 AppendNode.Name = nodeGuid;
                 AppendNode.SelectedImageKey = extersionName;
                 parentNodeCol.Add(AppendNode);
-                this.aod.SelectedNode = AppendNode;
+                this.treeProjectFiles.SelectedNode = AppendNode;
 
                 //添加到数据库 
                 BELMETRO.Model.TX_ProjectFile childFile = new BELMETRO.Model.TX_ProjectFile()
@@ -917,10 +917,10 @@ namespace BELMETRO.UI.Project
                     projectContentBll.Add(projectContent);
                     AppendNode.Tag = childFile;
                     selectedProjectFile = childFile;
-                    aod.SelectedNode = null;
+                    treeProjectFiles.SelectedNode = null;
                     TreeNodeMouseClickEventArgs e = new TreeNodeMouseClickEventArgs(AppendNode, MouseButtons.Left, 0, 0, 0);
                     ExecuteUpTree_NodeMouseClick(this, e);
-                    aod.SelectedNode = AppendNode;
+                    treeProjectFiles.SelectedNode = AppendNode;
                 }
             }
             catch (Exception ex)
@@ -939,17 +939,17 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         private void labelX1_MouseEnter(object sender, EventArgs e)
         {
-            aqb.BackColor = Color.FromArgb(255, 251, 219, 163);
-            aqc.BackColor = Color.FromArgb(255, 251, 219, 163);
+            labelCollectionInfo.BackColor = Color.FromArgb(255, 251, 219, 163);
+            labelViewCollection.BackColor = Color.FromArgb(255, 251, 219, 163);
 
-            aqb.Cursor = Cursors.Hand;
-            aqb.BorderType = eBorderType.SingleLine;
+            labelCollectionInfo.Cursor = Cursors.Hand;
+            labelCollectionInfo.BorderType = eBorderType.SingleLine;
 
-            aqc.Cursor = Cursors.Hand;
-            aqc.BorderType = eBorderType.SingleLine;
+            labelViewCollection.Cursor = Cursors.Hand;
+            labelViewCollection.BorderType = eBorderType.SingleLine;
 
-            aqb.BorderSide = eBorderSide.Right | eBorderSide.Top | eBorderSide.Left;
-            aqc.BorderSide = eBorderSide.Left | eBorderSide.Bottom | eBorderSide.Right;
+            labelCollectionInfo.BorderSide = eBorderSide.Right | eBorderSide.Top | eBorderSide.Left;
+            labelViewCollection.BorderSide = eBorderSide.Left | eBorderSide.Bottom | eBorderSide.Right;
 
 
         }
@@ -961,10 +961,10 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         private void labelX1_MouseLeave(object sender, EventArgs e)
         {
-            aqb.BackColor = Color.FromArgb(255, 255, 255);
-            aqb.BorderType = eBorderType.None;
-            aqc.BackColor = Color.FromArgb(255, 255, 255);
-            aqc.BorderType = eBorderType.None;
+            labelCollectionInfo.BackColor = Color.FromArgb(255, 255, 255);
+            labelCollectionInfo.BorderType = eBorderType.None;
+            labelViewCollection.BackColor = Color.FromArgb(255, 255, 255);
+            labelViewCollection.BorderType = eBorderType.None;
         }
 
 
@@ -974,9 +974,9 @@ namespace BELMETRO.UI.Project
         /// </summary>
         public void OpenDownloadForm()
         {
-            anp.Visible = true;
-            anw.Visible = true;
-            anw.Selected = true;
+            barEditArea.Visible = true;
+            dockItemDownload.Visible = true;
+            dockItemDownload.Selected = true;
         }
 
         /// <summary>
@@ -984,8 +984,8 @@ namespace BELMETRO.UI.Project
         /// </summary>
         public void ShowDownloadForm()
         {
-            anp.Visible = true;
-            anw.Visible = true;
+            barEditArea.Visible = true;
+            dockItemDownload.Visible = true;
         }
 
         /// <summary>
@@ -993,7 +993,7 @@ namespace BELMETRO.UI.Project
         /// </summary>
         public void CloseDownloadForm()
         {
-            anw.Visible = false;
+            dockItemDownload.Visible = false;
         }
 
 
@@ -1005,7 +1005,7 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         private void btnBack_Click(object sender, EventArgs e)
         {
-            aqp.GoBack();
+            webBrowserDownload.GoBack();
         }
         /// <summary>
         /// 前进
@@ -1014,7 +1014,7 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         private void btnForward_Click(object sender, EventArgs e)
         {
-            aqp.GoForward();
+            webBrowserDownload.GoForward();
         }
 
        
@@ -1026,7 +1026,7 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         private void btnStop_Click(object sender, EventArgs e)
         {
-            aqp.Stop();
+            webBrowserDownload.Stop();
         }
 
         /// <summary>
@@ -1036,7 +1036,7 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         private void btnRefresh_Click(object sender, EventArgs e)
         {
-            aqp.Refresh();
+            webBrowserDownload.Refresh();
         }
 
         /// <summary>
@@ -1046,7 +1046,7 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         private void btnGO_Click(object sender, EventArgs e)
         {
-            aqp.Navigate(new Uri(new Uri(FileHelper.startupPath + Path.DirectorySeparatorChar), Settings.Default.DownloadHomePage));
+            webBrowserDownload.Navigate(new Uri(new Uri(FileHelper.startupPath + Path.DirectorySeparatorChar), Settings.Default.DownloadHomePage));
         }
 
     }

@@ -41,16 +41,16 @@ namespace BELMETRO.UI.Project
                 // The sheet content is loaded first so the note in cell 0,0,0 is read before any
                 // value is written. Undo is turned off because the many programmatic writes below
                 // do not need undo history.
-                auy.ReadFromBuffer(projectContent.Content);
-                auy.EnableUndo(0);
-                string cellNote = auy.GetCellNote(0, 0, 0);
+                axCellOffscreen.ReadFromBuffer(projectContent.Content);
+                axCellOffscreen.EnableUndo(0);
+                string cellNote = axCellOffscreen.GetCellNote(0, 0, 0);
 
                 PageManager.CurrentProjectFile(projectFile);
 
-                // An empty bak means there is no set of random fills to replay, so stored cell
-                // positions are applied instead. A non-empty bak comes from UpdateAllFillValue,
+                // An empty randomFillParams means there is no set of random fills to replay, so stored cell
+                // positions are applied instead. A non-empty randomFillParams comes from UpdateAllFillValue,
                 // which clears it and refills it on each run.
-                if (bak.Count == 0)
+                if (randomFillParams.Count == 0)
                 {
                     List<TX_CellPosition> cellPositions = ProjectDetailBll.GetCellPositionList(projectFile.Guid, projectFile.ProjectId);
                     if (cellPositions.Count > 0)
@@ -83,7 +83,7 @@ namespace BELMETRO.UI.Project
                                             sheet = int.Parse(points[0]);
                                             col = int.Parse(points[1]);
                                             row = int.Parse(points[2]);
-                                            auy.S(col, row, sheet, projectFile.Name);
+                                            axCellOffscreen.S(col, row, sheet, projectFile.Name);
                                         }
                                     }
                                 }
@@ -100,30 +100,30 @@ namespace BELMETRO.UI.Project
                                             // DNA "9" always writes the project file name in place
                                             // of the stored value.
                                             if (cellPositions[i].DNA != "9")
-                                                auy.S(col, row, sheet, values.Length == 1 ? cellPositions[i].Content : values[cellPositions[i].Index]);
+                                                axCellOffscreen.S(col, row, sheet, values.Length == 1 ? cellPositions[i].Content : values[cellPositions[i].Index]);
                                             else
-                                                auy.S(col, row, sheet, projectFile.Name);
+                                                axCellOffscreen.S(col, row, sheet, projectFile.Name);
                                         }
                                     }
                                     else if (cellPositions[i].Position.Contains("@#@"))
                                     {
                                         // A Position containing "@#@" is a label that carries its
                                         // own sheet.
-                                        auy.LabelToCellEx(cellPositions[i].Position, ref sheet, ref col, ref row);
-                                        auy.S(col, row, sheet, values.Length == 1 ? cellPositions[i].Content : values[cellPositions[i].Index]);
+                                        axCellOffscreen.LabelToCellEx(cellPositions[i].Position, ref sheet, ref col, ref row);
+                                        axCellOffscreen.S(col, row, sheet, values.Length == 1 ? cellPositions[i].Content : values[cellPositions[i].Index]);
                                     }
                                     else
                                     {
                                         // A plain label has no sheet, so it is written to the
                                         // sheet that is current at this point.
-                                        auy.LabelToCell(cellPositions[i].Position, ref col, ref row);
-                                        auy.S(col, row, auy.GetCurSheet(), values.Length == 1 ? cellPositions[i].Content : values[cellPositions[i].Index]);
+                                        axCellOffscreen.LabelToCell(cellPositions[i].Position, ref col, ref row);
+                                        axCellOffscreen.S(col, row, axCellOffscreen.GetCurSheet(), values.Length == 1 ? cellPositions[i].Content : values[cellPositions[i].Index]);
                                     }
                                 }
                             }
                         }
-                        if (baj != null)
-                            baj.UpdateProgress(80);
+                        if (progressDialog != null)
+                            progressDialog.UpdateProgress(80);
                     }
 
                     //更新组合关系
@@ -133,40 +133,40 @@ namespace BELMETRO.UI.Project
                         // The second GroupList node (index 1) is the one passed on as the link
                         // node.
                         XmlNode groupnode = groupnodes[1];
-                        FillBaseDataToCell(auy, projectFile);
+                        FillBaseDataToCell(axCellOffscreen, projectFile);
                         if (PageManager.CurrentBaseInfo().IsCollect && PageManager.CurrentCollectInfo() != null)
                             AddCollectFiles(groupnode, node);
                     }
                 }
                 else
                 {
-                    if (baj != null)
-                        baj.UpdateProgress(80);
+                    if (progressDialog != null)
+                        progressDialog.UpdateProgress(80);
                     // Each saved RandomParams entry is filled again with the same area, bounds and
                     // image. Values are random, so each replay can give different numbers.
-                    foreach (var item in bak)
+                    foreach (var item in randomFillParams)
                     {
-                        WriteCellValue(item.CellArea, item.IsFloat, item.Start, item.End, item.End2, item.IsLessStart, item.IsLessEnd, item.DecCount, auy, item.ImageIndex, null, null);
+                        WriteCellValue(item.CellArea, item.IsFloat, item.Start, item.End, item.End2, item.IsLessStart, item.IsLessEnd, item.DecCount, axCellOffscreen, item.ImageIndex, null, null);
                     }
 
                     //更新组合关系
                     XmlNodeList groupnodes = BELMETRO.Common.XmlHelper.GetNodeList(cellNote, "GroupList");
                     XmlNode groupnode = groupnodes[1];
-                    FillBaseDataToCell(auy, projectFile);
+                    FillBaseDataToCell(axCellOffscreen, projectFile);
                     if (PageManager.CurrentBaseInfo().IsCollect && PageManager.CurrentCollectInfo() != null)
                         AddCollectFiles(groupnode, node);
-                    if (baj != null)
-                        baj.UpdateProgress(85);
+                    if (progressDialog != null)
+                        progressDialog.UpdateProgress(85);
                 }
                 // Saving must come after all writes and the collect update, so the stored bytes
                 // include every change.
                 object objVal = null;
-                auy.SaveToBuffer(ref objVal);
+                axCellOffscreen.SaveToBuffer(ref objVal);
                 projectContent.Content = objVal as byte[];
                 projectContentBll.Update(projectContent);
 
-                if (baj != null)
-                    baj.UpdateProgress(100);
+                if (progressDialog != null)
+                    progressDialog.UpdateProgress(100);
             }
         }
 
@@ -186,10 +186,10 @@ namespace BELMETRO.UI.Project
             {
                 return 0;
             }
-            // bak is rebuilt from scratch so that UpdateProject replays only this run's fills.
-            bak.Clear();
-            // With no config, the default image in bam is used.
-            int imageIndex = axCell.AddImage(afc == null ? bam : afc.ImagePath);
+            // randomFillParams is rebuilt from scratch so that UpdateProject replays only this run's fills.
+            randomFillParams.Clear();
+            // With no config, the default image in defaultFillImagePath is used.
+            int imageIndex = axCell.AddImage(afc == null ? defaultFillImagePath : afc.ImagePath);
             bool isFloat = false;
             Dictionary<string, string> subParameters = new Dictionary<string, string>();
             string paramers = BELMETRO.Common.XmlHelper.ReadXML(xmString, "ProjectProperty", "ProjectProperty");
@@ -197,8 +197,8 @@ namespace BELMETRO.UI.Project
             // comma parts are skipped below.
             string[] paramertsArray = paramers.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 
-            if (baj != null)
-                baj.UpdateProgress(35);
+            if (progressDialog != null)
+                progressDialog.UpdateProgress(35);
 
             XmlNodeList nodelist = BELMETRO.Common.XmlHelper.GetNodeList(xmString, "BatchUpdateEntryCells");
 
@@ -280,7 +280,7 @@ namespace BELMETRO.UI.Project
                     // mip lies half the range width beyond the end. For example, s = 10 and l = 20
                     // give 20 + 10 × 0.5 = 25.
                     var mip = (float)(l + (l - s) * 0.5);
-                    bak.Add(new BELMETRO.Model.RandomParams()
+                    randomFillParams.Add(new BELMETRO.Model.RandomParams()
                     {
                         Key = key,
                         CellArea = cellArr,
@@ -300,11 +300,11 @@ namespace BELMETRO.UI.Project
 
             // Progress moves by one per node from 35. For example, 40 nodes give 75. Above 65
             // nodes it is held at 90.
-            if (baj != null)
+            if (progressDialog != null)
                 if (nodelist.Count > 65)
-                    baj.UpdateProgress(90);
+                    progressDialog.UpdateProgress(90);
                 else
-                    baj.UpdateProgress(35 + nodelist.Count);
+                    progressDialog.UpdateProgress(35 + nodelist.Count);
             return n;
         }
 
@@ -334,8 +334,8 @@ namespace BELMETRO.UI.Project
                     nodeAttributes.Add("SuitKind", linknode.Attributes["SuitKind"].Value);
                     nodeAttributes.Add("MidNode", linknode.Attributes["MidNode"].Value);
 
-                    if (baj != null)
-                        baj.UpdateProgress(60);
+                    if (progressDialog != null)
+                        progressDialog.UpdateProgress(60);
 
                     //找到从哪个子样扩展出来
                     TX_TemplateFile model = FileBll.GetModel(nodeAttributes["InsideNode"]);
@@ -347,7 +347,7 @@ namespace BELMETRO.UI.Project
                     TX_TemplateFile outsideModel = FileBll.GetModel(model.ParentId);
                     //获取本体项目
                     TX_ProjectFile projectfileModel = ProjectBll.GetModel(outsideModel.ParentId, PageManager.CurrentUser().ProjectGuidId);
-                    TreeNode[] collectfilenodes = aod.Nodes.Find(projectfileModel.Guid, true);
+                    TreeNode[] collectfilenodes = treeProjectFiles.Nodes.Find(projectfileModel.Guid, true);
                     if (collectfilenodes.Length == 0) return;
                     TreeNode projectfilenode = collectfilenodes[0];
                     // Single quotes are doubled because the id is placed inside a quoted where
@@ -419,8 +419,8 @@ namespace BELMETRO.UI.Project
                         //添加其模板
                         AddCollectFilesNew(templateFiles, node, project, nodeAttributes, projectfilenode);
 
-                        if (baj != null)
-                            baj.UpdateProgress(85);
+                        if (progressDialog != null)
+                            progressDialog.UpdateProgress(85);
                     }
                     else
                     {
@@ -429,8 +429,8 @@ namespace BELMETRO.UI.Project
                         {
                             BELMETRO.Model.TX_ProjectFile pfile = CollectNode.Tag as BELMETRO.Model.TX_ProjectFile;
                             AddCollectFilesNew(templateFiles, CollectNode, pfile, nodeAttributes, projectfilenode);
-                            if (baj != null)
-                                baj.UpdateProgress(85);
+                            if (progressDialog != null)
+                                progressDialog.UpdateProgress(85);
                         }
                     }
                 }
@@ -442,7 +442,7 @@ namespace BELMETRO.UI.Project
 
         /// <summary>
         /// Builds a result file from the template, plus a group file and a summary file when the
-        /// group does not exist yet. The records are stored, and the nodes are placed under bbe's
+        /// group does not exist yet. The records are stored, and the nodes are placed under workingFileNode's
         /// great-grandparent.
         /// </summary>
         private void AddCollectFilesNew(BELMETRO.Model.TX_TemplateFile model, Dictionary<string, string> nodeAttributes)
@@ -460,9 +460,9 @@ namespace BELMETRO.UI.Project
             // number is also written into the OrderNumber cell.
             if (orderModel != null)
                 orderid = ProjectBll.GetMaxOrderByProjectFile(orderModel.Guid, orderModel.ProjectId);
-            baw.ReadFromBuffer(model.Content);
+            axCellBuffer.ReadFromBuffer(model.Content);
 
-            string cellNote = baw.GetCellNote(0, 0, 0);
+            string cellNote = axCellBuffer.GetCellNote(0, 0, 0);
             XmlNodeList nodelist = BELMETRO.Common.XmlHelper.GetNodeList(cellNote, "CategoryNode");
             Dictionary<string, string> nodenamevalue = new Dictionary<string, string>();
             // This maps PreNode to postnode. On duplicates, the first entry wins.
@@ -478,27 +478,27 @@ namespace BELMETRO.UI.Project
             nodenamevalue.TryGetValue("UnitProject", out unitP);
             nodenamevalue.TryGetValue("UnitEngineering", out unitprojectP);
             nodenamevalue.TryGetValue("OrderNumber", out orderNmuberP);
-            if (!baw.InvokeRequired)
+            if (!axCellBuffer.InvokeRequired)
             {
-                baw.LabelToCellEx(masterP, ref sheet, ref cols, ref rows);
-                baw.S(cols, rows, sheet, bbe.Text + nodeAttributes["MidNode"]);
-                baw.LabelToCellEx(unitP, ref sheet, ref cols, ref rows);
-                baw.S(cols, rows, sheet, bbe.Parent.Text);
-                baw.LabelToCellEx(unitprojectP, ref sheet, ref cols, ref rows);
-                baw.S(cols, rows, sheet, nodeAttributes["SuitKind"]);
-                baw.LabelToCellEx(orderNmuberP, ref sheet, ref cols, ref rows);
-                baw.S(cols, rows, sheet, (orderid + 1).ToString());
+                axCellBuffer.LabelToCellEx(masterP, ref sheet, ref cols, ref rows);
+                axCellBuffer.S(cols, rows, sheet, workingFileNode.Text + nodeAttributes["MidNode"]);
+                axCellBuffer.LabelToCellEx(unitP, ref sheet, ref cols, ref rows);
+                axCellBuffer.S(cols, rows, sheet, workingFileNode.Parent.Text);
+                axCellBuffer.LabelToCellEx(unitprojectP, ref sheet, ref cols, ref rows);
+                axCellBuffer.S(cols, rows, sheet, nodeAttributes["SuitKind"]);
+                axCellBuffer.LabelToCellEx(orderNmuberP, ref sheet, ref cols, ref rows);
+                axCellBuffer.S(cols, rows, sheet, (orderid + 1).ToString());
             }
             else
             {
-                baw.LabelToCellEx(masterP, ref sheet, ref cols, ref rows);
-                baw.Invoke(new Action(() => { baw.S(cols, rows, sheet, bbe.Text + nodeAttributes["MidNode"]); }));
-                baw.LabelToCellEx(unitP, ref sheet, ref cols, ref rows);
-                baw.Invoke(new Action(() => { baw.S(cols, rows, sheet, bbe.Parent.Text); }));
-                baw.LabelToCellEx(unitprojectP, ref sheet, ref cols, ref rows);
-                baw.Invoke(new Action(() => { baw.S(cols, rows, sheet, nodeAttributes["SuitKind"]); }));
-                baw.LabelToCellEx(orderNmuberP, ref sheet, ref cols, ref rows);
-                baw.Invoke(new Action(() => { baw.S(cols, rows, sheet, (orderid + 1).ToString()); }));
+                axCellBuffer.LabelToCellEx(masterP, ref sheet, ref cols, ref rows);
+                axCellBuffer.Invoke(new Action(() => { axCellBuffer.S(cols, rows, sheet, workingFileNode.Text + nodeAttributes["MidNode"]); }));
+                axCellBuffer.LabelToCellEx(unitP, ref sheet, ref cols, ref rows);
+                axCellBuffer.Invoke(new Action(() => { axCellBuffer.S(cols, rows, sheet, workingFileNode.Parent.Text); }));
+                axCellBuffer.LabelToCellEx(unitprojectP, ref sheet, ref cols, ref rows);
+                axCellBuffer.Invoke(new Action(() => { axCellBuffer.S(cols, rows, sheet, nodeAttributes["SuitKind"]); }));
+                axCellBuffer.LabelToCellEx(orderNmuberP, ref sheet, ref cols, ref rows);
+                axCellBuffer.Invoke(new Action(() => { axCellBuffer.S(cols, rows, sheet, (orderid + 1).ToString()); }));
             }
             string fileguid = BELMETRO.Common.CreateGUID.GetGUID();
 
@@ -511,10 +511,10 @@ namespace BELMETRO.UI.Project
                 Action action = null;
                 for (int i = 0; i < cellPositions.Count; i++)
                 {
-                    baw.LabelToCellEx(cellPositions[i].Position, ref sheet, ref cols, ref rows);
-                    if (!baw.InvokeRequired)
+                    axCellBuffer.LabelToCellEx(cellPositions[i].Position, ref sheet, ref cols, ref rows);
+                    if (!axCellBuffer.InvokeRequired)
                     {
-                        baw.S(cols, rows, sheet, cellPositions[i].Content);
+                        axCellBuffer.S(cols, rows, sheet, cellPositions[i].Content);
                     }
                     else
                     {
@@ -523,21 +523,21 @@ namespace BELMETRO.UI.Project
                         if (action == null)
                             action = () =>
                             {
-                                baw.S(cols, rows, sheet, cellPositions[i].Content);
+                                axCellBuffer.S(cols, rows, sheet, cellPositions[i].Content);
                             };
-                        baw.Invoke(action);
+                        axCellBuffer.Invoke(action);
                     }
                 }
             }
             object objVal = null;
-            baw.SaveToBuffer(ref objVal);
+            axCellBuffer.SaveToBuffer(ref objVal);
             // The result file is marked by setting bit 16 on the template's file type. Its name is
-            // bbe's text, then BigGrannyNode, then "成果".
+            // workingFileNode's text, then BigGrannyNode, then "成果".
             BELMETRO.Model.TX_ProjectFile dist = new TX_ProjectFile()
             {
                 Guid = fileguid,
                 TemplateFileId = model.Guid,
-                Name = bbe.Text + nodeAttributes["BigGrannyNode"] + "成果",
+                Name = workingFileNode.Text + nodeAttributes["BigGrannyNode"] + "成果",
                 ModifyDate = Convert.ToDateTime(DateTime.Now.ToString()),
                 IsDeleted = false,
                 FileType = model.FileTypeId | 16,
@@ -563,9 +563,9 @@ namespace BELMETRO.UI.Project
             projectContentBll.Add(projectFileContent);
 
             // The source file record is linked to the new result through AttachGuid.
-            if (bbe != null && bbe.Parent != null)
+            if (workingFileNode != null && workingFileNode.Parent != null)
             {
-                BELMETRO.Model.TX_ProjectFile filemodel = bbe.Tag as BELMETRO.Model.TX_ProjectFile;
+                BELMETRO.Model.TX_ProjectFile filemodel = workingFileNode.Tag as BELMETRO.Model.TX_ProjectFile;
                 if (filemodel == null)
                 {
                     return;
@@ -573,7 +573,7 @@ namespace BELMETRO.UI.Project
                 filemodel.InsideName = nodeAttributes["InsideDrawFileNode"];
                 filemodel.AttachGuid = dist.Guid;
                 ProjectBll.Update(filemodel);
-                bbe.Tag = filemodel;
+                workingFileNode.Tag = filemodel;
             }
             var cnode = new TreeNode(dist.Name);
             cnode.Tag = dist;
@@ -587,8 +587,8 @@ namespace BELMETRO.UI.Project
             // made.
             if (orderModel != null)
             {
-                bbd = null;
-                var nodes = this.aod.Nodes.Find(orderModel.Guid, true);
+                foundProjectFileNode = null;
+                var nodes = this.treeProjectFiles.Nodes.Find(orderModel.Guid, true);
                 if (nodes.Length == 0 || nodes[0] == null)
                 {
                     return;
@@ -638,10 +638,10 @@ namespace BELMETRO.UI.Project
 
             OrderNode.Nodes.Add(cnode);
 
-            TreeNode unitPNode = bbe.Parent.Parent.Parent;
+            TreeNode unitPNode = workingFileNode.Parent.Parent.Parent;
 
             // The summary file gets only a file record here; no content row is added. It sits
-            // under bbe's great-grandparent and orders right after the template.
+            // under workingFileNode's great-grandparent and orders right after the template.
             BELMETRO.Model.TX_ProjectFile finalorderfile = new BELMETRO.Model.TX_ProjectFile()
             {
                 Guid = model.ParentId + "_001",
@@ -676,22 +676,22 @@ namespace BELMETRO.UI.Project
             // A new control is created only when none exists or the old one is disposed.
             // DisposeCell500 leaves the reference set, so this check is what allows the control to
             // be recreated.
-            if (baw == null || this.baw.IsDisposed)
+            if (axCellBuffer == null || this.axCellBuffer.IsDisposed)
             {
-                this.baw = new AxCell();
+                this.axCellBuffer = new AxCell();
                 // The ActiveX control is added to Controls between BeginInit and EndInit so it is
                 // set up before Login runs.
-                this.baw.BeginInit();
-                this.Controls.Add(this.baw);
-                this.baw.EndInit();
-                this.baw.Login("税工", "python", "cell5link");
+                this.axCellBuffer.BeginInit();
+                this.Controls.Add(this.axCellBuffer);
+                this.axCellBuffer.EndInit();
+                this.axCellBuffer.Login("税工", "python", "cell5link");
             }
         }
 
         private void DisposeCell500()
         {
-            if (baw != null)
-                baw.Dispose();
+            if (axCellBuffer != null)
+                axCellBuffer.Dispose();
         }
     }
 }

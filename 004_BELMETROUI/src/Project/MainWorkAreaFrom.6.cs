@@ -40,7 +40,7 @@ namespace BELMETRO.UI.Project
                 var collectFileModel = ProjectBll.GetModelByLinkId(seleectedMianQiNode.Parent.Parent.Parent.Parent.Name, CommonMethod.ProjectSection().ProjectGuidId);
                 // A node with this Guid must already be in the tree. Find returns an empty array
                 // otherwise and indexing it throws. collectFileModel must also be non-null.
-                var collectFileNode = aod.Nodes.Find(collectFileModel.Guid, true)[0];
+                var collectFileNode = treeProjectFiles.Nodes.Find(collectFileModel.Guid, true)[0];
                 var exitFileModel = ProjectBll.GetModelByLinkId(seleectedMianQiNode.Parent.Parent.Parent.Name, CommonMethod.ProjectSection().ProjectGuidId);
                 if (exitFileModel != null)
                 {
@@ -50,7 +50,7 @@ namespace BELMETRO.UI.Project
                         (seleectedMianQiNode.Parent.Name, CommonMethod.ProjectSection().ProjectGuidId);
                     if (exitFileModeldetail == null)
                     {
-                        TreeNode exitFileNode = aod.Nodes.Find(exitFileModel.Guid, true)[0];
+                        TreeNode exitFileNode = treeProjectFiles.Nodes.Find(exitFileModel.Guid, true)[0];
                         string entName = "";
                         string unitName = "";
                         cell_selected.ReadFromBuffer(fileList["ExitedBreakConstructionList"].Content);
@@ -196,7 +196,7 @@ namespace BELMETRO.UI.Project
                         //获取采集表，再更新采集表模板 
                         //获取本次汇总表                       
                         var exitFileData = projectContentBll.GetModel(exitFileModeldetail.Guid, CommonMethod.ProjectSection().ProjectGuidId);
-                        TreeNode exitTreeFileNode = aod.Nodes.Find(exitFileModel.Guid, true)[0];
+                        TreeNode exitTreeFileNode = treeProjectFiles.Nodes.Find(exitFileModel.Guid, true)[0];
                         //因为用一个cell控件,读取完后需要拷贝资料,否则第1不起作用
                         cell_selected.ResetContent();
                         // This loads the saved sheet of the existing detail, not the template, so
@@ -517,7 +517,7 @@ namespace BELMETRO.UI.Project
                 // A record linked to e.Name must exist and its node must be in the tree; e itself
                 // must be non-null here.
                 var model = ProjectBll.GetModelByLinkId(e.Name, CommonMethod.ProjectSection().ProjectGuidId);
-                TreeNode collectNode = aod.Nodes.Find(model.Guid, true)[0];
+                TreeNode collectNode = treeProjectFiles.Nodes.Find(model.Guid, true)[0];
                 //获取采集节点,查找修改数据
                 if (collectModel != null)
                 {

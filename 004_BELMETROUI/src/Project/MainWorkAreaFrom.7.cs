@@ -423,25 +423,25 @@ namespace BELMETRO.UI.Project
                 // Convert.ToInt32 rounds to nearest instead of truncating, which absorbs float
                 // error. For example, 0.7f times 10 is 6.9999998 and becomes 7, not 6.
                 if (isequal && decmax1)
-                    n = bap.Next(Convert.ToInt32(minnum * scale), Convert.ToInt32((maxnum + step) * scale));
+                    n = randomNumFromGenerator.Next(Convert.ToInt32(minnum * scale), Convert.ToInt32((maxnum + step) * scale));
                 if (isequal && !decmax1)
-                    n = bap.Next(Convert.ToInt32(minnum * scale), Convert.ToInt32(maxnum * scale));
+                    n = randomNumFromGenerator.Next(Convert.ToInt32(minnum * scale), Convert.ToInt32(maxnum * scale));
                 if (!isequal && decmax1)
-                    n = bap.Next(Convert.ToInt32((minnum - step) * scale), Convert.ToInt32((maxnum + step) * scale));
+                    n = randomNumFromGenerator.Next(Convert.ToInt32((minnum - step) * scale), Convert.ToInt32((maxnum + step) * scale));
                 if (!isequal && !decmax1)
-                    n = bap.Next(Convert.ToInt32((minnum - step) * scale), Convert.ToInt32(maxnum * scale));
+                    n = randomNumFromGenerator.Next(Convert.ToInt32((minnum - step) * scale), Convert.ToInt32(maxnum * scale));
                 float r1 = (float)(n * step);
                 return r1;
             }
             // Whole-number draws: the +1 on the upper argument is what lets maxnum come out when
             // decmax1 is set. For example, 3 to 5 becomes Next(3, 6).
             if (isequal && decmax1)
-                return bap.Next(Convert.ToInt32(minnum), Convert.ToInt32(maxnum + 1));
+                return randomNumFromGenerator.Next(Convert.ToInt32(minnum), Convert.ToInt32(maxnum + 1));
             if (isequal)
-                return bap.Next(Convert.ToInt32(minnum), Convert.ToInt32(maxnum));
+                return randomNumFromGenerator.Next(Convert.ToInt32(minnum), Convert.ToInt32(maxnum));
             if (decmax1)
-                return bap.Next(Convert.ToInt32(minnum - 1), Convert.ToInt32(maxnum + 1));
-            return bap.Next(Convert.ToInt32(minnum - 1), Convert.ToInt32(maxnum));
+                return randomNumFromGenerator.Next(Convert.ToInt32(minnum - 1), Convert.ToInt32(maxnum + 1));
+            return randomNumFromGenerator.Next(Convert.ToInt32(minnum - 1), Convert.ToInt32(maxnum));
         }
 
         /// <summary>
@@ -459,7 +459,7 @@ namespace BELMETRO.UI.Project
             // by one unit, so minnum itself is left out, and the upper bound always gets one unit
             // added. For example, 2 to 5 with isequal calls Next(3, 6).
             if (!decmax)
-                return baq.Next(isequal ? Convert.ToInt32(minnum + 1) : Convert.ToInt32(minnum), Convert.ToInt32(maxnum + 1));
+                return randomNumFrom1Generator.Next(isequal ? Convert.ToInt32(minnum + 1) : Convert.ToInt32(minnum), Convert.ToInt32(maxnum + 1));
             double scale = 0;
             double step = 0;
             if (dess == 1)
@@ -485,7 +485,7 @@ namespace BELMETRO.UI.Project
             int n = 0;
             // The same rule applies in steps. With dess 1, 2.0 to 3.0 and isequal, the call is
             // Next(21, 31).
-            n = baq.Next(isequal ? Convert.ToInt32((minnum + step) * scale) : Convert.ToInt32(minnum * scale), Convert.ToInt32((maxnum + step) * scale));
+            n = randomNumFrom1Generator.Next(isequal ? Convert.ToInt32((minnum + step) * scale) : Convert.ToInt32(minnum * scale), Convert.ToInt32((maxnum + step) * scale));
             float r1 = (float)(n * step);
             return r1;
         }
@@ -529,27 +529,27 @@ namespace BELMETRO.UI.Project
                 BELMETRO.Model.TX_ProjectFile m=CurrentState.GetCurrentSheetModel() as BELMETRO.Model.TX_ProjectFile;
                 // The address box follows the click unless both pick modes are on or an edit is in
                 // progress.
-                if(!aza.Checked||!ayx.Checked)
+                if(!checkBoxPickStart.Checked||!checkBoxPickEnd.Checked)
                 {
                     if (!isEdit)
                     {
-                        azd.Text = axCell2.AreaToLabel(col, row, col, row).Split(':')[0];
+                        txtCurrentCell.Text = axCell2.AreaToLabel(col, row, col, row).Split(':')[0];
                     }
                 }
-                // aza and ayx act as one-shot pick modes: the next click stores the cell as start
+                // checkBoxPickStart and checkBoxPickEnd act as one-shot pick modes: the next click stores the cell as start
                 // or end and clears the toggle.
-                if (aza.Checked)
+                if (checkBoxPickStart.Checked)
                 {
                     startCell = axCell2.AreaToLabelEx(sheet,col, row, col, row);
-                    ayz.Text = axCell2.AreaToLabel(col, row, col, row).Split(':')[0];
-                    aza.Checked = false;
+                    txtStartCell.Text = axCell2.AreaToLabel(col, row, col, row).Split(':')[0];
+                    checkBoxPickStart.Checked = false;
                     
                 }
-                if (ayx.Checked)
+                if (checkBoxPickEnd.Checked)
                 {
                     endCell = axCell2.AreaToLabelEx(sheet, col, row, col, row);
-                    ayy.Text = axCell2.AreaToLabel(col, row, col, row).Split(':')[0];
-                    ayx.Checked = false;
+                    txtEndCell.Text = axCell2.AreaToLabel(col, row, col, row).Split(':')[0];
+                    checkBoxPickEnd.Checked = false;
                 }
                 string note = axCell2.GetCellNote(col, row, sheet);
                 // This runs after the pick steps above, so a start or end picked on a cell whose
@@ -559,12 +559,12 @@ namespace BELMETRO.UI.Project
                     startCell = "";
                     endCell = "";
                     autoFillCell = "";
-                    ayz.Text = "";
-                    ayy.Text = "";
-                    ayu.Text = "";
-                    ayt.Text = "";
-                    aza.Checked = false;
-                    ayx.Checked = false;
+                    txtStartCell.Text = "";
+                    txtEndCell.Text = "";
+                    txtStartIdentifier.Text = "";
+                    txtEndIdentifier.Text = "";
+                    checkBoxPickStart.Checked = false;
+                    checkBoxPickEnd.Checked = false;
                     isEdit = false;
                 }
                 if (note.Contains("<输入值>") && !isEdit)
@@ -578,14 +578,14 @@ namespace BELMETRO.UI.Project
                     string s2 = note.Substring(second + 5, third - second - 5);
                     if (!note.Contains("<AUTO"))
                     {
-                        ayu.Text = s;//取标识符具体值
-                        ayt.Text = s2;
+                        txtStartIdentifier.Text = s;//取标识符具体值
+                        txtEndIdentifier.Text = s2;
                     }
                     //绑定数据
                     else
                     {
-                        ayu.Text = s.Replace("<AUTO_", "").Replace(">", "");
-                        ayt.Text = s2.Replace("<AUTO_", "").Replace(">", "");
+                        txtStartIdentifier.Text = s.Replace("<AUTO_", "").Replace(">", "");
+                        txtEndIdentifier.Text = s2.Replace("<AUTO_", "").Replace(">", "");
                     }
                     //计算区域行列数进行循环来填充数值
                     int endrow = axCell2.GetCols(sheet);
@@ -606,16 +606,16 @@ namespace BELMETRO.UI.Project
                     if (!note.Contains("<AUTO_MODE>"))
                     {
                         startCell = axCell2.AreaToLabel(begincol, row, begincol, row);//计算并填充开始单元格
-                        ayz.Text = axCell2.AreaToLabel(begincol, row, begincol, row).Split(':')[0];
+                        txtStartCell.Text = axCell2.AreaToLabel(begincol, row, begincol, row).Split(':')[0];
                         endCell = axCell2.AreaToLabel(endcol, row, endcol, row);//计算并填充结束单元格
-                        ayy.Text = axCell2.AreaToLabel(endcol, row, endcol, row).Split(':')[0];
+                        txtEndCell.Text = axCell2.AreaToLabel(endcol, row, endcol, row).Split(':')[0];
                     }
                     else
                     {
                         startCell = axCell2.AreaToLabel(begincol, row, begincol, row);//计算并填充开始单元格
-                        ayz.Text = axCell2.AreaToLabel(begincol, row, begincol, row).Split(':')[0];
+                        txtStartCell.Text = axCell2.AreaToLabel(begincol, row, begincol, row).Split(':')[0];
                         endCell = axCell2.AreaToLabel(endcol, row, endcol, row);//计算并填充结束单元格
-                        ayy.Text = axCell2.AreaToLabel(endcol, row, endcol, row).Split(':')[0];
+                        txtEndCell.Text = axCell2.AreaToLabel(endcol, row, endcol, row).Split(':')[0];
                     }
                 }
 
@@ -633,40 +633,40 @@ namespace BELMETRO.UI.Project
                 int sheet = axCell2.GetCurSheet();
 
                 if (axCell2.IsRowPageBreak(odd) == 1)
-                    arj.Checked = true;
+                    buttonItemVerticalPageBreak.Checked = true;
                 else
-                    arj.Checked = false;
+                    buttonItemVerticalPageBreak.Checked = false;
 
                 if (axCell2.IsColPageBreak(col) == 1)
-                    ari.Checked = true;
+                    buttonItemHorizontalPageBreak.Checked = true;
                 else
-                    ari.Checked = false;
+                    buttonItemHorizontalPageBreak.Checked = false;
 
                 if (axCell2.GetCellInput(col, odd, sheet) == 5)
-                    ast.Checked = true;
+                    buttonItemReadOnly.Checked = true;
                 else
-                    ast.Checked = false;
+                    buttonItemReadOnly.Checked = false;
 
                 int iStyle = axCell2.GetCellFontStyle(col, odd, sheet);
-                // Style bit 2 maps to arm, 4 to arn and 8 to aro.
+                // Style bit 2 maps to buttonItemBold, 4 to buttonItemItalic and 8 to buttonItemUnderline.
                 if ((iStyle & 2) == 2)
-                    arm.Checked = true;
+                    buttonItemBold.Checked = true;
                 else
-                    arm.Checked = false;
+                    buttonItemBold.Checked = false;
 
                 if ((iStyle & 4) == 4)
-                    arn.Checked = true;
+                    buttonItemItalic.Checked = true;
                 else
-                    arn.Checked = false;
+                    buttonItemItalic.Checked = false;
 
                 if ((iStyle & 8) == 8)
-                    aro.Checked = true;
+                    buttonItemUnderline.Checked = true;
                 else
-                    aro.Checked = false;
+                    buttonItemUnderline.Checked = false;
 
 
                 int halign = axCell2.GetCellAlign(col, odd, sheet);
-                // An alignment of 0 is shown as 17, which is bits 1 and 16, so ars and arx are
+                // An alignment of 0 is shown as 17, which is bits 1 and 16, so buttonItemAlignLeft and buttonItemAlignMiddle are
                 // checked.
                 if (halign == 0)
                     halign = 17;
@@ -674,80 +674,80 @@ namespace BELMETRO.UI.Project
                 // vertical button. If several bits of a group are set, the later check wins.
                 if ((halign & 1) == 1)
                 {
-                    ars.Checked = true;
-                    aru.Checked = false;
-                    art.Checked = false;
+                    buttonItemAlignLeft.Checked = true;
+                    buttonItemAlignRight.Checked = false;
+                    buttonItemAlignCenter.Checked = false;
                 }
                 if ((halign & 2) == 2)
                 {
-                    ars.Checked = false;
-                    aru.Checked = true;
-                    art.Checked = false;
+                    buttonItemAlignLeft.Checked = false;
+                    buttonItemAlignRight.Checked = true;
+                    buttonItemAlignCenter.Checked = false;
                 }
                 if ((halign & 4) == 4)
                 {
-                    ars.Checked = false;
-                    aru.Checked = false;
-                    art.Checked = true;
+                    buttonItemAlignLeft.Checked = false;
+                    buttonItemAlignRight.Checked = false;
+                    buttonItemAlignCenter.Checked = true;
                 }
 
                 if ((halign & 8) == 8)
                 {
-                    arv.Checked = true;
-                    arx.Checked = false;
-                    arw.Checked = false;
+                    buttonItemAlignTop.Checked = true;
+                    buttonItemAlignMiddle.Checked = false;
+                    buttonItemAlignBottom.Checked = false;
                 }
                 if ((halign & 16) == 16)
                 {
-                    arv.Checked = false;
-                    arx.Checked = true;
-                    arw.Checked = false;
+                    buttonItemAlignTop.Checked = false;
+                    buttonItemAlignMiddle.Checked = true;
+                    buttonItemAlignBottom.Checked = false;
                 }
                 if ((halign & 32) == 32)
                 {
-                    arv.Checked = false;
-                    arx.Checked = false;
-                    arw.Checked = true;
+                    buttonItemAlignTop.Checked = false;
+                    buttonItemAlignMiddle.Checked = false;
+                    buttonItemAlignBottom.Checked = true;
                 }
 
                 if (axCell2.GetCellTextStyle(col, odd, sheet) == 2)
-                    arr.Checked = true;
+                    buttonItemWordWrap.Checked = true;
                 else
-                    arr.Checked = false;
+                    buttonItemWordWrap.Checked = false;
 
                 if (axCell2.GetCellNumType(col, odd, sheet) == 5)
-                    asb.Checked = true;
+                    buttonItemPercent.Checked = true;
                 else
-                    asb.Checked = false;
+                    buttonItemPercent.Checked = false;
 
-                // Separator values 0 and 1 both leave asc unchecked, and any other value checks
+                // Separator values 0 and 1 both leave buttonItemComma unchecked, and any other value checks
                 // it.
                 if (axCell2.GetCellSeparator(col, odd, sheet) == 1 || axCell2.GetCellSeparator(col, odd, sheet) == 0)
-                    asc.Checked = false;
+                    buttonItemComma.Checked = false;
                 else
-                    asc.Checked = true;
+                    buttonItemComma.Checked = true;
 
                 if (axCell2.GetUndoState() == 1)
-                    aqx.Enabled = true;
+                    buttonItemUndo.Enabled = true;
                 else
-                    aqx.Enabled = false;
+                    buttonItemUndo.Enabled = false;
 
                 if (axCell2.GetRedoState() == 1)
-                    aqy.Enabled = true;
+                    buttonItemRedo.Enabled = true;
                 else
-                    aqy.Enabled = false;
+                    buttonItemRedo.Enabled = false;
 
 
                 // A scale of 1 shows as 100%.
-                aui.Text = (axCell2.GetScreenScale(sheet) * 100) + "%";
-                // There is no break, so the last matching font name wins, and with no match asd
+                comboZoom.Text = (axCell2.GetScreenScale(sheet) * 100) + "%";
+                // There is no break, so the last matching font name wins, and with no match comboFontName
                 // keeps its previous text.
-                for (int i = 0; i < asd.Items.Count; i++)
+                for (int i = 0; i < comboFontName.Items.Count; i++)
                 {
-                    if (axCell2.GetFontName(axCell2.GetCellFont(col, odd, sheet)) == asd.Items[i].ToString())
-                        asd.Text = asd.Items[i].ToString();
+                    if (axCell2.GetFontName(axCell2.GetCellFont(col, odd, sheet)) == comboFontName.Items[i].ToString())
+                        comboFontName.Text = comboFontName.Items[i].ToString();
                 }
-                aug.Text = axCell2.GetCellFontSize(col, odd, sheet).ToString();
+                comboFontSize.Text = axCell2.GetCellFontSize(col, odd, sheet).ToString();
 
 
                 //绑定工作模式
@@ -790,12 +790,12 @@ namespace BELMETRO.UI.Project
                 }
                 if (returnModel != null)
                 {
-                    BELMETRO.Model.TX_ProjectBasicInfo basicInfoModel = bat.GetModel(returnModel.BasicInfoGuid);
+                    BELMETRO.Model.TX_ProjectBasicInfo basicInfoModel = projectBasicInfoBll.GetModel(returnModel.BasicInfoGuid);
                     if (basicInfoModel == null && returnModel.Dna != "")
                     {
                         // This falls back to matching the basic-data code by Dna. Quotes are
                         // doubled for the SQL literal, and Find keeps only an exact Code match.
-                        List<BELMETRO.Model.TX_ProjectBasicInfo> dnaBasicInfoModels = bat.GetModelList(" code = '" + returnModel.Dna.Replace("'", "''") + "' ");
+                        List<BELMETRO.Model.TX_ProjectBasicInfo> dnaBasicInfoModels = projectBasicInfoBll.GetModelList(" code = '" + returnModel.Dna.Replace("'", "''") + "' ");
                         basicInfoModel = dnaBasicInfoModels.Find(dnaitem => { return dnaitem.Code == returnModel.Dna; });
                     }
 
@@ -804,15 +804,15 @@ namespace BELMETRO.UI.Project
                         // The handler is detached while the node is set from code, so
                         // comboEdit_SelectedIndexChanged does not run for it, and is then attached
                         // again.
-                        aub.SelectedIndexChanged -= new EventHandler(comboEdit_SelectedIndexChanged);
-                        aub.SelectedNode =bau;
-                        aub.SelectedIndexChanged += new EventHandler(comboEdit_SelectedIndexChanged);
+                        treeBasicInfo.SelectedIndexChanged -= new EventHandler(comboEdit_SelectedIndexChanged);
+                        treeBasicInfo.SelectedNode =nodeBasicInfoNone;
+                        treeBasicInfo.SelectedIndexChanged += new EventHandler(comboEdit_SelectedIndexChanged);
                         return;
                     }
                     else
                     {
-                        aub.SelectedIndexChanged -= new EventHandler(comboEdit_SelectedIndexChanged);
-                        DevComponents.AdvTree.Node[] finds = aub.Nodes.Find(basicInfoModel.Guid, true);
+                        treeBasicInfo.SelectedIndexChanged -= new EventHandler(comboEdit_SelectedIndexChanged);
+                        DevComponents.AdvTree.Node[] finds = treeBasicInfo.Nodes.Find(basicInfoModel.Guid, true);
                         if (finds.Length <= 0)
                         {
                             return;
@@ -824,18 +824,18 @@ namespace BELMETRO.UI.Project
                         }
                         else
                         {
-                            aub.SelectedIndexChanged -= new EventHandler(comboEdit_SelectedIndexChanged);
-                            aub.SelectedNode = find;
-                            aub.SelectedIndexChanged += new EventHandler(comboEdit_SelectedIndexChanged);
+                            treeBasicInfo.SelectedIndexChanged -= new EventHandler(comboEdit_SelectedIndexChanged);
+                            treeBasicInfo.SelectedNode = find;
+                            treeBasicInfo.SelectedIndexChanged += new EventHandler(comboEdit_SelectedIndexChanged);
                             return;
                         }
                     }
                 }
                 else
                 {
-                    aub.SelectedIndexChanged -= new EventHandler(comboEdit_SelectedIndexChanged);
-                    aub.SelectedNode = bau;
-                    aub.SelectedIndexChanged += new EventHandler(comboEdit_SelectedIndexChanged);
+                    treeBasicInfo.SelectedIndexChanged -= new EventHandler(comboEdit_SelectedIndexChanged);
+                    treeBasicInfo.SelectedNode = nodeBasicInfoNone;
+                    treeBasicInfo.SelectedIndexChanged += new EventHandler(comboEdit_SelectedIndexChanged);
                 }
 
 
@@ -881,7 +881,7 @@ namespace BELMETRO.UI.Project
             tx_ProjectFile.Comment = e.SheetsName[1];
             if (e.IsModify) tx_ProjectFile.ModifyDate = DateTime.Now;
             ProjectBll.Update(tx_ProjectFile);
-            aod.SelectedNode.Tag = tx_ProjectFile;
+            treeProjectFiles.SelectedNode.Tag = tx_ProjectFile;
         }
 
         /// <summary>
@@ -891,12 +891,12 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         public void newMenuItemBlank_Click(object sender, EventArgs e)
         {
-            if (bcz())
+            if (NoProjectFileSelected())
             {
                 TBMessage.Waring("已打开的价格文件是取费费率标准表格，不能再新建和粘贴！");
                 return;
             }
-            if (aod.SelectedNode != null) getAllData(aod.SelectedNode);
+            if (treeProjectFiles.SelectedNode != null) getAllData(treeProjectFiles.SelectedNode);
             if (CurrentState.GetCurrentSheetModel() != null)
             {
                 BELMETRO.Model.TX_ProjectFile tx_ProjectFile = CurrentState.GetCurrentSheetModel() as BELMETRO.Model.TX_ProjectFile;
@@ -915,7 +915,7 @@ namespace BELMETRO.UI.Project
         /// <param name="e"></param>
         public void menuItemRename_Click(object sender, EventArgs e)
         {
-            if (aod.SelectedNode != null) getAllData(aod.SelectedNode);
+            if (treeProjectFiles.SelectedNode != null) getAllData(treeProjectFiles.SelectedNode);
             if (CurrentState.GetCurrentSheetModel() != null)
             {
                 BELMETRO.Model.TX_ProjectFile tx_ProjectFile = CurrentState.GetCurrentSheetModel() as BELMETRO.Model.TX_ProjectFile;
@@ -950,8 +950,8 @@ namespace BELMETRO.UI.Project
             }
             tx_ProjectFile.ModifyDate = DateTime.Now;
             ProjectBll.Update(tx_ProjectFile);
-            aod.SelectedNode.Tag = tx_ProjectFile;
-            aod.SelectedNode.Text = tx_ProjectFile.Name;
+            treeProjectFiles.SelectedNode.Tag = tx_ProjectFile;
+            treeProjectFiles.SelectedNode.Text = tx_ProjectFile.Name;
             if (tx_ProjectFile_BaseAtch != null)
                 UpdateOrInsert(tx_ProjectFile_BaseAtch,tx_ProjectFile);
             if (tx_ProjectFile_Atch != null)
@@ -965,7 +965,7 @@ namespace BELMETRO.UI.Project
         {
             // The annex name is Name plus InsideName plus -附件, so 土建 and 01 give 土建01-附件.
             tx_ProjectFile_Atch.Name = tx_ProjectFile.Name + tx_ProjectFile.InsideName + "-附件";
-            TreeNode[] nodes = aod.Nodes.Find(tx_ProjectFile_Atch.Guid, true);
+            TreeNode[] nodes = treeProjectFiles.Nodes.Find(tx_ProjectFile_Atch.Guid, true);
             // With no tree node for the annex, nothing is saved: the database update and the cell
             // rewrite below are both skipped.
             if (nodes.Length == 0)//没树节点时
@@ -976,17 +976,17 @@ namespace BELMETRO.UI.Project
             ProjectBll.Update(tx_ProjectFile_Atch);
             // This uses the parent of the selected tree node, so the selected node must not be a
             // root.
-            string sheetnameNow = aod.SelectedNode.Parent.Text;
+            string sheetnameNow = treeProjectFiles.SelectedNode.Parent.Text;
             BELMETRO.Model.TX_ProjectFileContent model =
                 projectContentBll.GetModel(tx_ProjectFile_Atch.Guid, tx_ProjectFile_Atch.ProjectId);
             BELMETRO.Model.TX_ProjectFile tx_ProjectFile_BaseInfo = ProjectBll.GetModelByGuidAndProject(tx_ProjectFile_Atch.Guid, CurrentState.GetCurrentProject().ProjectGuidId);
             int _maxorder = 0;
             if (tx_ProjectFile_BaseInfo != null)
                 _maxorder = ProjectBll.GetMaxOrderByProjectFile(tx_ProjectFile_BaseInfo.Guid, tx_ProjectFile_BaseInfo.ProjectId);
-            baw.ReadFromBuffer(model.Content);
+            axCellBuffer.ReadFromBuffer(model.Content);
             // Cell (0,0,0) of the annex holds an XML note whose axis nodes map a value key to a
             // cell label. The four keys below locate the header cells.
-            string cellbasenote = baw.GetCellNote(0, 0, 0);
+            string cellbasenote = axCellBuffer.GetCellNote(0, 0, 0);
             XmlNodeList nodeList = BELMETRO.Common.XmlHelper.GetNodeList(cellbasenote, "axis");
             Dictionary<string, string> currentBaseMessageAllCellPosition = new Dictionary<string, string>();
             foreach (XmlNode xmlNode in nodeList)
@@ -1013,19 +1013,19 @@ namespace BELMETRO.UI.Project
 
             // sheet, col and row are reused, and each LabelToCellEx call overwrites them before
             // the write that follows.
-            baw.LabelToCellEx(sheetBaseCode, ref sheet, ref col, ref row);
-            baw.S(col, row, sheet, tx_ProjectFile.Name + tx_ProjectFile.InsideName);
+            axCellBuffer.LabelToCellEx(sheetBaseCode, ref sheet, ref col, ref row);
+            axCellBuffer.S(col, row, sheet, tx_ProjectFile.Name + tx_ProjectFile.InsideName);
             //子单位工程名称
-            baw.LabelToCellEx(sheetNameCode, ref sheet, ref col, ref row);
-            baw.S(col, row, sheet, sheetnameNow);
+            axCellBuffer.LabelToCellEx(sheetNameCode, ref sheet, ref col, ref row);
+            axCellBuffer.S(col, row, sheet, sheetnameNow);
             //子目名称
-            baw.LabelToCellEx(sheetSubjectName, ref sheet, ref col, ref row);
-            baw.S(col, row, sheet, tx_ProjectFile.InsideName);
+            axCellBuffer.LabelToCellEx(sheetSubjectName, ref sheet, ref col, ref row);
+            axCellBuffer.S(col, row, sheet, tx_ProjectFile.InsideName);
 
-            baw.LabelToCellEx(sheetUnitName, ref sheet, ref col, ref row);
+            axCellBuffer.LabelToCellEx(sheetUnitName, ref sheet, ref col, ref row);
             // The order number is one past the current maximum, in three digits. A maximum of 6
             // gives 007, and no base info gives 001.
-            baw.S(col, row, sheet, (_maxorder + 1).ToString("000"));
+            axCellBuffer.S(col, row, sheet, (_maxorder + 1).ToString("000"));
             List<BELMETRO.Model.TX_CellPosition> listing = ProjectDetailBll.GetCellPositionList(tx_ProjectFile_Atch.Guid,
                                                                                             CurrentState.GetCurrentProject().ProjectGuidId);
             // Stored cell positions are written after the header cells, so they win wherever they
@@ -1033,12 +1033,12 @@ namespace BELMETRO.UI.Project
             if (listing.Count > 0)
                 for (int i = 0; i < listing.Count; i++)//遍历集合
                 {
-                    baw.LabelToCellEx(listing[i].Position, ref sheet, ref col, ref row);
-                    baw.S(col, row, sheet, listing[i].Content);
+                    axCellBuffer.LabelToCellEx(listing[i].Position, ref sheet, ref col, ref row);
+                    axCellBuffer.S(col, row, sheet, listing[i].Content);
                 }
 
             object obj = null;
-            baw.SaveToBuffer(ref obj);
+            axCellBuffer.SaveToBuffer(ref obj);
             model.Content = obj as byte[];
             projectContentBll.Update(model);
 

@@ -40,8 +40,8 @@ namespace BELMETRO.UI.Project
             TX_ProjectFileContent fileContent = projectContentBll.GetModel(catalogFile.Guid, catalogFile.ProjectId);
             if (fileContent == null)
                 return;
-            baw.ReadFromBuffer(fileContent.Content);
-            string sheetNote = baw.GetCellNote(0, 0, 0);
+            axCellBuffer.ReadFromBuffer(fileContent.Content);
+            string sheetNote = axCellBuffer.GetCellNote(0, 0, 0);
             XmlNodeList propertyNodes = XmlHelper.GetNodeList(sheetNote, "");
             Dictionary<string, string> positions = new Dictionary<string, string>();
             foreach (XmlNode node in propertyNodes)
@@ -79,8 +79,8 @@ namespace BELMETRO.UI.Project
             int startRow = 0;
             // LabelToCellEx writes sheet, col and row back through its ref arguments. The start
             // and end rows come from two labels, so their column must line up.
-            baw.LabelToCellEx(serialLabel, ref sheet, ref col, ref startRow);
-            baw.LabelToCellEx(endLabel, ref sheet, ref col, ref endRow);
+            axCellBuffer.LabelToCellEx(serialLabel, ref sheet, ref col, ref startRow);
+            axCellBuffer.LabelToCellEx(endLabel, ref sheet, ref col, ref endRow);
             // The end row is inclusive. For example, start row 5 and end row 14 give 10 rows.
             int rowCount = endRow - startRow + 1;
 
@@ -89,35 +89,35 @@ namespace BELMETRO.UI.Project
             {
                 // Each label lookup overwrites sheet and col, so it must run before the S call
                 // that uses them.
-                baw.LabelToCellEx(serialLabel, ref sheet, ref col, ref row);
-                baw.S(col, startRow + i, sheet, "");
-                baw.LabelToCellEx(nameLabel, ref sheet, ref col, ref row);
-                baw.S(col, startRow + i, sheet, "");
-                baw.LabelToCellEx(countLabel, ref sheet, ref col, ref row);
-                baw.S(col, row, sheet, "");
-                baw.LabelToCellEx(markLabel, ref sheet, ref col, ref row);
-                baw.S(col, startRow + i, sheet, "");
+                axCellBuffer.LabelToCellEx(serialLabel, ref sheet, ref col, ref row);
+                axCellBuffer.S(col, startRow + i, sheet, "");
+                axCellBuffer.LabelToCellEx(nameLabel, ref sheet, ref col, ref row);
+                axCellBuffer.S(col, startRow + i, sheet, "");
+                axCellBuffer.LabelToCellEx(countLabel, ref sheet, ref col, ref row);
+                axCellBuffer.S(col, row, sheet, "");
+                axCellBuffer.LabelToCellEx(markLabel, ref sheet, ref col, ref row);
+                axCellBuffer.S(col, startRow + i, sheet, "");
             }
 
             for (int i = 0; i < zhuChaoFiles.Count; i++)
             {
                 if (i > rowCount)
                     break;
-                baw.LabelToCellEx(serialLabel, ref sheet, ref col, ref row);
+                axCellBuffer.LabelToCellEx(serialLabel, ref sheet, ref col, ref row);
                 // Serial numbers start at 1, while the loop index starts at 0.
-                baw.S(col, row + i, sheet, (i + 1).ToString());
-                baw.LabelToCellEx(nameLabel, ref sheet, ref col, ref row);
-                baw.S(col, row + i, sheet, zhuChaoFiles[i].Name);
-                baw.LabelToCellEx(countLabel, ref sheet, ref col, ref row);
-                baw.S(col, row, sheet, (i + 1).ToString());
-                baw.LabelToCellEx(markLabel, ref sheet, ref col, ref row);
-                baw.S(col, row + i, sheet, "");
+                axCellBuffer.S(col, row + i, sheet, (i + 1).ToString());
+                axCellBuffer.LabelToCellEx(nameLabel, ref sheet, ref col, ref row);
+                axCellBuffer.S(col, row + i, sheet, zhuChaoFiles[i].Name);
+                axCellBuffer.LabelToCellEx(countLabel, ref sheet, ref col, ref row);
+                axCellBuffer.S(col, row, sheet, (i + 1).ToString());
+                axCellBuffer.LabelToCellEx(markLabel, ref sheet, ref col, ref row);
+                axCellBuffer.S(col, row + i, sheet, "");
             }
 
             // Nothing is stored until the buffer is saved back and Update runs; before that the
             // changes exist only inside the control.
             object buffer = null;
-            baw.SaveToBuffer(ref buffer);
+            axCellBuffer.SaveToBuffer(ref buffer);
             fileContent.Content = buffer as byte[];
             projectContentBll.Update(fileContent);
         }
@@ -134,7 +134,7 @@ namespace BELMETRO.UI.Project
             using (projectInfoSetForm) projectInfoSetForm.ShowDialog();
             // ShowDialog blocks until the form closes, so the combo box is refilled with the
             // settings just saved.
-            RefreshBasicInfos(bat.GetModelList(""), null, null);
+            RefreshBasicInfos(projectBasicInfoBll.GetModelList(""), null, null);
         }
 
         /// <summary>
@@ -147,7 +147,7 @@ namespace BELMETRO.UI.Project
             TX_ProjectFile projDataTable = CommonMethod.SelectedProject as TX_ProjectFile;
             UpdateProjectContent(projDataTable, false);
             UpdateBasicInfo4Child(projDataTable);
-            RefreshBasicInfos(bat.GetModelList(""), null, null);
+            RefreshBasicInfos(projectBasicInfoBll.GetModelList(""), null, null);
         }
 
         /// <summary>
@@ -202,7 +202,7 @@ namespace BELMETRO.UI.Project
                     projDataTable.ProjectId);
                 // Content must not be null here; any exception ends in the catch below, and then
                 // nothing is saved.
-                auy.ReadFromBuffer(fileContent.Content);
+                axCellOffscreen.ReadFromBuffer(fileContent.Content);
 
                 for (int j = 0; j < cellDataSet.Count; j++)
                 {
@@ -226,7 +226,7 @@ namespace BELMETRO.UI.Project
                                     isheet = Int32.Parse(sheetCell[0]);
                                     icol = Int32.Parse(sheetCell[1]);
                                     irow = Int32.Parse(sheetCell[2]);
-                                    auy.S(icol, irow, isheet, projDataTable.Name);
+                                    axCellOffscreen.S(icol, irow, isheet, projDataTable.Name);
                                 }
                             }
                         }
@@ -251,41 +251,41 @@ namespace BELMETRO.UI.Project
                                 // PROJECTNAME cells always get the file's own Name, never the
                                 // stored content.
                                 if(cellDataSet[j].DNA != "PROJECTNAME")
-                                    auy.S(icol, irow, isheet, strRowValues.Length == 1
+                                    axCellOffscreen.S(icol, irow, isheet, strRowValues.Length == 1
                                                                     ? cellDataSet[j].Content
                                                                     : strRowValues[cellDataSet[j].Index]);
                                 else
-                                    auy.S(icol, irow, isheet, projDataTable.Name);
+                                    axCellOffscreen.S(icol, irow, isheet, projDataTable.Name);
                             }
                         }
                         else if (cellDataSet[j].Position.Contains(":"))
                         {
-                            auy.LabelToCellEx(cellDataSet[j].Position, ref isheet, ref icol, ref irow);
-                            auy.S(icol, irow, isheet,
+                            axCellOffscreen.LabelToCellEx(cellDataSet[j].Position, ref isheet, ref icol, ref irow);
+                            axCellOffscreen.S(icol, irow, isheet,
                                     strRowValues.Length == 1 ? cellDataSet[j].Content : strRowValues[cellDataSet[j].Index]);
                         }
                         else
                         {
-                            auy.LabelToCell(cellDataSet[j].Position, ref icol, ref irow);
-                            auy.S(icol, irow, auy.GetCurSheet(),
+                            axCellOffscreen.LabelToCell(cellDataSet[j].Position, ref icol, ref irow);
+                            axCellOffscreen.S(icol, irow, axCellOffscreen.GetCurSheet(),
                                     strRowValues.Length == 1 ? cellDataSet[j].Content : strRowValues[cellDataSet[j].Index]);
                         }
                     }
                 }
 
-                // baj is null unless a copy has run, so progress is only reported when it exists.
-                if (baj != null)
-                    baj.UpdateProgress(50);
+                // progressDialog is null unless a copy has run, so progress is only reported when it exists.
+                if (progressDialog != null)
+                    progressDialog.UpdateProgress(50);
 
-                FillBaseDataToCell(auy, projDataTable);
+                FillBaseDataToCell(axCellOffscreen, projDataTable);
 
-                if (baj != null)
-                    baj.UpdateProgress(90);
+                if (progressDialog != null)
+                    progressDialog.UpdateProgress(90);
                 if (setSource)
                 {
                     // The note on cell (0,0,0) holds XML properties; the second properties node,
                     // at index 1, is used. A note with one node or none is skipped.
-                    string sheetNote = auy.GetCellNote(0, 0, 0);
+                    string sheetNote = axCellOffscreen.GetCellNote(0, 0, 0);
                     if (!string.IsNullOrEmpty(sheetNote))
                     {
                         XmlNodeList outValues = XmlHelper.GetNodeList(sheetNote, "//child::ns0:properties");
@@ -297,7 +297,7 @@ namespace BELMETRO.UI.Project
                             {
                                 // Finding by Guid works because tree nodes are named with the file
                                 // Guid.
-                                TreeNode[] treeNodes = aod.Nodes.Find(projDataTable.Guid, true);
+                                TreeNode[] treeNodes = treeProjectFiles.Nodes.Find(projDataTable.Guid, true);
                                 if (treeNodes.Length > 0)
                                     AddCollectFiles(curNode, treeNodes[0]);
                             }
@@ -306,7 +306,7 @@ namespace BELMETRO.UI.Project
                 }
 
                 object objBuf = null;
-                auy.SaveToBuffer(ref objBuf);
+                axCellOffscreen.SaveToBuffer(ref objBuf);
                 fileContent.Content = objBuf as byte[];
                 projectContentBll.Update(fileContent);
             }
@@ -323,27 +323,27 @@ namespace BELMETRO.UI.Project
         {
             // This can run from the copy worker thread, so each control is changed through Invoke
             // when needed.
-            if (anv.InvokeRequired)
-                anv.Invoke((Action) (() => { anv.Visible = false; }));
+            if (dockItemTemplateSheet.InvokeRequired)
+                dockItemTemplateSheet.Invoke((Action) (() => { dockItemTemplateSheet.Visible = false; }));
             else
-                anv.Visible = false;
-            if (anu.InvokeRequired)
-                anu.Invoke((Action) (() => { anu.Visible = false; }));
+                dockItemTemplateSheet.Visible = false;
+            if (dockItemProjectSheet.InvokeRequired)
+                dockItemProjectSheet.Invoke((Action) (() => { dockItemProjectSheet.Visible = false; }));
             else
-                anu.Visible = false;
-            if (axw.InvokeRequired)
-                axw.Invoke((Action) (() => { axw.Visible = false; }));
+                dockItemProjectSheet.Visible = false;
+            if (btnCustomTemplate.InvokeRequired)
+                btnCustomTemplate.Invoke((Action) (() => { btnCustomTemplate.Visible = false; }));
             else
-                axw.Visible = false;
-            if (anx.InvokeRequired)
-                anx.Invoke((Action) (() => { anx.Visible = false; }));
+                btnCustomTemplate.Visible = false;
+            if (dockItemCollection.InvokeRequired)
+                dockItemCollection.Invoke((Action) (() => { dockItemCollection.Visible = false; }));
             else
-                anx.Visible = false;
-            // anw stays visible only in collect mode; the other four are always hidden.
-            if (anw.InvokeRequired)
-                anw.Invoke((Action) (() => { anw.Visible = CommonMethod.IsCollect; }));
+                dockItemCollection.Visible = false;
+            // dockItemDownload stays visible only in collect mode; the other four are always hidden.
+            if (dockItemDownload.InvokeRequired)
+                dockItemDownload.Invoke((Action) (() => { dockItemDownload.Visible = CommonMethod.IsCollect; }));
             else
-                anw.Visible = CommonMethod.IsCollect;
+                dockItemDownload.Visible = CommonMethod.IsCollect;
         }
 
         #endregion
@@ -359,9 +359,9 @@ namespace BELMETRO.UI.Project
             ClearSheetListInfo();
             UpdateBaseCell();
             ResetImportedFileFlag();
-            ComboItem comboItem = aut.SelectedItem as ComboItem;
+            ComboItem comboItem = comboOtherProject.SelectedItem as ComboItem;
             // ReSharper disable RedundantAssignment
-            int selectedIndex = aut.SelectedIndex;
+            int selectedIndex = comboOtherProject.SelectedIndex;
             // ReSharper restore RedundantAssignment
             if (comboItem == null)
                 return;
@@ -369,16 +369,16 @@ namespace BELMETRO.UI.Project
             {
                 TX_ProjectDetail currentDetail = comboItem.Tag as TX_ProjectDetail;
                 CommonMethod.SelectedProjFilePath = currentDetail.FilePath;
-                aus.Nodes.Clear();
+                treeOtherProjectFiles.Nodes.Clear();
                 // The click handler is detached during the rebuild and attached again afterwards.
                 // The -= and += must stay paired, or one click would run the handler twice.
-                aus.NodeMouseClick -= tvw_flDir_NodeMouseClick;
+                treeOtherProjectFiles.NodeMouseClick -= tvw_flDir_NodeMouseClick;
                 ProjectBll.SetProjectDal(false);
                 List<TX_ProjectFile> projectFileDataSet = ProjectBll.GetModelList("");
                 // Starting with create true builds the whole tree at once, from the project Guid
                 // as the root parent.
                 Fill(projectFileDataSet, null, currentDetail.ProjectGuidId, currentDetail.ProjectGuidId, true);
-                aus.NodeMouseClick += tvw_flDir_NodeMouseClick;
+                treeOtherProjectFiles.NodeMouseClick += tvw_flDir_NodeMouseClick;
                 comboItem.ImageIndex = 1;
             }
         }
@@ -411,8 +411,8 @@ namespace BELMETRO.UI.Project
                     ImageHelper.GetExtsIconAndDescription(items[i].Extensions, out icon, out iconLarge, out description);
                     // Each extension's icon is added once, keyed by the extension; a later file
                     // with the same extension reuses it.
-                    if (!bad.Images.ContainsKey(items[i].Extensions) && iconLarge != null)
-                        bad.Images.Add(items[i].Extensions, iconLarge);
+                    if (!imageListFileIcons.Images.ContainsKey(items[i].Extensions) && iconLarge != null)
+                        imageListFileIcons.Images.Add(items[i].Extensions, iconLarge);
                 }
                 nd.Tag = items[i];
                 nd.Text = items[i].Name;
@@ -432,7 +432,7 @@ namespace BELMETRO.UI.Project
                 if (tn != null)
                     AddProjectNode(tn.Nodes, nd);
                 else
-                    AddProjectNode(aus.Nodes, nd);
+                    AddProjectNode(treeOtherProjectFiles.Nodes, nd);
 
                 // With create false, only one level is built. A child count query decides whether
                 // a placeholder is needed.
@@ -459,16 +459,16 @@ namespace BELMETRO.UI.Project
         /// </summary>
         private void tvw_flDir_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
         {
-            aus.AfterSelect -= tvMainProject_NodeMouseClick;
-            // Unsaved edits in axCell2 are written for the node selected in aod before the
+            treeOtherProjectFiles.AfterSelect -= tvMainProject_NodeMouseClick;
+            // Unsaved edits in axCell2 are written for the node selected in treeProjectFiles before the
             // selection changes.
             if (axCell2.IsModified() == 1)
             {
-                if (aod.SelectedNode != null)
-                    UpdateBaseCell(aod.SelectedNode);
+                if (treeProjectFiles.SelectedNode != null)
+                    UpdateBaseCell(treeProjectFiles.SelectedNode);
             }
 
-            ComboItem comboItem = aut.SelectedItem as ComboItem;
+            ComboItem comboItem = comboOtherProject.SelectedItem as ComboItem;
             if (comboItem != null)
             {
                 TX_ProjectDetail currentDetail = comboItem.Tag as TX_ProjectDetail;
@@ -492,7 +492,7 @@ namespace BELMETRO.UI.Project
                             TX_ProjectFileContent fileContent = projectContentBll.GetModel(curProFile.Guid, currentDetail.ProjectGuidId);
                             // With no stored content this returns early, so initialControlStatus is not raised.
                             if (fileContent == null) return;
-                            ShowWorkArea(anv, fileContent.Content, false);
+                            ShowWorkArea(dockItemTemplateSheet, fileContent.Content, false);
                             axCell1.Focus();
                             axCell1.MoveToCell(1, 1);
                         }
@@ -504,8 +504,8 @@ namespace BELMETRO.UI.Project
                             sb.AppendLine("文件创建时间 :" + curProFile.CreateDate);
                             sb.AppendLine();
                             sb.AppendLine("文件存储路径： " + curProFile.FilePath);
-                            aqb.Text = sb.ToString();
-                            ShowWorkArea(anx, null, false);
+                            labelCollectionInfo.Text = sb.ToString();
+                            ShowWorkArea(dockItemCollection, null, false);
                         }
                         else
                         {
@@ -526,8 +526,8 @@ namespace BELMETRO.UI.Project
         {
             // Only workbooks can be copied by double-click; ZhuangSheng, XIAOJI, HEJI and FuSheng
             // files are excluded.
-            if (aus.SelectedNode == null) return;
-            ComboItem comboItem = aut.SelectedItem as ComboItem;
+            if (treeOtherProjectFiles.SelectedNode == null) return;
+            ComboItem comboItem = comboOtherProject.SelectedItem as ComboItem;
             if (comboItem == null) return;
             TX_ProjectDetail currentDetail = comboItem.Tag as TX_ProjectDetail;
             if (currentDetail == null) return;
@@ -556,9 +556,9 @@ namespace BELMETRO.UI.Project
             using (newSheetFile)
                 if(newSheetFile.ShowDialog() != DialogResult.OK)
                     return;
-            if (baj == null)
+            if (progressDialog == null)
             {
-                baj = new ProgressDialog();
+                progressDialog = new ProgressDialog();
             }
             // NewMainSheetWorkArea reads and changes controls directly from the worker thread, so
             // this check is turned off before it starts.
@@ -567,7 +567,7 @@ namespace BELMETRO.UI.Project
             threadNewMainSheetWorkArea.Start();
             // The modal progress dialog blocks here until the worker closes it through
             // BeginInvoke.
-            baj.ShowDialog();
+            progressDialog.ShowDialog();
             axCell2.Focus();
             // The copy has already been stored, so axCell2 is marked unmodified and the next click
             // does not write it back.
@@ -584,7 +584,7 @@ namespace BELMETRO.UI.Project
             try
             {
                 WaitingForm.Show(this, "正在准备数据请稍候...");
-                TX_ProjectFile projFiles = aus.SelectedNode.Tag as TX_ProjectFile;
+                TX_ProjectFile projFiles = treeOtherProjectFiles.SelectedNode.Tag as TX_ProjectFile;
                 TX_ProjectFileContent fileContent = projectContentBll.GetModel(projFiles.Guid, projFiles.ProjectId);
                 // 文件没必要每次都创建，如果没有才创建。
                 if (!File.Exists(projFiles.FilePath))
@@ -620,24 +620,24 @@ namespace BELMETRO.UI.Project
             Action closeProgress = null;
             try
             {
-                ComboItem comboItem = aut.SelectedItem as ComboItem;
-                aus.NodeMouseClick -= tvw_flDir_NodeMouseClick;
+                ComboItem comboItem = comboOtherProject.SelectedItem as ComboItem;
+                treeOtherProjectFiles.NodeMouseClick -= tvw_flDir_NodeMouseClick;
 
                 if (comboItem != null)
                 {
                     TX_ProjectDetail currentDetail = comboItem.Tag as TX_ProjectDetail;
 
-                    // One copy is made for each name in bbf, always from the node selected in aus.
-                    foreach (string newFileName in bbf)
+                    // One copy is made for each name in newSheetNames, always from the node selected in treeOtherProjectFiles.
+                    foreach (string newFileName in newSheetNames)
                     {
                         if (currentDetail != null)
                         {
                             ProjectBll.SetProjectDal(false);
                             projectContentBll.SetProjectDal(false);
                             
-                            if (!(aus.SelectedNode.Tag is TX_ProjectFile)) continue;
+                            if (!(treeOtherProjectFiles.SelectedNode.Tag is TX_ProjectFile)) continue;
                             // 被选择的文件
-                            TX_ProjectFile sourceFile = aus.SelectedNode.Tag as TX_ProjectFile;
+                            TX_ProjectFile sourceFile = treeOtherProjectFiles.SelectedNode.Tag as TX_ProjectFile;
                             if (sourceFile != null)
                             {
                                 // 表的内容
@@ -681,48 +681,48 @@ namespace BELMETRO.UI.Project
                                         Name = projectFile.Guid,
                                         ImageIndex = 4
                                     };
-                                // bay must be false before each upward walk, since that walk sets
+                                // isAttachedToAncestor must be false before each upward walk, since that walk sets
                                 // it once it finds an existing parent.
-                                bay = false;
+                                isAttachedToAncestor = false;
                                 ImageSelected(projectFile, curNode);
                                 curNode.Checked = true;
-                                bbc = curNode;
-                                bbe = curNode;
+                                newNodeToSelect = curNode;
+                                workingFileNode = curNode;
 
                                 //模版和目标文件模版相同时，得到目标文件模版下的所有path
                                 ProjectDetailBll.CreateFileDetailByProject(sourceFile.Guid, projectFile.Guid,
                                                                             currentDetail.FilePath);
-                                if (baj != null)
-                                    baj.UpdateProgress(10);
+                                if (progressDialog != null)
+                                    progressDialog.UpdateProgress(10);
 
                                 // 创建树结构 
-                                SubRecursiveAppendNode(aus.SelectedNode, projectFile, curNode, true, currentDetail.ProjectGuidId, currentDetail.FilePath);
+                                SubRecursiveAppendNode(treeOtherProjectFiles.SelectedNode, projectFile, curNode, true, currentDetail.ProjectGuidId, currentDetail.FilePath);
 
-                                if (baj != null)
-                                    baj.UpdateProgress(30);
+                                if (progressDialog != null)
+                                    progressDialog.UpdateProgress(30);
 
                                 // 将其他文件中的数据填充进去
-                                ThirdRecursiveFillData4OtherFiles(bbe,false);
+                                ThirdRecursiveFillData4OtherFiles(workingFileNode,false);
 
-                                if (baj != null)
-                                    baj.UpdateProgress(100);
+                                if (progressDialog != null)
+                                    progressDialog.UpdateProgress(100);
                             }
                         }
                     }
 
                     // The new file is shown on the UI thread, while the progress dialog still runs.
-                    Invoke(new Action(() => ExecuteUpTree_NodeMouseClick(this, new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0))));
+                    Invoke(new Action(() => ExecuteUpTree_NodeMouseClick(this, new TreeNodeMouseClickEventArgs(treeProjectFiles.SelectedNode, MouseButtons.Left, 0, 0, 0))));
                     // Reattaches the handler removed at the start. A failure before this point
                     // leaves it detached.
-                    aus.NodeMouseClick += tvw_flDir_NodeMouseClick;
+                    treeOtherProjectFiles.NodeMouseClick += tvw_flDir_NodeMouseClick;
 
                     // The dialog is closed on its own thread; closeProgress is created only on
                     // first use.
-                    if (baj != null && baj.InvokeRequired)
-                        baj.BeginInvoke(closeProgress ?? (closeProgress = () => baj.Close()));
+                    if (progressDialog != null && progressDialog.InvokeRequired)
+                        progressDialog.BeginInvoke(closeProgress ?? (closeProgress = () => progressDialog.Close()));
 
                     // 如果类型是拉伸表 则需要自动填充内容
-                    if (bbg)
+                    if (isAutoFillNewSheets)
                     {
                         // Auto-fill runs on the UI thread through BeginInvoke, after the worker
                         // has finished.
@@ -731,11 +731,11 @@ namespace BELMETRO.UI.Project
                     }
                 }
                 else
-                    baj?.BeginInvoke(closeProgress ?? (closeProgress = () => baj.Close()));
+                    progressDialog?.BeginInvoke(closeProgress ?? (closeProgress = () => progressDialog.Close()));
             }
             catch (Exception ex)
             {
-                baj?.BeginInvoke(closeProgress ?? (closeProgress = () => baj.Close()));
+                progressDialog?.BeginInvoke(closeProgress ?? (closeProgress = () => progressDialog.Close()));
                 TBMessage.Waring(ex.Message);
             }
         }
@@ -743,23 +743,23 @@ namespace BELMETRO.UI.Project
         private void SubRecursiveAppendNode(TreeNode treeNode, TX_ProjectFile dataTable, TreeNode parentTreeNode, bool boolChecked, string sProjFileId, string filePath)
         {
             // At the root of the source tree: if no existing parent was found, the new file is
-            // moved under the project itself and its node goes under bbi.
+            // moved under the project itself and its node goes under projectRootNode.
             if (treeNode.Parent == null)
             {
                 // 新建表格到生成类型表格
                 ProjectBll.SetProjectDal(true);
                 TX_ProjectFile oldProjectFile = ProjectBll.GetModelByGuidAndProject(dataTable.Guid, dataTable.ProjectId);
-                if (!bay)
+                if (!isAttachedToAncestor)
                 {
                     oldProjectFile.ParentId = CommonMethod.ProjDataRow.ProjectGuidId;
                     oldProjectFile.OrderId = ProjectBll.GetMaxOrderByProjectFile(oldProjectFile.ParentId, oldProjectFile.ProjectId) + 1;
                     ProjectBll.Update(oldProjectFile);
-                    AddProjectNode(bbi.Nodes, parentTreeNode);
+                    AddProjectNode(projectRootNode.Nodes, parentTreeNode);
                 }
-                ProjectSelect(bbc, false);
+                ProjectSelect(newNodeToSelect, false);
 
-                if(baj != null)
-                    baj.UpdateProgress(20);
+                if(progressDialog != null)
+                    progressDialog.UpdateProgress(20);
                 return;
             }
 
@@ -779,20 +779,20 @@ namespace BELMETRO.UI.Project
             // 备选：新表
             TX_ProjectFile newTvwFileRow = ProjectBll.GetModel(parenttvwFileRow.Guid, CommonMethod.ProjDataRow.ProjectGuidId);
             // Looks up a folder with the same Guid in the target project. If one exists, the new
-            // chain is hung under its node and bay stops further attaching.
-            if (newTvwFileRow != null && !bay && boolChecked != false)
+            // chain is hung under its node and isAttachedToAncestor stops further attaching.
+            if (newTvwFileRow != null && !isAttachedToAncestor && boolChecked != false)
             {
-                bbd = null;
-                bax = FindProjectFile(aod.Nodes, newTvwFileRow);
-                if (bax != null)
+                foundProjectFileNode = null;
+                existingAncestorNode = FindProjectFile(treeProjectFiles.Nodes, newTvwFileRow);
+                if (existingAncestorNode != null)
                 {
-                    bay = true;
-                    bbc = parentTreeNode;
+                    isAttachedToAncestor = true;
+                    newNodeToSelect = parentTreeNode;
                     dataTable.ParentId = newTvwFileRow.Guid;
                     dataTable.OrderId = ProjectBll.GetMaxOrderByProjectFile(dataTable.ParentId, dataTable.ProjectId) + 1;
                     ProjectBll.Update(dataTable);
                     parentTreeNode.Tag = dataTable;
-                    AddProjectNode(bax.Nodes, parentTreeNode);
+                    AddProjectNode(existingAncestorNode.Nodes, parentTreeNode);
                 }
             } 
                 // 插入指定的父节点
@@ -830,9 +830,9 @@ namespace BELMETRO.UI.Project
             }
 
             // Recursion climbs one level per call and stops at the root, where Parent is null.
-            if (bay)
-                SubRecursiveAppendNode(treeNode.Parent, newTvwFileRow, bax, boolChecked, sProjFileId, filePath);
-            else if (!bay && boolChecked)
+            if (isAttachedToAncestor)
+                SubRecursiveAppendNode(treeNode.Parent, newTvwFileRow, existingAncestorNode, boolChecked, sProjFileId, filePath);
+            else if (!isAttachedToAncestor && boolChecked)
             {
                 // A node for a newly created parent takes the source parent's images and wraps the
                 // chain built so far.
@@ -850,9 +850,9 @@ namespace BELMETRO.UI.Project
         {
             #region 布局
             ShowHideIndexBar();
-            avf.Show();
-            avf.Text = "索引列表";
-            aum.Nodes.Clear();
+            barFind.Show();
+            barFind.Text = "索引列表";
+            treeFindResults.Nodes.Clear();
             TreeNode tvProjNode = new TreeNode { ImageIndex = 2, SelectedImageIndex = 2 };
             TX_FileIndex tvProjFileindex = new TX_FileIndex{FileType = (int) AppFileType.INDEX,FileName = "项目文件"};
 
@@ -890,7 +890,7 @@ namespace BELMETRO.UI.Project
                 tvProjNode.Nodes.Add(curProjNode);
             }
             tvProjNode.Expand();
-            aum.Nodes.Add(tvProjNode);
+            treeFindResults.Nodes.Add(tvProjNode);
 
             TreeNode tempProjNode = new TreeNode { ImageIndex = 2, SelectedImageIndex = 2 };
             TX_FileIndex templateNodeIndex = new TX_FileIndex { FileType = (int)AppFileType.INDEX, FileName = "定制表" };
@@ -937,13 +937,13 @@ namespace BELMETRO.UI.Project
                 tempProjNode.Nodes.Add(tempFileNode);
             }
             tempProjNode.Expand();
-            aum.Nodes.Add(tempProjNode);
+            treeFindResults.Nodes.Add(tempProjNode);
 
             // The count is the total of both lists.
-            avf.Text = aoc.Text + "【项目文件" + (templateList.Count + projectList.Count).ToString() + "个】";
-            avf.AutoHide = false;
+            barFind.Text = dockItemFind.Text + "【项目文件" + (templateList.Count + projectList.Count).ToString() + "个】";
+            barFind.AutoHide = false;
             // The project files node is selected after loading.
-            aum.SelectedNode = tvProjNode;
+            treeFindResults.SelectedNode = tvProjNode;
             #endregion
         }
 

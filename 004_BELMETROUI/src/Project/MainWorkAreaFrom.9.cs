@@ -16,51 +16,51 @@ namespace BELMETRO.UI.Project
 {
     public partial class MainWorkAreaFrom : Form
     {
-        private void bfr()
+        private void LoadDockLayout()
         {
             // A layout is applied only when all three layout files exist. If several options are
             // checked, each load runs in turn, so the last checked one wins.
             if (File.Exists(FileHelper.startupPath + dl.esp(10892)) &&
                 File.Exists(FileHelper.startupPath + dl.esp(10896)) && File.Exists(FileHelper.startupPath + dl.esp(10900)))
             {
-                if (awq.Checked)
+                if (buttonItemStandardStyle.Checked)
                 {
-                    anb.LoadLayout(FileHelper.startupPath + dl.esp(10904));
+                    dotNetBarManager.LoadLayout(FileHelper.startupPath + dl.esp(10904));
                 }
 
-                if (awr.Checked)
+                if (buttonItemTidyStyle.Checked)
                 {
-                    anb.LoadLayout(FileHelper.startupPath + dl.esp(10908));
+                    dotNetBarManager.LoadLayout(FileHelper.startupPath + dl.esp(10908));
                 }
 
-                if (aws.Checked)
+                if (buttonItemNewStyle.Checked)
                 {
-                    anb.LoadLayout(FileHelper.startupPath + dl.esp(10912));
+                    dotNetBarManager.LoadLayout(FileHelper.startupPath + dl.esp(10912));
                 }
             }
         }
 
-        private void bfs(object sender, TreeNodeMouseClickEventArgs e)
+        private void DesignTree_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
         {
         }
 
-        private void bft(object sender, TreeNodeMouseClickEventArgs e)
+        private void ProjectTree_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
         {
-            if (aod.SelectedNode != null)
+            if (treeProjectFiles.SelectedNode != null)
             {
-                bcu(aod.SelectedNode);
+                OpenStoredDocument(treeProjectFiles.SelectedNode);
             }
         }
 
         public void menuItemUp_Click(object sender, EventArgs e)
         {
             ProjectBll.SetProjectDal(true);
-            if (aod.SelectedNode == null)
+            if (treeProjectFiles.SelectedNode == null)
             {
                 return;
             }
 
-            TreeNode selectedNode = aod.SelectedNode;
+            TreeNode selectedNode = treeProjectFiles.SelectedNode;
             TreeNode prevNode = selectedNode.PrevNode;
             if (prevNode == null)
             {
@@ -74,7 +74,7 @@ namespace BELMETRO.UI.Project
             TreeNode movedNode = (TreeNode)selectedNode.Clone();
             if (selectedNode.Parent == null)
             {
-                aod.Nodes.Insert(prevNode.Index, movedNode);
+                treeProjectFiles.Nodes.Insert(prevNode.Index, movedNode);
             }
             else
             {
@@ -82,7 +82,7 @@ namespace BELMETRO.UI.Project
             }
 
             selectedNode.Remove();
-            aod.SelectedNode = movedNode;
+            treeProjectFiles.SelectedNode = movedNode;
             // After the removal the old previous sibling is the clone's NextNode. Both OrderIds
             // are taken from the new tree positions and both rows are saved; other siblings keep
             // their stored order.
@@ -99,12 +99,12 @@ namespace BELMETRO.UI.Project
         public void menuItemDown_Click(object sender, EventArgs e)
         {
             ProjectBll.SetProjectDal(true);
-            if (aod.SelectedNode == null)
+            if (treeProjectFiles.SelectedNode == null)
             {
                 return;
             }
 
-            TreeNode selectedNode = aod.SelectedNode;
+            TreeNode selectedNode = treeProjectFiles.SelectedNode;
             TreeNode nextNode = selectedNode.NextNode;
             if (nextNode == null)
             {
@@ -117,7 +117,7 @@ namespace BELMETRO.UI.Project
             TreeNode movedNode = (TreeNode)selectedNode.Clone();
             if (selectedNode.Parent == null)
             {
-                aod.Nodes.Insert(nextNode.Index + 1, movedNode);
+                treeProjectFiles.Nodes.Insert(nextNode.Index + 1, movedNode);
             }
             else
             {
@@ -125,7 +125,7 @@ namespace BELMETRO.UI.Project
             }
 
             selectedNode.Remove();
-            aod.SelectedNode = movedNode;
+            treeProjectFiles.SelectedNode = movedNode;
             // The old next sibling is now the clone's PrevNode. Both get OrderIds from their tree
             // indexes and both rows are saved.
             var movedFile = bgc(movedNode);
@@ -136,16 +136,16 @@ namespace BELMETRO.UI.Project
             movedNode.PrevNode.Tag = neighbourFile;
             ProjectBll.Update(movedFile);
             ProjectBll.Update(neighbourFile);
-            aod.SelectedNode = movedNode;
+            treeProjectFiles.SelectedNode = movedNode;
         }
 
         public bool IsEditCellActive()
         {
             // Selected is consulted only while both the panel and the tab are visible; otherwise
             // the result is false.
-            if (anp.Visible && ((BaseItem)anu).Visible)
+            if (barEditArea.Visible && ((BaseItem)dockItemProjectSheet).Visible)
             {
-                return anu.Selected;
+                return dockItemProjectSheet.Selected;
             }
 
             return false;
@@ -153,33 +153,33 @@ namespace BELMETRO.UI.Project
 
         public bool IsReadonlyCellActive()
         {
-            if (anp.Visible && ((BaseItem)anv).Visible)
+            if (barEditArea.Visible && ((BaseItem)dockItemTemplateSheet).Visible)
             {
-                return anv.Selected;
+                return dockItemTemplateSheet.Selected;
             }
 
             return false;
         }
 
-        private void bfu(object sender, EventArgs e)
+        private void toolBarItemSave_Click(object sender, EventArgs e)
         {
             toolBarButtonSave_Click(this, e);
         }
 
-        private void bfv(object sender, EventArgs e)
+        private void StartProjectBackup(object sender, EventArgs e)
         {
             // The backup runs off the UI thread, so AutoBackupIsOK and AutoBackupIsCompleted are raised on the worker thread.
             // Handlers that touch controls must marshal back to the UI thread.
-            var worker = new Thread(bfw);
+            var worker = new Thread(RunProjectBackup);
             worker.Start();
         }
 
-        private void bfw()
+        private void RunProjectBackup()
         {
             string backupPath = FileHelper.startupPath + dl.esp(10916);
             var processed = 0;
             // Only the first backup, when the folder does not exist yet, writes the serialized
-            // project through bfx. Later runs refresh stored content and report a fixed label.
+            // project through SaveProjectBackupFile. Later runs refresh stored content and report a fixed label.
             if (!Directory.Exists(backupPath))
             {
                 Directory.CreateDirectory(backupPath);
@@ -203,10 +203,10 @@ namespace BELMETRO.UI.Project
                     }
                 }
 
-                bfx(project, backupPath);
+                SaveProjectBackupFile(project, backupPath);
                 if (AutoBackupIsOK != null)
                 {
-                    AutoBackupIsOK(project.ProjectName, bfz(processed, modelList.Count));
+                    AutoBackupIsOK(project.ProjectName, ToPercent(processed, modelList.Count));
                 }
             }
             else
@@ -230,7 +230,7 @@ namespace BELMETRO.UI.Project
 
                 if (AutoBackupIsOK != null)
                 {
-                    AutoBackupIsOK(dl.esp(10928), bfz(processed, modelList.Count));
+                    AutoBackupIsOK(dl.esp(10928), ToPercent(processed, modelList.Count));
                 }
             }
 
@@ -240,7 +240,7 @@ namespace BELMETRO.UI.Project
             }
         }
 
-        private void bfx(TX_ProjectDetail project, string folder)
+        private void SaveProjectBackupFile(TX_ProjectDetail project, string folder)
         {
             ProjectBll.SetProjectDal(true);
             // Single quotes are doubled because the guid is concatenated into the filter text as a
@@ -250,7 +250,7 @@ namespace BELMETRO.UI.Project
                 ProjectBll.GetModelList(dl.esp(10932) + projectGuid + dl.esp(10936) + projectGuid +
                                         dl.esp(10940));
             var basicInfos =
-                bat.GetModelList(dl.esp(10944) + projectGuid + dl.esp(10948));
+                projectBasicInfoBll.GetModelList(dl.esp(10944) + projectGuid + dl.esp(10948));
             var fileDetails =
                 ProjectDetailBll.GetModelList(dl.esp(10952) +
                                               projectGuid + dl.esp(10956));
@@ -262,20 +262,20 @@ namespace BELMETRO.UI.Project
             ObjFileStore.SaveObj(folder + project.ProjectName + dl.esp(10960), collection);
         }
 
-        private void bfy(object sender, FormClosedEventArgs e)
+        private void MainWorkAreaFrom_FormClosed(object sender, FormClosedEventArgs e)
         {
             // The timers stop first so they cannot fire while the sheet is saved during close.
-            bbn.Stop();
-            aqf.Stop();
+            timerDragScroll.Stop();
+            timerAutoBackup.Stop();
             try
             {
                 // Only a modified sheet on a node whose file has flag 2048 is written back.
                 // Resetting the modified flag afterwards stops a second save of the same edits.
                 // Errors are shown rather than thrown, so closing still completes.
-                if (axCell2.IsModified() == 1 && aod.SelectedNode != null)
+                if (axCell2.IsModified() == 1 && treeProjectFiles.SelectedNode != null)
                 {
                     ProjectBll.SetProjectDal(true);
-                    if (aod.SelectedNode.Tag is TX_ProjectFile file)
+                    if (treeProjectFiles.SelectedNode.Tag is TX_ProjectFile file)
                     {
                         if ((file.FileType & 2048) != 0)
                         {
@@ -303,10 +303,10 @@ namespace BELMETRO.UI.Project
         {
             try
             {
-                if (axCell2.IsModified() == 1 && aod.SelectedNode != null)
+                if (axCell2.IsModified() == 1 && treeProjectFiles.SelectedNode != null)
                 {
                     ProjectBll.SetProjectDal(true);
-                    if (aod.SelectedNode.Tag is TX_ProjectFile file)
+                    if (treeProjectFiles.SelectedNode.Tag is TX_ProjectFile file)
                     {
                         if ((file.FileType & 2048) != 0)
                         {
@@ -329,53 +329,53 @@ namespace BELMETRO.UI.Project
         /// <summary>
         /// The percentage is truncated toward zero, so 1 of 3 gives 33. Expects total above zero.
         /// </summary>
-        private int bfz(float done, float total)
+        private int ToPercent(float done, float total)
         {
             return (int)(done * 100f / total);
         }
 
         public void SetWorkAreaStyle(eDotNetBarStyle style)
         {
-            anb.Style = style;
-            aqh.Style = style;
-            ase.Style = style;
-            aqq.Style = style;
-            arl.Style = style;
-            anf.Style = style;
-            auw.Style = style;
+            dotNetBarManager.Style = style;
+            barProjectTrees.Style = style;
+            barFormat.Style = style;
+            barStandard.Style = style;
+            barSheetTools.Style = style;
+            barView.Style = style;
+            barStatus.Style = style;
             // CurrentState.IsOffice2010Look() picks both the back color and the image set, so the two stay matched.
-            avr.BackColor = CurrentState.IsOffice2010Look()
+            panelAdBanner.BackColor = CurrentState.IsOffice2010Look()
                 ? Color.FromArgb(byte.MaxValue, 239, 237, 222)
                 : Color.FromArgb(byte.MaxValue, 191, 219, byte.MaxValue);
             // A currIndex outside 0 to 4 leaves the background image as it was.
             switch (currIndex)
             {
                 case 0:
-                    avr.BackgroundImage =
+                    panelAdBanner.BackgroundImage =
                         (Image)(CurrentState.IsOffice2010Look()
                             ? global::BELMETRO.UI.Properties.Resources._1a
                             : global::BELMETRO.UI.Properties.Resources._1);
                     break;
                 case 1:
-                    avr.BackgroundImage =
+                    panelAdBanner.BackgroundImage =
                         (Image)(CurrentState.IsOffice2010Look()
                             ? global::BELMETRO.UI.Properties.Resources._2a
                             : global::BELMETRO.UI.Properties.Resources._2);
                     break;
                 case 2:
-                    avr.BackgroundImage =
+                    panelAdBanner.BackgroundImage =
                         (Image)(CurrentState.IsOffice2010Look()
                             ? global::BELMETRO.UI.Properties.Resources._3a
                             : global::BELMETRO.UI.Properties.Resources._3);
                     break;
                 case 3:
-                    avr.BackgroundImage =
+                    panelAdBanner.BackgroundImage =
                         (Image)(CurrentState.IsOffice2010Look()
                             ? global::BELMETRO.UI.Properties.Resources._4a
                             : global::BELMETRO.UI.Properties.Resources._4);
                     break;
                 case 4:
-                    avr.BackgroundImage =
+                    panelAdBanner.BackgroundImage =
                         (Image)(CurrentState.IsOffice2010Look()
                             ? global::BELMETRO.UI.Properties.Resources._5a
                             : global::BELMETRO.UI.Properties.Resources._5);
@@ -466,10 +466,10 @@ namespace BELMETRO.UI.Project
             }
         }
 
-        private void bga(object sender, CancelEventArgs e)
+        private void contextMenuProject_Opening(object sender, CancelEventArgs e)
         {
-            aod.Focus();
-            bcf();
+            treeProjectFiles.Focus();
+            UpdateProjectMenuItems();
         }
 
         public void menuItemBatchprint_Click(object sender, EventArgs e)
@@ -477,13 +477,13 @@ namespace BELMETRO.UI.Project
             if (CurrentState.cuw())
             {
                 var files = new List<TX_ProjectFile>();
-                if (bge(aod.SelectedNode))
+                if (IsPrintableNode(treeProjectFiles.SelectedNode))
                 {
                     files.Add(bgd());
                 }
 
                 // Descendants are collected even when the selected node itself does not qualify.
-                bgb(files, bgd());
+                CollectPrintableFiles(files, bgd());
                 if (files.Count > 1)
                 {
                     if (!TBMessage.Confirmtion(dl.esp(10968) + files.Count + dl.esp(10972)))
@@ -499,29 +499,29 @@ namespace BELMETRO.UI.Project
                     // With exactly one file, it is printed through a temporary AxCell that is
                     // created, loaded from the stored content and disposed here.
                     var model = projectContentBll.GetModel(files[0].Guid, files[0].ProjectId);
-                    baw = new AxCell();
-                    ((ISupportInitialize)baw).BeginInit();
-                    Controls.Add(baw);
-                    baw.Login(dl.esp(10976), dl.esp(10980), dl.esp(10984));
-                    baw.LocalizeControl(2052);
-                    ((ISupportInitialize)baw).EndInit();
-                    baw.ReadFromBuffer(model.Content);
+                    axCellBuffer = new AxCell();
+                    ((ISupportInitialize)axCellBuffer).BeginInit();
+                    Controls.Add(axCellBuffer);
+                    axCellBuffer.Login(dl.esp(10976), dl.esp(10980), dl.esp(10984));
+                    axCellBuffer.LocalizeControl(2052);
+                    ((ISupportInitialize)axCellBuffer).EndInit();
+                    axCellBuffer.ReadFromBuffer(model.Content);
                     // Row and column 0 are skipped; every other cell in every sheet is set before
                     // printing.
-                    for (int sheet = 0; sheet < baw.GetTotalSheets(); sheet++)
+                    for (int sheet = 0; sheet < axCellBuffer.GetTotalSheets(); sheet++)
                     {
-                        for (int col = 1; col < baw.GetCols(sheet); col++)
+                        for (int col = 1; col < axCellBuffer.GetCols(sheet); col++)
                         {
-                            for (int row = 1; row < baw.GetRows(sheet); row++)
+                            for (int row = 1; row < axCellBuffer.GetRows(sheet); row++)
                             {
-                                baw.SetCellInput(col, row, sheet, 0);
-                                baw.SetCellBackColor(col, row, sheet, 255);
+                                axCellBuffer.SetCellInput(col, row, sheet, 0);
+                                axCellBuffer.SetCellBackColor(col, row, sheet, 255);
                             }
                         }
                     }
 
-                    baw.PrintSheet(1, baw.GetCurSheet());
-                    baw.Dispose();
+                    axCellBuffer.PrintSheet(1, axCellBuffer.GetCurSheet());
+                    axCellBuffer.Dispose();
                 }
                 else
                 {
@@ -529,26 +529,26 @@ namespace BELMETRO.UI.Project
                 }
             }
 
-            aod.Focus();
+            treeProjectFiles.Focus();
         }
 
         /// <summary>
         /// Walks the subtree depth-first and adds qualifying descendants in tree order. It recurses
         /// into every child, even one that is not added, and never adds parent itself.
         /// </summary>
-        private void bgb(List<TX_ProjectFile> fileList, TX_ProjectFile parent)
+        private void CollectPrintableFiles(List<TX_ProjectFile> fileList, TX_ProjectFile parent)
         {
             ProjectBll.SetProjectDal(true);
             var allList = ProjectBll.GetAllList(parent.Guid, parent.ProjectId);
             foreach (var item in allList)
             {
-                if (bgf(item))
+                if (IsPrintableFile(item))
                 {
                     fileList.Add(item);
                     item.FileSize = 1;
                 }
 
-                bgb(fileList, item);
+                CollectPrintableFiles(fileList, item);
             }
         }
 
@@ -564,9 +564,9 @@ namespace BELMETRO.UI.Project
 
         private TX_ProjectFile bgd()
         {
-            if (aod.SelectedNode != null && aod.SelectedNode.Tag != null)
+            if (treeProjectFiles.SelectedNode != null && treeProjectFiles.SelectedNode.Tag != null)
             {
-                var selectedFile = aod.SelectedNode.Tag as TX_ProjectFile;
+                var selectedFile = treeProjectFiles.SelectedNode.Tag as TX_ProjectFile;
                 selectedFile.FileSize = 1;
                 return selectedFile;
             }
@@ -575,12 +575,12 @@ namespace BELMETRO.UI.Project
         }
 
         /// <summary>
-        /// Gives the same answer as bgf for every FileType; only the order of the flag tests
+        /// Gives the same answer as IsPrintableFile for every FileType; only the order of the flag tests
         /// differs. Flag 2048 together with 16, or any of 4194304, 8388608 or 16777216, makes the
         /// file printable. Flag 2097152 alone counts only when the stored content is non-empty.
         /// This form starts from a tree node.
         /// </summary>
-        private bool bge(TreeNode node)
+        private bool IsPrintableNode(TreeNode node)
         {
             var file = bgc(node);
             TX_ProjectFileContent model =
@@ -604,7 +604,7 @@ namespace BELMETRO.UI.Project
             return true;
         }
 
-        private bool bgf(TX_ProjectFile file)
+        private bool IsPrintableFile(TX_ProjectFile file)
         {
             TX_ProjectFileContent model =
                 projectContentBll.GetModel(file.Guid, file.ProjectId);
@@ -631,9 +631,9 @@ namespace BELMETRO.UI.Project
         {
             // The clone is taken at copy time, so later edits to the tree do not change what is
             // pasted. The true flag marks it as a copy.
-            var copiedNode = aod.SelectedNode.Clone() as TreeNode;
+            var copiedNode = treeProjectFiles.SelectedNode.Clone() as TreeNode;
             CurrentState.SetClipboardNode(copiedNode, true);
-            bcf();
+            UpdateProjectMenuItems();
         }
 
         /// <summary>
@@ -641,7 +641,7 @@ namespace BELMETRO.UI.Project
         /// child's Name is updated before recursing into it, so its own children take the new Guid
         /// as ParentId. The tree must already hold the copied nodes.
         /// </summary>
-        private void bgg(TreeNode parentNode)
+        private void CopyChildRecords(TreeNode parentNode)
         {
             ProjectBll.SetProjectDal(true);
             foreach (TreeNode childNode in parentNode.Nodes)
@@ -679,14 +679,14 @@ namespace BELMETRO.UI.Project
 
                 if (childNode.Nodes.Count > 0)
                 {
-                    bgg(childNode);
+                    CopyChildRecords(childNode);
                 }
             }
         }
 
         public void menuItemPaste_Click_1(object sender, EventArgs e)
         {
-            if (bcz())
+            if (NoProjectFileSelected())
             {
                 TBMessage.Waring(dl.esp(10992));
                 return;
@@ -698,25 +698,25 @@ namespace BELMETRO.UI.Project
                 // A true flag marks a node cloned by Copy, which is not in the tree yet.
                 if (CurrentState.ClipboardNodeIsCopy())
                 {
-                    aod.SelectedNode.Nodes.Add(CurrentState.GetClipboardNode());
-                    bgh(CurrentState.GetClipboardNode(), aod.SelectedNode);
+                    treeProjectFiles.SelectedNode.Nodes.Add(CurrentState.GetClipboardNode());
+                    SavePastedNode(CurrentState.GetClipboardNode(), treeProjectFiles.SelectedNode);
                 }
                 else
                 {
                     // A cut node is still attached where it was cut, and a TreeNode can belong to
                     // only one collection, so it is detached before being added under the target.
                     CurrentState.GetClipboardNode().Remove();
-                    aod.SelectedNode.Nodes.Add(CurrentState.GetClipboardNode());
-                    bgh(CurrentState.GetClipboardNode(), aod.SelectedNode);
+                    treeProjectFiles.SelectedNode.Nodes.Add(CurrentState.GetClipboardNode());
+                    SavePastedNode(CurrentState.GetClipboardNode(), treeProjectFiles.SelectedNode);
                 }
 
-                aod.SelectedNode.Expand();
-                aod.SelectedNode = CurrentState.GetClipboardNode();
+                treeProjectFiles.SelectedNode.Expand();
+                treeProjectFiles.SelectedNode = CurrentState.GetClipboardNode();
                 ExecuteUpTree_NodeMouseClick(this,
-                    new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0));
+                    new TreeNodeMouseClickEventArgs(treeProjectFiles.SelectedNode, MouseButtons.Left, 0, 0, 0));
                 // Clearing the clipboard means a cut node cannot be pasted a second time.
                 CurrentState.SetClipboardNode(null, false);
-                bcf();
+                UpdateProjectMenuItems();
                 WaitingForm.Hide(this);
             }
             catch (Exception ex)
@@ -726,7 +726,7 @@ namespace BELMETRO.UI.Project
             }
         }
 
-        private void bgh(TreeNode node, TreeNode targetNode)
+        private void SavePastedNode(TreeNode node, TreeNode targetNode)
         {
             ProjectBll.SetProjectDal(true);
             var sourceFile = bgc(node);
@@ -747,7 +747,7 @@ namespace BELMETRO.UI.Project
             }
 
             // Copy clones the record and content before changing them, so the source rows stay as
-            // they are. The node's Name must be set to the new Guid before bgg runs, because bgg
+            // they are. The node's Name must be set to the new Guid before CopyChildRecords runs, because CopyChildRecords
             // uses it as the ParentId of the copied children.
             var copiedFile = sourceFile.Clone() as TX_ProjectFile;
             var copiedContent = content != null ? content.Clone() as TX_ProjectFileContent : null;
@@ -778,26 +778,26 @@ namespace BELMETRO.UI.Project
                 ProjectBll.Add(copiedFile);
             }
 
-            bgg(node);
+            CopyChildRecords(node);
         }
 
         public void menuItemCut_Click_1(object sender, EventArgs e)
         {
-            var selectedNode = aod.SelectedNode;
+            var selectedNode = treeProjectFiles.SelectedNode;
             // The live node is stored rather than a clone, so paste moves this very node.
             CurrentState.SetClipboardNode(selectedNode, false);
-            bcf();
+            UpdateProjectMenuItems();
         }
 
         public void menuItemImportTxtFile_Click(object sender, EventArgs e)
         {
-            if (bcz())
+            if (NoProjectFileSelected())
             {
                 TBMessage.Waring(dl.esp(11000));
                 return;
             }
 
-            if (auy.ImportTextDlg() == 1)
+            if (axCellOffscreen.ImportTextDlg() == 1)
             {
                 // A text import has no file name to use, so the caption is built from the current
                 // time.
@@ -808,7 +808,7 @@ namespace BELMETRO.UI.Project
 
         public void menuItemImportCSVFile_Click(object sender, EventArgs e)
         {
-            if (bcz())
+            if (NoProjectFileSelected())
             {
                 TBMessage.Waring(dl.esp(11016));
                 return;
@@ -818,7 +818,7 @@ namespace BELMETRO.UI.Project
             dialog.Filter = dl.esp(11020);
             dialog.DefaultExt = dl.esp(11024);
             var result = dialog.ShowDialog();
-            if (result == DialogResult.OK && auy.ImportCSVFile(dialog.FileName, axCell2.GetCurSheet()))
+            if (result == DialogResult.OK && axCellOffscreen.ImportCSVFile(dialog.FileName, axCell2.GetCurSheet()))
             {
                 var caption = Path.GetFileNameWithoutExtension(dialog.FileName);
                 AddChild(caption, null, false);
@@ -827,7 +827,7 @@ namespace BELMETRO.UI.Project
 
         public void menuItemImportExcelFile_Click(object sender, EventArgs e)
         {
-            if (bcz())
+            if (NoProjectFileSelected())
             {
                 TBMessage.Waring(dl.esp(11028));
                 return;
@@ -837,7 +837,7 @@ namespace BELMETRO.UI.Project
             dialog.Filter = dl.esp(11032);
             dialog.DefaultExt = dl.esp(11036);
             var result = dialog.ShowDialog();
-            if (result == DialogResult.OK && auy.ImportExcelFile(dialog.FileName) == 1)
+            if (result == DialogResult.OK && axCellOffscreen.ImportExcelFile(dialog.FileName) == 1)
             {
                 var caption = Path.GetFileNameWithoutExtension(dialog.FileName);
                 AddChild(caption, null, false);
@@ -846,7 +846,7 @@ namespace BELMETRO.UI.Project
 
         public void menuItemImportOtherFile_Click(object sender, EventArgs e)
         {
-            if (bcz())
+            if (NoProjectFileSelected())
             {
                 TBMessage.Waring(dl.esp(11040));
                 return;

@@ -35,52 +35,52 @@ namespace BELMETRO.UI.Project
 
         // 表格
         internal AxCell axCell2;
-        private AxCell axCell1, axCellExample, auy, cell_selected, baw;
+        private AxCell axCell1, axCellExample, axCellOffscreen, cell_selected, axCellBuffer;
         // 工程树, 模板树, 其他工程树, 查找结果
-        private TreeView aod, aup, aus, aum;
-        private DevComponents.AdvTree.AdvTree aub;
-        private DevComponents.AdvTree.Node bau;
-        private ComboBoxEx aut, myTemplateCombox, asd, aug, aui;
-        private ImageComboBox aud;
-        private ImageList aoe, bad, aqg;
-        private DotNetBarManager anb;
-        private Bar anp, aqh, buttonCancel, avf, anf, aqq, ase, arl, auw;
-        private DockContainerItem anu, anv, anw, anx, aoc, dockItemProject, panelLocProject, panelLocTemplate, dockItemBasic;
-        private ButtonItem aqz, arh, ari, arj, ark, ast, arm, arn, aro, arr, asb, asc, ars, art, aru, arv, arw, arx, aqx, aqy, awq, awr, aws;
+        private TreeView treeProjectFiles, treeTemplateFiles, treeOtherProjectFiles, treeFindResults;
+        private DevComponents.AdvTree.AdvTree treeBasicInfo;
+        private DevComponents.AdvTree.Node nodeBasicInfoNone;
+        private ComboBoxEx comboOtherProject, myTemplateCombox, comboFontName, comboFontSize, comboZoom;
+        private ImageComboBox comboLineStyle;
+        private ImageList imageListBorderLines, imageListFileIcons, imageListDragNode;
+        private DotNetBarManager dotNetBarManager;
+        private Bar barEditArea, barProjectTrees, buttonCancel, barFind, barView, barStandard, barFormat, barSheetTools, barStatus;
+        private DockContainerItem dockItemProjectSheet, dockItemTemplateSheet, dockItemDownload, dockItemCollection, dockItemFind, dockItemProject, panelLocProject, panelLocTemplate, dockItemBasic;
+        private ButtonItem buttonItemFreeze, buttonItemGridLine, buttonItemHorizontalPageBreak, buttonItemVerticalPageBreak, buttonItemShowPageBreak, buttonItemReadOnly, buttonItemBold, buttonItemItalic, buttonItemUnderline, buttonItemWordWrap, buttonItemPercent, buttonItemComma, buttonItemAlignLeft, buttonItemAlignCenter, buttonItemAlignRight, buttonItemAlignTop, buttonItemAlignBottom, buttonItemAlignMiddle, buttonItemUndo, buttonItemRedo, buttonItemStandardStyle, buttonItemTidyStyle, buttonItemNewStyle;
         private LabelItem labelStatus;
-        private ButtonX axw, btnFind, btnOpenFindFile, buttonTemplateOk, btnSelectRange, btnSelectQueryRange, btnSaveAutoFill, btnCancelAutoFill, btnDeleteAutoFill;
+        private ButtonX btnCustomTemplate, btnFind, btnOpenFindFile, buttonTemplateOk, btnSelectRange, btnSelectQueryRange, btnSaveAutoFill, btnCancelAutoFill, btnDeleteAutoFill;
         private ButtonX btnBack, btnForward, btnStop, btnRefresh, btnGO;
-        private LabelX aqb, aqc;
-        private WebBrowser aqp;
-        private PanelEx avr, tabMessage;
-        private Panel panelMainEmpty, asv, axy, panelCombos;
-        private Splitter axx;
-        private TextBox aun, ayu, ayt, ayz, ayy, azd;
-        private CheckBox avj, aza, ayx;
+        private LabelX labelCollectionInfo, labelViewCollection;
+        private WebBrowser webBrowserDownload;
+        private PanelEx panelAdBanner, tabMessage;
+        private Panel panelMainEmpty, panelEditArea, panelAutoFill, panelCombos;
+        private Splitter splitterAutoFill;
+        private TextBox textFindName, txtStartIdentifier, txtEndIdentifier, txtStartCell, txtEndCell, txtCurrentCell;
+        private CheckBox checkIncludeTemplate, checkBoxPickStart, checkBoxPickEnd;
         private DateTimePicker txtComputDate;
         private NumericUpDown updateMonitor;
-        private ContextMenuStrip avy, contextMenuProject, contextMenuSearch, contextMenuTemplateTree, contextMenuDesignTree;
+        private ContextMenuStrip contextMenuCell, contextMenuProject, contextMenuSearch, contextMenuTemplateTree, contextMenuDesignTree;
         private ToolStripMenuItem menuItemMoveUp, menuItemMoveDown, menuItemCopyFile, menuItemCut, menuItemPaste, menuItemBatchprint,
             menuItemDeleteProject, menuItemLocate, menuItemOpenFile, menuItemEditTip;
-        private Timer aqf, bbn, timerAd;
+        private Timer timerAutoBackup, timerDragScroll, timerAd;
 
         // 状态
-        private ProgressDialog baj;
-        private CaptureImageTool.CaptureImageFrm bar;
+        private ProgressDialog progressDialog;
+        private CaptureImageTool.CaptureImageFrm captureImageForm;
         private BELMETRO.Model.TX_ProjectFile selectedProjectFile;
         private BELMETRO.Model.TX_TemplateFile CurrentTemplate;
-        private TreeNode AppendNode, bbe, bbc, bbd, bax, bbi, bbj, bbk, seleectedMianQiNode, currTreeNode;
-        private int bbb, baz, bbx, currIndex;
-        private bool bay, bbg, isEdit;
-        private string[] bbf;
-        private string bam, startCell, endCell, autoFillCell;
-        private readonly List<BELMETRO.Model.TX_ProjectFile> bbl = new List<BELMETRO.Model.TX_ProjectFile>();
-        private readonly List<BELMETRO.Model.TX_ProjectFileContent> bbm = new List<BELMETRO.Model.TX_ProjectFileContent>();
-        private readonly List<BELMETRO.Model.RandomParams> bak = new List<BELMETRO.Model.RandomParams>();
-        private List<InputAutoFillParam.AutoFillParams> bbh = new List<InputAutoFillParam.AutoFillParams>();
-        private List<BELMETRO.Model.TX_TemplateFile> bas = new List<BELMETRO.Model.TX_TemplateFile>();
-        private readonly System.Text.StringBuilder bav = new System.Text.StringBuilder();
-        private readonly Random bap = new Random(), baq = new Random(), bao = new Random();
+        private TreeNode AppendNode, workingFileNode, newNodeToSelect, foundProjectFileNode, existingAncestorNode, projectRootNode, draggedProjectNode, lastDragOverNode, seleectedMianQiNode, currTreeNode;
+        private int newProjectFileCounter, sheetMenuItemIdEnd, totalFindFiles, currIndex;
+        private bool isAttachedToAncestor, isAutoFillNewSheets, isEdit;
+        private string[] newSheetNames;
+        private string defaultFillImagePath, startCell, endCell, autoFillCell;
+        private readonly List<BELMETRO.Model.TX_ProjectFile> pendingProjectFiles = new List<BELMETRO.Model.TX_ProjectFile>();
+        private readonly List<BELMETRO.Model.TX_ProjectFileContent> pendingFileContents = new List<BELMETRO.Model.TX_ProjectFileContent>();
+        private readonly List<BELMETRO.Model.RandomParams> randomFillParams = new List<BELMETRO.Model.RandomParams>();
+        private List<InputAutoFillParam.AutoFillParams> autoFillParamList = new List<InputAutoFillParam.AutoFillParams>();
+        private List<BELMETRO.Model.TX_TemplateFile> fillReportTemplates = new List<BELMETRO.Model.TX_TemplateFile>();
+        private readonly System.Text.StringBuilder collectionInfoBuilder = new System.Text.StringBuilder();
+        private readonly Random randomNumFromGenerator = new Random(), randomNumFrom1Generator = new Random(), randomCellPicker = new Random();
 
         // 数据访问
         private readonly BELMETRO.BLL.TX_ProjectFile ProjectBll = new BELMETRO.BLL.TX_ProjectFile();
@@ -88,10 +88,10 @@ namespace BELMETRO.UI.Project
         private readonly BELMETRO.BLL.TX_ProjectFileDetail ProjectDetailBll = new BELMETRO.BLL.TX_ProjectFileDetail();
         private readonly BELMETRO.BLL.TX_TemplateFile FileBll = new BELMETRO.BLL.TX_TemplateFile();
         private readonly BELMETRO.BLL.TX_TemplateFileDetail fileDetail = new BELMETRO.BLL.TX_TemplateFileDetail();
-        private readonly BELMETRO.BLL.TX_ProjectBasicInfo bat = new BELMETRO.BLL.TX_ProjectBasicInfo();
-        private readonly BELMETRO.BLL.TX_BasicInfo bba = new BELMETRO.BLL.TX_BasicInfo();
+        private readonly BELMETRO.BLL.TX_ProjectBasicInfo projectBasicInfoBll = new BELMETRO.BLL.TX_ProjectBasicInfo();
+        private readonly BELMETRO.BLL.TX_BasicInfo basicInfoBll = new BELMETRO.BLL.TX_BasicInfo();
         private readonly BELMETRO.BLL.TX_ProjectDetail DetailBll = new BELMETRO.BLL.TX_ProjectDetail();
-        private readonly BELMETRO.BLL.TX_FileIndex bal = new BELMETRO.BLL.TX_FileIndex();
+        private readonly BELMETRO.BLL.TX_FileIndex fileIndexSearchBll = new BELMETRO.BLL.TX_FileIndex();
         private readonly BELMETRO.BLL.TX_FileIndex bookMarkBll = new BELMETRO.BLL.TX_FileIndex();
 
         protected override void Dispose(bool disposing)
@@ -99,8 +99,8 @@ namespace BELMETRO.UI.Project
             if (disposing)
             {
                 components?.Dispose();
-                baj?.Dispose();
-                foreach (AxCell cell in new[] { baw, auy, cell_selected, axCellExample, axCell1, axCell2 })
+                progressDialog?.Dispose();
+                foreach (AxCell cell in new[] { axCellBuffer, axCellOffscreen, cell_selected, axCellExample, axCell1, axCell2 })
                     cell?.Dispose();
             }
             base.Dispose(disposing);
@@ -114,7 +114,7 @@ namespace BELMETRO.UI.Project
             axCell2 = NewCell("axCell2", true);
             axCell1 = NewCell("axCell1", true);
             axCellExample = NewCell("axCellExample", false);
-            auy = NewCell("auy", false);
+            axCellOffscreen = NewCell("auy", false);
             cell_selected = NewCell("cell_selected", false);
             axCell2.MenuStart += axCell2_MenuStart;
             axCell2.MenuCommand += axCell2_MenuCommand;
@@ -129,33 +129,33 @@ namespace BELMETRO.UI.Project
             axCell1.MenuStart += axTable_MenuStart;
             axCell1.MenuCommand += axTable_MenuCommand;
 
-            bad = new ImageList(components) { ColorDepth = ColorDepth.Depth32Bit, ImageSize = new Size(16, 16) };
+            imageListFileIcons = new ImageList(components) { ColorDepth = ColorDepth.Depth32Bit, ImageSize = new Size(16, 16) };
             foreach (Color c in new[] { Color.Goldenrod, Color.SeaGreen, Color.SteelBlue, Color.Peru, Color.ForestGreen, Color.SlateGray })
-                bad.Images.Add(TreeIcon(c));
-            aqg = new ImageList(components);
-            aoe = new ImageList(components) { ImageSize = new Size(60, 12) };
+                imageListFileIcons.Images.Add(TreeIcon(c));
+            imageListDragNode = new ImageList(components);
+            imageListBorderLines = new ImageList(components) { ImageSize = new Size(60, 12) };
             for (int i = 1; i <= 6; i++)
-                aoe.Images.Add(LineIcon(i));
+                imageListBorderLines.Images.Add(LineIcon(i));
 
             // 工程树 (左侧)
-            aod = NewTree("aod");
-            aod.ImageList = bad;
-            aod.AllowDrop = true;
-            aod.BeforeSelect += aod_BeforeSelect;
-            aod.NodeMouseClick += ExecuteUpTree_NodeMouseClick;
-            aod.NodeMouseDoubleClick += bft;
-            aod.AfterLabelEdit += tvwTerminalRefrence_AfterLabelEdit;
-            aod.KeyDown += myTreeViewKeyDown;
-            aod.MouseDown += myTreeMouseDown;
-            aod.MouseClick += m2dtree_NodeMouseClick;
-            aod.ItemDrag += TreeNodedragged;
-            aod.DragDrop += TreeNodeDrag;
-            aod.DragEnter += TreeNode_DragEnter;
-            aod.DragLeave += TreeNode_DragLeave;
-            aod.DragOver += TreeNode_DragOver;
-            aod.GiveFeedback += TreeNodeFeedback;
+            treeProjectFiles = NewTree("aod");
+            treeProjectFiles.ImageList = imageListFileIcons;
+            treeProjectFiles.AllowDrop = true;
+            treeProjectFiles.BeforeSelect += treeProjectFiles_BeforeSelect;
+            treeProjectFiles.NodeMouseClick += ExecuteUpTree_NodeMouseClick;
+            treeProjectFiles.NodeMouseDoubleClick += ProjectTree_NodeMouseDoubleClick;
+            treeProjectFiles.AfterLabelEdit += tvwTerminalRefrence_AfterLabelEdit;
+            treeProjectFiles.KeyDown += myTreeViewKeyDown;
+            treeProjectFiles.MouseDown += myTreeMouseDown;
+            treeProjectFiles.MouseClick += m2dtree_NodeMouseClick;
+            treeProjectFiles.ItemDrag += TreeNodedragged;
+            treeProjectFiles.DragDrop += TreeNodeDrag;
+            treeProjectFiles.DragEnter += TreeNode_DragEnter;
+            treeProjectFiles.DragLeave += TreeNode_DragLeave;
+            treeProjectFiles.DragOver += TreeNode_DragOver;
+            treeProjectFiles.GiveFeedback += TreeNodeFeedback;
             contextMenuProject = new ContextMenuStrip(components);
-            contextMenuProject.Opening += bga;
+            contextMenuProject.Opening += contextMenuProject_Opening;
             AddMenu(contextMenuProject, "新建同级文件", AddSiblingProject_Click);
             AddMenu(contextMenuProject, "新建下级文件", AddSubClassProject_Click);
             AddMenu(contextMenuProject, "按模板添加表格", menuItemAddProjectFile_Click);
@@ -183,143 +183,143 @@ namespace BELMETRO.UI.Project
             AddMenu(contextMenuProject, "导出Excel", menuItemExportExcel_Click);
             AddMenu(contextMenuProject, "导出HTML", menuItemExportHTML_Click);
             AddMenu(contextMenuProject, "导出PDF", menuItemExportPDF_Click);
-            aod.ContextMenuStrip = contextMenuProject;
+            treeProjectFiles.ContextMenuStrip = contextMenuProject;
             tabMessage = new PanelEx { Name = "tabMessage", Dock = DockStyle.Fill };
-            tabMessage.Controls.Add(aod);
+            tabMessage.Controls.Add(treeProjectFiles);
 
             // 模板树
-            aup = NewTree("aup");
-            aup.NodeMouseClick += DesignTree_NodeMouseClick;
-            aup.NodeMouseDoubleClick += CallProjectFile;
-            aup.NodeMouseDoubleClick += bfs;
-            aup.KeyDown += TreeView_KeyDown;
-            aup.MouseDown += treeMouseSelect;
+            treeTemplateFiles = NewTree("aup");
+            treeTemplateFiles.NodeMouseClick += DesignTree_NodeMouseClick;
+            treeTemplateFiles.NodeMouseDoubleClick += CallProjectFile;
+            treeTemplateFiles.NodeMouseDoubleClick += DesignTree_NodeMouseDoubleClick;
+            treeTemplateFiles.KeyDown += TreeView_KeyDown;
+            treeTemplateFiles.MouseDown += treeMouseSelect;
             contextMenuDesignTree = new ContextMenuStrip(components);
             AddMenu(contextMenuDesignTree, "属性", menuItemTemplateProperty_Click);
             AddMenu(contextMenuDesignTree, "重建自定义模板", menuItemDelete_Click);
-            aup.ContextMenuStrip = contextMenuDesignTree;
+            treeTemplateFiles.ContextMenuStrip = contextMenuDesignTree;
             myTemplateCombox = new ComboBoxEx { Name = "myTemplateCombox", Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
 
             // 其他工程树
-            aus = NewTree("aus");
-            aus.ImageList = bad;
-            aus.NodeMouseClick += tvw_flDir_NodeMouseClick;
-            aus.NodeMouseDoubleClick += tvw_flDir_NodeDoubleClick;
-            aus.KeyDown += TreeView_KeyDown1;
-            aus.MouseDown += myNodeMouseClick;
+            treeOtherProjectFiles = NewTree("aus");
+            treeOtherProjectFiles.ImageList = imageListFileIcons;
+            treeOtherProjectFiles.NodeMouseClick += tvw_flDir_NodeMouseClick;
+            treeOtherProjectFiles.NodeMouseDoubleClick += tvw_flDir_NodeDoubleClick;
+            treeOtherProjectFiles.KeyDown += TreeView_KeyDown1;
+            treeOtherProjectFiles.MouseDown += myNodeMouseClick;
             contextMenuTemplateTree = new ContextMenuStrip(components);
             contextMenuTemplateTree.Opening += contextMenuTemplateTree_Opening;
             menuItemOpenFile = AddMenu(contextMenuTemplateTree, "打开文件", menuOpenFile_Click);
-            aus.ContextMenuStrip = contextMenuTemplateTree;
-            aut = new ComboBoxEx { Name = "aut", Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
-            aut.SelectedValueChanged += projectInfoCombox_SelectedValueChanged;
+            treeOtherProjectFiles.ContextMenuStrip = contextMenuTemplateTree;
+            comboOtherProject = new ComboBoxEx { Name = "aut", Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
+            comboOtherProject.SelectedValueChanged += projectInfoCombox_SelectedValueChanged;
 
-            avr = new PanelEx { Name = "avr", Dock = DockStyle.Bottom, Height = 48, BackgroundImageLayout = ImageLayout.Stretch };
+            panelAdBanner = new PanelEx { Name = "avr", Dock = DockStyle.Bottom, Height = 48, BackgroundImageLayout = ImageLayout.Stretch };
             timerAd = new Timer(components) { Interval = 8000, Enabled = true };
             timerAd.Tick += timerAd_Tick;
 
             dockItemProject = NewDock("dockItemProject", "工程", tabMessage);
-            panelLocTemplate = NewDock("panelLocTemplate", "模板", Host(aup, myTemplateCombox));
-            panelLocProject = NewDock("panelLocProject", "其他工程", Host(aus, aut));
-            aqh = NewBar("aqh", DockStyle.Left, 240, dockItemProject, panelLocTemplate, panelLocProject);
-            aqh.Controls.Add(avr);
+            panelLocTemplate = NewDock("panelLocTemplate", "模板", Host(treeTemplateFiles, myTemplateCombox));
+            panelLocProject = NewDock("panelLocProject", "其他工程", Host(treeOtherProjectFiles, comboOtherProject));
+            barProjectTrees = NewBar("aqh", DockStyle.Left, 240, dockItemProject, panelLocTemplate, panelLocProject);
+            barProjectTrees.Controls.Add(panelAdBanner);
 
             // 基本信息 (右侧)
-            aub = new DevComponents.AdvTree.AdvTree { Name = "aub", Dock = DockStyle.Fill, HideSelection = false };
-            aub.SelectedIndexChanged += comboEdit_SelectedIndexChanged;
-            aub.NodeMouseClick += treeView_NodeMouseClick;
-            bau = new DevComponents.AdvTree.Node { Text = "(无)" };
-            aub.Nodes.Add(bau);
-            dockItemBasic = NewDock("dockItemBasic", "基本信息", aub);
+            treeBasicInfo = new DevComponents.AdvTree.AdvTree { Name = "aub", Dock = DockStyle.Fill, HideSelection = false };
+            treeBasicInfo.SelectedIndexChanged += comboEdit_SelectedIndexChanged;
+            treeBasicInfo.NodeMouseClick += treeView_NodeMouseClick;
+            nodeBasicInfoNone = new DevComponents.AdvTree.Node { Text = "(无)" };
+            treeBasicInfo.Nodes.Add(nodeBasicInfoNone);
+            dockItemBasic = NewDock("dockItemBasic", "基本信息", treeBasicInfo);
             buttonCancel = NewBar("buttonCancel", DockStyle.Right, 200, dockItemBasic);
             buttonCancel.Click += buttonCancel_Click;
 
             // 查找结果
-            aum = NewTree("aum");
-            aum.ImageList = bad;
-            aum.NodeMouseClick += rebuiltSearch_NodeMouseClick;
-            aum.KeyDown += rebuiltSearch_KeyDown;
+            treeFindResults = NewTree("aum");
+            treeFindResults.ImageList = imageListFileIcons;
+            treeFindResults.NodeMouseClick += rebuiltSearch_NodeMouseClick;
+            treeFindResults.KeyDown += rebuiltSearch_KeyDown;
             contextMenuSearch = new ContextMenuStrip(components);
             contextMenuSearch.Opening += contextMenuSearch_Opening;
             menuItemLocate = AddMenu(contextMenuSearch, "定位到此", buttonTemplateOk_Click);
             AddMenu(contextMenuSearch, "刷新数据库列表", menuItemReFresh_Click);
-            aum.ContextMenuStrip = contextMenuSearch;
-            aun = new TextBox { Name = "aun", Dock = DockStyle.Top };
-            aun.KeyPress += HexTextBox_KeyDown;
-            avj = new CheckBox { Name = "avj", Text = "包含模板", Dock = DockStyle.Top, Checked = true };
+            treeFindResults.ContextMenuStrip = contextMenuSearch;
+            textFindName = new TextBox { Name = "aun", Dock = DockStyle.Top };
+            textFindName.KeyPress += HexTextBox_KeyDown;
+            checkIncludeTemplate = new CheckBox { Name = "avj", Text = "包含模板", Dock = DockStyle.Top, Checked = true };
             btnFind = NewButton("btnFind", "查找", btnFind_Click);
             btnOpenFindFile = NewButton("btnOpenFindFile", "打开", btnOpenFindFile_Click);
             buttonTemplateOk = NewButton("buttonTemplateOk", "定位", buttonTemplateOk_Click);
-            aoc = NewDock("aoc", "查找", Host(aum, Flow(DockStyle.Top, 30, btnFind, btnOpenFindFile, buttonTemplateOk), avj, aun));
-            avf = NewBar("avf", DockStyle.Right, 220, aoc);
-            avf.Visible = false;
+            dockItemFind = NewDock("aoc", "查找", Host(treeFindResults, Flow(DockStyle.Top, 30, btnFind, btnOpenFindFile, buttonTemplateOk), checkIncludeTemplate, textFindName));
+            barFind = NewBar("avf", DockStyle.Right, 220, dockItemFind);
+            barFind.Visible = false;
 
             // 编辑区: 工程表格, 模板表格, 集合信息, 下载
-            axw = NewButton("axw", "自定义模板", null);
-            axw.Dock = DockStyle.Top;
-            axw.Visible = false;
-            aqb = new LabelX { Name = "aqb", Dock = DockStyle.Fill, TextAlign = ContentAlignment.TopLeft };
-            aqc = new LabelX { Name = "aqc", Dock = DockStyle.Bottom, Height = 24, Text = "查看集合" };
-            foreach (LabelX label in new[] { aqb, aqc })
+            btnCustomTemplate = NewButton("axw", "自定义模板", null);
+            btnCustomTemplate.Dock = DockStyle.Top;
+            btnCustomTemplate.Visible = false;
+            labelCollectionInfo = new LabelX { Name = "aqb", Dock = DockStyle.Fill, TextAlign = ContentAlignment.TopLeft };
+            labelViewCollection = new LabelX { Name = "aqc", Dock = DockStyle.Bottom, Height = 24, Text = "查看集合" };
+            foreach (LabelX label in new[] { labelCollectionInfo, labelViewCollection })
             {
                 label.MouseEnter += labelX1_MouseEnter;
                 label.MouseLeave += labelX1_MouseLeave;
             }
-            aqp = new WebBrowser { Name = "aqp", Dock = DockStyle.Fill };
+            webBrowserDownload = new WebBrowser { Name = "aqp", Dock = DockStyle.Fill };
             btnBack = NewButton("btnBack", "后退", btnBack_Click);
             btnForward = NewButton("btnForward", "前进", btnForward_Click);
             btnStop = NewButton("btnStop", "停止", btnStop_Click);
             btnRefresh = NewButton("btnRefresh", "刷新", btnRefresh_Click);
             btnGO = NewButton("btnGO", "主页", btnGO_Click);
             axCellExample.Dock = DockStyle.Bottom;
-            anu = NewDock("anu", "工程表格", Host(axCell2, axCellExample));
-            anv = NewDock("anv", "模板表格", Host(axCell1, axw));
-            anx = NewDock("anx", "集合", Host(aqb, aqc));
-            anw = NewDock("anw", "下载", Host(aqp, Flow(DockStyle.Top, 30, btnBack, btnForward, btnStop, btnRefresh, btnGO)));
-            anw.Visible = false;
-            anp = NewBar("anp", DockStyle.Fill, 0, anu, anv, anx, anw);
+            dockItemProjectSheet = NewDock("anu", "工程表格", Host(axCell2, axCellExample));
+            dockItemTemplateSheet = NewDock("anv", "模板表格", Host(axCell1, btnCustomTemplate));
+            dockItemCollection = NewDock("anx", "集合", Host(labelCollectionInfo, labelViewCollection));
+            dockItemDownload = NewDock("anw", "下载", Host(webBrowserDownload, Flow(DockStyle.Top, 30, btnBack, btnForward, btnStop, btnRefresh, btnGO)));
+            dockItemDownload.Visible = false;
+            barEditArea = NewBar("anp", DockStyle.Fill, 0, dockItemProjectSheet, dockItemTemplateSheet, dockItemCollection, dockItemDownload);
             panelMainEmpty = new Panel { Name = "panelMainEmpty", Dock = DockStyle.Fill, Visible = false };
-            asv = new Panel { Name = "asv", Dock = DockStyle.Fill };
-            asv.Controls.Add(anp);
-            asv.Controls.Add(panelMainEmpty);
+            panelEditArea = new Panel { Name = "asv", Dock = DockStyle.Fill };
+            panelEditArea.Controls.Add(barEditArea);
+            panelEditArea.Controls.Add(panelMainEmpty);
 
             // 单元格右键菜单
-            avy = new ContextMenuStrip(components);
-            avy.Opening += contextMenuStripMedia_CellTip_Opening;
-            AddMenu(avy, "复制", mitemCopy_Click);
-            AddMenu(avy, "剪切", mitemCut_Click);
-            AddMenu(avy, "粘贴", mitemPaste_Click);
-            AddMenu(avy, "选择性粘贴", PasteSelected_Click);
-            AddMenu(avy, "粘贴全部值", PasteAllValue_Click);
-            AddMenu(avy, "格式刷", FormatPainterTool_Click);
-            menuItemEditTip = AddMenu(avy, "插入文字批注", mitemTips_Click);
-            AddMenu(avy, "清除文字", mitemClearText_Click);
-            AddMenu(avy, "清除公式", mitemClearFormula_Click);
-            AddMenu(avy, "清除全部", mitemClearAll_Click);
-            AddMenu(avy, "删除图片", mitemDeletePic_Click);
-            AddMenu(avy, "清除图片", menuItemClearImage_Click);
-            AddMenu(avy, "插入图片", mitemImage_Click);
-            AddMenu(avy, "画图插入", toolStripMenuItemShotPicture_Click1);
-            AddMenu(avy, "超链接", mitemHyperLink_Click);
-            AddMenu(avy, "单元格格式", menuFormatCell_Click);
-            AddMenu(avy, "删除列", mitemDelCol_Click);
-            AddMenu(avy, "删除行", mitemDelRow_Click);
-            AddMenu(avy, "关联基本信息", SetProjectLink);
-            AddMenu(avy, "设置工程信息", SetProjectInfo);
-            AddMenu(avy, "解除绑定", remove_cel_Click);
-            AddMenu(avy, "系统信息", ShowSysInfo_Click);
-            AddMenu(avy, "评论说明", ShowCommentInfo_Click);
-            AddMenu(avy, "审核意见", ShowReviewsInfo_Click);
-            AddMenu(avy, "常用信息", ShowCommonInfo_Click);
+            contextMenuCell = new ContextMenuStrip(components);
+            contextMenuCell.Opening += contextMenuStripMedia_CellTip_Opening;
+            AddMenu(contextMenuCell, "复制", mitemCopy_Click);
+            AddMenu(contextMenuCell, "剪切", mitemCut_Click);
+            AddMenu(contextMenuCell, "粘贴", mitemPaste_Click);
+            AddMenu(contextMenuCell, "选择性粘贴", PasteSelected_Click);
+            AddMenu(contextMenuCell, "粘贴全部值", PasteAllValue_Click);
+            AddMenu(contextMenuCell, "格式刷", FormatPainterTool_Click);
+            menuItemEditTip = AddMenu(contextMenuCell, "插入文字批注", mitemTips_Click);
+            AddMenu(contextMenuCell, "清除文字", mitemClearText_Click);
+            AddMenu(contextMenuCell, "清除公式", mitemClearFormula_Click);
+            AddMenu(contextMenuCell, "清除全部", mitemClearAll_Click);
+            AddMenu(contextMenuCell, "删除图片", mitemDeletePic_Click);
+            AddMenu(contextMenuCell, "清除图片", menuItemClearImage_Click);
+            AddMenu(contextMenuCell, "插入图片", mitemImage_Click);
+            AddMenu(contextMenuCell, "画图插入", toolStripMenuItemShotPicture_Click1);
+            AddMenu(contextMenuCell, "超链接", mitemHyperLink_Click);
+            AddMenu(contextMenuCell, "单元格格式", menuFormatCell_Click);
+            AddMenu(contextMenuCell, "删除列", mitemDelCol_Click);
+            AddMenu(contextMenuCell, "删除行", mitemDelRow_Click);
+            AddMenu(contextMenuCell, "关联基本信息", SetProjectLink);
+            AddMenu(contextMenuCell, "设置工程信息", SetProjectInfo);
+            AddMenu(contextMenuCell, "解除绑定", remove_cel_Click);
+            AddMenu(contextMenuCell, "系统信息", ShowSysInfo_Click);
+            AddMenu(contextMenuCell, "评论说明", ShowCommentInfo_Click);
+            AddMenu(contextMenuCell, "审核意见", ShowReviewsInfo_Click);
+            AddMenu(contextMenuCell, "常用信息", ShowCommonInfo_Click);
 
             // 智能填写面板 (底部)
-            ayz = NewText("ayz");
-            ayy = NewText("ayy");
-            ayu = NewText("ayu");
-            ayt = NewText("ayt");
-            azd = NewText("azd");
-            aza = new CheckBox { Name = "aza", Text = "选开始", AutoSize = true };
-            ayx = new CheckBox { Name = "ayx", Text = "选结束", AutoSize = true };
+            txtStartCell = NewText("ayz");
+            txtEndCell = NewText("ayy");
+            txtStartIdentifier = NewText("ayu");
+            txtEndIdentifier = NewText("ayt");
+            txtCurrentCell = NewText("azd");
+            checkBoxPickStart = new CheckBox { Name = "aza", Text = "选开始", AutoSize = true };
+            checkBoxPickEnd = new CheckBox { Name = "ayx", Text = "选结束", AutoSize = true };
             txtComputDate = new DateTimePicker { Name = "txtComputDate", Width = 120 };
             txtComputDate.ValueChanged += txtComputDate_ValueChanged;
             updateMonitor = new NumericUpDown { Name = "updateMonitor", Width = 60 };
@@ -329,28 +329,28 @@ namespace BELMETRO.UI.Project
             btnSaveAutoFill = NewButton("btnSaveAutoFill", "保存", btnSaveAutoFill_Click);
             btnCancelAutoFill = NewButton("btnCancelAutoFill", "取消", btnCancelAutoFill_Click);
             btnDeleteAutoFill = NewButton("btnDeleteAutoFill", "删除", btnDeleteAutoFill_Click);
-            axy = Flow(DockStyle.Bottom, 170, aza, ayz, ayx, ayy, ayu, ayt, azd, txtComputDate, updateMonitor,
+            panelAutoFill = Flow(DockStyle.Bottom, 170, checkBoxPickStart, txtStartCell, checkBoxPickEnd, txtEndCell, txtStartIdentifier, txtEndIdentifier, txtCurrentCell, txtComputDate, updateMonitor,
                 btnSelectRange, btnSelectQueryRange, btnSaveAutoFill, btnCancelAutoFill, btnDeleteAutoFill);
-            axy.Name = "axy";
-            axy.Visible = false;
-            axx = new Splitter { Name = "axx", Dock = DockStyle.Bottom };
+            panelAutoFill.Name = "axy";
+            panelAutoFill.Visible = false;
+            splitterAutoFill = new Splitter { Name = "axx", Dock = DockStyle.Bottom };
 
             // 工具栏
-            aqx = Item("aqx", "撤销", toolBarButtonUndo_Click);
-            aqy = Item("aqy", "重做", toolBarButtonRedo_Click);
-            aqz = Item("aqz", "冻结", toolBarButtonFreeze_Click);
-            arh = Item("arh", "网格线", toolBarButtonGridLine_Click);
-            ari = Item("ari", "水平分页", toolBarButtonHPageBreak_Click);
-            arj = Item("arj", "垂直分页", toolBarButtonVPageBreak_Click);
-            ark = Item("ark", "显示分页", toolBarButtonShowPageBreak_Click);
-            aqq = NewBar("aqq", DockStyle.Top, 0,
-                Item("bfu", "保存", bfu), Item("bfv", "备份", bfv),
+            buttonItemUndo = Item("aqx", "撤销", toolBarButtonUndo_Click);
+            buttonItemRedo = Item("aqy", "重做", toolBarButtonRedo_Click);
+            buttonItemFreeze = Item("aqz", "冻结", toolBarButtonFreeze_Click);
+            buttonItemGridLine = Item("arh", "网格线", toolBarButtonGridLine_Click);
+            buttonItemHorizontalPageBreak = Item("ari", "水平分页", toolBarButtonHPageBreak_Click);
+            buttonItemVerticalPageBreak = Item("arj", "垂直分页", toolBarButtonVPageBreak_Click);
+            buttonItemShowPageBreak = Item("ark", "显示分页", toolBarButtonShowPageBreak_Click);
+            barStandard = NewBar("aqq", DockStyle.Top, 0,
+                Item("bfu", "保存", toolBarItemSave_Click), Item("bfv", "备份", StartProjectBackup),
                 Item("toolBarButtonPrint", "打印", toolBarButtonPrint_Click), Item("toolBarButtonPrintPreview", "预览", toolBarButtonPrintPreview_Click),
                 Item("toolBarButtonCut", "剪切", toolBarButtonCut_Click), Item("toolBarButtonCopy", "复制", toolBarButtonCopy_Click),
-                Item("toolBarButtonPaste", "粘贴", toolBarButtonPaste_Click), aqx, aqy,
+                Item("toolBarButtonPaste", "粘贴", toolBarButtonPaste_Click), buttonItemUndo, buttonItemRedo,
                 Item("toolBarButtonFindNext", "查找下一个", toolBarButtonFindNext_Click),
                 Item("toolBarButtonPainter", "格式刷", toolBarButtonPainter_Click), Item("toolBarButtonFind", "查找", toolBarButtonFind_Click),
-                aqz, arh, ari, arj, ark,
+                buttonItemFreeze, buttonItemGridLine, buttonItemHorizontalPageBreak, buttonItemVerticalPageBreak, buttonItemShowPageBreak,
                 Item("toolBarButtonSortA", "升序", toolBarButtonSortA_Click), Item("toolBarButtonSortD", "降序", toolBarButtonSortD_Click),
                 Item("toolBarButtonFormula", "公式", toolBarButtonFormula_Click), Item("toolBarButtonCalculateAll", "计算", toolBarButtonCalculateAll_Click),
                 Split(Item("toolBarButtonSum", "求和", toolBarButtonSum_Click),
@@ -364,26 +364,26 @@ namespace BELMETRO.UI.Project
                     Item("toolBarButton31", "企业不符合条件", toolBarButton31_Click)),
                 Item("toolBarButtonAppendRow", "追加行", toolBarButtonAppendRow_Click));
 
-            arm = Item("arm", "粗体", toolBarButtonBold_Click);
-            arn = Item("arn", "斜体", toolBarButtonItalic_Click);
-            aro = Item("aro", "下划线", toolBarButtonUnderLine_Click);
-            arr = Item("arr", "自动换行", toolBarButtonWordWrap_Click);
-            ast = Item("ast", "只读", toolBarButtonReadOnly_Click);
-            ars = Item("ars", "左对齐", btnToLeft_Click);
-            art = Item("art", "居中", btnToCenter_Click);
-            aru = Item("aru", "右对齐", btnToRight_Click);
-            arv = Item("arv", "顶端对齐", btnVToTop_Click);
-            arx = Item("arx", "垂直居中", btnVToCenter_Click);
-            arw = Item("arw", "底端对齐", btnVToBottom_Click);
-            asb = Item("asb", "百分比", toolBarButtonPercent_Click);
-            asc = Item("asc", "千分位", toolBarButtonComma_Click);
-            ase = NewBar("ase", DockStyle.Top, 0, arm, arn, aro, arr, ast, ars, art, aru, arv, arx, arw,
+            buttonItemBold = Item("arm", "粗体", toolBarButtonBold_Click);
+            buttonItemItalic = Item("arn", "斜体", toolBarButtonItalic_Click);
+            buttonItemUnderline = Item("aro", "下划线", toolBarButtonUnderLine_Click);
+            buttonItemWordWrap = Item("arr", "自动换行", toolBarButtonWordWrap_Click);
+            buttonItemReadOnly = Item("ast", "只读", toolBarButtonReadOnly_Click);
+            buttonItemAlignLeft = Item("ars", "左对齐", btnToLeft_Click);
+            buttonItemAlignCenter = Item("art", "居中", btnToCenter_Click);
+            buttonItemAlignRight = Item("aru", "右对齐", btnToRight_Click);
+            buttonItemAlignTop = Item("arv", "顶端对齐", btnVToTop_Click);
+            buttonItemAlignMiddle = Item("arx", "垂直居中", btnVToCenter_Click);
+            buttonItemAlignBottom = Item("arw", "底端对齐", btnVToBottom_Click);
+            buttonItemPercent = Item("asb", "百分比", toolBarButtonPercent_Click);
+            buttonItemComma = Item("asc", "千分位", toolBarButtonComma_Click);
+            barFormat = NewBar("ase", DockStyle.Top, 0, buttonItemBold, buttonItemItalic, buttonItemUnderline, buttonItemWordWrap, buttonItemReadOnly, buttonItemAlignLeft, buttonItemAlignCenter, buttonItemAlignRight, buttonItemAlignTop, buttonItemAlignMiddle, buttonItemAlignBottom,
                 Split(Item("toolBarButtonMergeCell", "合并", toolBarButtonMergeCell_Click),
                     Item("toolBarButtonMergeRows", "按行合并", toolBarButtonMergeRows_Click), Item("toolBarButtonMergeCols", "按列合并", toolBarButtonMergeCols_Click)), Item("toolBarButtonUnMergeCell", "取消合并", toolBarButtonUnMergeCell_Click),
                 Item("toolBarButtonBackColor", "背景色", toolBarButtonBackColor_Click), Item("toolBarButtonForeColor", "字体色", toolBarButtonForeColor_Click),
                 Split(Item("toolBarButtonCurrency", "货币", toolBarButtonCurrency_ButtonClick),
                     Item("menuItem20", "货币格式2", menuItem20_Click), Item("menuItem21", "货币格式3", menuItem21_Click), Item("menuItem22", "货币格式4", menuItem22_Click)),
-                asb, asc,
+                buttonItemPercent, buttonItemComma,
                 Split(Item("toolBarButtonBorder", "边框", toolBarButtonBorder_ButtonClick),
                     Item("menuItem1", "边框1", menuItem1_Click), Item("menuItem2", "边框2", menuItem2_Click), Item("menuItem3", "边框3", menuItem3_Click),
                     Item("menuItem4", "边框4", menuItem4_Click), Item("menuItem5", "边框5", menuItem5_Click), Item("menuItem6", "边框6", menuItem6_Click),
@@ -409,7 +409,7 @@ namespace BELMETRO.UI.Project
                 Item("toolButton54", "附54", toolButton54_Click), Item("toolButton55", "附55", toolButton55_Click),
                 Item("toolButton56", "附56", toolButton56_Click)
             });
-            arl = NewBar("arl", DockStyle.Top, 0,
+            barSheetTools = NewBar("arl", DockStyle.Top, 0,
                 Item("buttonItemInsertImage", "图片", buttonItemInsertImage_Click), Item("buttonItemInsertCAD", "CAD图", buttonItemInsertCAD_Click),
                 Item("buttonItemShotPicture", "截图", buttonItemShotPicture_Click), Item("buttonItemPaintPicture", "画图", buttonItemPaintPicture_Click),
                 Item("toolBarButtonSign", "签名", toolBarButtonSign_Click),
@@ -420,50 +420,50 @@ namespace BELMETRO.UI.Project
                 Item("btnAddNewSheet", "快速添加", btnAddNewSheet_Click),
                 cellTools);
 
-            awq = Item("awq", "标准风格", menuItemStandarStyle_Click);
-            awr = Item("awr", "整洁风格", menuItemStrendStyle_Click);
-            aws = Item("aws", "新式风格", menuItemSwicthStyle_Click);
-            anf = NewBar("anf", DockStyle.Top, 0, awq, awr, aws,
+            buttonItemStandardStyle = Item("awq", "标准风格", menuItemStandarStyle_Click);
+            buttonItemTidyStyle = Item("awr", "整洁风格", menuItemStrendStyle_Click);
+            buttonItemNewStyle = Item("aws", "新式风格", menuItemSwicthStyle_Click);
+            barView = NewBar("anf", DockStyle.Top, 0, buttonItemStandardStyle, buttonItemTidyStyle, buttonItemNewStyle,
                 Item("buttonItemSaveLayout", "保存布局", buttonItemSaveLayout_Click), Item("buttonItemExpland", "展开", buttonItemExpland_Click),
                 Item("buttonItemCollopad", "折叠", buttonItemCollopad_Click), Item("btnToggleFillPanel", "填写面板", btnToggleFillPanel_Click),
-                Item("menuItemClearPassword", "清除密码", menuItemClearPassword_Click), Item("buttonItemFindPanel", "查找", (s, e) => avf.Visible = !avf.Visible));
+                Item("menuItemClearPassword", "清除密码", menuItemClearPassword_Click), Item("buttonItemFindPanel", "查找", (s, e) => barFind.Visible = !barFind.Visible));
 
-            asd = new ComboBoxEx { Name = "asd", Width = 150, DropDownStyle = ComboBoxStyle.DropDownList };
-            asd.SelectedIndexChanged += BindingData1;
-            aug = new ComboBoxEx { Name = "aug", Width = 50 };
-            aug.Items.AddRange(new object[] { "6", "8", "9", "10", "11", "12", "14", "16", "18", "20", "24", "28", "36" });
-            aug.SelectedIndexChanged += BindingData2;
-            aui = new ComboBoxEx { Name = "aui", Width = 70, DropDownStyle = ComboBoxStyle.DropDownList };
-            aui.Items.AddRange(new object[] { "50%", "75%", "90%", "100%", "125%", "150%", "200%" });
-            aui.SelectedIndexChanged += BindingData;
-            aud = new ImageComboBox { Name = "aud", Width = 90 };
-            panelCombos = Flow(DockStyle.Top, 28, asd, aug, aui, aud);
+            comboFontName = new ComboBoxEx { Name = "asd", Width = 150, DropDownStyle = ComboBoxStyle.DropDownList };
+            comboFontName.SelectedIndexChanged += BindingData1;
+            comboFontSize = new ComboBoxEx { Name = "aug", Width = 50 };
+            comboFontSize.Items.AddRange(new object[] { "6", "8", "9", "10", "11", "12", "14", "16", "18", "20", "24", "28", "36" });
+            comboFontSize.SelectedIndexChanged += BindingData2;
+            comboZoom = new ComboBoxEx { Name = "aui", Width = 70, DropDownStyle = ComboBoxStyle.DropDownList };
+            comboZoom.Items.AddRange(new object[] { "50%", "75%", "90%", "100%", "125%", "150%", "200%" });
+            comboZoom.SelectedIndexChanged += BindingData;
+            comboLineStyle = new ImageComboBox { Name = "aud", Width = 90 };
+            panelCombos = Flow(DockStyle.Top, 28, comboFontName, comboFontSize, comboZoom, comboLineStyle);
 
             labelStatus = new LabelItem { Name = "labelStatus", Stretch = true };
-            auw = NewBar("auw", DockStyle.Bottom, 0, labelStatus);
+            barStatus = NewBar("auw", DockStyle.Bottom, 0, labelStatus);
             SetStatusLabel += file => labelStatus.Text = (file as BELMETRO.Model.TX_ProjectFile)?.NodePath;
 
-            anb = new DotNetBarManager(components) { ParentForm = this };
+            dotNetBarManager = new DotNetBarManager(components) { ParentForm = this };
 
-            aqf = new Timer(components) { Interval = 600000 };
-            aqf.Tick += bfv;
-            bbn = new Timer(components) { Interval = 200 };
-            bbn.Tick += timer1_Tick;
+            timerAutoBackup = new Timer(components) { Interval = 600000 };
+            timerAutoBackup.Tick += StartProjectBackup;
+            timerDragScroll = new Timer(components) { Interval = 200 };
+            timerDragScroll.Tick += timer1_Tick;
 
             // The last added docks first: tool bars on top, trees left, info right, the sheet area in the middle.
-            Controls.Add(asv);
-            Controls.Add(axx);
-            Controls.Add(axy);
+            Controls.Add(panelEditArea);
+            Controls.Add(splitterAutoFill);
+            Controls.Add(panelAutoFill);
             Controls.Add(buttonCancel);
-            Controls.Add(avf);
-            Controls.Add(aqh);
+            Controls.Add(barFind);
+            Controls.Add(barProjectTrees);
             Controls.Add(panelCombos);
-            Controls.Add(arl);
-            Controls.Add(ase);
-            Controls.Add(aqq);
-            Controls.Add(anf);
-            Controls.Add(auw);
-            foreach (AxCell cell in new[] { auy, cell_selected })
+            Controls.Add(barSheetTools);
+            Controls.Add(barFormat);
+            Controls.Add(barStandard);
+            Controls.Add(barView);
+            Controls.Add(barStatus);
+            foreach (AxCell cell in new[] { axCellOffscreen, cell_selected })
                 Controls.Add(cell);
 
             AutoScaleMode = AutoScaleMode.Font;
@@ -473,7 +473,7 @@ namespace BELMETRO.UI.Project
             ShowInTaskbar = false;
             Load += MainWorkAreaFrom_Load;
             FormClosing += MainWorkAreaFrom_FormClosing;
-            FormClosed += bfy;
+            FormClosed += MainWorkAreaFrom_FormClosed;
             ResumeLayout(false);
         }
 

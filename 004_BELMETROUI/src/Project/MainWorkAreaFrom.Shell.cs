@@ -19,11 +19,11 @@ namespace BELMETRO.UI.Project
     /// </summary>
     public partial class MainWorkAreaFrom : Form
     {
-        [DllImport("user32.dll", EntryPoint = "SendMessage")]
-        private static extern int bdk(IntPtr hWnd, int msg, int wParam, IntPtr lParam);
+        [DllImport("user32.dll")]
+        private static extern int SendMessage(IntPtr hWnd, int msg, int wParam, IntPtr lParam);
 
-        [DllImport("user32.dll", EntryPoint = "SetParent")]
-        private static extern IntPtr biw(IntPtr child, IntPtr parent);
+        [DllImport("user32.dll")]
+        private static extern IntPtr SetParent(IntPtr child, IntPtr parent);
 
         [DllImport("user32.dll")]
         private static extern bool ShowWindow(IntPtr hWnd, int cmdShow);
@@ -45,20 +45,20 @@ namespace BELMETRO.UI.Project
             }
         }
 
-        private sealed partial class an
+        private sealed partial class ImportPackageScope
         {
-            public MainWorkAreaFrom bnn;
+            public MainWorkAreaFrom ownerForm;
             public string path;
             public TX_ProjectFile currentFile;
         }
 
-        private sealed partial class bv
+        private sealed partial class AutoFillCellScope
         {
-            internal sealed partial class bw
+            internal sealed partial class ExpressionLetterScope
             {
-                public bool bqj(InputAutoFillParam.AutoFillParams b) => b.Key == letter.ToString();
-                public bool bqk(InputAutoFillParam.AutoFillParams b) => b.Key == letter.ToString();
-                public bool bql(InputAutoFillParam.AutoFillParams b) => b.Key == letter.ToString();
+                public bool KeyIsLetter1(InputAutoFillParam.AutoFillParams b) => b.Key == letter.ToString();
+                public bool KeyIsLetter2(InputAutoFillParam.AutoFillParams b) => b.Key == letter.ToString();
+                public bool KeyIsLetter3(InputAutoFillParam.AutoFillParams b) => b.Key == letter.ToString();
             }
         }
 
@@ -73,7 +73,7 @@ namespace BELMETRO.UI.Project
         {
             UserInfor.CurrentUserInfor.currentMainWorkArea = this;
             InitZoomFont();
-            bfr();
+            LoadDockLayout();
             // Nothing is shown yet: the combos' settings on the blank grid are no edit of a file.
             ProjectUtils.PreSelectTreeNodeFile(null);
             axCell2.SetModified(0);
@@ -83,28 +83,28 @@ namespace BELMETRO.UI.Project
             LoadProjectTree();
             try
             {
-                aup.Nodes.Clear();
-                LoadTemplateTree(FileBll.GetModelList(""), aup.Nodes, "");
+                treeTemplateFiles.Nodes.Clear();
+                LoadTemplateTree(FileBll.GetModelList(""), treeTemplateFiles.Nodes, "");
             }
             catch (Exception)
             {
                 // No template database is set: the template tree stays empty.
             }
-            RefreshBasicInfos(bat.GetModelList(""), null, null);
+            RefreshBasicInfos(projectBasicInfoBll.GetModelList(""), null, null);
             foreach (TX_ProjectDetail other in UserInfor.CurrentUserInfor.currentProjectList)
             {
                 if (other.ProjectGuidId != project.ProjectGuidId)
-                    aut.Items.Add(new ComboItem { Text = other.ProjectName, Tag = other });
+                    comboOtherProject.Items.Add(new ComboItem { Text = other.ProjectName, Tag = other });
             }
             if (PathHelper.CustomTemplatePath != null)
                 myTemplateCombox.Items.Add(new ComboItem { Text = PathHelper.CustomTemplatePath.Name, Tag = PathHelper.CustomTemplatePath });
             TX_MainInfo setting = CommonMethod.CurrentProjectSetting;
             if (setting != null && setting.IsAutoBackup && setting.AutoBackupTime > 0)
             {
-                aqf.Interval = setting.AutoBackupTime * 60000;
-                aqf.Start();
+                timerAutoBackup.Interval = setting.AutoBackupTime * 60000;
+                timerAutoBackup.Start();
             }
-            bcf();
+            UpdateProjectMenuItems();
         }
 
         /// <summary>
@@ -117,15 +117,15 @@ namespace BELMETRO.UI.Project
             ProjectUtils.ProjectDb(project.FilePath);
             ProjectBll.SetProjectDal(true);
             projectContentBll.SetProjectDal(true);
-            string selected = aod.SelectedNode?.Name;
-            aod.Nodes.Clear();
+            string selected = treeProjectFiles.SelectedNode?.Name;
+            treeProjectFiles.Nodes.Clear();
             LoadTree(ProjectBll.GetModelList("ProjectId = '" + project.ProjectGuidId.Replace("'", "''") + "'"), null, "", true);
-            bbi = aod.Nodes.Count > 0 ? aod.Nodes[0] : null;
-            if (bbi != null)
+            projectRootNode = treeProjectFiles.Nodes.Count > 0 ? treeProjectFiles.Nodes[0] : null;
+            if (projectRootNode != null)
             {
-                bbi.Expand();
-                TreeNode[] kept = string.IsNullOrEmpty(selected) ? new TreeNode[0] : aod.Nodes.Find(selected, true);
-                aod.SelectedNode = kept.Length > 0 ? kept[0] : bbi;
+                projectRootNode.Expand();
+                TreeNode[] kept = string.IsNullOrEmpty(selected) ? new TreeNode[0] : treeProjectFiles.Nodes.Find(selected, true);
+                treeProjectFiles.SelectedNode = kept.Length > 0 ? kept[0] : projectRootNode;
             }
         }
 
@@ -133,7 +133,7 @@ namespace BELMETRO.UI.Project
         /// Before another file is selected, the edits of the shown one are written back (where a click
         /// selects the node before NodeMouseClick runs, ExecuteUpTree_NodeMouseClick no longer sees the old node).
         /// </summary>
-        private void aod_BeforeSelect(object sender, TreeViewCancelEventArgs e)
+        private void treeProjectFiles_BeforeSelect(object sender, TreeViewCancelEventArgs e)
         {
             UpdateBaseCell();
         }
@@ -156,7 +156,7 @@ namespace BELMETRO.UI.Project
             {
                 TreeNode node = new TreeNode(item.Name) { Name = item.Guid, Tag = item };
                 ImageSelected(item, node);
-                AddProjectNode(tn == null ? aod.Nodes : tn.Nodes, node);
+                AddProjectNode(tn == null ? treeProjectFiles.Nodes : tn.Nodes, node);
                 if (create && item.Guid != item.ParentId)
                     LoadTree(modelList, node, item.Guid, true);
             }
@@ -172,7 +172,7 @@ namespace BELMETRO.UI.Project
             }
         }
 
-        /// <summary>The node's icon by the file's type (bad: 0 目录, 1 表格, 2 文档, 3 合集/专业节点, 5 其他).</summary>
+        /// <summary>The node's icon by the file's type (imageListFileIcons: 0 目录, 1 表格, 2 文档, 3 合集/专业节点, 5 其他).</summary>
         private void ImageSelected(TX_ProjectFile file, TreeNode node)
         {
             int index = 5;
@@ -243,12 +243,12 @@ namespace BELMETRO.UI.Project
                 return;
             MethodInvoker select = () =>
             {
-                aod.SelectedNode = node;
+                treeProjectFiles.SelectedNode = node;
                 if (ensureVisible)
                     node.EnsureVisible();
             };
-            if (aod.InvokeRequired)
-                aod.Invoke(select);
+            if (treeProjectFiles.InvokeRequired)
+                treeProjectFiles.Invoke(select);
             else
                 select();
         }
@@ -265,7 +265,7 @@ namespace BELMETRO.UI.Project
         /// <summary>A file imported from Excel is written back to its Excel copy on save.</summary>
         private void ExportExcelMark()
         {
-            TX_ProjectFile file = aod.SelectedNode?.Tag as TX_ProjectFile;
+            TX_ProjectFile file = treeProjectFiles.SelectedNode?.Tag as TX_ProjectFile;
             if (file != null && string.Equals(file.Extensions, ".xls", StringComparison.OrdinalIgnoreCase) && File.Exists(file.FilePath))
                 axCell2.ExportExcelFile(file.FilePath);
         }
@@ -304,17 +304,17 @@ namespace BELMETRO.UI.Project
                 ThirdRecursiveFillData4OtherFiles(child, setSource);
         }
 
-        /// <summary>The basic-info list (aub), as a tree by ParentId; "(无)" first. The given items are refreshed, the other stored ones stay listed.</summary>
+        /// <summary>The basic-info list (treeBasicInfo), as a tree by ParentId; "(无)" first. The given items are refreshed, the other stored ones stay listed.</summary>
         private void RefreshBasicInfos(List<TX_ProjectBasicInfo> infos, object parent, object selected)
         {
             HashSet<string> given = new HashSet<string>(infos.Select(i => i.Guid));
-            infos = infos.Concat(bat.GetModelList("").Where(i => !given.Contains(i.Guid))).ToList();
-            aub.SelectedIndexChanged -= comboEdit_SelectedIndexChanged;
-            ((TreeView)aub).Nodes.Clear();
-            aub.Nodes.Add(bau);
+            infos = infos.Concat(projectBasicInfoBll.GetModelList("").Where(i => !given.Contains(i.Guid))).ToList();
+            treeBasicInfo.SelectedIndexChanged -= comboEdit_SelectedIndexChanged;
+            ((TreeView)treeBasicInfo).Nodes.Clear();
+            treeBasicInfo.Nodes.Add(nodeBasicInfoNone);
             HashSet<string> guids = new HashSet<string>(infos.Select(i => i.Guid));
-            AddBasicInfoNodes(infos, aub.Nodes, i => string.IsNullOrEmpty(i.ParentId) || !guids.Contains(i.ParentId));
-            aub.SelectedIndexChanged += comboEdit_SelectedIndexChanged;
+            AddBasicInfoNodes(infos, treeBasicInfo.Nodes, i => string.IsNullOrEmpty(i.ParentId) || !guids.Contains(i.ParentId));
+            treeBasicInfo.SelectedIndexChanged += comboEdit_SelectedIndexChanged;
         }
 
         private void AddBasicInfoNodes(List<TX_ProjectBasicInfo> infos, DevComponents.AdvTree.NodeCollection nodes, Func<TX_ProjectBasicInfo, bool> take)
@@ -327,12 +327,12 @@ namespace BELMETRO.UI.Project
             }
         }
 
-        /// <summary>Binds the basic-info item picked in aub to the current cell ("(无)" unbinds it).</summary>
+        /// <summary>Binds the basic-info item picked in treeBasicInfo to the current cell ("(无)" unbinds it).</summary>
         private void comboEdit_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (!(ProjectUtils.PreSelectNodeFile is TX_ProjectFile))
                 return;
-            TX_ProjectBasicInfo info = aub.SelectedNode?.Tag as TX_ProjectBasicInfo;
+            TX_ProjectBasicInfo info = treeBasicInfo.SelectedNode?.Tag as TX_ProjectBasicInfo;
             UpdatePosit(this, new Event.UpdateBasicInfoEventArgs(info, info == null ? string.Empty : info.Name));
         }
 
@@ -343,23 +343,23 @@ namespace BELMETRO.UI.Project
         }
 
         /// <summary>Nothing to paste, import or add into: no file is selected in the project tree.</summary>
-        private bool bcz()
+        private bool NoProjectFileSelected()
         {
-            return !(aod.SelectedNode?.Tag is TX_ProjectFile);
+            return !(treeProjectFiles.SelectedNode?.Tag is TX_ProjectFile);
         }
 
         /// <summary>Enables the project-tree menu items for the selected node.</summary>
-        private void bcf()
+        private void UpdateProjectMenuItems()
         {
-            bool file = !bcz() && aod.SelectedNode.Parent != null;
+            bool file = !NoProjectFileSelected() && treeProjectFiles.SelectedNode.Parent != null;
             menuItemMoveUp.Enabled = CanUpProjectNode();
             menuItemMoveDown.Enabled = CanDownProjectNode();
             menuItemCopyFile.Enabled = menuItemCut.Enabled = menuItemDeleteProject.Enabled = menuItemBatchprint.Enabled = file;
-            menuItemPaste.Enabled = !bcz() && CurrentState.GetClipboardNode() != null;
+            menuItemPaste.Enabled = !NoProjectFileSelected() && CurrentState.GetClipboardNode() != null;
         }
 
         /// <summary>Double click: a stored document (not a sheet) opens in its own program.</summary>
-        private void bcu(TreeNode node)
+        private void OpenStoredDocument(TreeNode node)
         {
             if (node.Tag is TX_ProjectFile file && (file.FileType & (int)AppFileType.WORKBOOK) == 0 && File.Exists(file.FilePath))
                 TBMessage.StartTargetFile(file.FilePath);
@@ -368,31 +368,31 @@ namespace BELMETRO.UI.Project
         /// <summary>The selected node has a sibling above it.</summary>
         public bool CanUpProjectNode()
         {
-            return aod.SelectedNode?.Parent != null && aod.SelectedNode.PrevNode != null;
+            return treeProjectFiles.SelectedNode?.Parent != null && treeProjectFiles.SelectedNode.PrevNode != null;
         }
 
         /// <summary>The selected node has a sibling below it.</summary>
         public bool CanDownProjectNode()
         {
-            return aod.SelectedNode?.Parent != null && aod.SelectedNode.NextNode != null;
+            return treeProjectFiles.SelectedNode?.Parent != null && treeProjectFiles.SelectedNode.NextNode != null;
         }
 
         public void ResgisteWebNavigae()
         {
-            aqp.Navigating -= wBrower_Navigating;
-            aqp.Navigating += wBrower_Navigating;
+            webBrowserDownload.Navigating -= wBrower_Navigating;
+            webBrowserDownload.Navigating += wBrower_Navigating;
         }
 
         public void RemovedWebNavigae()
         {
-            aqp.Navigating -= wBrower_Navigating;
+            webBrowserDownload.Navigating -= wBrower_Navigating;
         }
 
         /// <summary>Two kinds of table are checked in the other project's tree.</summary>
         private bool CheckTableType()
         {
             List<int> types = new List<int>();
-            CheckedTypes(aus.Nodes, types);
+            CheckedTypes(treeOtherProjectFiles.Nodes, types);
             return types.Distinct().Count() > 1;
         }
 
@@ -418,12 +418,12 @@ namespace BELMETRO.UI.Project
 
         private void ClearFindList()
         {
-            aum.Nodes.Clear();
+            treeFindResults.Nodes.Clear();
         }
 
         private void ShowHideIndexBar()
         {
-            avf.Visible = true;
+            barFind.Visible = true;
         }
 
         /// <summary>The file linked to a renamed file takes its name.</summary>
@@ -431,7 +431,7 @@ namespace BELMETRO.UI.Project
         {
             linkFile.Name = file.Name + file.InsideName;
             ProjectBll.Update(linkFile);
-            TreeNode[] nodes = aod.Nodes.Find(linkFile.Guid, true);
+            TreeNode[] nodes = treeProjectFiles.Nodes.Find(linkFile.Guid, true);
             if (nodes.Length > 0)
                 nodes[0].Text = linkFile.Name;
         }
@@ -444,22 +444,22 @@ namespace BELMETRO.UI.Project
 
         private void LoadYuanDataValue()
         {
-            RefreshBasicInfos(bat.GetModelList(""), null, null);
+            RefreshBasicInfos(projectBasicInfoBll.GetModelList(""), null, null);
         }
 
         private void ProjectMouseRClick()
         {
             bool project = ProjectUtils.PreSelectNodeFile is TX_ProjectFile;
-            foreach (ToolStripItem item in avy.Items)
+            foreach (ToolStripItem item in contextMenuCell.Items)
                 item.Enabled = project;
         }
 
         private void TempalteMouseRClick()
         {
             if (MainModel.ProjectFileSelect is TX_TemplateFile)
-                avy.Enabled = false;
+                contextMenuCell.Enabled = false;
             else
-                avy.Enabled = true;
+                contextMenuCell.Enabled = true;
         }
 
         /// <summary>Shows the clicked template in the template grid.</summary>
@@ -469,22 +469,22 @@ namespace BELMETRO.UI.Project
             if (template == null)
                 return;
             MainModel.ProjectFileSelect = template;
-            ShowWorkArea(anv, template.Content, false);
+            ShowWorkArea(dockItemTemplateSheet, template.Content, false);
         }
 
         /// <summary>A downloaded project package: its files are imported under the selected file.</summary>
         private void OpenFileFromWebPath(TX_ProjectFile currentFile, string path)
         {
-            new an { bnn = this, path = path, currentFile = currentFile }.ImportFromFile();
+            new ImportPackageScope { ownerForm = this, path = path, currentFile = currentFile }.ImportFromFile();
         }
 
         /// <summary>Selects the file's node and shows its sheet.</summary>
         private void OpenProjectFile(TX_ProjectFile file, bool show)
         {
-            TreeNode[] nodes = aod.Nodes.Find(file.Guid, true);
+            TreeNode[] nodes = treeProjectFiles.Nodes.Find(file.Guid, true);
             if (nodes.Length == 0)
                 return;
-            aod.SelectedNode = nodes[0];
+            treeProjectFiles.SelectedNode = nodes[0];
             if (show)
                 ExecuteUpTree_NodeMouseClick(this, new TreeNodeMouseClickEventArgs(nodes[0], MouseButtons.Left, 0, 0, 0));
         }
@@ -518,19 +518,19 @@ namespace BELMETRO.UI.Project
         /// <summary>No sub-project is selected to download into.</summary>
         private bool selectnullJuti()
         {
-            return aod.SelectedNode == null || aod.SelectedNode.Parent == null;
+            return treeProjectFiles.SelectedNode == null || treeProjectFiles.SelectedNode.Parent == null;
         }
 
         /// <summary>Reloads the template tree (from any thread).</summary>
-        private void bcl()
+        private void ReloadTemplateTree()
         {
             MethodInvoker reload = () =>
             {
-                aup.Nodes.Clear();
-                LoadTemplateTree(FileBll.GetModelList(""), aup.Nodes, "");
+                treeTemplateFiles.Nodes.Clear();
+                LoadTemplateTree(FileBll.GetModelList(""), treeTemplateFiles.Nodes, "");
             };
-            if (aup.InvokeRequired)
-                aup.Invoke(reload);
+            if (treeTemplateFiles.InvokeRequired)
+                treeTemplateFiles.Invoke(reload);
             else
                 reload();
         }

@@ -25,7 +25,7 @@ namespace BELMETRO.UI.Project
         public void AddCollectFilesNew(Dictionary<string, TX_TemplateFile> fileList, TreeNode parentNode, TX_ProjectFile parentFile, Dictionary<string, string> nodeAttrs, TreeNode collect1)
         {
             InitCell500();
-            TX_ProjectFile currnetFile1 = bbe.Tag as TX_ProjectFile;
+            TX_ProjectFile currnetFile1 = workingFileNode.Tag as TX_ProjectFile;
             string child1 = "";
             string currentLinkGuid;
             TreeNode distributeFile1Node = new TreeNode();
@@ -38,10 +38,10 @@ namespace BELMETRO.UI.Project
             currnetFile1.InsideName = nodeAttrs["Cell"] != "" ? nodeAttrs["EditCollect"] : nodeAttrs["EditCollectDistribute"];
             if (fileList.ContainsKey("CollectReport1"))
             {
-                baw.ReadFromBuffer(fileList["CollectReport1"].Content);
+                axCellBuffer.ReadFromBuffer(fileList["CollectReport1"].Content);
                 // Report settings are read as XML from the note of the first cell; for a repeated
                 // name the first entry wins.
-                string noteXml1 = baw.GetCellNote(0, 0, 0);
+                string noteXml1 = axCellBuffer.GetCellNote(0, 0, 0);
                 XmlNodeList list = XmlHelper.GetNodeList(noteXml1, "CollectExports");
                 Dictionary<string, string> allNotes1 = new Dictionary<string, string>();
                 foreach (XmlNode xmlNo in list)
@@ -63,17 +63,17 @@ namespace BELMETRO.UI.Project
                 {
                     for (int i = 0; i < posList.Count; i++)
                     {
-                        baw.LabelToCellEx(posList[i].Position, ref sheet, ref cols, ref rows);
-                        if (baw.InvokeRequired)
+                        axCellBuffer.LabelToCellEx(posList[i].Position, ref sheet, ref cols, ref rows);
+                        if (axCellBuffer.InvokeRequired)
                         {
                             // Control.Invoke waits for the delegate to finish, so the captured i,
                             // cols, rows and sheet still hold this iteration's values when it
                             // runs.
-                            baw.Invoke(new Action(() => baw.S(cols, rows, sheet, posList[i].Content)));
+                            axCellBuffer.Invoke(new Action(() => axCellBuffer.S(cols, rows, sheet, posList[i].Content)));
                         }
                         else
                         {
-                            baw.S(cols, rows, sheet, posList[i].Content);
+                            axCellBuffer.S(cols, rows, sheet, posList[i].Content);
                         }
                     }
                 }
@@ -90,9 +90,9 @@ namespace BELMETRO.UI.Project
                 }
                 string name1 = nodeAttrs["Cell"] != "" ? nodeAttrs["EditCollectArea"] : nodeAttrs["EditCollect"];
                 
-                WriteCollect3(allNotes1, baw, false, currnetFile1, guid1);
+                WriteCollect3(allNotes1, axCellBuffer, false, currnetFile1, guid1);
                 child1 = nodeAttrs["EditCollectName"];
-                currentLinkGuid = bbe.Parent.Name;
+                currentLinkGuid = workingFileNode.Parent.Name;
                 if (currnetFile1 != null)
                 {
                     ProjectDetailBll.CreateFileDetailByTemplate(fileList["CollectDetailppp"].Guid, currnetFile1.Guid, RunEnvironment.userProject.AreaId);
@@ -121,7 +121,7 @@ namespace BELMETRO.UI.Project
                 object obj1 = null;
                 // Saving comes after every cell write for this level, so the stored bytes hold the
                 // filled report; the next ReadFromBuffer replaces the workbook contents.
-                baw.SaveToBuffer(ref obj1);
+                axCellBuffer.SaveToBuffer(ref obj1);
                 TX_ProjectFileContent fileContentTab1 = new TX_ProjectFileContent
                 {
                     Guid = collectFile1.Guid,
@@ -146,10 +146,10 @@ namespace BELMETRO.UI.Project
                 {
                     AddNodeSort(parentNode.Nodes, distributeFile1Node);
                 }
-                if (bbe != null && bbe.Parent!=null)
+                if (workingFileNode != null && workingFileNode.Parent!=null)
                 {
-                    TX_ProjectFile current1 = bbe.Tag as TX_ProjectFile;
-                    TX_ProjectFile parent1 = bbe.Parent.Tag as TX_ProjectFile;
+                    TX_ProjectFile current1 = workingFileNode.Tag as TX_ProjectFile;
+                    TX_ProjectFile parent1 = workingFileNode.Parent.Tag as TX_ProjectFile;
                     if (current1 == null || parent1 == null)
                     {
                         // Returning here also skips the level-2 and level-3 reports, while the
@@ -165,14 +165,14 @@ namespace BELMETRO.UI.Project
                     parent1.InsideName = child1;
                     ProjectBll.Update(current1);
                     ProjectBll.Update(parent1);
-                    bbe.Tag = current1;
-                    bbe.Parent.Tag = parent1;
+                    workingFileNode.Tag = current1;
+                    workingFileNode.Parent.Tag = parent1;
                 }
             }
             if (fileList.ContainsKey("CollectReport2"))
             {
-                baw.ReadFromBuffer(fileList["CollectReport2"].Content);
-                string noteXml2 = baw.GetCellNote(0, 0, 0);
+                axCellBuffer.ReadFromBuffer(fileList["CollectReport2"].Content);
+                string noteXml2 = axCellBuffer.GetCellNote(0, 0, 0);
                 XmlNodeList list = XmlHelper.GetNodeList(noteXml2, "CollectExports");
                 Dictionary<string, string> allNodes2 = new Dictionary<string, string>();
                 if (list == null)
@@ -200,14 +200,14 @@ namespace BELMETRO.UI.Project
                 {
                     for (int i = 0; i < posList.Count; i++)
                     {
-                        baw.LabelToCellEx(posList[i].Position, ref sheet, ref cols, ref rows);
-                        if (baw.InvokeRequired)
+                        axCellBuffer.LabelToCellEx(posList[i].Position, ref sheet, ref cols, ref rows);
+                        if (axCellBuffer.InvokeRequired)
                         {
-                            baw.Invoke(new Action(() => baw.S(cols, rows, sheet, posList[i].Content)));
+                            axCellBuffer.Invoke(new Action(() => axCellBuffer.S(cols, rows, sheet, posList[i].Content)));
                         }
                         else
                         {
-                            baw.S(cols, rows, sheet, posList[i].Content);
+                            axCellBuffer.S(cols, rows, sheet, posList[i].Content);
                         }
                     }
                 }
@@ -221,12 +221,12 @@ namespace BELMETRO.UI.Project
                 }
                 // The name comes from the node three levels up, so three ancestors must exist
                 // here.
-                string name2 = bbe.Parent.Parent.Parent.Text + "设计汇总表";
+                string name2 = workingFileNode.Parent.Parent.Parent.Text + "设计汇总表";
 
                 // distributeFile2Node is passed as null; only the update branch reads it.
-                WriteCollect2(allNodes2, baw, bbe.Parent.Parent.Parent.Text, nodeAttrs["CollectName"], false, currnetFile1, null);
-                child1 = bbe.Parent.Parent.Parent.Text;
-                currentLinkGuid = bbe.Parent.Parent.Parent.Name;
+                WriteCollect2(allNodes2, axCellBuffer, workingFileNode.Parent.Parent.Parent.Text, nodeAttrs["CollectName"], false, currnetFile1, null);
+                child1 = workingFileNode.Parent.Parent.Parent.Text;
+                currentLinkGuid = workingFileNode.Parent.Parent.Parent.Name;
 
                 TX_ProjectFile collectFile2 = new TX_ProjectFile
                 {
@@ -248,7 +248,7 @@ namespace BELMETRO.UI.Project
                     LinkGuid = currentLinkGuid
                 };
                 object obj2 = null;
-                baw.SaveToBuffer(ref obj2);
+                axCellBuffer.SaveToBuffer(ref obj2);
                 TX_ProjectFileContent fileContentTab2 = new TX_ProjectFileContent
                 {
                     Guid = collectFile2.Guid,
@@ -275,8 +275,8 @@ namespace BELMETRO.UI.Project
             }
             if (fileList.ContainsKey("CollectReport3"))
                 {
-                    baw.ReadFromBuffer(fileList["CollectReport3"].Content);
-                    string noteXml3 = baw.GetCellNote(0, 0, 0);
+                    axCellBuffer.ReadFromBuffer(fileList["CollectReport3"].Content);
+                    string noteXml3 = axCellBuffer.GetCellNote(0, 0, 0);
                     XmlNodeList list = XmlHelper.GetNodeList(noteXml3, "CollectExports");
                     Dictionary<string, string> allNodes3 = new Dictionary<string, string>();
                     foreach (XmlNode xmlNo in list)
@@ -300,14 +300,14 @@ namespace BELMETRO.UI.Project
                     {
                         for (int i = 0; i < posList.Count; i++)
                         {
-                            baw.LabelToCellEx(posList[i].Position, ref sheet, ref cols, ref rows);
-                            if (baw.InvokeRequired)
+                            axCellBuffer.LabelToCellEx(posList[i].Position, ref sheet, ref cols, ref rows);
+                            if (axCellBuffer.InvokeRequired)
                             {
-                                baw.Invoke(new Action(() => baw.S(cols, rows, sheet, posList[i].Content)));
+                                axCellBuffer.Invoke(new Action(() => axCellBuffer.S(cols, rows, sheet, posList[i].Content)));
                             }
                             else
                             {
-                                baw.S(cols, rows, sheet, posList[i].Content);
+                                axCellBuffer.S(cols, rows, sheet, posList[i].Content);
                             }
                         }
                     }
@@ -319,11 +319,11 @@ namespace BELMETRO.UI.Project
                     if (!fileList.ContainsKey("CollectReport2"))
                     {
                         collectType = 2;
-                        WriteCollect1(allNodes3, baw, collect1.Text, false, currnetFile1, collect1, collectType);
+                        WriteCollect1(allNodes3, axCellBuffer, collect1.Text, false, currnetFile1, collect1, collectType);
                     }
                     else
                     {
-                        WriteCollect1(allNodes3, baw, bbe.Parent.Parent.Parent.Text, false, currnetFile1, collect1, collectType);
+                        WriteCollect1(allNodes3, axCellBuffer, workingFileNode.Parent.Parent.Parent.Text, false, currnetFile1, collect1, collectType);
                     }
                     // child1 still holds the value set by the last level built.
                     currentLinkGuid = collect1.Name;
@@ -347,7 +347,7 @@ namespace BELMETRO.UI.Project
                         LinkGuid = currentLinkGuid
                     };
                     object obj3 = null;
-                    baw.SaveToBuffer(ref obj3);
+                    axCellBuffer.SaveToBuffer(ref obj3);
                     TX_ProjectFileContent fileContentTab3 = new TX_ProjectFileContent
                     {
                         Guid = collectFile3.Guid,
@@ -849,7 +849,7 @@ namespace BELMETRO.UI.Project
                 // times.
                 for (int i = 0; i < cellvalueRandomCount; i++)
                 {
-                    int num = bao.Next(0, cells.Length);
+                    int num = randomCellPicker.Next(0, cells.Length);
                     // This draw uses deviationValue and maxValue where the first pass used
                     // minValue and deviationValue.
                     float value = RandomNumFrom1(deviationValue, maxValue, isFloat, isUnique, decimalLength);

@@ -14,8 +14,8 @@ namespace BELMETRO.UI.Project
         private void CallProjectFile(object sender, TreeNodeMouseClickEventArgs e)
         {
             ProjectBll.SetProjectDal(true);
-            if (aup.SelectedNode == null) return;
-            var templateFile = FileBll.GetModel(aup.SelectedNode.Tag.ToString());
+            if (treeTemplateFiles.SelectedNode == null) return;
+            var templateFile = FileBll.GetModel(treeTemplateFiles.SelectedNode.Tag.ToString());
             // Only templates carrying both the Info and Source bits can spawn project files.
             // AddFileSheet subtracts Source, so this check must stay.
             if ((templateFile.FileTypeId & (int)FileType.Info) == 0 || (templateFile.FileTypeId & (int) FileType.Source) == 0)
@@ -31,22 +31,22 @@ namespace BELMETRO.UI.Project
             // Default name is the template name plus the next number: "Report" with 2 existing
             // gives "Report3".
             var sheet = new NewSheetFile {sheetName = templateFile.Name + (countByName + 1)};
-            // The dialog passes the chosen names and the auto-fill flag into bbf and bbg before
+            // The dialog passes the chosen names and the auto-fill flag into newSheetNames and isAutoFillNewSheets before
             // AddFileSheet reads them.
             sheet.appendSheets += form_sheetFile_appendSheets;
             using (sheet)
                 if (sheet.ShowDialog() != DialogResult.OK) return;
             // Collapsing siblings on expand is on only for this batch. AddFileSheet and
             // ExecuteUpTree_NodeMouseClick detach it again.
-            aod.AfterExpand += executeUpTree_AfterExpand;
-            if (baj == null) baj = new ProgressDialog();
-            baj.Text = "添加文件";
+            treeProjectFiles.AfterExpand += executeUpTree_AfterExpand;
+            if (progressDialog == null) progressDialog = new ProgressDialog();
+            progressDialog.Text = "添加文件";
             // AddFileSheet runs on a worker thread while ShowDialog blocks the UI thread modally.
             // The worker closes the dialog through BeginInvoke.
             var thread = new Thread(AddFileSheet);
             Control.CheckForIllegalCrossThreadCalls = false;
             thread.Start();
-            baj.ShowDialog();
+            progressDialog.ShowDialog();
             // Clears the grid's modified flag so the next node click does not write the new
             // content back as an edit.
             axCell2.SetModified(0);
@@ -70,8 +70,8 @@ namespace BELMETRO.UI.Project
 
         void form_sheetFile_appendSheets(NewSheetEvenArgs e)
         {
-            bbf = e.SheetsName;
-            bbg = e.IsAutoFill;
+            newSheetNames = e.SheetsName;
+            isAutoFillNewSheets = e.IsAutoFill;
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace BELMETRO.UI.Project
         /// </summary>
         void UpdateProjectBasic()
         {
-            var projectBasics = bba.GetProjectBasicList("");
+            var projectBasics = basicInfoBll.GetProjectBasicList("");
             if (projectBasics.Count == 0) return;
             for (var i = 0; i < projectBasics.Count; i++)
             {
@@ -88,22 +88,22 @@ namespace BELMETRO.UI.Project
                 if (projectBasics[i].ParentId == "")
                     projectBasics[i].Name = projectBasics[i].Name + "(" + ProjectUtils.CurrentArea.Name + "实例)";
             }
-            bat.AddList(projectBasics);
+            projectBasicInfoBll.AddList(projectBasics);
         }
 
         void AddFileSheet(object buttonObj)
         {
             try
             {
-                var file = FileBll.GetModel(aup.SelectedNode.Tag.ToString());
+                var file = FileBll.GetModel(treeTemplateFiles.SelectedNode.Tag.ToString());
                 // Click handling is off for the batch and is called once by code at the end. It is
                 // attached again below.
-                aod.NodeMouseClick -= ExecuteUpTree_NodeMouseClick;
+                treeProjectFiles.NodeMouseClick -= ExecuteUpTree_NodeMouseClick;
                 var fileContent = new TX_ProjectFileContent();
 
-                for (var index = 0; index < bbf.Length; index++)
+                for (var index = 0; index < newSheetNames.Length; index++)
                 {
-                    var sheetName = bbf[index];
+                    var sheetName = newSheetNames[index];
                     // Looks up the template's group record, keyed by template Guid +
                     // "_00". If it exists, the new file goes last, at max order + 1.
                     var nodesByTemplate = ProjectBll.GetModelByGuidAndProject(file.Guid + "_00", ProjectUtils.CurrentProject.ProjectGuidId);
@@ -112,11 +112,11 @@ namespace BELMETRO.UI.Project
                         maxOrder =
                             ProjectBll.GetMaxOrderByProjectFile(nodesByTemplate.Guid, nodesByTemplate.ProjectId);
                     // For the second and later names, content is copied from the file made in the
-                    // previous pass (bbe), not from the template. That file must already be saved,
+                    // previous pass (workingFileNode), not from the template. That file must already be saved,
                     // which the previous pass ensured.
-                    if (index > 0 && bbe != null)
+                    if (index > 0 && workingFileNode != null)
                     {
-                        var parentNode = bbe.Tag as TX_ProjectFile;
+                        var parentNode = workingFileNode.Tag as TX_ProjectFile;
                         if (parentNode != null)
                             fileContent = projectContentBll.GetModel(parentNode.Guid, parentNode.ProjectId);
                     }
@@ -149,35 +149,35 @@ namespace BELMETRO.UI.Project
                     // Queued rows are written together by AddListWithTran, either below or inside
                     // AddProjectFile. The lists are cleared after every save so no row is written
                     // twice.
-                    bbl.Add(projectFile);
-                    bbm.Add(content);
+                    pendingProjectFiles.Add(projectFile);
+                    pendingFileContents.Add(content);
                     var node = new TreeNode(projectFile.Name)
                     {
                         Tag = projectFile,
                         ImageIndex = 4,
                         Name = projectFile.Guid
                     };
-                    bay = false;
+                    isAttachedToAncestor = false;
                     ImageSelected(projectFile, node);
                     node.Checked = true;
-                    // bbe is the newest node. The next pass copies its content, and AddProjectFile
+                    // workingFileNode is the newest node. The next pass copies its content, and AddProjectFile
                     // selects it when it reaches the root.
-                    bbc = node;
-                    bbe = node;
+                    newNodeToSelect = node;
+                    workingFileNode = node;
                     ProjectDetailBll.CreateFileDetailByTemplate(file.Guid, projectFile.Guid, ProjectUtils.CurrentUser.UserGuidId);
-                    if (baj != null) baj.UpdateProgress(10);
+                    if (progressDialog != null) progressDialog.UpdateProgress(10);
                     if (nodesByTemplate != null)
                     {
-                        bbd = null;
+                        foundProjectFileNode = null;
                         // Tree nodes are named by Guid, so Find searches every level for the
                         // group's node.
-                        var findNodes = aod.Nodes.Find(nodesByTemplate.Guid, true);
+                        var findNodes = treeProjectFiles.Nodes.Find(nodesByTemplate.Guid, true);
                         if (findNodes.Length > 0)
                             AddLeafNode(findNodes[0].Nodes, node);
-                        ProjectBll.AddListWithTran(bbl, bbm);
-                        bbm.Clear();
-                        bbl.Clear();
-                        ProjectSelect(bbc, true);
+                        ProjectBll.AddListWithTran(pendingProjectFiles, pendingFileContents);
+                        pendingFileContents.Clear();
+                        pendingProjectFiles.Clear();
+                        ProjectSelect(newNodeToSelect, true);
                     }
                     else
                     {
@@ -194,7 +194,7 @@ namespace BELMETRO.UI.Project
                             FileType = file.FileTypeId,
                             CreateDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")),
                             Comment = file.Comment,
-                            ParentId = aup.SelectedNode.Parent == null ? CreateGUID.GetGUID() : aup.SelectedNode.Parent.Name,
+                            ParentId = treeTemplateFiles.SelectedNode.Parent == null ? CreateGUID.GetGUID() : treeTemplateFiles.SelectedNode.Parent.Name,
                             ProjectId = ProjectUtils.CurrentProject.ProjectGuidId,
                             OrderId = file.OrderId,
                             AppType = (ProjectUtils.IsEnterpriseInformation()) ? 1 : 0,
@@ -210,14 +210,14 @@ namespace BELMETRO.UI.Project
 
                         projectContentBll.SetProjectDal(true);
                         ProjectBll.SetProjectDal(true);
-                        bbl.Add(pNode);
-                        bbm.Add(pContent);
+                        pendingProjectFiles.Add(pNode);
+                        pendingFileContents.Add(pContent);
                         ProjectDetailBll.CreateFileDetailByTemplate(file.Guid, pNode.Guid, ProjectUtils.CurrentUser.UserGuidId);
                         var pTreeNode = new TreeNode(file.Name) {Tag = pNode, Name = pNode.Guid};
                         ImageSelected(pNode, pTreeNode);
-                        bay = false;
+                        isAttachedToAncestor = false;
                         pTreeNode.Nodes.Add(node);
-                        AddProjectFile(aup.SelectedNode, pNode, pTreeNode, true);
+                        AddProjectFile(treeTemplateFiles.SelectedNode, pNode, pTreeNode, true);
 
                     }
                 }
@@ -228,40 +228,40 @@ namespace BELMETRO.UI.Project
                 Invoke(new Action(() =>
                 {
                     axCell2.SetModified(0);
-                    var e = new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0);
+                    var e = new TreeNodeMouseClickEventArgs(treeProjectFiles.SelectedNode, MouseButtons.Left, 0, 0, 0);
                     ExecuteUpTree_NodeMouseClick(this, e);
                     axCell2.Focus();
                     axCell2.MoveToCell(1, 1);
                 }));
-                aod.AfterExpand -= executeUpTree_AfterExpand;
-                if (baj != null && baj.InvokeRequired)
+                treeProjectFiles.AfterExpand -= executeUpTree_AfterExpand;
+                if (progressDialog != null && progressDialog.InvokeRequired)
                 {
-                    baj.BeginInvoke(new Action(() =>
+                    progressDialog.BeginInvoke(new Action(() =>
                     {
-                        baj.UpdateProgress(100);
-                        baj.Close();
+                        progressDialog.UpdateProgress(100);
+                        progressDialog.Close();
                     }));
                 }
                 // Auto-fill is posted to the UI thread after the whole batch.
-                if (bbg)
+                if (isAutoFillNewSheets)
                 {
                     BeginInvoke(new ActionPara(AutoFillContent), new object[] { null });
                 }
-                aod.NodeMouseClick += ExecuteUpTree_NodeMouseClick;
+                treeProjectFiles.NodeMouseClick += ExecuteUpTree_NodeMouseClick;
             }
             catch (Exception ex)
             {
-                aod.NodeMouseClick += ExecuteUpTree_NodeMouseClick;
-                baj.BeginInvoke(new Action(baj.Close));
+                treeProjectFiles.NodeMouseClick += ExecuteUpTree_NodeMouseClick;
+                progressDialog.BeginInvoke(new Action(progressDialog.Close));
                 TBMessage.Waring(ex.Message);
-                bbl.Clear();
-                bbm.Clear();
+                pendingProjectFiles.Clear();
+                pendingFileContents.Clear();
             }
         }
 
         /// <summary>
         /// Walks up the template tree from nd, one level per call. Each template ancestor gets a
-        /// project record and a tree node, and linkNode is hung under it. Pending rows in bbl/bbm
+        /// project record and a tree node, and linkNode is hung under it. Pending rows in pendingProjectFiles/pendingFileContents
         /// are saved before any record is looked up or updated.
         /// </summary>
         void AddProjectFile(TreeNode nd, TX_ProjectFile linkNode, TreeNode leafNode, bool isAppendBrother)
@@ -272,46 +272,46 @@ namespace BELMETRO.UI.Project
                 var link = ProjectBll.GetModelByGuidAndProject(linkNode.Guid, linkNode.ProjectId);
                 if (link == null)
                 {
-                    ProjectBll.AddListWithTran(bbl, bbm);
-                    bbm.Clear();
-                    bbl.Clear();
+                    ProjectBll.AddListWithTran(pendingProjectFiles, pendingFileContents);
+                    pendingFileContents.Clear();
+                    pendingProjectFiles.Clear();
                     link = ProjectBll.GetModelByGuidAndProject(linkNode.Guid, linkNode.ProjectId);
                 }
-                // bay is false until an existing ancestor node has taken the leaf. After that, the
+                // isAttachedToAncestor is false until an existing ancestor node has taken the leaf. After that, the
                 // calls only climb to the root to restore the selection.
-                if (!bay)
+                if (!isAttachedToAncestor)
                 {
                     link.ParentId = ProjectUtils.CurrentProject.ProjectGuidId;
                     ProjectBll.Update(link);
                     leafNode.Tag = link;
                     // Root reached: the top record is moved under the project and its node is
                     // inserted among the siblings with the same order.
-                    AddLeafNode(bbi.Nodes, leafNode, GetNewSiblingOrder(bbi, linkNode.OrderId));
+                    AddLeafNode(projectRootNode.Nodes, leafNode, GetNewSiblingOrder(projectRootNode, linkNode.OrderId));
                 }
-                if (baj != null) baj.UpdateProgress(60);
-                ProjectSelect(bbe, true);
+                if (progressDialog != null) progressDialog.UpdateProgress(60);
+                ProjectSelect(workingFileNode, true);
                 return;
             }
             var templateFile = FileBll.GetModel(nd.Parent.Tag.ToString());
             var projectFile = ProjectBll.GetModel(templateFile.Guid, ProjectUtils.CurrentProject.ProjectGuidId);
             // An ancestor record already exists, so the leaf goes under its tree node. From here
-            // on bay is true and later levels add no more nodes.
-            if (projectFile != null && !bay && isAppendBrother)
+            // on isAttachedToAncestor is true and later levels add no more nodes.
+            if (projectFile != null && !isAttachedToAncestor && isAppendBrother)
             {
-                bbd = null;
-                var found = aod.Nodes.Find(projectFile.Guid, true);
-                bax = found.Length > 0 ? found[0] : null;
-                if (bax != null)
+                foundProjectFileNode = null;
+                var found = treeProjectFiles.Nodes.Find(projectFile.Guid, true);
+                existingAncestorNode = found.Length > 0 ? found[0] : null;
+                if (existingAncestorNode != null)
                 {
-                    ProjectBll.AddListWithTran(bbl, bbm);
-                    bbm.Clear();
-                    bbl.Clear();
-                    bay = true;
-                    bbc = leafNode;
+                    ProjectBll.AddListWithTran(pendingProjectFiles, pendingFileContents);
+                    pendingFileContents.Clear();
+                    pendingProjectFiles.Clear();
+                    isAttachedToAncestor = true;
+                    newNodeToSelect = leafNode;
                     linkNode.ParentId = projectFile.Guid;
                     ProjectBll.Update(linkNode);
                     leafNode.Tag = linkNode;
-                    AddLeafNode(bax.Nodes, leafNode, GetNewSiblingOrder(bax, linkNode.OrderId));
+                    AddLeafNode(existingAncestorNode.Nodes, leafNode, GetNewSiblingOrder(existingAncestorNode, linkNode.OrderId));
                 }
             }
             else if (projectFile == null)
@@ -345,18 +345,18 @@ namespace BELMETRO.UI.Project
                     Content = templateFile.Content,
                     ProjectId = projectFile.ProjectId,
                 };
-                if (baj != null) baj.UpdateProgress(40);
-                bbm.Add(content);
-                bbl.Add(projectFile);
-                ProjectBll.AddListWithTran(bbl, bbm);
-                bbm.Clear();
-                bbl.Clear();
+                if (progressDialog != null) progressDialog.UpdateProgress(40);
+                pendingFileContents.Add(content);
+                pendingProjectFiles.Add(projectFile);
+                ProjectBll.AddListWithTran(pendingProjectFiles, pendingFileContents);
+                pendingFileContents.Clear();
+                pendingProjectFiles.Clear();
             }
 
             // Recursion ends when nd.Parent is null, at the root branch above.
-            if (bay)
+            if (isAttachedToAncestor)
             {
-                AddProjectFile(nd.Parent, projectFile, bax, isAppendBrother);
+                AddProjectFile(nd.Parent, projectFile, existingAncestorNode, isAppendBrother);
             }
             else
             {
@@ -392,10 +392,10 @@ namespace BELMETRO.UI.Project
 
         void AddProjectNode(TreeNodeCollection nodes, TreeNode upNode)
         {
-            if (aod.InvokeRequired)
+            if (treeProjectFiles.InvokeRequired)
             {
                 AddTreeNodeHandler insertData = (nodeCollection, node) => nodeCollection.Add(node);
-                aod.Invoke(insertData, new object[] {nodes, upNode});
+                treeProjectFiles.Invoke(insertData, new object[] {nodes, upNode});
             }
             else
             {
@@ -409,37 +409,37 @@ namespace BELMETRO.UI.Project
         /// </summary>
         void AddLeafNode(TreeNodeCollection nodes, TreeNode leafNode)
         {
-            if (aod.InvokeRequired)
+            if (treeProjectFiles.InvokeRequired)
             {
                 AddTreeNodeHandler insertData = (nodeCollection, node) => nodeCollection.Add(node);
-                aod.Invoke(insertData, new object[] {nodes, leafNode});
-                aod.Invoke(new Action(() => { aod.SelectedNode = leafNode; }));
+                treeProjectFiles.Invoke(insertData, new object[] {nodes, leafNode});
+                treeProjectFiles.Invoke(new Action(() => { treeProjectFiles.SelectedNode = leafNode; }));
             }
             else
             {
                 nodes.Add(leafNode);
-                aod.SelectedNode = leafNode;
+                treeProjectFiles.SelectedNode = leafNode;
             }
         }
 
         void AddLeafNode(TreeNodeCollection nodes, TreeNode leafNode, int index)
         {
-            if (aod.InvokeRequired)
+            if (treeProjectFiles.InvokeRequired)
             {
                 AddTreeNodeHandler insertData = (nodeCollection, node) => nodeCollection.Insert(index, node);
-                aod.Invoke(insertData, new object[] {nodes, leafNode});
-                aod.Invoke(new Action(() => { aod.SelectedNode = leafNode; }));
+                treeProjectFiles.Invoke(insertData, new object[] {nodes, leafNode});
+                treeProjectFiles.Invoke(new Action(() => { treeProjectFiles.SelectedNode = leafNode; }));
             }
             else
             {
                 nodes.Insert(index, leafNode);
-                aod.SelectedNode = leafNode;
+                treeProjectFiles.SelectedNode = leafNode;
             }
         }
 
         /// <summary>
-        /// Depth-first search whose result is kept in bbd. Callers must set bbd to null first, or
-        /// the previous match comes back without any search. Once bbd is set, every level stops.
+        /// Depth-first search whose result is kept in foundProjectFileNode. Callers must set foundProjectFileNode to null first, or
+        /// the previous match comes back without any search. Once foundProjectFileNode is set, every level stops.
         /// Returns null when nothing matches.
         /// </summary>
         TreeNode FindProjectFile(TreeNodeCollection nodes, TX_ProjectFile node)
@@ -453,15 +453,15 @@ namespace BELMETRO.UI.Project
                     var file = item.Tag as TX_ProjectFile;
                     if (file != null && file.Guid == node.Guid)
                     {
-                        bbd = nodes[i];
+                        foundProjectFileNode = nodes[i];
                         break;
                     }
                 }
-                if (bbd != null)
+                if (foundProjectFileNode != null)
                     break;
                 FindProjectFile(nodes[i].Nodes, node);
             }
-            return bbd;
+            return foundProjectFileNode;
         }
 
         void ExecuteUpTree_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
@@ -469,7 +469,7 @@ namespace BELMETRO.UI.Project
             // Returns only for clicks outside the node's bounds with both X and Y non-zero. A
             // click made by code with X or Y at 0 is always handled.
             if (!e.Node.Bounds.Contains(e.Location) && e.X != 0 && e.Y != 0) return;
-            aod.AfterSelect -= tvBasicInfo_NodeMouseClick;
+            treeProjectFiles.AfterSelect -= tvBasicInfo_NodeMouseClick;
             ProjectBll.SetProjectDal(true);
             projectContentBll.SetProjectDal(true);
             ProjectUtils.ProjectDb(ProjectUtils.CurrentProject.FilePath);
@@ -490,12 +490,12 @@ namespace BELMETRO.UI.Project
                     var preSelectedNode = (ProjectUtils.PreSelectNodeFile) as TX_ProjectFile;
                     if (preSelectedNode != null)
                     {
-                        if (aod.SelectedNode != null && preSelectedNode.Guid == aod.SelectedNode.Name)
+                        if (treeProjectFiles.SelectedNode != null && preSelectedNode.Guid == treeProjectFiles.SelectedNode.Name)
                         {
-                            if (aod.SelectedNode != e.Node ||
-                                aod.SelectedNode == e.Node)
+                            if (treeProjectFiles.SelectedNode != e.Node ||
+                                treeProjectFiles.SelectedNode == e.Node)
                             {
-                                UpdateBaseCell(aod.SelectedNode);
+                                UpdateBaseCell(treeProjectFiles.SelectedNode);
                             }
                         }
                     }
@@ -519,19 +519,19 @@ namespace BELMETRO.UI.Project
                             // The sheet just stored is what is shown.
                             content = projectContentBll.GetModel(node.Guid, ProjectUtils.CurrentProject.ProjectGuidId);
                         }
-                        ShowWorkArea(anu, content?.Content, exampleByFileType.Count > 0);
+                        ShowWorkArea(dockItemProjectSheet, content?.Content, exampleByFileType.Count > 0);
                     }
                     else if (node != null && (node.FileType & (int)FileType.Collection) != 0)
                     {
                         // Clears the text buffer before building the summary.
-                        bav.Remove(0, bav.Length);
-                        bav.AppendLine("集合名称:" + node.Name);
-                        bav.AppendLine();
-                        bav.AppendLine("创建时间:" + node.CreateDate);
-                        bav.AppendLine();
-                        bav.AppendLine("集合描述:" + node.Comment);
-                        aqb.Text = bav.ToString();
-                        ShowWorkArea(anx, null, false);
+                        collectionInfoBuilder.Remove(0, collectionInfoBuilder.Length);
+                        collectionInfoBuilder.AppendLine("集合名称:" + node.Name);
+                        collectionInfoBuilder.AppendLine();
+                        collectionInfoBuilder.AppendLine("创建时间:" + node.CreateDate);
+                        collectionInfoBuilder.AppendLine();
+                        collectionInfoBuilder.AppendLine("集合描述:" + node.Comment);
+                        labelCollectionInfo.Text = collectionInfoBuilder.ToString();
+                        ShowWorkArea(dockItemCollection, null, false);
                     }
                     else
                         {
@@ -546,17 +546,17 @@ namespace BELMETRO.UI.Project
             {
                 TBMessage.Waring(ex.Message);
             }
-            aod.AfterExpand -= executeUpTree_AfterExpand;
+            treeProjectFiles.AfterExpand -= executeUpTree_AfterExpand;
         }
 
         void SuspendControlDrawing(Control control)
         {
-            bdk(control.Handle, 11, 0, IntPtr.Zero);
+            SendMessage(control.Handle, 11, 0, IntPtr.Zero);
         }
 
         void ResumeControlDrawing(Control control)
         {
-            bdk(control.Handle, 11, 1, IntPtr.Zero);
+            SendMessage(control.Handle, 11, 1, IntPtr.Zero);
         }
 
         void executeUpTree_AfterExpand(object sender, TreeViewEventArgs e)
@@ -573,7 +573,7 @@ namespace BELMETRO.UI.Project
             // 折叠其他根节点
             while (childNode.Parent != null)
                 childNode = childNode.Parent;
-            foreach (TreeNode rootNode in aod.Nodes)
+            foreach (TreeNode rootNode in treeProjectFiles.Nodes)
                 if (childNode != rootNode) rootNode.Collapse();
         }
 
@@ -582,8 +582,8 @@ namespace BELMETRO.UI.Project
         /// </summary>
         public void menuItemAddProject_Click(object sender, EventArgs e)
         {
-            if (aod.SelectedNode != null)
-                UpdateBaseCell(aod.SelectedNode);
+            if (treeProjectFiles.SelectedNode != null)
+                UpdateBaseCell(treeProjectFiles.SelectedNode);
             if (newProjectEvent != null)
                 newProjectEvent(this, e);
         }
@@ -594,17 +594,17 @@ namespace BELMETRO.UI.Project
             {
                 ProjectBll.SetProjectDal(true);
                 // Root nodes cannot be deleted.
-                if (aod.SelectedNode == null || aod.SelectedNode.Parent == null)
+                if (treeProjectFiles.SelectedNode == null || treeProjectFiles.SelectedNode.Parent == null)
                     return;
                 if (!TBMessage.Confirmtion())
                     return;
                 WaitingForm.Show(this, "请稍候...");
 
-                var proFile = aod.SelectedNode.Tag as TX_ProjectFile;
+                var proFile = treeProjectFiles.SelectedNode.Tag as TX_ProjectFile;
                 if (proFile == null) return;
-                var projectnodes = aod.SelectedNode.Parent == null
-                                       ? aod.Nodes
-                                       : aod.SelectedNode.Parent.Nodes;
+                var projectnodes = treeProjectFiles.SelectedNode.Parent == null
+                                       ? treeProjectFiles.Nodes
+                                       : treeProjectFiles.SelectedNode.Parent.Nodes;
 
                 var linkProjectFile = ProjectBll.GetModelByGuidAndProject(proFile.LinkGuid, proFile.ProjectId);
                 var parentProjectFile = ProjectBll.GetModelByGuidAndProject(proFile.ParentId, proFile.ProjectId);
@@ -616,7 +616,7 @@ namespace BELMETRO.UI.Project
                     {
                         DeleteProject(projectnodes, proFile);
                         UpdateDynamicLink(linkProjectFile, proFile);
-                        var findNode = aod.Nodes.Find(linkProjectFile.ParentId, true);
+                        var findNode = treeProjectFiles.Nodes.Find(linkProjectFile.ParentId, true);
                         if (findNode.Length > 0)
                             UpdateDynamicLinkOrder(findNode[0], linkProjectFile);
                     }
@@ -627,13 +627,13 @@ namespace BELMETRO.UI.Project
                         // DeleteProject removes the selected node.
                         if (parentProjectFile != null && parentProjectFile.FileType == 2097152)
                         {
-                            if (aod.SelectedNode.Parent != null)
+                            if (treeProjectFiles.SelectedNode.Parent != null)
                             {
-                                var executeUpNodes = aod.Nodes.Find(parentProjectFile.Guid, true);
+                                var executeUpNodes = treeProjectFiles.Nodes.Find(parentProjectFile.Guid, true);
                                 if (executeUpNodes.Length > 0)
                                 {
-                                    aod.SelectedNode = executeUpNodes[0];
-                                    DeleteProject(aod.SelectedNode.Parent.Nodes, parentProjectFile);
+                                    treeProjectFiles.SelectedNode = executeUpNodes[0];
+                                    DeleteProject(treeProjectFiles.SelectedNode.Parent.Nodes, parentProjectFile);
                                 }
                             }
                         }
@@ -645,13 +645,13 @@ namespace BELMETRO.UI.Project
                 {
                     if (parentProjectFile != null && parentProjectFile.FileType == 2097152)
                     {
-                        if (aod.SelectedNode.Parent != null)
+                        if (treeProjectFiles.SelectedNode.Parent != null)
                         {
-                            var executeUpNodes = aod.Nodes.Find(parentProjectFile.Guid, true);
+                            var executeUpNodes = treeProjectFiles.Nodes.Find(parentProjectFile.Guid, true);
                             if (executeUpNodes.Length > 0)
                             {
-                                aod.SelectedNode = executeUpNodes[0];
-                                DeleteProject(aod.SelectedNode.Parent.Nodes, parentProjectFile);
+                                treeProjectFiles.SelectedNode = executeUpNodes[0];
+                                DeleteProject(treeProjectFiles.SelectedNode.Parent.Nodes, parentProjectFile);
                             }
                         }
                     }
@@ -678,9 +678,9 @@ namespace BELMETRO.UI.Project
             var projectFileContent = projectContentBll.GetModel(currentNode.Name, ProjectUtils.CurrentProject.ProjectGuidId);
             if (projectFileContent == null)
                 return;
-            if (baw == null || baw.IsDisposed) baw = new AxCELL50Lib.AxCell();
-            baw.ReadFromBuffer(projectFileContent.Content);
-            var commentText = baw.GetCellNote(0, 0, 0);
+            if (axCellBuffer == null || axCellBuffer.IsDisposed) axCellBuffer = new AxCELL50Lib.AxCell();
+            axCellBuffer.ReadFromBuffer(projectFileContent.Content);
+            var commentText = axCellBuffer.GetCellNote(0, 0, 0);
             var xmlAttributes = XmlHelper.GetNodeList(commentText, "Att");
             var attributeDic = new Dictionary<string, string>();
             foreach (XmlNode xmlNode in xmlAttributes)
@@ -705,23 +705,23 @@ namespace BELMETRO.UI.Project
             attributeDic.TryGetValue("Name", out attributeName);
             var startRow = 0;
             var endRow = 0;
-            baw.LabelToCellEx(attributeStartRow, ref sheetNum, ref cellCol, ref endRow);
-            baw.LabelToCellEx(attributeEndRow, ref sheetNum, ref cellCol, ref startRow);
+            axCellBuffer.LabelToCellEx(attributeStartRow, ref sheetNum, ref cellCol, ref endRow);
+            axCellBuffer.LabelToCellEx(attributeEndRow, ref sheetNum, ref cellCol, ref startRow);
             // endRow holds the row of the StartRow label and startRow the row of EndRow. Rows 10
             // to 14 give rowCount 5.
             var rowCount = startRow - endRow + 1;
             for (var i = 0; i < rowCount; i++)
             {
-                baw.LabelToCellEx(attributeStartRow, ref sheetNum, ref cellCol, ref cellRow);
-                baw.S(cellCol, endRow + i, sheetNum, ""); //起始行号
-                baw.LabelToCellEx(attributeColumn, ref sheetNum, ref cellCol, ref cellRow);
-                baw.S(cellCol, endRow + i, sheetNum, ""); //对应栏名
-                baw.LabelToCellEx(attributeCount, ref sheetNum, ref cellCol, ref cellRow);
-                baw.S(cellCol, endRow + i, sheetNum, "=RowCount*(行数-1)"); //行数公式
-                baw.LabelToCellEx(attributeOrder, ref sheetNum, ref cellCol, ref cellRow);
-                baw.S(cellCol, endRow + i, sheetNum, ""); //栏序编号
-                baw.LabelToCellEx(attributeName, ref sheetNum, ref cellCol, ref cellRow);
-                baw.S(cellCol, endRow + i, sheetNum, ""); //栏位含义
+                axCellBuffer.LabelToCellEx(attributeStartRow, ref sheetNum, ref cellCol, ref cellRow);
+                axCellBuffer.S(cellCol, endRow + i, sheetNum, ""); //起始行号
+                axCellBuffer.LabelToCellEx(attributeColumn, ref sheetNum, ref cellCol, ref cellRow);
+                axCellBuffer.S(cellCol, endRow + i, sheetNum, ""); //对应栏名
+                axCellBuffer.LabelToCellEx(attributeCount, ref sheetNum, ref cellCol, ref cellRow);
+                axCellBuffer.S(cellCol, endRow + i, sheetNum, "=RowCount*(行数-1)"); //行数公式
+                axCellBuffer.LabelToCellEx(attributeOrder, ref sheetNum, ref cellCol, ref cellRow);
+                axCellBuffer.S(cellCol, endRow + i, sheetNum, ""); //栏序编号
+                axCellBuffer.LabelToCellEx(attributeName, ref sheetNum, ref cellCol, ref cellRow);
+                axCellBuffer.S(cellCol, endRow + i, sheetNum, ""); //栏位含义
             }
             // Refills one row per child node, in tree order, numbered from 1. Children beyond
             // rowCount are not written.
@@ -735,20 +735,20 @@ namespace BELMETRO.UI.Project
                 if (vrn == null)
                     continue;
                 var childrenList = ProjectBll.GetModelList("FileType&2097154=2097152 AND ParentId = '" + (vrn.LinkGuid ?? "").Replace("'", "''") + "'");
-                baw.LabelToCellEx(attributeStartRow, ref sheetNum, ref cellCol, ref cellRow);
-                baw.S(cellCol, endRow + i, sheetNum, (i + 1).ToString());
-                baw.LabelToCellEx(attributeColumn, ref sheetNum, ref cellCol, ref cellRow);
-                baw.S(cellCol, endRow + i, sheetNum, vrn.Name); //对应栏名
-                baw.LabelToCellEx(attributeCount, ref sheetNum, ref cellCol, ref cellRow);
-                baw.S(cellCol, endRow + i, sheetNum, childrenList.Count.ToString()); //行数公式
-                baw.LabelToCellEx(attributeOrder, ref sheetNum, ref cellCol, ref cellRow);
-                baw.S(cellCol, endRow + i, sheetNum, "=RowCount*(行数-1)");
-                baw.LabelToCellEx(attributeName, ref sheetNum, ref cellCol, ref cellRow);
-                baw.S(cellCol, endRow + i, sheetNum, currentProjectFile.InsideName);
+                axCellBuffer.LabelToCellEx(attributeStartRow, ref sheetNum, ref cellCol, ref cellRow);
+                axCellBuffer.S(cellCol, endRow + i, sheetNum, (i + 1).ToString());
+                axCellBuffer.LabelToCellEx(attributeColumn, ref sheetNum, ref cellCol, ref cellRow);
+                axCellBuffer.S(cellCol, endRow + i, sheetNum, vrn.Name); //对应栏名
+                axCellBuffer.LabelToCellEx(attributeCount, ref sheetNum, ref cellCol, ref cellRow);
+                axCellBuffer.S(cellCol, endRow + i, sheetNum, childrenList.Count.ToString()); //行数公式
+                axCellBuffer.LabelToCellEx(attributeOrder, ref sheetNum, ref cellCol, ref cellRow);
+                axCellBuffer.S(cellCol, endRow + i, sheetNum, "=RowCount*(行数-1)");
+                axCellBuffer.LabelToCellEx(attributeName, ref sheetNum, ref cellCol, ref cellRow);
+                axCellBuffer.S(cellCol, endRow + i, sheetNum, currentProjectFile.InsideName);
             }
             // The edited sheet is saved back into the parent's content record.
             object buffer = null;
-            baw.SaveToBuffer(ref buffer);
+            axCellBuffer.SaveToBuffer(ref buffer);
             projectFileContent.Content = buffer as byte[];
             projectContentBll.Update(projectFileContent);
         }
@@ -757,10 +757,10 @@ namespace BELMETRO.UI.Project
         {
             ProjectUtils.ProjectDb(ProjectUtils.CurrentProject.FilePath);
             ProjectBll.SetProjectDal(true);
-            // Removes aod.SelectedNode, not the node of proFile. Callers must select the matching
+            // Removes treeProjectFiles.SelectedNode, not the node of proFile. Callers must select the matching
             // node first.
-            var deletedNode = aod.SelectedNode;
-            projectnodes.Remove(aod.SelectedNode);
+            var deletedNode = treeProjectFiles.SelectedNode;
+            projectnodes.Remove(treeProjectFiles.SelectedNode);
             ProjectBll.Delete(proFile.Guid, proFile.ProjectId);
             foreach (var detail in ProjectDetailBll.GetModelList("ProjectFileGuid='" + proFile.Guid.Replace("'", "''") + "'"))
                 ProjectDetailBll.Delete(detail.Id);
@@ -776,8 +776,8 @@ namespace BELMETRO.UI.Project
             if (deletedNode != null)
                 foreach (TreeNode below in deletedNode.Nodes)
                     UnlinkDeleted(below);
-            if (aod.SelectedNode == null) return;
-            var nodeProject = new TreeNodeMouseClickEventArgs(aod.SelectedNode, MouseButtons.Left, 0, 0, 0);
+            if (treeProjectFiles.SelectedNode == null) return;
+            var nodeProject = new TreeNodeMouseClickEventArgs(treeProjectFiles.SelectedNode, MouseButtons.Left, 0, 0, 0);
             ExecuteUpTree_NodeMouseClick(this, nodeProject);
         }
 
@@ -792,7 +792,7 @@ namespace BELMETRO.UI.Project
             if (link != null)
             {
                 UpdateDynamicLink(link, file);
-                var findNode = aod.Nodes.Find(link.ParentId, true);
+                var findNode = treeProjectFiles.Nodes.Find(link.ParentId, true);
                 if (findNode.Length > 0)
                     UpdateDynamicLinkOrder(findNode[0], link);
             }
@@ -807,8 +807,8 @@ namespace BELMETRO.UI.Project
                 TBMessage.Waring(" 免费版本最多只能创建30个文件! ");
                 return;
             }
-            if (aod.SelectedNode != null)
-                UpdateBaseCell(aod.SelectedNode);
+            if (treeProjectFiles.SelectedNode != null)
+                UpdateBaseCell(treeProjectFiles.SelectedNode);
             // A previously selected file is required; the dialog works from it.
             if (ProjectUtils.PreSelectNodeFile == null) return;
             var sheet = new NewSheetFile((ProjectUtils.PreSelectNodeFile as TX_ProjectFile));
@@ -822,13 +822,13 @@ namespace BELMETRO.UI.Project
         /// </summary>
         public void form_AddNewBlankSheet(NewSheetEvenArgs e)
         {
-            if (baj == null)
-                baj = new ProgressDialog();
+            if (progressDialog == null)
+                progressDialog = new ProgressDialog();
             var thread = new Thread(delegate()
             {
                 var file = e.PerpareFile;
                 var sheetNum = e.SheetIndex;
-                baj.UpdateProgress(0);
+                progressDialog.UpdateProgress(0);
                 var ver = "2.0.0.3.1.6";
                 if (e.PerpareFile.FileTypeId == 33)
                     ver = "1.0.0.3.1.6";
@@ -847,39 +847,39 @@ namespace BELMETRO.UI.Project
                     FileType = (FileType)e.PerpareFile.FileTypeId,
                     SheetCount = sheetNum,
                     ProjectFileSelect = ProjectUtils.PreSelectNodeFile as TX_ProjectFile,
-                    EventView = aod,
+                    EventView = treeProjectFiles,
                 };
-                baj.UpdateProgress(10);
+                progressDialog.UpdateProgress(10);
                 dAssessmentAddSheet addSheet = delegateBook.Sheet;
                 // One blank sheet file under the selected file, keeping its template.
                 file.FileTypeId = (int)(AppFileType.WORKBOOK | AppFileType.DOCUMENT);
                 file.Content = null;
                 CallBackForm callback = new CallBackForm(addSheet);
                 callback(ver, null, file, e.FileName);
-                if (baj != null)
+                if (progressDialog != null)
                 {
-                    baj.BeginInvoke(new Action(() =>
+                    progressDialog.BeginInvoke(new Action(() =>
                     {
-                        baj.UpdateProgress(100);
-                        baj.Close();
+                        progressDialog.UpdateProgress(100);
+                        progressDialog.Close();
                     }));
                 }
-                ProjectUtils.ProjectFileRefresh(aod);
+                ProjectUtils.ProjectFileRefresh(treeProjectFiles);
             });
             thread.Start();
-            baj.ShowDialog();
+            progressDialog.ShowDialog();
         }
 
         public void form_AddNewSheet(NewSheetEvenArgs e)
         {
-            if (baj == null)
-                baj = new ProgressDialog();
+            if (progressDialog == null)
+                progressDialog = new ProgressDialog();
             var thread = new Thread(delegate()
                 {
                     var file = e.PerpareFile;
                     var sheetNum = e.SheetIndex;
                     var count = e.SheetsName.Length;
-                    baj.UpdateProgress(0);
+                    progressDialog.UpdateProgress(0);
                     var ver = "2.0.0.3.1.6";
                     if (e.PerpareFile.FileTypeId == 33)
                         ver = "1.0.0.3.1.6";
@@ -898,9 +898,9 @@ namespace BELMETRO.UI.Project
                         FileType = (FileType) e.PerpareFile.FileTypeId,
                         SheetCount = sheetNum,
                         ProjectFileSelect = ProjectUtils.PreSelectNodeFile as TX_ProjectFile,
-                        EventView = aod,
+                        EventView = treeProjectFiles,
                     };
-                    baj.UpdateProgress(10);
+                    progressDialog.UpdateProgress(10);
                     dAssessmentAddSheet addSheet = delegateBook.Sheet;
                     // Template group records use the key template Guid + "_00", the same key
                     // AddFileSheet gives them.
@@ -931,7 +931,7 @@ namespace BELMETRO.UI.Project
                         {
                             // Progress runs from 30 in steps of 70/count, using integer division.
                             // One file per name; a count of 3 gives 30, 53, 76.
-                            baj.UpdateProgress(30 + i * (70/count));
+                            progressDialog.UpdateProgress(30 + i * (70/count));
                             var param = new AddSheetParam {TemplateId = file.Guid, ProjectName = e.SheetsName[i]};
                             delegateBook.Param = param;
                             delegateBook.SheetIndex = i;
@@ -959,40 +959,40 @@ namespace BELMETRO.UI.Project
                         }
                     }
                     }
-                    if (baj != null)
+                    if (progressDialog != null)
                     {
-                        baj.BeginInvoke(new Action(() =>
+                        progressDialog.BeginInvoke(new Action(() =>
                         {
-                            baj.UpdateProgress(100);
-                            baj.Close();
+                            progressDialog.UpdateProgress(100);
+                            progressDialog.Close();
                         }));
                     }
-                    ProjectUtils.ProjectFileRefresh(aod);
+                    ProjectUtils.ProjectFileRefresh(treeProjectFiles);
                 });
             thread.Start();
-            baj.ShowDialog();
+            progressDialog.ShowDialog();
         }
 
         public void AddSiblingProject_Click(object sender, EventArgs e)
         {
             ProjectBll.SetProjectDal(true);
-            if (aod.SelectedNode != null)
-                UpdateBaseCell(aod.SelectedNode);
+            if (treeProjectFiles.SelectedNode != null)
+                UpdateBaseCell(treeProjectFiles.SelectedNode);
             // With a root or no node selected, a root gets a new child and nothing happens
             // otherwise.
-            if (aod.SelectedNode == null || aod.SelectedNode.Parent == null)
+            if (treeProjectFiles.SelectedNode == null || treeProjectFiles.SelectedNode.Parent == null)
             {
-                if (aod.SelectedNode != null)
-                    CallProject(aod.SelectedNode.Nodes, null);
+                if (treeProjectFiles.SelectedNode != null)
+                    CallProject(treeProjectFiles.SelectedNode.Nodes, null);
                 return;
             }
-            var projectnodes = aod.SelectedNode.Parent == null
-                                   ? aod.Nodes
-                                   : aod.SelectedNode.Parent.Nodes;
+            var projectnodes = treeProjectFiles.SelectedNode.Parent == null
+                                   ? treeProjectFiles.Nodes
+                                   : treeProjectFiles.SelectedNode.Parent.Nodes;
 
-            var parentProject = aod.SelectedNode.Parent == null
+            var parentProject = treeProjectFiles.SelectedNode.Parent == null
                                     ? null
-                                    : ProjectBll.GetModelByGuidAndProject(aod.SelectedNode.Parent.Name, ProjectUtils.CurrentProject.ProjectGuidId);
+                                    : ProjectBll.GetModelByGuidAndProject(treeProjectFiles.SelectedNode.Parent.Name, ProjectUtils.CurrentProject.ProjectGuidId);
 
             CallProject(projectnodes, parentProject);
         }
@@ -1000,29 +1000,29 @@ namespace BELMETRO.UI.Project
         public void AddSubClassProject_Click(object sender, EventArgs e)
         {
             ProjectBll.SetProjectDal(true);
-            if (aod.SelectedNode != null)
-                UpdateBaseCell(aod.SelectedNode);
-            if (aod.SelectedNode == null) return;
-            var proFile = ProjectBll.GetModelByGuidAndProject(aod.SelectedNode.Name, ProjectUtils.CurrentProject.ProjectGuidId);
-            CallProject(aod.SelectedNode.Nodes, proFile);
+            if (treeProjectFiles.SelectedNode != null)
+                UpdateBaseCell(treeProjectFiles.SelectedNode);
+            if (treeProjectFiles.SelectedNode == null) return;
+            var proFile = ProjectBll.GetModelByGuidAndProject(treeProjectFiles.SelectedNode.Name, ProjectUtils.CurrentProject.ProjectGuidId);
+            CallProject(treeProjectFiles.SelectedNode.Nodes, proFile);
         }
 
         /// <summary>
-        /// Adds a placeholder node numbered by bbb and starts label editing on it. linkNode is kept
+        /// Adds a placeholder node numbered by newProjectFileCounter and starts label editing on it. linkNode is kept
         /// in selectedProjectFile.
         /// </summary>
         void CallProject(TreeNodeCollection projectnodes, TX_ProjectFile linkNode)
         {
             selectedProjectFile = linkNode;
             AppendNode = new TreeNode();
-            bbb++;
-            AppendNode.Text = "新建工程文件" + bbb;
+            newProjectFileCounter++;
+            AppendNode.Text = "新建工程文件" + newProjectFileCounter;
             AppendNode.ImageIndex = 0;
             AppendNode.SelectedImageIndex = 0;
             projectnodes.Add(AppendNode);
-            aod.SelectedNode = AppendNode;
-            aod.LabelEdit = true;
-            aod.SelectedNode.BeginEdit();
+            treeProjectFiles.SelectedNode = AppendNode;
+            treeProjectFiles.LabelEdit = true;
+            treeProjectFiles.SelectedNode.BeginEdit();
         }
     }
 }
