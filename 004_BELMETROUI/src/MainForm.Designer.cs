@@ -1,4 +1,4 @@
-// The designer's fields of MainForm (MainForm.4.cs creates them), the items the code names that have no
+// The designer's fields of MainForm (MainForm.Layout.cs creates them), the items the code names that have no
 // place in the designer, and the code's other names for designer items.
 using System.ComponentModel;
 using System.Windows.Forms;

@@ -3,7 +3,7 @@ using BELMETRO.UI;
 
 namespace BELMETRO.Tests
 {
-    /// <summary>Jobs of MainWorkAreaFrom.12-.17: replace, quick add, unbind, on a project the test makes (under xvfb).</summary>
+    /// <summary>Jobs of the work area: replace, quick add, unbind, on a project the test makes (under xvfb).</summary>
     [Collection("Data")]
     public class WorkAreaJobs11Tests : WorkAreaFixture
     {

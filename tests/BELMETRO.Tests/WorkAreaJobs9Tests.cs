@@ -2,7 +2,7 @@ using BELMETRO.Model;
 
 namespace BELMETRO.Tests
 {
-    /// <summary>Jobs of MainWorkAreaFrom .cs-.5 (tree, editing, links, fill replay) on a project the test makes (under xvfb).</summary>
+    /// <summary>Jobs of the work area (tree, editing, links, fill replay) on a project the test makes (under xvfb).</summary>
     [Collection("Data")]
     public class WorkAreaJobs9Tests : WorkAreaFixture
     {
