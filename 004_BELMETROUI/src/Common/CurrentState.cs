@@ -7,7 +7,8 @@ using BELMETRO.Model;
 namespace BELMETRO.UI
 {
     /// <summary>
-    /// The program's state under short names: each reads or writes the one holder of that state.
+    /// The program's state as the import form and the work area read and write it: each member
+    /// reads or writes the one holder of that state.
     /// </summary>
     public static class CurrentState
     {
