@@ -5,7 +5,7 @@ using Xunit;
 
 namespace BELMETRO.Tests
 {
-    /// <summary>Against MariaDB on 127.0.0.1 (DbHelperMySQL.ConnectionString), table from 003_BELMETRO/sql/ucenter.sql.</summary>
+    /// <summary>Against MariaDB on 127.0.0.1 (DbHelperMySQL.ConnectionString), table from BELMETRO/sql/ucenter.sql.</summary>
     public class DataMembersTests : IDisposable
     {
         readonly DAL.Members dal = new DAL.Members();
