@@ -47,8 +47,8 @@ namespace BELMETRO.UI
 
         // Items placed by the constructor where their commands live.
         private ButtonItem itemOpenTemplate = new ButtonItem("itemOpenTemplate", "Open Template");
-        private ButtonItem pu = new ButtonItem("pu", "Online Mode"), tp = new ButtonItem("tp", "Full Screen"),
-            sj = new ButtonItem("sj", "Weather"), sl = new ButtonItem("sl", "News");
+        private ButtonItem menuItemOnlineMode = new ButtonItem("pu", "Online Mode"), menuItemFullScreen = new ButtonItem("tp", "Full Screen"),
+            menuItemWeather = new ButtonItem("sj", "Weather"), menuItemNews = new ButtonItem("sl", "News");
 
         // Items the code enables or pops up that have no place and no command on these bars.
         private ButtonItem ctmb_ToolBs = new ButtonItem(), ctmb_AnalyToolBs = new ButtonItem(),
@@ -72,26 +72,20 @@ namespace BELMETRO.UI
             menuItemExportClass = new ButtonItem(), menuItemExportClassDiff = new ButtonItem(),
             ItemExpenseClear = new ButtonItem(), deleteEmptyRows = new ButtonItem(), ItemAnalyseClear = new ButtonItem(),
             itemCurrShtSetting = new ButtonItem(), itemCurrentPreSetting = new ButtonItem(),
-            itemSetRowHeight = new ButtonItem(), itemCopyKeyValue = new ButtonItem(), pq = new ButtonItem(),
-            sr = new ButtonItem(), sw = new ButtonItem(), sx = new ButtonItem();
-
-        private Bar po => barToolbar;
-        private Bar sg => barMainMenu;
-        private ButtonItem pp => toolbarNew;
-        private ProgressBarItem qf => progressBarItemStatus;
-        private LabelItem qe => labelItemProgressText;
+            itemSetRowHeight = new ButtonItem(), itemCopyKeyValue = new ButtonItem(), bpPopupMenu = new ButtonItem(),
+            newMethodPopupMenu = new ButtonItem(), workAreaPopupMenu = new ButtonItem(), infoPopupMenu = new ButtonItem();
 
         private ImageList fileimageList = new ImageList();
-        private OnlineCommForm ok;
-        private WeatherForm om;
-        private MiniFrm ol;
+        private OnlineCommForm onlineCommForm;
+        private WeatherForm weatherForm;
+        private MiniFrm newsForm;
         private ProgressDialog progressForm;
         private int projectCount;
         /// <summary>The help files' folder.</summary>
-        private string od = FileHelper.startupPath + "\\help\\";
+        private string helpFolder = FileHelper.startupPath + "\\help\\";
         private readonly BELMETRO.BLL.TX_ProjectBasicInfo bll = new BELMETRO.BLL.TX_ProjectBasicInfo(), basicInfoBll = new BELMETRO.BLL.TX_ProjectBasicInfo();
         private readonly BELMETRO.BLL.TX_ProjectDetail mobll = new BELMETRO.BLL.TX_ProjectDetail();
-        private readonly BELMETRO.BLL.TX_ProjectFile og = new BELMETRO.BLL.TX_ProjectFile();
-        private readonly BELMETRO.BLL.TX_ProjectFileContent of = new BELMETRO.BLL.TX_ProjectFileContent();
+        private readonly BELMETRO.BLL.TX_ProjectFile projectFileBll = new BELMETRO.BLL.TX_ProjectFile();
+        private readonly BELMETRO.BLL.TX_ProjectFileContent projectFileContentBll = new BELMETRO.BLL.TX_ProjectFileContent();
     }
 }

@@ -42,25 +42,25 @@ namespace BELMETRO.UI
         {
             // The popup opens only when a project window is active and the menu has entries, so an
             // empty popup is never shown.
-            if (ActiveMdiChild != null && this.sw.SubItems.Count > 0)
+            if (ActiveMdiChild != null && this.workAreaPopupMenu.SubItems.Count > 0)
             {
                 // The popup position is in screen coordinates, built from the form's Top/Left plus
                 // control offsets. The menu opens just under those bars.
-                int y = this.Top + this.po.Top + this.po.Height + sg.Height;
-                // With a pp width of 40, x is Left + po.Left + 295. The info popup uses Left +
-                // po.Left + 325, which puts the two popups side by side.
-                int x = this.Left + this.po.Left + this.pp.Size.Width * 7 + 15;
-                this.sw.Popup(x, y);
+                int y = this.Top + this.barToolbar.Top + this.barToolbar.Height + barMainMenu.Height;
+                // With a toolbarNew width of 40, x is Left + barToolbar.Left + 295. The info popup uses Left +
+                // barToolbar.Left + 325, which puts the two popups side by side.
+                int x = this.Left + this.barToolbar.Left + this.toolbarNew.Size.Width * 7 + 15;
+                this.workAreaPopupMenu.Popup(x, y);
             }
         }
 
         private void buttonItemInfo_Click(object sender, EventArgs e)
         {
-            if (ActiveMdiChild != null && this.sx.SubItems.Count > 0)
+            if (ActiveMdiChild != null && this.infoPopupMenu.SubItems.Count > 0)
             {
-                int y = this.Top + this.po.Top + this.po.Height + sg.Height;
-                int x = this.Left + this.po.Left + this.pp.Size.Width * 8 + 5;
-                this.sx.Popup(x, y);
+                int y = this.Top + this.barToolbar.Top + this.barToolbar.Height + barMainMenu.Height;
+                int x = this.Left + this.barToolbar.Left + this.toolbarNew.Size.Width * 8 + 5;
+                this.infoPopupMenu.Popup(x, y);
             }
         }
         #region 通用资料
@@ -243,22 +243,22 @@ namespace BELMETRO.UI
             if (ActiveMdiChild != null)
             {
                 MainWorkAreaFrom frm = (MainWorkAreaFrom)ActiveMdiChild; 
-                // tp.Checked holds the full-screen state. Each branch flips the bar visibility and
+                // menuItemFullScreen.Checked holds the full-screen state. Each branch flips the bar visibility and
                 // the show-bar check together so they stay matched. The new state is set before it
                 // is passed to the child.
-                if (!tp.Checked)
+                if (!menuItemFullScreen.Checked)
                 {
-                    this.po.Visible = !po.Visible;
+                    this.barToolbar.Visible = !barToolbar.Visible;
                     menuItemShowbar.Checked = !menuItemShowbar.Checked;
-                    tp.Checked = true;
-                    frm.menuItemFullModel(tp.Checked);
+                    menuItemFullScreen.Checked = true;
+                    frm.menuItemFullModel(menuItemFullScreen.Checked);
                 }
                 else
                 {
-                    this.po.Visible = !po.Visible;
+                    this.barToolbar.Visible = !barToolbar.Visible;
                     menuItemShowbar.Checked = !menuItemShowbar.Checked;
-                    tp.Checked = false;
-                    frm.menuItemFullModel(tp.Checked);
+                    menuItemFullScreen.Checked = false;
+                    frm.menuItemFullModel(menuItemFullScreen.Checked);
                 }
             }
         }

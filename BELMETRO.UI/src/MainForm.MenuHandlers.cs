@@ -258,9 +258,9 @@ namespace BELMETRO.UI
         /// </summary>
         private void menuItemWBManage_Click(object sender, EventArgs e)
         {
-            // Paths read from StationUp are prefixed with od. readme.txt, update.txt, faq.htm,
+            // Paths read from StationUp are prefixed with helpFolder. readme.txt, update.txt, faq.htm,
             // contact.htm and tools.htm are passed as bare names.
-            TBMessage.StartTargetFile(od + StationConfig.StationUp.StationUpManageFilePath);
+            TBMessage.StartTargetFile(helpFolder + StationConfig.StationUp.StationUpManageFilePath);
         }
 
         /// <summary>
@@ -268,7 +268,7 @@ namespace BELMETRO.UI
         /// </summary>
         private void menuItemDownloadTemplateFile_Click(object sender, EventArgs e)
         {
-            TBMessage.StartTargetFile(od + StationConfig.StationUp.StationUpFileTableDetailMan);
+            TBMessage.StartTargetFile(helpFolder + StationConfig.StationUp.StationUpFileTableDetailMan);
         }
 
         /// <summary>
@@ -276,7 +276,7 @@ namespace BELMETRO.UI
         /// </summary>
         private void newMenuWBRule_Click(object sender, EventArgs e)
         {
-            TBMessage.StartTargetFile(od + StationConfig.StationUp.StationUpFileName);
+            TBMessage.StartTargetFile(helpFolder + StationConfig.StationUp.StationUpFileName);
         }
 
         /// <summary>
@@ -284,12 +284,12 @@ namespace BELMETRO.UI
         /// </summary>
         private void newMenuWBUpLoadConfig_Click(object sender, EventArgs e)
         {
-            TBMessage.StartTargetFile(od + StationConfig.StationUp.StationUpURLFilePath);
+            TBMessage.StartTargetFile(helpFolder + StationConfig.StationUp.StationUpURLFilePath);
         }
 
         private void newMenuHelpFile_Click(object sender, EventArgs e)
         {
-            TBMessage.StartTargetFile(od + "help.htm");
+            TBMessage.StartTargetFile(helpFolder + "help.htm");
         }
 
         /// <summary>
@@ -361,28 +361,28 @@ namespace BELMETRO.UI
         /// </summary>
         private void newMenuOnlineModel_Click(object sender, EventArgs e)
         {
-            // With no active workspace nothing changes, including pu.Checked and
+            // With no active workspace nothing changes, including menuItemOnlineMode.Checked and
             // StationConfig.onLine.
             if (ActiveMdiChild != null)
             {
                 MainWorkAreaFrom workSpace = (MainWorkAreaFrom)ActiveMdiChild;
 
-                // pu.Checked and StationConfig.onLine are always set together, so the check state
+                // menuItemOnlineMode.Checked and StationConfig.onLine are always set together, so the check state
                 // is the source of truth for the next toggle.
-                if (!pu.Checked)
+                if (!menuItemOnlineMode.Checked)
                 {
                     // Turning on opens the download form before the flag is set, and registers
                     // navigation after it. Turning off mirrors this: close, clear the flag, then
                     // remove navigation.
                     workSpace.OpenDownloadForm();
-                    pu.Checked = true;
+                    menuItemOnlineMode.Checked = true;
                     StationConfig.onLine = true;
                     workSpace.ResgisteWebNavigae();
                 }
                 else
                 {
                     workSpace.CloseDownloadForm();
-                    pu.Checked = false;
+                    menuItemOnlineMode.Checked = false;
                     StationConfig.onLine = false;
                     workSpace.RemovedWebNavigae();
                 }
@@ -402,13 +402,13 @@ namespace BELMETRO.UI
             // closes itself.
             if (menuItemOnlineCommunication.Checked)
             {
-                if (ok != null)
-                    ok.Close();
+                if (onlineCommForm != null)
+                    onlineCommForm.Close();
                 menuItemOnlineCommunication.Checked = false;
             }
             else
             {
-                if (ok == null || ok.IsDisposed)
+                if (onlineCommForm == null || onlineCommForm.IsDisposed)
                     Show_frmOnlineCommComm();
 
                 menuItemOnlineCommunication.Checked = true;
@@ -421,11 +421,11 @@ namespace BELMETRO.UI
         {
             // A new window is created on each call and CloseOnlineForm is subscribed before it is
             // shown. Owner is set after Show.
-            ok = new OnlineCommForm();
-            ok.CloseOnlineForm += new ProjectEventHandler(CloseOnlineForm_fun);
-            ok.Show();
+            onlineCommForm = new OnlineCommForm();
+            onlineCommForm.CloseOnlineForm += new ProjectEventHandler(CloseOnlineForm_fun);
+            onlineCommForm.Show();
 
-            ok.Owner = this;
+            onlineCommForm.Owner = this;
         }
         /// <summary>
         /// Keeps the menu check in step when the communication window is closed from its own
@@ -446,7 +446,7 @@ namespace BELMETRO.UI
         /// </summary>
         private void menuItemProDownLoad_Click(object sender, EventArgs e)
         {
-            TBMessage.StartTargetFile(od + StationConfig.StationUp.SampleProjectFilePath);
+            TBMessage.StartTargetFile(helpFolder + StationConfig.StationUp.SampleProjectFilePath);
         }
 
         /// <summary>
@@ -515,17 +515,17 @@ namespace BELMETRO.UI
             // Unlike InsertFileInto, this first writes each listed file's current bytes from disk
             // into its stored content record, and only then copies the project file. The query is
             // limited to this project's rows with IsWord=0.
-            List<Model.TX_ProjectFile> lstFile = og.GetModelList("ProjectId='" + pro.ProjectGuidId + "' AND IsWord=0");
+            List<Model.TX_ProjectFile> lstFile = projectFileBll.GetModelList("ProjectId='" + pro.ProjectGuidId + "' AND IsWord=0");
 
             Model.TX_ProjectFileContent model;
             foreach (Model.TX_ProjectFile fl in lstFile)
             {
-                model = of.GetModel(fl.Guid, fl.ProjectId);
+                model = projectFileContentBll.GetModel(fl.Guid, fl.ProjectId);
                 // A file missing on disk is skipped, and its stored content stays as it was.
                 if (System.IO.File.Exists(fl.FilePath))
                 {
                     model.Content = FileHelper.GetFileStream(fl.FilePath);
-                    of.Update(model);
+                    projectFileContentBll.Update(model);
                 }
             }
 
@@ -549,7 +549,7 @@ namespace BELMETRO.UI
         /// </summary>
         private void menuItemAboutUs_Click(object sender, EventArgs e)
         {
-            TBMessage.StartTargetFile(od + "11-关于我们.htm");
+            TBMessage.StartTargetFile(helpFolder + "11-关于我们.htm");
         }
 
         /// <summary>
@@ -1002,10 +1002,10 @@ namespace BELMETRO.UI
                 Invoke(new ReportProcessInfo(da_ReportProcessInfo), new object[] { reportInfo, progress });
             else
             {
-                this.qf.Visible = true;
-                this.qe.Visible = true;
-                this.qf.Value = progress;
-                this.qe.Text = reportInfo;
+                this.progressBarItemStatus.Visible = true;
+                this.labelItemProgressText.Visible = true;
+                this.progressBarItemStatus.Value = progress;
+                this.labelItemProgressText.Text = reportInfo;
             }
 
         }
@@ -1019,10 +1019,10 @@ namespace BELMETRO.UI
                 Invoke(new DoneAfterCompleted(da_DoneAfterCompleted), new object[] { reportInfo });
             else
             {
-                this.qf.Value = 0;
-                this.qe.Text = reportInfo;
-                this.qf.Visible = false;
-                this.qe.Visible = false;
+                this.progressBarItemStatus.Value = 0;
+                this.labelItemProgressText.Text = reportInfo;
+                this.progressBarItemStatus.Visible = false;
+                this.labelItemProgressText.Visible = false;
             }
 
         }
@@ -1110,38 +1110,38 @@ namespace BELMETRO.UI
         /// </summary>
         private void newMenuWeather_Click(object sender, EventArgs e)
         {
-            // Same toggle pattern as online communication. The check state of sj tracks whether
+            // Same toggle pattern as online communication. The check state of menuItemWeather tracks whether
             // the window is meant to be open.
-            if (sj.Checked)
+            if (menuItemWeather.Checked)
             {
-                if (om != null)
-                    om.Close();
-                sj.Checked = false;
+                if (weatherForm != null)
+                    weatherForm.Close();
+                menuItemWeather.Checked = false;
             }
             else
             {
-                if (om == null || om.IsDisposed)
+                if (weatherForm == null || weatherForm.IsDisposed)
                     Show_frmWeather();
-                if (om != null)
-                    om.Show();
-                sj.Checked = true;
+                if (weatherForm != null)
+                    weatherForm.Show();
+                menuItemWeather.Checked = true;
             }
         }
 
         /// <summary>
         /// Creates and positions the window but does not show it. newMenuWeather_Click calls Show
-        /// afterwards. Without permission from StationConfig.allowShowWeather, om is not replaced
+        /// afterwards. Without permission from StationConfig.allowShowWeather, weatherForm is not replaced
         /// and a warning is shown.
         /// </summary>
         private void Show_frmWeather()
         {
             if (StationConfig.allowShowWeather())
             {
-                om = new WeatherForm();
+                weatherForm = new WeatherForm();
                 int FrmHeight = 0;
-                if (om.Height < this.Height)
+                if (weatherForm.Height < this.Height)
                 {
-                    FrmHeight = this.Top + (this.Height - om.Height) / 2;
+                    FrmHeight = this.Top + (this.Height - weatherForm.Height) / 2;
                 }
                 else
                 {
@@ -1149,18 +1149,18 @@ namespace BELMETRO.UI
                 }
 
                 int FrmWidth = 0;
-                if (om.Width < this.Width)
+                if (weatherForm.Width < this.Width)
                 {
-                    FrmWidth = this.Left + (this.Width - om.Width) / 2;
+                    FrmWidth = this.Left + (this.Width - weatherForm.Width) / 2;
                 }
                 else
                 {
                     FrmWidth = this.Left;
                 }
-                om.FrmLeft = FrmWidth;
-                om.FrmTop = FrmHeight;
-                om.Owner = this;
-                om.CloseForm += new ProjectEventHandler(CloseWeatherForm_fun);
+                weatherForm.FrmLeft = FrmWidth;
+                weatherForm.FrmTop = FrmHeight;
+                weatherForm.Owner = this;
+                weatherForm.CloseForm += new ProjectEventHandler(CloseWeatherForm_fun);
             }
             else
             {
@@ -1170,7 +1170,7 @@ namespace BELMETRO.UI
 
         private void CloseWeatherForm_fun(object sender, EventArgs e)
         {
-            sj.Checked = false;
+            menuItemWeather.Checked = false;
         }
 
         private void menuItemWeather_Click(object sender, EventArgs e)
@@ -1196,20 +1196,20 @@ namespace BELMETRO.UI
         /// </summary>
         private void newMenuNews_Click(object sender, EventArgs e)
         {
-            // Same toggle pattern. The check state of sl is cleared again by CloseNewsForm_fun
+            // Same toggle pattern. The check state of menuItemNews is cleared again by CloseNewsForm_fun
             // when the window closes itself.
-            if (sl.Checked)
+            if (menuItemNews.Checked)
             {
-                if (ol != null)
-                    ol.Close();
-                sl.Checked = false;
+                if (newsForm != null)
+                    newsForm.Close();
+                menuItemNews.Checked = false;
             }
             else
             {
-                if (ol == null || ol.IsDisposed)
+                if (newsForm == null || newsForm.IsDisposed)
                     Show_frmNews();
 
-                sl.Checked = true;
+                menuItemNews.Checked = true;
             }
         }
 
@@ -1218,11 +1218,11 @@ namespace BELMETRO.UI
         /// </summary>
         private void Show_frmNews()
         {
-            ol = new MiniFrm();
+            newsForm = new MiniFrm();
             int FrmHeight = 0;
-            if (ol.Height < this.Height)
+            if (newsForm.Height < this.Height)
             {
-                FrmHeight = this.Top + (this.Height - ol.Height) / 2;
+                FrmHeight = this.Top + (this.Height - newsForm.Height) / 2;
             }
             else
             {
@@ -1230,24 +1230,24 @@ namespace BELMETRO.UI
             }
 
             int FrmWidth = 0;
-            if (ol.Width < this.Width)
+            if (newsForm.Width < this.Width)
             {
-                FrmWidth = this.Left + (this.Width - ol.Width) / 2;
+                FrmWidth = this.Left + (this.Width - newsForm.Width) / 2;
             }
             else
             {
                 FrmWidth = this.Left;
             }
-            ol.FrmLeft = FrmWidth;
-            ol.FrmTop = FrmHeight;
-            ol.CloseNewsForm += new ProjectEventHandler(CloseNewsForm_fun);
-            ol.Show();
-            ol.Owner = this;
+            newsForm.FrmLeft = FrmWidth;
+            newsForm.FrmTop = FrmHeight;
+            newsForm.CloseNewsForm += new ProjectEventHandler(CloseNewsForm_fun);
+            newsForm.Show();
+            newsForm.Owner = this;
         }
 
         private void CloseNewsForm_fun(object sender, EventArgs e)
         {
-            sl.Checked = false;
+            menuItemNews.Checked = false;
         }
 
         private void handleCAD(object sender, EventArgs e)
@@ -1278,13 +1278,13 @@ namespace BELMETRO.UI
         private void bpbutton_Click(object sender, EventArgs e)
         {
             // A popup with no sub-items is never shown. The screen position is built from the
-            // window's Left and Top plus control offsets: below the po and sg heights, and pp's
+            // window's Left and Top plus control offsets: below the barToolbar and barMainMenu heights, and toolbarNew's
             // width plus 9 pixels to the right.
-            if (this.pq.SubItems.Count > 0)
+            if (this.bpPopupMenu.SubItems.Count > 0)
             {
-                int height = this.Top + this.po.Top + this.po.Height + this.sg.Height;
-                int width = this.Left + this.po.Left + this.pp.Size.Width + 9;
-                this.pq.Popup(width, height);
+                int height = this.Top + this.barToolbar.Top + this.barToolbar.Height + this.barMainMenu.Height;
+                int width = this.Left + this.barToolbar.Left + this.toolbarNew.Size.Width + 9;
+                this.bpPopupMenu.Popup(width, height);
             }
         }
 
@@ -1322,13 +1322,13 @@ namespace BELMETRO.UI
 
         private void 新建方式ToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            // Uses the same vertical position as bpbutton_Click, placed six pp widths plus 23
-            // pixels to the right of po's left edge.
-            if (this.sr.SubItems.Count > 0)
+            // Uses the same vertical position as bpbutton_Click, placed six toolbarNew widths plus 23
+            // pixels to the right of barToolbar's left edge.
+            if (this.newMethodPopupMenu.SubItems.Count > 0)
             {
-                int height = this.Top + this.po.Top + this.po.Height + this.sg.Height;
-                int width = this.Left + this.po.Left + this.pp.Size.Width * 6 + 10 + 13;
-                this.sr.Popup(width, height);
+                int height = this.Top + this.barToolbar.Top + this.barToolbar.Height + this.barMainMenu.Height;
+                int width = this.Left + this.barToolbar.Left + this.toolbarNew.Size.Width * 6 + 10 + 13;
+                this.newMethodPopupMenu.Popup(width, height);
             }
         }
         #endregion

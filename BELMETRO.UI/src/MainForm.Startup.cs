@@ -18,11 +18,11 @@ namespace BELMETRO.UI
         {
             InitializeComponent();
             menuItemFile.SubItems.Insert(menuItemFile.SubItems.IndexOf(menuItemRecentProjects) + 1, itemOpenTemplate);
-            menuItemView.SubItems.AddRange(new BaseItem[] { pu, tp, sj, sl });
-            pu.Click += new EventHandler(newMenuOnlineModel_Click);
-            tp.Click += new EventHandler(全屏fToolStripMenuItem_Click);
-            sj.Click += new EventHandler(newMenuWeather_Click);
-            sl.Click += new EventHandler(newMenuNews_Click);
+            menuItemView.SubItems.AddRange(new BaseItem[] { menuItemOnlineMode, menuItemFullScreen, menuItemWeather, menuItemNews });
+            menuItemOnlineMode.Click += new EventHandler(newMenuOnlineModel_Click);
+            menuItemFullScreen.Click += new EventHandler(全屏fToolStripMenuItem_Click);
+            menuItemWeather.Click += new EventHandler(newMenuWeather_Click);
+            menuItemNews.Click += new EventHandler(newMenuNews_Click);
             menuItemShowTree.Checked = true;
             timerCheckKey = new Timer(components) { Interval = 10000 };
             timerCheckKey.Tick += new EventHandler(timerCheckKey_Tick);
@@ -275,12 +275,12 @@ namespace BELMETRO.UI
 
         private void menuItemForum_Click(object sender, EventArgs e)
         {
-            TBMessage.StartTargetFile(od + "forum.htm");
+            TBMessage.StartTargetFile(helpFolder + "forum.htm");
         }
 
         private void menuItemRegister_Click(object sender, EventArgs e)
         {
-            TBMessage.StartTargetFile(od + "register.htm");
+            TBMessage.StartTargetFile(helpFolder + "register.htm");
         }
 
         /// <summary>

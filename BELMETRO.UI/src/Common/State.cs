@@ -16,7 +16,7 @@ namespace BELMETRO.Common
         /// <summary>在线报送模式</summary>
         public static bool onLine;
 
-        /// <summary>站点文件的位置: under the program folder, or (the od-relative ones) file names.</summary>
+        /// <summary>站点文件的位置: under the program folder, or (the ones MainForm's helpFolder prefixes) file names.</summary>
         public static class StationUp
         {
             public static readonly string UserManualFilePath = FileHelper.startupPath + @"\help\用户手册.doc";

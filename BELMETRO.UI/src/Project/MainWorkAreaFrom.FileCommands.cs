@@ -86,8 +86,8 @@ namespace BELMETRO.UI.Project
             // After the removal the old previous sibling is the clone's NextNode. Both OrderIds
             // are taken from the new tree positions and both rows are saved; other siblings keep
             // their stored order.
-            var movedFile = bgc(movedNode);
-            var neighbourFile = bgc(movedNode.NextNode);
+            var movedFile = GetNodeFile(movedNode);
+            var neighbourFile = GetNodeFile(movedNode.NextNode);
             movedFile.OrderId = movedNode.Index + 1;
             neighbourFile.OrderId = movedNode.NextNode.Index + 1;
             movedNode.Tag = movedFile;
@@ -128,8 +128,8 @@ namespace BELMETRO.UI.Project
             treeProjectFiles.SelectedNode = movedNode;
             // The old next sibling is now the clone's PrevNode. Both get OrderIds from their tree
             // indexes and both rows are saved.
-            var movedFile = bgc(movedNode);
-            var neighbourFile = bgc(movedNode.PrevNode);
+            var movedFile = GetNodeFile(movedNode);
+            var neighbourFile = GetNodeFile(movedNode.PrevNode);
             movedFile.OrderId = movedNode.Index + 1;
             neighbourFile.OrderId = movedNode.PrevNode.Index + 1;
             movedNode.Tag = movedFile;
@@ -479,11 +479,11 @@ namespace BELMETRO.UI.Project
                 var files = new List<TX_ProjectFile>();
                 if (IsPrintableNode(treeProjectFiles.SelectedNode))
                 {
-                    files.Add(bgd());
+                    files.Add(GetSelectedFile());
                 }
 
                 // Descendants are collected even when the selected node itself does not qualify.
-                CollectPrintableFiles(files, bgd());
+                CollectPrintableFiles(files, GetSelectedFile());
                 if (files.Count > 1)
                 {
                     if (!TBMessage.Confirmtion(dl.esp(10968) + files.Count + dl.esp(10972)))
@@ -552,7 +552,7 @@ namespace BELMETRO.UI.Project
             }
         }
 
-        private TX_ProjectFile bgc(TreeNode node)
+        private TX_ProjectFile GetNodeFile(TreeNode node)
         {
             if (node != null && node.Tag != null)
             {
@@ -562,7 +562,7 @@ namespace BELMETRO.UI.Project
             return null;
         }
 
-        private TX_ProjectFile bgd()
+        private TX_ProjectFile GetSelectedFile()
         {
             if (treeProjectFiles.SelectedNode != null && treeProjectFiles.SelectedNode.Tag != null)
             {
@@ -582,7 +582,7 @@ namespace BELMETRO.UI.Project
         /// </summary>
         private bool IsPrintableNode(TreeNode node)
         {
-            var file = bgc(node);
+            var file = GetNodeFile(node);
             TX_ProjectFileContent model =
                 projectContentBll.GetModel(file.Guid, file.ProjectId);
             if (((file.FileType & 2048) != 0 && (file.FileType & 16) != 0) ||
@@ -729,10 +729,10 @@ namespace BELMETRO.UI.Project
         private void SavePastedNode(TreeNode node, TreeNode targetNode)
         {
             ProjectBll.SetProjectDal(true);
-            var sourceFile = bgc(node);
+            var sourceFile = GetNodeFile(node);
             var content =
                 projectContentBll.GetModel(sourceFile.Guid, sourceFile.ProjectId);
-            var targetFile = bgc(targetNode);
+            var targetFile = GetNodeFile(targetNode);
             var maxOrderByProjectFile = ProjectBll.GetMaxOrderByProjectFile(targetFile.Guid,
                 targetFile.ProjectId);
             // Cut only re-parents the existing record and puts it last under the target, so a

@@ -546,7 +546,7 @@ namespace BELMETRO.UI.Project
                 if ((pfModel.FileType & 0x800) != 0)  //表格
                     fileList.Add(pfModel);
 
-                GetBatchAllFileRecursive(fileList, bgd());
+                GetBatchAllFileRecursive(fileList, GetSelectedFile());
                 // More than one table goes to BatchPrintForm after a confirm; exactly one is
                 // printed straight from a temporary control.
                 if (fileList.Count > 1)
@@ -1094,7 +1094,7 @@ namespace BELMETRO.UI.Project
 
                 // Unlike the other batch print button, the selected file is not added first; only
                 // tables under the parent project are collected.
-                GetBatchAllFileRecursive(fileList, bgd());
+                GetBatchAllFileRecursive(fileList, GetSelectedFile());
 
                 if (fileList.Count > 1)
                 {

@@ -177,7 +177,7 @@ namespace BELMETRO.UI.Project
 
         private void axCell2_MouseDclickEvent(object sender, _DCell2000Events_MouseDClickEvent e)
         {
-            TX_ProjectFile projectFile = bgd() as TX_ProjectFile;
+            TX_ProjectFile projectFile = GetSelectedFile() as TX_ProjectFile;
             int row1 = axCell2.GetCurrentRow(), col1 = axCell2.GetCurrentCol(), sheet1 = axCell2.GetCurSheet();
             // Editing is switched on for the clicked cell before any lookup, so it stays on even
             // when no dialog opens.
@@ -505,16 +505,16 @@ namespace BELMETRO.UI.Project
             {
                 toolBarButtonPrint_Click(this, e);
             }
-            if (bgd() != null && menuItemBatchprint.Enabled && e.Modifiers.CompareTo(Keys.Control) == 0 && e.KeyCode == Keys.B)
+            if (GetSelectedFile() != null && menuItemBatchprint.Enabled && e.Modifiers.CompareTo(Keys.Control) == 0 && e.KeyCode == Keys.B)
             {
                 menuItemBatchprint_Click(this, e);
             }
             // Ctrl+R is gated on the batch-print item's Enabled state, the same as Ctrl+B.
-            if (bgd() != null && menuItemBatchprint.Enabled && e.Modifiers.CompareTo(Keys.Control) == 0 && e.KeyCode == Keys.R)
+            if (GetSelectedFile() != null && menuItemBatchprint.Enabled && e.Modifiers.CompareTo(Keys.Control) == 0 && e.KeyCode == Keys.R)
             {
                 BatchExportFileClick(this, e);
             }
-            if (bgd() != null &&
+            if (GetSelectedFile() != null &&
                 menuItemDeleteProject.Enabled && 
                 e.Modifiers.CompareTo(Keys.Control) == 0 && 
                 e.KeyCode == Keys.D)

@@ -549,7 +549,7 @@ namespace BELMETRO.UI.Project
         /// <summary>Batch export (Ctrl+R): the sheet files of the selected node and below, each into an Excel file in the folder ExportDirFrm gives.</summary>
         public void BatchExportFileClick(object sender, EventArgs e)
         {
-            TX_ProjectFile selected = bgd();
+            TX_ProjectFile selected = GetSelectedFile();
             ExportDirFrm form = new ExportDirFrm();
             form.DataReportHandler += args =>
             {

@@ -176,7 +176,7 @@ namespace BELMETRO.UI.Project
         {
             try
             {
-                TX_ProjectFile projectFile = bgd();
+                TX_ProjectFile projectFile = GetSelectedFile();
 
                 SaveFileDialog saveFile = new SaveFileDialog
                 {
@@ -296,7 +296,7 @@ namespace BELMETRO.UI.Project
             {
                 ProjectBll.SetProjectDal(true);
                 projectContentBll.SetProjectDal(true);
-                TX_ProjectFile projectFile = bgd();
+                TX_ProjectFile projectFile = GetSelectedFile();
 
                 OpenFileDialog openFile = new OpenFileDialog
                 {
