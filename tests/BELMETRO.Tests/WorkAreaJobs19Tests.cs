@@ -69,6 +69,34 @@ namespace BELMETRO.Tests
         }
 
         [Fact]
+        public void ASignatureIsSavedWithItsUserNameAndWithoutItsPassword()
+        {
+            string image = Path.Combine(Path.GetTempPath(), "签名" + Guid.NewGuid().ToString("N") + ".png");
+            using (var bitmap = new System.Drawing.Bitmap(4, 4))
+                bitmap.Save(image);
+            MainWorkAreaFrom area = Open();
+            Click(area, sheetFile);
+            answer = f =>
+            {
+                if (f is InsertSignForm && f.Tag == null)
+                {
+                    f.Tag = f;
+                    Get<TextBox>(f, "txtFile").Text = image;
+                    Get<TextBox>(f, "txtUser").Text = "alice";
+                    Get<TextBox>(f, "txtPassword").Text = "Secret77";
+                    f.BeginInvoke(new MethodInvoker(All(f).OfType<Button>().Single(b => b.Text == "确定").PerformClick));
+                }
+                return f is InsertSignForm;
+            };
+            area.toolBarButtonSign_Click(null, EventArgs.Empty);
+            area.toolBarButtonSave_Click(null, EventArgs.Empty);
+            File.Delete(image);
+            string stored = System.Text.Encoding.UTF8.GetString(contents.GetModel(sheetFile.Guid, project.ProjectGuidId).Content);
+            Assert.Contains("_alice-", stored);
+            Assert.DoesNotContain("Secret77", stored);
+        }
+
+        [Fact]
         public void AFileAddedOnTheProjectRootIsASheetThatKeepsWhatIsTyped()
         {
             // File → New Project gives the root the template project 标准工程 of the seed.

@@ -479,7 +479,11 @@ namespace BELMETRO.UI.Project
                 {
                     string userName = InsertSignForm.UserName();
 
-                    string password = InsertSignForm.Password();
+                    // The name is saved and exported with the sheet, so it carries the password's
+                    // SHA-256 digest, not the password.
+                    string password;
+                    using (var sha = System.Security.Cryptography.SHA256.Create())
+                        password = BitConverter.ToString(sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(InsertSignForm.Password()))).Replace("-", "");
                     int picOrder = axCell2.AddImage(InsertSignForm.SelectFile());
 
                     string picname = Path.GetFileNameWithoutExtension(InsertSignForm.SelectFile());
