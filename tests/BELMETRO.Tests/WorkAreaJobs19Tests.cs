@@ -59,13 +59,20 @@ namespace BELMETRO.Tests
             Store(sheetFile, c =>
             {
                 for (int col = 1; col <= 10; col++)
+                {
                     c.SetCellNote(col, 2, 0, "självdialog sökdialog 长度[M:10][I:20][C:1]");
+                    // The "~" form: the bounds are the values of A1 and B1.
+                    c.SetCellNote(col, 4, 0, "självdialog sökdialog 宽度~[M:[V:1,1]][I:[V:2,1]][C:1]");
+                }
+                c.S(1, 1, 0, "30");
+                c.S(2, 1, 0, "40");
             });
             MainWorkAreaFrom area = Open();
             Click(area, sheetFile);
             onDialog = f => Press(f, "btnOk");
             ClickBar(area, "arl", "智能填写设置");
             Assert.All(Enumerable.Range(1, 10), col => Assert.InRange(int.Parse(Grid(area).GetCellString(col, 2, 0)), 10, 25));
+            Assert.All(Enumerable.Range(1, 10), col => Assert.InRange(int.Parse(Grid(area).GetCellString(col, 4, 0)), 30, 45));
         }
 
         [Fact]

@@ -194,7 +194,7 @@ namespace BELMETRO.UI.Project
                                                 {
                                                     if (!autoFillParamList.Exists(ff1 ?? (ff1 = delegate(InputAutoFillParam.AutoFillParams p) { return p.Key == ch.ToString(); })))
                                                     {
-                                                        if (!autoFillParamList.Exists(ff2 ?? (ff2 = delegate(InputAutoFillParam.AutoFillParams p) { return p.MaxValue == GetValue(af.MaxValue, s); })))
+                                                        if (!autoFillParamList.Exists(ff2 ?? (ff2 = delegate(InputAutoFillParam.AutoFillParams p) { return p.MaxValue == af.MaxValue; })))
                                                         {
                                                             af.Key = ch.ToString();
                                                             autoFillParamList.Add(af);
@@ -368,8 +368,10 @@ namespace BELMETRO.UI.Project
         private string GetValue(string n , int s)
         {
             var frmulas = n.IndexOf("[V:");
+            // The caller has taken the "]" out of the bound already, so the reference may run to the end.
             var sub = n.IndexOf("]");
-            var ret = n.Substring(frmulas + 2, sub - frmulas - 2);
+            if (sub < 0) sub = n.Length;
+            var ret = n.Substring(frmulas + 3, sub - frmulas - 3);
             var refvs = ret.Split(new char[] {','});
             string fVar = "";
             if (refvs.Length == 2)
