@@ -168,6 +168,8 @@ namespace BELMETRO.Tests
             string info = Guid.NewGuid().ToString();
             DataDb.Exec(project.FilePath, "insert into TX_ProjectBasicInfo(Guid,ProjectFileId,ParentId,Name,Content,BasicInfoType) values(@p0,@p1,'','建设单位','甲公司',1)", info, project.ProjectGuidId);
             DataDb.Exec(project.FilePath, "insert into TX_ProjectFileDetail(ProjectFileGuid,BasicInfoGuid,Position,BasicInfoType) values(@p0,@p1,'B2',1)", book.Guid, info);
+            string other = Guid.NewGuid().ToString(), later = Guid.NewGuid().ToString();
+            DataDb.Exec(project.FilePath, "insert into TX_ProjectBasicInfo(Guid,ProjectFileId,ParentId,Name,Content,BasicInfoType) values(@p0,@p1,'','施工单位','乙公司',1)", other, project.ProjectGuidId);
             MainWorkAreaFrom area = Open();
             Select(area, book.Guid);
             // Posted, so that the guard's tick ends before the dialog's own message boxes open.
@@ -190,6 +192,15 @@ namespace BELMETRO.Tests
             grid.MoveToCell(2, 2);
             typeof(MainWorkAreaFrom).GetMethod("ChangeCellMouseLClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(area, new object[] { grid, null });
             Assert.Equal(info, ((TreeView)Get(area, "treeBasicInfo")).SelectedNode?.Name);
+
+            // A cell linked to an item the picker does not list: the item picked next is still linked to it.
+            DataDb.Exec(project.FilePath, "insert into TX_ProjectBasicInfo(Guid,ProjectFileId,ParentId,Name,Content,BasicInfoType) values(@p0,@p1,'','监理单位','丙公司',1)", later, project.ProjectGuidId);
+            DataDb.Exec(project.FilePath, "insert into TX_ProjectFileDetail(ProjectFileGuid,BasicInfoGuid,Position,BasicInfoType) values(@p0,@p1,'C3',1)", book.Guid, later);
+            grid.MoveToCell(3, 3);
+            typeof(MainWorkAreaFrom).GetMethod("ChangeCellMouseLClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(area, new object[] { grid, null });
+            TreeView picker = (TreeView)Get(area, "treeBasicInfo");
+            picker.SelectedNode = picker.Nodes.Find(other, true).Single();
+            Assert.Contains(new BLL.TX_ProjectFileDetail().GetModelList(""), d => d.Position.EndsWith("C3") && d.BasicInfoGuid == other);
         }
 
         /// <summary>A second project 工程乙 holding the sheet 乙表 ("乙方" in A1) under its root or under the folder named; the first project stays current and both are listed.</summary>

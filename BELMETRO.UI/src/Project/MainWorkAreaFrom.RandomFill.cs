@@ -427,9 +427,9 @@ namespace BELMETRO.UI.Project
                 if (isequal && !decmax1)
                     n = randomNumFromGenerator.Next(Convert.ToInt32(minnum * scale), Convert.ToInt32(maxnum * scale));
                 if (!isequal && decmax1)
-                    n = randomNumFromGenerator.Next(Convert.ToInt32((minnum - step) * scale), Convert.ToInt32((maxnum + step) * scale));
+                    n = randomNumFromGenerator.Next(Convert.ToInt32((minnum + step) * scale), Convert.ToInt32((maxnum + step) * scale));
                 if (!isequal && !decmax1)
-                    n = randomNumFromGenerator.Next(Convert.ToInt32((minnum - step) * scale), Convert.ToInt32(maxnum * scale));
+                    n = randomNumFromGenerator.Next(Convert.ToInt32((minnum + step) * scale), Convert.ToInt32(maxnum * scale));
                 float r1 = (float)(n * step);
                 return r1;
             }
@@ -440,8 +440,8 @@ namespace BELMETRO.UI.Project
             if (isequal)
                 return randomNumFromGenerator.Next(Convert.ToInt32(minnum), Convert.ToInt32(maxnum));
             if (decmax1)
-                return randomNumFromGenerator.Next(Convert.ToInt32(minnum - 1), Convert.ToInt32(maxnum + 1));
-            return randomNumFromGenerator.Next(Convert.ToInt32(minnum - 1), Convert.ToInt32(maxnum));
+                return randomNumFromGenerator.Next(Convert.ToInt32(minnum + 1), Convert.ToInt32(maxnum + 1));
+            return randomNumFromGenerator.Next(Convert.ToInt32(minnum + 1), Convert.ToInt32(maxnum));
         }
 
         /// <summary>
@@ -815,6 +815,7 @@ namespace BELMETRO.UI.Project
                         DevComponents.AdvTree.Node[] finds = treeBasicInfo.Nodes.Find(basicInfoModel.Guid, true);
                         if (finds.Length <= 0)
                         {
+                            treeBasicInfo.SelectedIndexChanged += new EventHandler(comboEdit_SelectedIndexChanged);
                             return;
                         }
                         DevComponents.AdvTree.Node find = finds[0];
