@@ -731,9 +731,9 @@ namespace BELMETRO.UI.Project
             string a2 = "^[1-9]d*$";        //正整数
             System.Text.RegularExpressions.Regex f4 = new System.Text.RegularExpressions.Regex(string.Concat(new string[] { "^-[1-9]d*$", a1, @"^((-\d+)|(0+))$", a2, @"^[1-9]\d*|0$" }));
 
-            if (!f1.IsMatch(str) && !f2.IsMatch(str) && !f3.IsMatch(str))
-                return f4.IsMatch(str);
-            return false;
+            if (f1.IsMatch(str) || f2.IsMatch(str) || f3.IsMatch(str))
+                return true;
+            return f4.IsMatch(str);
         }
 
         public bool IsChar(string str)
