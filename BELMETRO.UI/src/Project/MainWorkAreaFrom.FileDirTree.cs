@@ -85,7 +85,7 @@ namespace BELMETRO.UI.Project
             int rowCount = endRow - startRow + 1;
 
             //清空原有的序号和名称
-            for (int i = 0; i < endRow; i++)
+            for (int i = 0; i < rowCount; i++)
             {
                 // Each label lookup overwrites sheet and col, so it must run before the S call
                 // that uses them.
@@ -101,7 +101,7 @@ namespace BELMETRO.UI.Project
 
             for (int i = 0; i < zhuChaoFiles.Count; i++)
             {
-                if (i > rowCount)
+                if (i >= rowCount)
                     break;
                 axCellBuffer.LabelToCellEx(serialLabel, ref sheet, ref col, ref row);
                 // Serial numbers start at 1, while the loop index starts at 0.
