@@ -651,8 +651,10 @@ namespace BELMETRO.UI.Project
                     this.UpdateAllProjectInfo(fileContents, e, dna);
                 }
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                TBMessage.Waring(ex.Message);
+            }
         }
 
         /// <summary>
