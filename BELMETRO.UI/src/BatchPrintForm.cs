@@ -184,6 +184,9 @@ namespace BELMETRO.UI
                 if (!File.Exists(FileEntity.FilePath))
                 {
                     BELMETRO.Model.TX_ProjectFileContent ContentEntity = projectContentBll.GetModel(FileEntity.Guid, FileEntity.ProjectId);
+                    // With no stored content either, there is nothing to print and the path stays.
+                    if (ContentEntity == null)
+                        return;
                     if (!Directory.Exists(BELMETRO.Common.FileHelper.startupPath + "\\Doc"))
                         Directory.CreateDirectory(BELMETRO.Common.FileHelper.startupPath + "\\Doc\\");
                     string FilePath = BELMETRO.Common.FileHelper.startupPath + "\\Doc\\" + FileEntity.ParentId + "\\" + FileEntity.Guid + "\\";
