@@ -693,10 +693,11 @@ namespace BELMETRO.UI.Project
             // existing sheets are filled as they are.
             if (tableNum > 0 && sheetCount < (tableNum + 1))
             {
+                // Read once: the rows each pass adds for its new sheet are not copied again.
+                List<TX_ProjectFileDetail> detailModels = ProjectDetailBll.GetModelList("ProjectFileGuid='" + EscapeSqlText(distributeFile3) + "'");
                 for (int i = 0; i < tableNum; i++)
                 {
                     sheetCount = axcell.GetTotalSheets();
-                    List<TX_ProjectFileDetail> detailModels = ProjectDetailBll.GetModelList("ProjectFileGuid='" + EscapeSqlText(distributeFile3) + "'");
                     curSheet = axcell.GetCurSheet();
                     int count = 1;
                     axcell.InsertSheet(sheetCount, count);
