@@ -114,8 +114,10 @@ namespace BELMETRO.Tests
                 Application.AddMessageFilter(seen);
                 try
                 {
+                    // The dialog driven is noted here too: the filter may see no message while it is open.
                     Dialogs(Item(form, "barMainMenu", "Tools", "Print").PerformClick, f => f.BeginInvoke(new MethodInvoker(() =>
                     {
+                        seen.Names.Add(f.GetType().Name);
                         if (f is DataReportFrm)
                             Press(f, "btnPrint");
                         f.Close();
