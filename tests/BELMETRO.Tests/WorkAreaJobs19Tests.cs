@@ -63,16 +63,33 @@ namespace BELMETRO.Tests
                     c.SetCellNote(col, 2, 0, "självdialog sökdialog 长度[M:10][I:20][C:1]");
                     // The "~" form: the bounds are the values of A1 and B1.
                     c.SetCellNote(col, 4, 0, "självdialog sökdialog 宽度~[M:[V:1,1]][I:[V:2,1]][C:1]");
+                    // A formula letter met after other rules: its value is asked for, and the fill goes on.
+                    c.SetCellNote(col, 6, 0, "självdialog sökdialog 高度[M:5][I:8][C:1](a)");
                 }
                 c.S(1, 1, 0, "30");
                 c.S(2, 1, 0, "40");
             });
             MainWorkAreaFrom area = Open();
             Click(area, sheetFile);
-            onDialog = f => Press(f, "btnOk");
+            onDialog = f =>
+            {
+                // Posted, so that the guard's tick ends before the fill asks for the parameter.
+                if (!(f is InputAutoFillParam))
+                    f.BeginInvoke(new Action(() => Press(f, "btnOk")));
+                else
+                {
+                    DataGridView grid = Get<DataGridView>(f, "dataGridViewX1");
+                    grid.CurrentCell = grid.Rows[0].Cells[1];
+                    grid.BeginEdit(false);
+                    grid.EditingControl.Text = "1";
+                    grid.EndEdit();
+                    Press(f, "button2");
+                }
+            };
             ClickBar(area, "arl", "智能填写设置");
             Assert.All(Enumerable.Range(1, 10), col => Assert.InRange(int.Parse(Grid(area).GetCellString(col, 2, 0)), 10, 25));
             Assert.All(Enumerable.Range(1, 10), col => Assert.InRange(int.Parse(Grid(area).GetCellString(col, 4, 0)), 30, 45));
+            Assert.All(Enumerable.Range(1, 10), col => Assert.InRange(int.Parse(Grid(area).GetCellString(col, 6, 0)), 5, 10));
         }
 
         [Fact]
