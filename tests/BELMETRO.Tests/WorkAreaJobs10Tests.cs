@@ -197,7 +197,7 @@ namespace BELMETRO.Tests
             DataDb.Exec(project.FilePath, "insert into TX_ProjectBasicInfo(Guid,ProjectFileId,ParentId,Name,Content,BasicInfoType) values(@p0,@p1,'','监理单位','丙公司',1)", later, project.ProjectGuidId);
             DataDb.Exec(project.FilePath, "insert into TX_ProjectFileDetail(ProjectFileGuid,BasicInfoGuid,Position,BasicInfoType) values(@p0,@p1,'C3',1)", book.Guid, later);
             grid.MoveToCell(3, 3);
-            typeof(MainWorkAreaFrom).GetMethod("ChangeCellMouseLClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(area, new object[] { grid, null });
+            Call(area, "ChangeCellMouseLClick", grid, null);
             TreeView picker = (TreeView)Get(area, "treeBasicInfo");
             picker.SelectedNode = picker.Nodes.Find(other, true).Single();
             Assert.Contains(new BLL.TX_ProjectFileDetail().GetModelList(""), d => d.Position.EndsWith("C3") && d.BasicInfoGuid == other);
