@@ -331,6 +331,34 @@ namespace BELMETRO.Tests
         }
 
         [Fact]
+        public void ACopyThatFailsIsReportedAndTheOtherTreeStillOpensItsSheets()
+        {
+            OtherProject(null);
+            TX_ProjectDetail second = UserInfor.CurrentUserInfor.currentProjectList[1];
+            // A sheet of the other project whose content was never stored: copying it fails.
+            DbHelperSQLite.ProjectDb = second.FilePath;
+            files.Add(NewFile(Guid.NewGuid().ToString(), second.ProjectGuidId, second.ProjectGuidId, "空表", sheetFile.FileType, 2));
+            DbHelperSQLite.ProjectDb = project.FilePath;
+            MainWorkAreaFrom area = Open();
+            ((ComboBox)area.Controls.Find("aut", true).Single()).SelectedIndex = 0;
+            TreeView other = (TreeView)area.Controls.Find("aus", true).Single();
+            TreeNode empty = other.Nodes.Cast<TreeNode>().Single(n => n.Text == "空表");
+            other.SelectedNode = empty;
+            answer = f => TypeAndOk<NewSheetFile>(f, "txtNames", "空表复制");
+            Call(other, "OnNodeMouseDoubleClick", new TreeNodeMouseClickEventArgs(empty, MouseButtons.Left, 2, 0, 0));
+            for (int i = 0; i < 100 && messages.Count == 0; i++)
+            {
+                System.Threading.Thread.Sleep(50);
+                Application.DoEvents();
+            }
+            Assert.Single(messages);
+            TreeNode sheet = other.Nodes.Cast<TreeNode>().Single(n => n.Text == "乙表");
+            other.SelectedNode = sheet;
+            Call(other, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(sheet, MouseButtons.Left, 1, 0, 0));
+            Assert.Equal("乙方", ((AxCell)area.Controls.Find("axCell1", true).Single()).GetCellString(1, 1, 0));
+        }
+
+        [Fact]
         public void SheetFootTextGoesIntoANewLastRowOfTheSheet()
         {
             MainWorkAreaFrom area = Open();

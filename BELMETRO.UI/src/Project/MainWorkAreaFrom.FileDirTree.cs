@@ -702,7 +702,7 @@ namespace BELMETRO.UI.Project
                                     progressDialog.UpdateProgress(30);
 
                                 // 将其他文件中的数据填充进去
-                                ThirdRecursiveFillData4OtherFiles(workingFileNode,false);
+                                Invoke(new Action(() => ThirdRecursiveFillData4OtherFiles(workingFileNode,false)));
 
                                 if (progressDialog != null)
                                     progressDialog.UpdateProgress(100);
@@ -712,8 +712,7 @@ namespace BELMETRO.UI.Project
 
                     // The new file is shown on the UI thread, while the progress dialog still runs.
                     Invoke(new Action(() => ExecuteUpTree_NodeMouseClick(this, new TreeNodeMouseClickEventArgs(treeProjectFiles.SelectedNode, MouseButtons.Left, 0, 0, 0))));
-                    // Reattaches the handler removed at the start. A failure before this point
-                    // leaves it detached.
+                    // Reattaches the handler removed at the start; the catch below does it on a failure.
                     treeOtherProjectFiles.NodeMouseClick += tvw_flDir_NodeMouseClick;
 
                     // The dialog is closed on its own thread; closeProgress is created only on
@@ -735,6 +734,8 @@ namespace BELMETRO.UI.Project
             }
             catch (Exception ex)
             {
+                treeOtherProjectFiles.NodeMouseClick -= tvw_flDir_NodeMouseClick;
+                treeOtherProjectFiles.NodeMouseClick += tvw_flDir_NodeMouseClick;
                 progressDialog?.BeginInvoke(closeProgress ?? (closeProgress = () => progressDialog.Close()));
                 TBMessage.Waring(ex.Message);
             }
