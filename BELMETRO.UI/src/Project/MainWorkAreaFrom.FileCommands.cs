@@ -477,6 +477,8 @@ namespace BELMETRO.UI.Project
             if (CurrentState.cuw())
             {
                 var files = new List<TX_ProjectFile>();
+                if (GetSelectedFile() == null)
+                    return;
                 if (IsPrintableNode(treeProjectFiles.SelectedNode))
                 {
                     files.Add(GetSelectedFile());
