@@ -399,7 +399,12 @@ namespace BELMETRO.Tests
             using (MainForm form = Start())
             {
                 MainWorkAreaFrom area = OpenSheet(form, sheet);
-                Find<AxCELL50Lib.AxCell>(area, "axCell2").SetCellNote(3, 2, 0, "Nr: 1Min:2Max(a)");
+                // Edited on a second sheet: the parameters are stored in sheet 0's note, where the fill reads them.
+                AxCELL50Lib.AxCell grid = Find<AxCELL50Lib.AxCell>(area, "axCell2");
+                grid.SetCellNote(0, 0, 0, "<R/>");
+                grid.InsertSheet(1, 1);
+                grid.SetCurSheet(1);
+                grid.SetCellNote(3, 2, 1, "Nr: 1Min:2Max(a)");
                 List<InputAutoFillParam.AutoFillParams> shown = null;
                 Assert.Empty(Dialogs(Find<Control>(area, "arl").Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>()
                     .Single(i => i.Text == "填写参数").PerformClick, f =>
@@ -413,6 +418,7 @@ namespace BELMETRO.Tests
                     Press(f, "button2");
                 }));
                 Assert.Equal("a 1 2 5.000", string.Join(";", shown.Select(p => p.Key + " " + p.MinValue + " " + p.MaxValue + " " + p.Value)));
+                Assert.Contains("a=5.000;", grid.GetCellNote(0, 0, 0));
                 form.Close();
             }
         }

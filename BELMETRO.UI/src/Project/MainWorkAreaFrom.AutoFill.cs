@@ -488,7 +488,7 @@ namespace BELMETRO.UI.Project
                     if (afg.Key != "" && afg.Value != "") someXy = afg.Key + "=" + afg.Value + ";" + someXy; 
                 }
                 BELMETRO.Common.XmlHelper.UpdateNodeByXML(xmlDoc, "ParamName", someXy);
-                axCell2.SetCellNote(0, 0, axCell2.GetCurSheet(), xmlDoc.InnerXml);
+                axCell2.SetCellNote(0, 0, 0, xmlDoc.InnerXml);
             }
             else if(xmlString != "" && string.IsNullOrEmpty(BELMETRO.Common.XmlHelper.ReadXML(xmlString, "ParamName", "démab")))
             {
@@ -501,7 +501,7 @@ namespace BELMETRO.UI.Project
                 // When no ParamName value exists yet, a node is inserted and the edit is saved. An
                 // existing value is only updated in place.
                 BELMETRO.Common.XmlHelper.InsertNode(xmlDoc, "E", "MinValue", "ParamName", someXy);
-                axCell2.SetCellNote(0, 0, axCell2.GetCurSheet(), xmlDoc.InnerXml);
+                axCell2.SetCellNote(0, 0, 0, xmlDoc.InnerXml);
                 axCell2.SaveEdit();
             }
         }
@@ -701,8 +701,8 @@ namespace BELMETRO.UI.Project
             int col = axCell2.GetCols(sheet);
             int row = axCell2.GetRows(sheet);
 
-            // This reads the note of the current sheet, while AutoFillContent reads sheet 0.
-            string xmlString = axCell2.GetCellNote(0, 0, sheet);
+            // The parameters stand in sheet 0's note, where AutoFillContent reads them.
+            string xmlString = axCell2.GetCellNote(0, 0, 0);
             XmlDocument xmlDoc = new XmlDocument();
             if (xmlString != "") xmlDoc.LoadXml(xmlString);
             var d = new Dictionary<string, string>();
