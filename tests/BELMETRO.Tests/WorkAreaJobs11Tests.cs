@@ -55,14 +55,17 @@ namespace BELMETRO.Tests
         }
 
         [Fact]
-        public void ReplaceInAllFilesStoresTheWholeMatchingCellsOfEveryFile()
+        public void ReplaceInAllFilesStoresTheWholeMatchingCellsOfEveryFileAndTheRootsNewName()
         {
             MainWorkAreaFrom area = Open();
             Click(area, sheetFile);
             area.frm_ReplaceHander(null, Replace(ReplaceType.ReplaceAll, true));
+            // Names (find type 1): the root's new name is stored too.
+            area.frm_ReplaceHander(null, new ReplaceEventArgs(ReplaceType.ReplaceAll, 1, "", "", false, false, false, "工程", "项目", 0, null));
             area.Close();
             Assert.Equal(new[] { "承台", "桩基础", "承台" }, Stored(sheetFile));
             Assert.Equal(new[] { "承台", "桩基础", "承台" }, Stored(otherFile));
+            Assert.Equal("项目乙", files.GetModelByGuidAndProject(root.Guid, project.ProjectGuidId).Name);
         }
 
         [Fact]

@@ -104,7 +104,7 @@ namespace BELMETRO.UI.Project
             else
             {
                 // The root's name is replaced with a plain Replace whatever IsCellMatch says; its
-                // renamed node is updated here and ReplaceProjectDir handles descendants.
+                // renamed node and record are updated here and ReplaceProjectDir handles descendants.
                 model.Name = model.Name.Replace(e.FindContent, e.ReplaceContent);
                 TreeNode[] nodes = treeProjectFiles.Nodes.Find(model.Guid, true);//根据GUID查找节点
                 if (nodes.Length > 0)
@@ -112,6 +112,7 @@ namespace BELMETRO.UI.Project
                     TreeNode tn = nodes[0];
                     tn.Text = model.Name;
                     tn.Tag = model;
+                    ProjectBll.Update(model);
                 }
                 ReplaceProjectDir(modelList, model, e.FindContent, e.ReplaceContent, e);
             }
@@ -181,6 +182,7 @@ namespace BELMETRO.UI.Project
                     TreeNode tn = nodes[0];
                     tn.Text = tag.Name;
                     tn.Tag = tag;
+                    ProjectBll.Update(tag);
                 }
 
                 ReplaceProjectDir(modelList, tag, e.FindContent, e.ReplaceContent, e);
