@@ -251,10 +251,9 @@ namespace BELMETRO.UI.Project
             }
             else if (IsReadonlyCellActive())
             {//ReadCell
-                // The read-only grid's preview starts on a separate thread, so this handler
+                // The read-only grid's preview is posted to the grid's own thread, so this handler
                 // returns without waiting for the preview.
-                Thread t = new Thread(new ThreadStart(PrintPreview1));
-                t.Start();
+                BeginInvoke(new ThreadStart(PrintPreview1));
             }
         }
         public void PrintPreview2()

@@ -675,21 +675,19 @@ namespace BELMETRO.UI.Project
 
         public void ThreadPrint()
         {
-            Thread thread = new Thread(new ThreadStart(this.PrintCurrentSheet));
-            thread.Start();
+            BeginInvoke(new ThreadStart(this.PrintCurrentSheet));
         }
 
         public void PrintCurrentSheet()
         {
-            // axCellBuffer prints, on a separate thread, the sheet index that is current in axCell2.
+            // axCellBuffer prints, after the handler returns, the sheet index that is current in axCell2.
             this.axCellBuffer.PrintSheet(1, axCell2.GetCurSheet());
             this.axCellBuffer.Focus();
         }
 
         public void ThreadPrint1()
         {
-            Thread thread = new Thread(new ThreadStart(this.PrintCurrentSheetForAxcell1));
-            thread.Start();
+            BeginInvoke(new ThreadStart(this.PrintCurrentSheetForAxcell1));
         }
         public void PrintCurrentSheetForAxcell1()
         {
