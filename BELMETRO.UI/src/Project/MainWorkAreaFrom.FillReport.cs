@@ -44,12 +44,18 @@ namespace BELMETRO.UI.Project
         {
             // Arrow-key moves in the file tree reach the click handler through AfterSelect.
             if ((e.KeyCode == Keys.Down) || (e.KeyCode == Keys.Up))
+            {
+                treeTemplateFiles.AfterSelect -= new TreeViewEventHandler(this.tvFile_NodeMouseClick);
                 treeTemplateFiles.AfterSelect += new TreeViewEventHandler(this.tvFile_NodeMouseClick);
+            }
         }
         private void TreeView_KeyDown1(object sender, KeyEventArgs e)
         {
             if ((e.KeyCode == Keys.Down) || (e.KeyCode == Keys.Up))
+            {
+                treeOtherProjectFiles.AfterSelect -= new TreeViewEventHandler(this.tvMainProject_NodeMouseClick);
                 treeOtherProjectFiles.AfterSelect += new TreeViewEventHandler(this.tvMainProject_NodeMouseClick);
+            }
         }
 
         /// <summary>
