@@ -139,6 +139,12 @@ namespace BELMETRO.Tests
             Select(cell, 2, 1, 2, 3);
             area.toolBarButtonSumV_Click(null, EventArgs.Empty);
             Assert.Equal("5", cell.GetCellString(2, 3, 0));
+            cell.S(7, 1, 0, "10");
+            cell.S(7, 2, 0, "2");
+            cell.S(8, 2, 0, "3");
+            Select(cell, 7, 2, 9, 2);
+            area.toolBarButtonSum_Click(null, EventArgs.Empty);
+            Assert.Equal("2,3,5", string.Join(",", new[] { 7, 8, 9 }.Select(c => cell.GetCellString(c, 2, 0))));
             cell.S(5, 5, 0, "7");
             cell.MoveToCell(4, 5);
             area.toolBarButtonEqualNext_Click(null, EventArgs.Empty);

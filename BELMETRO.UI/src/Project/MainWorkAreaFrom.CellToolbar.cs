@@ -946,8 +946,8 @@ namespace BELMETRO.UI.Project
             int newrow = 0;
             int newcol = 0;
             axCell2.GetSelectRange(ref oldcol, ref oldrow, ref newcol, ref newrow);
-            // Only a single-cell selection is rejected here. Any other shape writes both row and
-            // column sums.
+            // Only a single-cell selection is rejected here. A selection of one row gets only the
+            // row sum and one of one column only the column sum; any other shape gets both.
             if (oldrow == newrow && oldcol == newcol)
             {
                 MessageBox.Show("单行列究竟没有进行任何操作就......", "系统提示",
@@ -957,14 +957,14 @@ namespace BELMETRO.UI.Project
             {
                 // Same row sums as the horizontal sum: the last selected column of each row gets
                 // the sum of the columns before it.
-                for (int i = oldrow; i <= newrow; i++)
+                for (int i = oldrow; oldcol != newcol && i <= newrow; i++)
                 {
                     string ss = "=SUM(" + axCell2.CellToLabel(oldcol, i);
                     ss += ":" + axCell2.CellToLabel(newcol - 1, i) + ")";
                     axCell2.SetFormula(newcol, i, idx, ss);
                 }
 
-                for (int j = oldcol; j <= newcol; j++)
+                for (int j = oldcol; oldrow != newrow && j <= newcol; j++)
                 {
                     string ss = "=SUM(" + axCell2.CellToLabel(j, oldrow);
                     ss += ":" + axCell2.CellToLabel(j, newrow - 1) + ")";
@@ -973,7 +973,8 @@ namespace BELMETRO.UI.Project
 
                 string str2 = "=SUM(" + axCell2.CellToLabel(oldcol, oldrow);
                 str2 += ":" + axCell2.CellToLabel(newcol - 1, newrow - 1) + ")";
-                axCell2.SetFormula(newcol, newrow, idx, str2);
+                if (oldrow != newrow && oldcol != newcol)
+                    axCell2.SetFormula(newcol, newrow, idx, str2);
             }
         }
         #endregion
