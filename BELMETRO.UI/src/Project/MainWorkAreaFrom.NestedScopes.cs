@@ -770,7 +770,7 @@ namespace BELMETRO.UI.Project
                         if (!owner.autoFillParamList.Exists(letterScope.MatchesLetter))
                         {
                             para.Key = letter;
-                            owner.autoFillParamList.Add(para);
+                            owner.autoFillParamList.Add((InputAutoFillParam.AutoFillParams)para.Clone());
                             InputAutoFillParam paramFrm = new InputAutoFillParam(owner.autoFillParamList);
                             paramFrm.UpdateParams += new UpdateAutoParamsEventHandler(owner.paramFrm_UpdateParams);
                             // Cancelling the dialog stops scanning the remaining letters; bounds
@@ -818,7 +818,7 @@ namespace BELMETRO.UI.Project
                         para.Key = letter;
                         para.MaxValue = maxValue;
                         para.MinValue = minValue;
-                        owner.autoFillParamList.Add(para);
+                        owner.autoFillParamList.Add((InputAutoFillParam.AutoFillParams)para.Clone());
                         continue;
                     }
 
@@ -836,7 +836,7 @@ namespace BELMETRO.UI.Project
                         para.Key = letter;
                         para.MaxValue = maxValue;
                         para.MinValue = minValue;
-                        owner.autoFillParamList.Add(para);
+                        owner.autoFillParamList.Add((InputAutoFillParam.AutoFillParams)para.Clone());
                     }
                 }
             }
