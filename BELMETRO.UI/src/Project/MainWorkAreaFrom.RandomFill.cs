@@ -286,7 +286,7 @@ namespace BELMETRO.UI.Project
             if (xx.IndexOf('.') <= 0)
                 return 0;
             string left=xx.Substring(xx.IndexOf('.') + 1, xx.Length - (xx.IndexOf('.') + 1));
-            int res = 0;
+            int res = left.Length;
             if (left.Length > 1)
             {
                 for (int i = 0; i < left.Length; i++)
