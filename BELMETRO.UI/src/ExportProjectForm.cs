@@ -776,10 +776,20 @@ namespace BELMETRO.UI
                 {
 
                     WaitingForm.Show(this);
-                    int result = myWs.delete_DataSet(model.ProjectGuidId,
-                        PubInfo.IsPassedRegister() ?
-                        (PubInfo.GetCurrentVersionNew() == "按固件企业简易" ? KeyHelper.GetUserName() : KeyHelper.GetUserNameV3())
-                        : "");
+                    int result;
+                    try
+                    {
+                        result = myWs.delete_DataSet(model.ProjectGuidId,
+                            PubInfo.IsPassedRegister() ?
+                            (PubInfo.GetCurrentVersionNew() == "按固件企业简易" ? KeyHelper.GetUserName() : KeyHelper.GetUserNameV3())
+                            : "");
+                    }
+                    catch (Exception ex)
+                    {
+                        WaitingForm.Hide(this);
+                        TBMessage.Waring(ex.Message);
+                        return;
+                    }
                     // A result greater than 0 counts as deleted. The server list is then reloaded.
                     if (result > 0)
                     {
