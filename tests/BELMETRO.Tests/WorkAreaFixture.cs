@@ -183,6 +183,16 @@ namespace BELMETRO.Tests
 
         protected static AxCell Grid(MainWorkAreaFrom area) => Find<AxCell>(area, "axCell2");
 
+        /// <summary>Runs the UI's messages until done holds, for at most 5 s: a worker may still be busy after its progress dialog has gone.</summary>
+        protected static void Until(Func<bool> done)
+        {
+            for (int i = 0; i < 100 && !done(); i++)
+            {
+                System.Threading.Thread.Sleep(50);
+                Application.DoEvents();
+            }
+        }
+
         protected static TreeView Tree(MainWorkAreaFrom area) => Find<TreeView>(area, "aod");
 
         /// <summary>Selects the file's node in the project tree and clicks it.</summary>

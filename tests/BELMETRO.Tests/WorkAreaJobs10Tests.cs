@@ -346,11 +346,7 @@ namespace BELMETRO.Tests
             other.SelectedNode = empty;
             answer = f => TypeAndOk<NewSheetFile>(f, "txtNames", "空表复制");
             Call(other, "OnNodeMouseDoubleClick", new TreeNodeMouseClickEventArgs(empty, MouseButtons.Left, 2, 0, 0));
-            for (int i = 0; i < 100 && messages.Count == 0; i++)
-            {
-                System.Threading.Thread.Sleep(50);
-                Application.DoEvents();
-            }
+            Until(() => messages.Count > 0);
             Assert.Single(messages);
             TreeNode sheet = other.Nodes.Cast<TreeNode>().Single(n => n.Text == "乙表");
             other.SelectedNode = sheet;

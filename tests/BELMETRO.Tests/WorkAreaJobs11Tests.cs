@@ -241,11 +241,7 @@ namespace BELMETRO.Tests
             {
                 MainWorkAreaFrom area = FollowEditLink(url, new List<string>(), false);
                 // The import's worker may still be writing when its progress dialog has gone.
-                for (int i = 0; i < 100 && files.GetModelByGuidAndProject("pkg-a", sheetFile.ProjectId) == null; i++)
-                {
-                    System.Threading.Thread.Sleep(50);
-                    Application.DoEvents();
-                }
+                Until(() => files.GetModelByGuidAndProject("pkg-a", sheetFile.ProjectId) != null);
                 Assert.Equal(current, DbHelperSQLite.ProjectDb);
                 Assert.Equal(sheetFile.Guid, files.GetModelByGuidAndProject("pkg-a", sheetFile.ProjectId).ParentId);
                 Assert.NotNull(contents.GetModel("pkg-a", sheetFile.ProjectId));
